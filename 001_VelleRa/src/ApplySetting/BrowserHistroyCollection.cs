@@ -1,0 +1,22 @@
+using System;
+using System.Drawing.Design;
+
+using Utils.Common;
+using Talvavex.Xml.Expression;
+using Talvavex.Xml.Stxd;
+using VelleRa.ExpAttribu;
+using Utils.Project.ClientAttache.AppAttache;
+
+namespace VelleRa.ApplySetting {
+	// <summary>
+	/// Represents the BrowserHistroyCollection XML element.
+	/// </summary>
+	[Serializable]
+	public class BrowserHistroyCollection : BrowserHistroyCollectionBase {
+	
+		/// <summary>
+		/// Initializes a new instance of the 'BrowserHistroyCollection' class.
+		/// </summary>
+		public BrowserHistroyCollection() : base() {}
+	}
+}

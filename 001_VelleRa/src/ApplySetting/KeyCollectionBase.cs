@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+
+namespace VelleRa.ApplySetting
+{
+    /// <summary>
+    /// Represents a strong-typed collection of Key objects that can be individually accessed by index
+    /// </summary>
+#if WITH_XSD || WITH_XSD_BASE_ONLY
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Stxd", "3.0")]
+#endif
+    [Serializable()]
+    public abstract class KeyCollectionBase : List<Key>
+    {
+        /// <summary>
+        /// Initializes a new instance of the KeyCollectionBase class
+        /// </summary>
+        protected KeyCollectionBase()
+        {
+        }
+    }
+}

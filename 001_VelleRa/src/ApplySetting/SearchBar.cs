@@ -1,0 +1,31 @@
+using System;
+using System.Drawing.Design;
+
+using Utils.Common;
+using Talvavex.Xml.Expression;
+using Talvavex.Xml.Stxd;
+using VelleRa.ExpAttribu;
+using Utils.Project.ClientAttache.AppAttache;
+
+namespace VelleRa.ApplySetting {
+	// <summary>
+	/// Represents the SearchBar XML element.
+	/// </summary>
+	[Serializable]
+	public class SearchBar : SearchBarBase {
+		/// <summary>
+		/// Initializes a new instance of the 'SearchBar' class.
+		/// </summary>
+		public SearchBar() : base() {}
+	
+		/// <summary>
+		/// Initializes a new instance of the 'SearchBar' class.
+		/// </summary>
+		public SearchBar(IXmlDocument document) : base(document) {}
+		
+		/// <summary>
+		/// Initializes a new instance of the 'SearchBar' class.
+		/// </summary>
+		public SearchBar(IXmlDocument document, IXmlNode parent) : base(document, parent) {}
+	}
+}

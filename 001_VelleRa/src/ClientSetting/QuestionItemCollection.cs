@@ -1,0 +1,15 @@
+namespace VelleRa.ClientSetting
+{
+	using System;
+	using System.Xml.Serialization;
+	using Talvavex.Xml.Stxd;
+
+	/// <summary>
+	/// Strongly-typed collection of QuestionItem.
+	/// </summary>
+	[Serializable]
+	public class QuestionItemCollection : QuestionItemCollectionBase
+	{
+
+	}
+}

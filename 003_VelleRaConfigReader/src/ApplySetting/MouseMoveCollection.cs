@@ -1,0 +1,10 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+namespace VelleRa.ConfigReader.ApplySetting
+{
+	[Serializable]
+	public class MouseMoveCollection : MouseMoveCollectionBase
+	{
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using Brinovik.LogManager;
+using Kumaraji.Xml.Stxd;
+ 
+ namespace VelleRa.ConfigReader.CustomSetting {
+    /// <summary>
+    /// Holder for a status bar entry. Id and Name start as null and Type as 0. The setters accept
+    /// any value without checks.
+    /// </summary>
+    [Serializable]
+    public class ToolsItemInStatusBar  {
+
+        private string _id = null;
+        private string _name = null;
+        private int _type = 0;
+
+        public string Id {
+            get {
+                return _id;
+            }
+            set {
+                _id = value;
+            }
+        } // Id()
+        public string Name {
+            get {
+                return _name;
+            }
+            set {
+                _name = value;
+            }
+        } // Name()
+        public int Type {
+            get {
+                return _type;
+            }
+            set {
+                _type = value;
+            }
+        } // Type()
+    }
+} // namespace VelleRa.ConfigReader.CustomSetting

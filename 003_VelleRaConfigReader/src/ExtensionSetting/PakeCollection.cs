@@ -1,0 +1,15 @@
+using System;
+using Kumaraji.Xml.Stxd;
+using Brinovik.LogManager;
+
+ namespace VelleRa.ConfigReader.ExtensionSetting {
+
+    /// <summary>
+    /// Concrete PakeCollectionBase. Entries keep insertion order.
+    /// </summary>
+    [Serializable]
+    public class PakeCollection : PakeCollectionBase {
+        public PakeCollection() {
+        }
+    }
+} // namespace VelleRa.ConfigReader.ExtensionSetting

@@ -1,0 +1,15 @@
+using System;
+using VelleRa.XmlObject;
+using Kumaraji.Xml.Stxd;
+
+namespace VelleRa.XmlObject
+{
+    [Serializable]
+    public class TaskItemCollection : TaskItemCollectionBase
+    {
+        public TaskItemCollection()
+            : base()
+        {
+        }
+    }
+}

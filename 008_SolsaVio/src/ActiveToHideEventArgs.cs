@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+using SolsaVio;
+using Talvavex.Xml.Stxd;
+using SolsaVio.Controls;
+
+namespace SolsaVio
+{
+	/// <summary>
+	/// Provides data for the ActiveToHide event.
+	/// </summary>
+	public class ActiveToHideEventArgs : EventArgs
+	{
+		private bool _activeToHide;
+
+		public bool ActiveToHide { get { return _activeToHide; } }
+
+		/// <summary>
+		/// The flag is set once here; handlers can only read it.
+		/// </summary>
+		public ActiveToHideEventArgs(bool activeToHide)
+		{
+			_activeToHide = activeToHide;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace SolsaVio.Xml
+{
+    using System;
+    using System.Xml;
+
+    using Talvavex.Xml.Stxd;
+
+    /// <summary>
+    /// Concrete collection type; adds nothing to ElementLayoutCollectionBase.
+    /// </summary>
+    [Serializable()]	
+	public class ElementLayoutCollection : ElementLayoutCollectionBase
+	{
+		public ElementLayoutCollection() : base() {}
+    }
+}

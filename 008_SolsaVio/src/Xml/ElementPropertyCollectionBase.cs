@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using Talvavex.Xml.Stxd;
+
+namespace SolsaVio.Xml
+{
+    /// <summary>
+    /// <see cref="ElementProperty"/>的强类型集合。
+    /// </summary>
+    [Serializable]
+    public abstract class ElementPropertyCollectionBase : List<ElementProperty>
+    {
+        #region 构造函数。
+        /// <summary>
+        /// 初始化<see cref="ElementPropertyCollectionBase"/>类（或其派生类）的一个新实例。
+        /// </summary>
+        protected ElementPropertyCollectionBase()
+        {
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using Kumaraji.Xml.Stxd;
+using System.Xml;
+
+namespace SolsaVio.Xml
+{
+	#region FlaThemeResources
+//------------------------------------------------------------------
+//	Stxd Code Generating Tool 
+//
+//	Please add your own feature by partial-class etc.
+//------------------------------------------------------------------
+
+	#region FlaThemeResources
+	/// <summary>
+	/// FlaThemeRes class.
+	/// </summary>
+	/// <remarks>
+	/// Auto generated code.(Generated date : 2006/06/23 02:49:20)
+	/// </remarks>	
+	[Serializable]
+	public class FlaThemeResources : FlaThemeResourcesBase
+	{
+		#region Constructor
+		/// <summary>
+		/// 配置用コンストラクタ．
+		/// </summary>
+		public FlaThemeResources() : base() { }
+		
+		/// <summary>
+		/// Document を指定してインスタンスを初期化します．
+		/// </summary>
+		/// <param name="document">Document オブジェクトです．</param>
+		public FlaThemeResources(IXmlDocument document) : base(document) { }
+		
+		/// <summary>
+		/// Document, Parent を指定してインスタンスを初期化します．
+		/// </summary>
+		/// <param name="document">Document オブジェクトです．</param>
+		/// <param name="parent">親 XmlNode オブジェクトです．</param>
+		public FlaThemeResources(IXmlDocument document, IXmlNode parent) : base(document, parent) { }
+		#endregion
+		#region Methods
+		#endregion
+	#endregion
+	#endregion
+	//-----------------------------------------------
+	//	End of generated class.
+	//-----------------------------------------------
+
+}}

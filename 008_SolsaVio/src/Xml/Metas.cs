@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using Talvavex.Xml.Stxd;
+
+namespace SolsaVio.Xml 
+{
+    /// <summary>
+    /// Serializable list of schema metas, so a collection can be stored and passed as one object.
+    /// </summary>
+    [Serializable]
+    public abstract class SchemaMetaCollectionBase : List<SchemaMeta> { }
+    [Serializable]
+    public class SchemaMetaCollection : SchemaMetaCollectionBase { }
+
+}

@@ -1,0 +1,92 @@
+using System;
+using VelleRa.Common;
+using SolsaVio;
+
+namespace SyneVex
+{
+    public class ClientCommand : ICommandHandler
+    {
+        SyneVexCtrlr _ctrlr = null;
+
+        IUIFactory _iUiFactory = null;
+
+        public ClientCommand(SyneVexCtrlr ctrlr, IUIFactory iUiFactory)
+        {
+            _ctrlr = ctrlr;
+            _iUiFactory = iUiFactory;
+        }
+
+        public void Excute(AppCommand appCmd)
+        {
+            switch (appCmd.CommandID)
+            {                
+                case (uint)CommandIds.ExitExplorerCommand:
+                    {
+                        bool value = (bool)appCmd.Arguments.GetData("value");
+                        appCmd.AddData("succeed", _ctrlr.ExitExplorer(value));
+                        break;
+                    }
+                case (uint)CommandIds.CreateMainWindow:
+                    {
+                        CreateMainWindowBefore(appCmd);
+                        break;
+                    }
+                case (uint)CommandIds.OpenMainWindow:
+                    {
+                        string url = (string)appCmd.Arguments.GetData("url");
+                        _ctrlr.OpenMainWindow(url);
+                        break;
+                    }  
+                case (uint)CommandIds.MaxMainWindow:
+                    {
+                        _ctrlr.MaxMainWindow();
+                        break;
+                    }
+                case (uint)CommandIds.OpenHelpFile:
+                    {
+                        _ctrlr.OpenHelpFile();
+                        break;
+                    }
+                case (uint)CommandIds.ChangeTheme:
+                    {
+                        ChangeTheme(appCmd);
+                        break;
+                    }
+                case (uint)CommandIds.ShowLogoutPrompt:
+                    {
+                        appCmd.AddData("result", _ctrlr.ShowLogoutPrompt());
+                        break;
+                    }
+            }
+        }
+
+        private void ChangeTheme(AppCommand appCmd)
+        {
+            string themeID = (string)appCmd.Arguments.GetData("themeid");
+            string schemaID = (string)appCmd.Arguments.GetData("schemaid");
+            _iUiFactory.ChangeTheme(themeID, schemaID);
+        }
+
+
+        /// <summary>
+        /// 创建主窗口先
+        /// </summary>
+        private void CreateMainWindowBefore(AppCommand appCmd)
+        {
+            string url = String.Empty;
+            if (appCmd.TestArgumentsData("url"))
+            {
+                url = (string)appCmd.Arguments.GetData("url");
+            }
+
+            if (ClientStaticDefine.UiControl.InvokeRequired)
+            {
+                ClientStaticDefine.UiControl.Invoke(new DoCommandDelegate(_ctrlr.CreateMainWindow), new object[] { url });
+            }
+            else
+            {
+                _ctrlr.CreateMainWindow(url);
+            }
+        }
+    }
+}

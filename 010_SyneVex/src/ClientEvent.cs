@@ -1,0 +1,28 @@
+using VelleRa.Common;
+
+namespace SyneVex
+{
+    public class ClientEvent : IEventHandler
+    {
+        private SyneVexCtrlr _ctrlr = null;
+
+        public ClientEvent(SyneVexCtrlr ctrlr)
+        {
+            _ctrlr = ctrlr;
+        }
+
+        public void Handle(AppEvent appEvent)
+        {
+            uint eID = appEvent.EventID;
+
+            switch (eID)
+            {
+                case (uint)EventIds.NetworkStatusChanged:
+                    _ctrlr.OnNetworkStatusChanged();
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}

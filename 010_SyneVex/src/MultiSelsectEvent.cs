@@ -1,0 +1,14 @@
+using System;
+
+using SolsaVio;
+using VelleRa.Common;
+using VelleRa.Base;
+using Brinovik.ClientProtocol;
+
+namespace SyneVex
+{
+    /// <summary>
+    /// Takes a single string argument.
+    /// </summary>
+    internal delegate void DoCommandDelegate(String str);
+}

@@ -1,0 +1,29 @@
+using VelleRa;
+using VelleRa.Base;
+using Brinovik.Pulsar.Base;
+using Brinovik.Pulsar.Common;
+using Brinovik.Sparta.WindowsDesktopApp;
+using VelleRa.Common;
+using SolsaVio;
+using SolsaVio.Base;
+using Brinovik.Pulsar.UI;
+using Brinovik.Resource;
+using Microsoft.Win32;
+using System.Net.NetworkInformation;
+using VelleRa.CustomSetting;
+using VelleRa.ExtensionSetting;
+using System.Windows.Forms;
+
+namespace SyneVex
+{
+    /// <summary>
+    /// Holds no state or members; constructing it has no effect.
+    /// </summary>
+    class ParticularFunctionMgr
+    {
+
+        public ParticularFunctionMgr()
+        {
+        }
+    }
+}

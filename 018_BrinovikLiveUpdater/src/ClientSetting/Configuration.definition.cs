@@ -1,0 +1,45 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.LiveUpdater.ClientSetting // Configuration:configuration
+{
+	/// <summary>
+	/// A value type object of the complex <c>basicType</c> XSD type defined in <see cref="Kumaraji.Xml.Stxd.StxdSerializer" /> module.
+	/// </summary>
+	/// <remarks>
+	/// The complex basicType XSD type is used by:
+	/// <list type="">
+	/// <item>Brinovik.LiveUpdater.ClientSetting.Configuration (configuration)</item>
+	/// </list>
+	/// </remarks>
+	[Serializable()]
+	public class Configuration : ConfigurationBase
+		{
+			#region Constructors
+
+			/// <summary>
+			/// Creates a new instance of <c>Brinovik.LiveUpdater.ClientSetting.Configuration</c> class.
+			/// </summary>
+			public Configuration() : base()
+				{ }
+
+			/// <summary>
+			/// Creates a new instance of <c>Brinovik.LiveUpdater.ClientSetting.Configuration</c> class.
+			/// </summary>
+			/// <param name="document">A value to set the <see cref="Brinovik.LiveUpdater.ClientSetting.ConfigurationBase.Document" />. Must be a same instance with a root node instance you use.</param>
+			public Configuration(IXmlDocument document) : base(document)
+				{ }
+
+			/// <summary>
+			/// Creates a new instance of <c>Brinovik.LiveUpdater.ClientSetting.Configuration</c> class.
+			/// </summary>
+			/// <param name="document">A value to set the <see cref="Brinovik.LiveUpdater.ClientSetting.ConfigurationBase.Document" />. Must be a same instance with a root node instance you use.</param>
+			/// <param name="parent">A value to set the <see cref="Brinovik.LiveUpdater.ClientSetting.ConfigurationBase.Parent" />.</param>
+			public Configuration(IXmlDocument document, IXmlNode parent) : base(document, parent)
+				{ }
+			#endregion
+		}
+}

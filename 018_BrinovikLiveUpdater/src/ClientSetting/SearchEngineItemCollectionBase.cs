@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic; 
+using Talvavex.Reflection;
+
+namespace Brinovik.LiveUpdater.ClientSetting
+{
+	[Serializable()]
+    public abstract class SearchEngineItemCollectionBase : List<SearchEngineItem>
+     {
+        protected SearchEngineItemCollectionBase() { }
+
+     }
+}

@@ -1,0 +1,525 @@
+using System;
+using Talvavex.Xml.Stxd;
+using System.Xml;
+using System.Collections;
+using System.Text;
+
+namespace Brinovik.LiveUpdater.GeneralSetting
+{
+	/// <summary>
+	/// ADSL拨号信息
+	/// </summary>
+	[Serializable()]
+	public abstract class AdslBase: IXmlNode
+	{
+		#region Fields
+		private IXmlDocument _document = null;
+		private IXmlNode _parent = null;
+		private string _account = null;
+		private string _password = null;
+		private string _swichType = "pppoe";
+		private bool _savePassword = true;
+		#endregion
+
+		#region Properties
+		/// <summary>
+		/// 配置文档。
+		/// </summary>
+		public virtual IXmlDocument Document
+		{
+			get
+			{
+				return _document;
+			}
+			set
+			{
+				_document = value;
+			}
+		}
+
+		/// <summary>
+		/// 父节点（配置文档根节点的父节点为<c>null</c>）。
+		/// </summary>
+		public virtual IXmlNode Parent
+		{
+			get
+			{
+				return _parent;
+			}
+			set
+			{
+				_parent = value;
+			}
+		}
+
+
+		/// <summary>
+		/// 拨号名称
+		/// </summary>		
+		public string Account
+		{
+			get
+			{
+				return _account;
+			}
+			set
+			{
+				_account = value;
+			}
+		}
+
+		/// <summary>
+		/// 拨号密码
+		/// </summary>		
+		public string Password
+		{
+			get
+			{
+				return _password;
+			}
+			set
+			{
+				_password = value;
+			}
+		}
+
+		/// <summary>
+		/// 拨号类型（默认pppoe）
+		/// </summary>		
+		public string SwichType
+		{
+			get
+			{
+				return _swichType;
+			}
+			set
+			{
+				_swichType = value;
+			}
+		}
+
+		/// <summary>
+		/// 保存密码（默认true）
+		/// </summary>		
+		public bool SavePassword
+		{
+			get
+			{
+				return _savePassword;
+			}
+			set
+			{
+				_savePassword = value;
+			}
+		}
+
+		#endregion
+
+		#region Constructors
+		/// <summary>
+		/// 创建节点。
+		/// </summary>
+		public AdslBase()
+		{
+		}
+
+		/// <summary>
+		/// 创建节点。
+		/// </summary>
+		/// <param name="document">配置文档。</param>
+		public AdslBase(IXmlDocument document)
+		{
+			_document = document;
+		}
+
+		/// <summary>
+		/// 创建节点。
+		/// </summary>
+		/// <param name="document">配置文档。</param>
+		/// <param name="parent">父节点（配置文档根节点的父节点为<c>null</c>）。</param>
+		public AdslBase(IXmlDocument document, IXmlNode parent)
+		{
+			_document = document;
+			_parent = parent;
+		}
+		#endregion
+
+		#region IXmlNode 成员
+
+		/// <summary>
+		/// 从 &lt;xml-node&gt; 节点读取配置数据。
+		/// </summary>
+		/// <param name="node">&lt;xml-node&gt;节点。</param>
+		/// <exception cref="ArgumentNullException">参数 <paramref name="node"/> 为空。</exception>
+		/// <exception cref="StxdParsingException">配置文档格式不合法。</exception>
+		public virtual void FromXmlNode(XmlNode node)
+		{
+			if (node == null)
+			{
+				throw new ArgumentNullException("node");
+			}
+
+			Hashtable __context = new Hashtable();
+			__context["_NodeName"] = node.Name;
+			this.OnBeforeParse(__context);
+
+			bool __hasAccountAttrib = false;
+			bool __hasPasswordAttrib = false;
+			bool __hasSwichTypeAttrib = false;
+			bool __hasSavePasswordAttrib = false;
+
+			// 读出节点所有属性
+			foreach (XmlAttribute attribute in node.Attributes)
+			{
+				try
+				{
+					// 读出每个属性，对结果进行合法性检查
+
+					switch (attribute.Name)
+					{
+						case "account": //account
+							this._account = attribute.Value;
+
+							__hasAccountAttrib = true;
+							break;
+
+						case "password": //password
+							this._password = attribute.Value;
+
+							__hasPasswordAttrib = true;
+							break;
+
+						case "swich-type": //swichType
+							this._swichType = attribute.Value;
+
+							__hasSwichTypeAttrib = true;
+							break;
+
+						case "save-password": //savePassword
+							this._savePassword = Boolean.Parse(attribute.Value);
+
+							__hasSavePasswordAttrib = true;
+							break;
+
+						default: // 通过 OnReadAttribute() 扩充解析
+							this.OnReadAttribute(attribute.Name, attribute.Value, __context);
+							break;
+					}
+				}
+				catch (Exception e)
+				{
+					// 把节点所有信息报告给调用者
+					throw StxdParsingException.CreateInvalidAttribute(node.Name, attribute.Name, attribute.Value, e);
+				}
+			}
+
+			if (!__hasAccountAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(node.Name, "account");
+			}
+			if (!__hasPasswordAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(node.Name, "password");
+			}
+			if (!__hasSwichTypeAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(node.Name, "swich-type");
+			}
+			if (!__hasSavePasswordAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(node.Name, "save-password");
+			}
+
+			foreach (XmlNode subNode in node.ChildNodes)
+			{
+				switch (subNode.Name)
+				{
+					default: // 通过 OnReadChildNode() 扩充解析
+						this.OnReadChildNode(subNode, __context);
+						break;
+				}
+			}
+
+			this.OnAfterParse(__context);
+		}
+
+		/// <summary>
+		/// 把节点内容转换为 XML 节点。
+		/// </summary>
+		/// <param name="doc">需要创建的节点属于的文档（若为空，则新建文档）。</param>
+		/// <param name="name">节点名称（若为空，则按照类型选取合适的默认名称）。</param>
+		/// <returns>转换后的 XML 节点。</returns>
+		public virtual XmlNode ToXmlNode(XmlDocument doc, string name)
+		{
+			if (name == null || name.Length < 1)
+			{
+				name = "adsl";
+			}
+
+			XmlElement __node;
+			if (doc == null)
+			{
+				doc = new XmlDocument();
+				__node = doc.CreateElement(name);
+				doc.AppendChild(__node);
+			}
+			else
+			{
+				__node = doc.CreateElement(name);
+			}
+
+			DomHelper.AddAttribute(__node, "account", TypeConvert.ToString(this._account));
+			DomHelper.AddAttribute(__node, "password", TypeConvert.ToString(this._password));
+			DomHelper.AddAttribute(__node, "swich-type", TypeConvert.ToString(this._swichType));
+			DomHelper.AddAttribute(__node, "save-password", TypeConvert.ToString(this._savePassword));
+
+			return __node;
+		}
+
+		/// <summary>
+		/// 从指定 <paramref name="reader"/> 读取配置。
+		/// </summary>
+		/// <param name="reader">需要读取的 <see cref="XmlReader"/>。</param>
+		/// <exception cref="ArgumentNullException">参数 <paramref name="reader"/> 为空。</exception>
+		/// <exception cref="StxdParsingException">配置文档格式不合法。</exception>
+		public virtual void ReadFrom(XmlReader reader)
+		{
+			if (reader == null)
+			{
+				throw new ArgumentNullException("reader");
+			}
+
+			bool __isEmptyElement = reader.IsEmptyElement;
+			string __nodeName = reader.Name;
+
+            Hashtable __context = new Hashtable();
+			__context["_NodeName"] = __nodeName;
+			this.OnBeforeParse(__context);
+
+			bool __hasAccountAttrib = false;
+			bool __hasPasswordAttrib = false;
+			bool __hasSwichTypeAttrib = false;
+			bool __hasSavePasswordAttrib = false;
+
+			// 读出节点所有属性
+			while (reader.MoveToNextAttribute())
+			{
+				try
+				{
+					// 读出每个属性，对结果进行合法性检查
+
+					switch (reader.Name)
+					{
+						case "account": //account
+							this._account = reader.Value;
+
+							__hasAccountAttrib = true;
+							break;
+
+						case "password": //password
+							this._password = reader.Value;
+
+							__hasPasswordAttrib = true;
+							break;
+
+						case "swich-type": //swichType
+							this._swichType = reader.Value;
+
+							__hasSwichTypeAttrib = true;
+							break;
+
+						case "save-password": //savePassword
+							this._savePassword = Boolean.Parse(reader.Value);
+
+							__hasSavePasswordAttrib = true;
+							break;
+
+						default: // 通过 OnReadAttribute() 扩充解析
+							this.OnReadAttribute(reader.Name, reader.Value, __context);
+							break;
+					}
+				}
+				catch (Exception e)
+				{
+					// 把节点所有信息报告给调用者
+					throw StxdParsingException.CreateInvalidAttribute(__nodeName, reader.Name, reader.Value, e);
+				}
+			}
+
+			if (!__hasAccountAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(__nodeName, "account");
+			}
+			if (!__hasPasswordAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(__nodeName, "password");
+			}
+			if (!__hasSwichTypeAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(__nodeName, "swich-type");
+			}
+			if (!__hasSavePasswordAttrib)
+			{
+				throw StxdParsingException.CreateAbsenceOfAttribute(__nodeName, "save-password");
+			}
+
+			if (__isEmptyElement)
+			{
+				this.OnAfterParse(__context);
+
+				return;
+			}
+
+			bool __bypassReadNext = false;
+			while (__bypassReadNext || reader.Read())
+			{
+				__bypassReadNext = false;
+
+				if (reader.NodeType == XmlNodeType.EndElement)
+				{
+					break;
+				}
+
+				if (reader.NodeType != XmlNodeType.Element)
+				{
+					continue;
+				}
+
+				switch (reader.Name)
+				{
+					default: // 通过 OnReadChildNode() 扩充解析
+						this.OnReadChildNode(reader, __context);
+
+						// <?xml version="1.0" encoding="utf-8"?>
+						// <T>
+						//   <T1></T1>
+						//   <T2>123</T2>
+						// </T>
+						//
+						// 移动完 <T1> 节点后，并没有读过 <T2> 的开始标签，
+						// 而是直接处理了 </T2> 结束标签，因此不可以再次
+						// 执行 Read() 方法，以免读过配置文档结尾。
+						// __bypassReadNext 用来提示不需要读下一个节点。
+						//
+						__bypassReadNext = true;
+						break;
+				}
+			}
+
+			this.OnAfterParse(__context);
+		}
+
+		/// <summary>
+		/// 把本节点内容写为 XML 文本并添加到 <paramref name="writer"/>。
+		/// </summary>
+		/// <param name="writer"><see cref="XmlWriter"/>。</param>
+		/// <exception cref="ArgumentNullException">参数 <paramref name="writer"/> 为空。</exception>
+		public virtual void WriteTo(XmlWriter writer, string name)
+		{
+			if (writer == null)
+			{
+				throw new ArgumentNullException("writer");
+			}
+
+			if (name == null || name.Length < 1)
+			{
+				name = "adsl";
+			}
+            writer.WriteStartElement(name);
+
+			XmlWriterHelper.AddAttribute(writer, "account", TypeConvert.ToString(this._account));
+			XmlWriterHelper.AddAttribute(writer, "password", TypeConvert.ToString(this._password));
+			XmlWriterHelper.AddAttribute(writer, "swich-type", TypeConvert.ToString(this._swichType));
+			XmlWriterHelper.AddAttribute(writer, "save-password", TypeConvert.ToString(this._savePassword));
+
+			this.OnAppendAttributes(writer);
+
+			this.OnAppendChildNodes(writer);
+
+			writer.WriteEndElement();
+		}
+		#endregion
+
+		#region Public Methods
+		/// <summary>
+		/// 输出XML文件
+		/// </summary>
+		/// <returns>XML字符(也就是转换后的文本文件)</returns>
+		public override string ToString()
+		{
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Indent = false;
+			settings.OmitXmlDeclaration = true;
+			StringBuilder sb = new StringBuilder();
+			XmlWriter writer = XmlWriter.Create(sb, settings);
+			this.WriteTo(writer, null);
+			writer.Close();
+			return sb.ToString();
+		}
+		#endregion
+
+		#region Protected Methods
+		/// <summary>
+		/// 开始解析一般节点的时候触发。
+		/// </summary>
+		/// <param name="context">解析上下文。</param>
+		protected virtual void OnBeforeParse(Hashtable context)
+		{
+		}
+
+		/// <summary>
+		/// 读取节点属性的时候触发。
+		/// </summary>
+		/// <param name="name">属性名称。</param>
+		/// <param name="value">属性值。</param>
+		/// <param name="context">解析上下文。</param>
+		protected virtual void OnReadAttribute(string name, string value, Hashtable context)
+		{
+		}
+
+		/// <summary>
+		/// 读取节点子节点（基于 <see cref="XmlNode"/> 和 <see cref="XmlDocument"/>）的时候触发。
+		/// </summary>
+		/// <param name="node">&lt;xml-node&gt;节点。</param>
+		/// <exception cref="StxdParsingException">子节点格式不合法。</exception>
+		protected virtual void OnReadChildNode(XmlNode node, Hashtable context)
+		{
+		}
+
+		/// <summary>
+		/// 读取节点子节点（基于 <see cref="XmlReader"/>）的时候触发。
+		/// </summary>
+		/// <param name="reader"><see cref="XmlReader"/>。</param>
+		/// <param name="context">解析上下文。</param>
+		/// <exception cref="StxdParsingException">子节点格式不合法。</exception>
+		protected virtual void OnReadChildNode(XmlReader reader, Hashtable context)
+		{
+			reader.Skip();
+		}
+
+		/// <summary>
+		/// 一般节点解析结束以后触发。
+		/// </summary>
+		/// <param name="context">解析上下文。</param>
+		protected virtual void OnAfterParse(Hashtable context)
+		{
+		}
+
+		/// <summary>
+		/// 构造输出配置文档的时候调用，用以添加属性。
+		/// </summary>
+		/// <param name="writer">配置文档中的 &lt;xml-node&gt; 节点。</param>
+		protected virtual void OnAppendAttributes(XmlWriter writer)
+		{
+		}
+
+		/// <summary>
+		/// 构造输出配置文档的时候调用，用以添加子节点。
+		/// </summary>
+		/// <param name="writer">配置文档中的 &lt;xml-node&gt; 节点。</param>
+		protected virtual void OnAppendChildNodes(XmlWriter writer)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+using System; 
+using Brinovik.LiveUpdater.GeneralSetting;
+
+namespace Brinovik.LiveUpdater.GeneralSetting 
+{
+    [Serializable]
+    public class LastPagesCollection : LastPagesCollectionBase
+	{
+		public LastPagesCollection()
+		{
+		}
+	}
+}

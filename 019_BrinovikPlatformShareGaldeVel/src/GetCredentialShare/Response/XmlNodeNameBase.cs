@@ -1,0 +1,17 @@
+namespace Brinovik.Platform.Share.GaldeVel.GetCredentialShare.Response
+{
+	/// <summary>
+	/// <para>A constant data table class of static string for XML node name.</para>
+	/// </summary>
+	public abstract class XmlNodeNameBase
+	{
+		/// <summary>
+		/// <para>TagName: result</para>
+		/// </summary>
+		public const string Result = "result";
+		/// <summary>
+		/// <para>TagName: share-credential</para>
+		/// </summary>
+		public const string ShareCredential = "share-credential";
+	}
+}

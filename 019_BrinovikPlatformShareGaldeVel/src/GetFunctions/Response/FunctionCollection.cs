@@ -1,0 +1,11 @@
+namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Response
+{
+	/// <summary>
+	/// 为获取服务功能配置信息应答报文提供集合承载。
+	/// 本类型由代码生成工具生成。
+	/// </summary>
+	[System.Serializable()]
+	public class FunctionCollection : FunctionCollectionBase
+	{
+	}
+}

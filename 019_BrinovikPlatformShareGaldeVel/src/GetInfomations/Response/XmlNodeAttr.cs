@@ -1,0 +1,13 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.GetInfomations.Response
+{
+	/// <summary>
+    /// 获取信息的XML属性名
+	/// </summary>	
+	[Serializable()]
+	public class XmlNodeAttr : XmlNodeAttrBase
+	{
+	}
+}

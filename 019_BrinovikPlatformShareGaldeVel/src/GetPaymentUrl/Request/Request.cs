@@ -1,0 +1,37 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Request
+{
+	/// <summary>
+    /// 要求在Service Gate生成付款url.
+	/// </summary>	
+	[Serializable()]
+	public class Request : RequestBase
+	{
+		#region Constructor
+		/// <summary>
+		/// Create new instance of this class with no reference to document or
+		/// normal System.Xml.XmlDocument object.
+		/// </summary>
+		public Request() : base()
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document.
+		/// </summary>
+		/// <param name="document">Source document that own these members.</param>
+		public Request(IXmlDocument document) : base(document)
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document and parent node.
+		/// </summary>
+		/// <param name="document">Source document that own this members.</param>
+		/// <param name="parent">Owner parent of this members.</param>
+		public Request(IXmlDocument document, IXmlNode parent) : base(document, parent)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,14 @@
+namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
+{
+	using System;
+	using Kumaraji.Xml.Stxd;
+	using Brinovik.Platform.Share.GaldeVel.UpdatePlatforms;
+
+	/// <summary>
+	/// Concrete list type. It adds nothing to the base.
+	/// </summary>
+	[System.Serializable]
+	public class PlatformCollection : PlatformCollectionBase
+	{
+	}
+}

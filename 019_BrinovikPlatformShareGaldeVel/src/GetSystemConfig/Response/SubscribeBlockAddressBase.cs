@@ -1,0 +1,243 @@
+using System;
+using System.Collections;
+using System.Xml;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
+{
+	/// <summary>
+	/// XmlNode object: <subscribe-block-address>
+	/// </summary>
+	[Serializable]
+	public abstract class SubscribeBlockAddressBase : IXmlNode
+	{
+		private IXmlDocument _document = null;
+		/// <summary>
+		/// Get/Se the document the node belongs to.
+		/// </summary>
+		public virtual IXmlDocument Document
+		{
+			set { _document = value; }
+			get { return _document; }
+		}
+		
+		#region members and their accessors
+		private IXmlNode _parent = null;
+		/// <summary>
+		/// Get/Set the node's owner node
+		/// </summary>
+		public virtual IXmlNode Parent
+		{
+			set { _parent = value; }
+			get { return _parent; }
+		}
+		/// <summary>
+		/// Read from and written to the url attribute, not a child element. It stays null until
+		/// parsed or set.
+		/// </summary>
+		private string _url = null;
+		/// <summary>
+		/// <url> {1}
+		/// </summary>
+		public string Url
+		{
+			set { _url = value; }
+			get { return _url; }
+		}
+		#endregion
+		
+		public SubscribeBlockAddressBase()
+		{}
+		
+		public SubscribeBlockAddressBase(IXmlDocument document)
+		{
+			_document = document;
+		}
+		
+		public SubscribeBlockAddressBase(IXmlDocument document, IXmlNode parent)
+		{
+			_document = document;
+			_parent = parent;
+		}
+		
+		/// <summary>
+		/// Construct this object from XmlNode
+		/// </summary>
+		/// <param name="node"></param>
+		public virtual void FromXmlNode(XmlNode node)
+		{
+			if(node == null) throw new ArgumentNullException("node");
+			// A new context is made for each parse and passed to every hook. _NodeName keeps the
+			// element's actual name.
+			Hashtable context = new Hashtable();
+			context["_NodeName"] = node.Name;
+			
+			OnBeforeParse((Hashtable)context);
+			foreach(XmlAttribute attr in node.Attributes)
+			{
+				switch(attr.Name)
+				{
+				case "url":
+					_url = attr.Value;
+					break;
+				default: OnReadAttribute(attr.Name, attr.Value, (Hashtable)context);
+					break;
+				}
+			}
+			
+			// Every child node, text and whitespace included, goes to OnReadChildNode, which
+			// ignores it by default.
+			foreach(XmlNode xn in node.ChildNodes)
+			{
+				switch(xn.Name)
+				{
+				default: OnReadChildNode(xn, (Hashtable)context);
+					break;
+				}
+			}
+			
+			OnAfterParse((Hashtable)context);
+		}
+		
+		/// <summary>
+		/// Convert this object to XmlNode
+		/// </summary>
+		/// <returns></returns>
+		public virtual XmlNode ToXmlNode(XmlDocument doc, string name)
+		{
+			// A null or empty name falls back to subscribe-block-address.
+			if(name == null || name.Length < 1)
+				name = "subscribe-block-address";
+			
+			XmlElement node;
+			// With no document, a new one is made and the element becomes its root. Otherwise the
+			// element is only created, and the caller must append it.
+			if(doc == null)
+			{
+				doc = new XmlDocument();
+				node = doc.CreateElement(name);
+				doc.AppendChild(node);
+			}
+			else
+			{
+				node = doc.CreateElement(name);
+			}
+			
+			DomHelper.AddAttribute(node, "url", TypeConvert.ToString(_url));
+			
+			return node;
+		}
+		
+		/// <summary>
+		/// Construct this object from XmlReader
+		/// </summary>
+		/// <param name="reader"></param>
+		public virtual void ReadFrom(XmlReader reader)
+		{
+			if(reader == null) throw new ArgumentNullException("reader");
+	    	// Taken before moving to the attributes, because on an attribute IsEmptyElement and
+	    	// Name describe that attribute.
+	    	bool isEmpty = reader.IsEmptyElement;
+	    	string nodeName = reader.Name;
+			Hashtable context = new Hashtable();
+			context["_NodeName"] = nodeName;
+			
+			OnBeforeParse((Hashtable)context);
+			while(reader.MoveToNextAttribute())
+			{
+				switch(reader.Name)
+				{
+				case "url":
+					_url = reader.Value;
+					break;
+				default: OnReadAttribute(reader.Name, reader.Value, (Hashtable)context);
+					break;
+				}
+			}
+			
+			// An empty element has no content or end tag, so reading on would consume the nodes
+			// that follow it.
+			if(isEmpty)
+			{
+				OnAfterParse((Hashtable)context);
+				return;
+			}
+			
+			bool bypassRead = false;
+			// bypassRead skips one Read after the hook, because Skip already left the reader on
+			// the next node.
+			while(bypassRead || reader.Read())
+			{
+				bypassRead = false;
+				if(reader.NodeType == XmlNodeType.EndElement)
+				{break;}
+				if(reader.NodeType == XmlNodeType.Element)
+				{
+					switch(reader.Name)
+					{
+					default: OnReadChildNode(reader, (Hashtable)context); bypassRead = true; continue;
+					}
+				}
+				continue;
+			}
+			
+			OnAfterParse((Hashtable)context);
+		}
+		
+		/// <summary>
+		/// Write this object to a XML file
+		/// </summary>
+		/// <param name="writer"></param>
+		public virtual void WriteTo(XmlWriter writer, string name)
+		{
+			if(writer == null) throw new ArgumentNullException("writer");
+			if(name == null || name.Length < 1)
+				name = "subscribe-block-address";
+			
+			writer.WriteStartElement(name);
+			
+			XmlWriterHelper.AddAttribute(writer, "url", TypeConvert.ToString(_url));
+			// The hooks run after url, and attributes must come before any child content.
+			OnAppendAttributes(writer);
+			OnAppendChildNodes(writer);
+			
+			writer.WriteEndElement();
+		}
+		
+		public override string ToString()
+		{
+			XmlWriterSettings ws = new XmlWriterSettings();
+			ws.Indent = false;
+			ws.OmitXmlDeclaration = true;
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			XmlWriter xw = XmlWriter.Create(sb, ws);
+			
+			WriteTo(xw, null);
+			// Close flushes the writer into sb.
+			xw.Close();
+			
+			return sb.ToString();
+		}
+		
+		//Protected methods
+		protected virtual void OnBeforeParse(Hashtable context)
+		{}
+		protected virtual void OnReadAttribute(string name, string value, Hashtable context)
+		{}
+		protected virtual void OnReadChildNode(XmlNode node, Hashtable context)
+		{}
+		/// <summary>
+		/// Overrides must leave the reader on the node after the child, as Skip does.
+		/// </summary>
+		protected virtual void OnReadChildNode(XmlReader reader, Hashtable context)
+		{
+			reader.Skip();
+		}
+		protected virtual void OnAfterParse(Hashtable context)
+		{}
+		protected virtual void OnAppendAttributes(XmlWriter writer)
+		{}
+		protected virtual void OnAppendChildNodes(XmlWriter writer)
+		{}
+	}
+}

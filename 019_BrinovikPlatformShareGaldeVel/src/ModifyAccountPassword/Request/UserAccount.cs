@@ -1,0 +1,20 @@
+using System;
+using System.Xml;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
+{
+	/// <summary>
+	/// XmlNode object: <user-account>
+	/// </summary>
+	[Serializable]
+	public class UserAccount : UserAccountBase
+	{
+		/// <summary>
+		/// Adds only forwarding constructors; parsing and writing all come from UserAccountBase.
+		/// </summary>
+		public UserAccount() : base() {}
+		public UserAccount(IXmlDocument document) : base( document) {}
+		public UserAccount(IXmlDocument document, IXmlNode parent) : base(document, parent) {}
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.QueryPaymentResult.Response
+{
+	/// <summary>
+    /// 账户逻辑系统返回信息
+	/// </summary>	
+	[Serializable()]
+	public class Result : ResultBase
+	{
+		#region Constructor
+		/// <summary>
+		/// Create new instance of this class with no reference to document or
+		/// normal System.Xml.XmlDocument object.
+		/// </summary>
+		public Result() : base()
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document.
+		/// </summary>
+		/// <param name="document">Source document that own these members.</param>
+		public Result(IXmlDocument document) : base(document)
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document and parent node.
+		/// </summary>
+		/// <param name="document">Source document that own this members.</param>
+		/// <param name="parent">Owner parent of this members.</param>
+		public Result(IXmlDocument document, IXmlNode parent) : base(document, parent)
+		{
+		}
+		#endregion
+	}
+}

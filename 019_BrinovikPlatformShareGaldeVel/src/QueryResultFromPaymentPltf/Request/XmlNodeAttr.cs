@@ -1,0 +1,15 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+
+namespace Brinovik.Platform.Share.GaldeVel.QueryResultFromPaymentPltf.Request
+{
+	/// <summary>
+	/// Instantiable holder for the inherited attribute-name constants.
+	/// </summary>
+	[Serializable]
+	public class XmlNodeAttr: XmlNodeAttrBase
+	{
+		public XmlNodeAttr(){}
+    }
+}

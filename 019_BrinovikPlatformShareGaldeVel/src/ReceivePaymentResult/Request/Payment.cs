@@ -1,0 +1,37 @@
+using System;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Request
+{
+	/// <summary>
+    /// 预约者付款的结果
+	/// </summary>	
+	[Serializable()]
+	public class Payment : PaymentBase
+	{
+		#region Constructor
+		/// <summary>
+		/// Create new instance of this class with no reference to document or
+		/// normal System.Xml.XmlDocument object.
+		/// </summary>
+		public Payment() : base()
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document.
+		/// </summary>
+		/// <param name="document">Source document that own these members.</param>
+		public Payment(IXmlDocument document) : base(document)
+		{
+		}
+		/// <summary>
+		/// Create new instance of this class associated to the specified document and parent node.
+		/// </summary>
+		/// <param name="document">Source document that own this members.</param>
+		/// <param name="parent">Owner parent of this members.</param>
+		public Payment(IXmlDocument document, IXmlNode parent) : base(document, parent)
+		{
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Brinovik.Platform.Share.GaldeVel.RetrieveAccountPassword.Request
+{
+	/// <summary>
+	/// Concrete holder of the request's element names, adding nothing.
+	/// </summary>
+	[Serializable]
+	public class XmlNodeName : XmlNodeNameBase
+	{
+	}
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace VelleRa 
+{
+	/// <summary>
+	/// Contains information about an active RAS connection. 
+	/// This structure is used in the <see href="msdn.microsoft.com/en-us/library/windows/desktop/aa377323(v=vs.85).aspx">RasEnumConnections</see> function.
+	/// </summary>
+	/// <remarks>
+	/// <para><b>Note:</b> Applications must be well-behaved. In particular, applications should not rely on the current Remote Access Service (RAS) implementation. 
+	/// New protocols will be supported by RAS, and the APIs will be extended. Users should not expect the current behavior to continue. 
+	/// For example, if you assume the number of <see cref="WinLanAdapterInfo"/> objects returned will be 1, it is possible that a future version of 
+	/// <see cref="LanManager.GetProjectionInfo"/> could return a value different than 1. Such applications will break.</para>
+	/// </remarks>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+	public struct WinRasConnFAB
+	{
+		/// <summary>
+		/// The size, in bytes, of the RASCONNFAA structure. This member is used for version control.
+		/// </summary>
+		public int dwSize;
+		/// <summary>
+		/// The connection handle of the open connection.
+		/// </summary>
+		public IntPtr hrasconn; 
+		/// <summary>
+		/// The name of the entry.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = RasDefaults.RAS_MaxEntryName + 1)]
+		public string szEntryName; 
+		/// <summary>
+		/// The device type.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = RasDefaults.RAS_MaxDeviceType + 1)]
+		public string szDeviceType;
+		/// <summary>
+		/// The device name.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = RasDefaults.RAS_MaxDeviceName + 1)]
+		public string szDeviceName; 
+		/// <summary>
+		/// The name of a phone book entry, with a backslash and an optional preceding path, as needed.
+		/// </summary>
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+		public string szPhonebook;
+		/// <summary>
+		/// The subentry identifier that can be used in the future to identify the bandwidth sub-component for multilink connections. 
+		/// </summary>
+		public int dwSubEntry; 
+		/// <summary>
+		/// The GUID for the phone book entry (the same entry as specified by szEntryName and szPhonebook.
+		/// </summary>
+		public GUID guidEntry; 
+		/// <remarks>
+		/// <para><b>Note:</b> This field is currently not used.</para>
+		/// </remarks>
+		private int dwFlags;
+		/// <summary>
+		/// The locally unique identifier (LUID) for the connection. A value of 0xffff.ffff.ffff.ffff indicates that the LUID is unavailable.
+		/// </summary>
+		public WinLUID luid;
+	}
+}

@@ -1,0 +1,13 @@
+using VelleRa.Common;
+using SolsaVio;
+using VelleRa.Base;
+
+namespace SyneVex
+{
+    public class AdslPay
+    {
+        public void Pay()
+        {
+        }
+    }
+}
