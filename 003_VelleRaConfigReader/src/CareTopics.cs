@@ -1,4 +1,4 @@
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.ConfigReader
 {

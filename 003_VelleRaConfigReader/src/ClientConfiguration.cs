@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using Talvavex;
-using Talvavex.Xml.Stxd;
+using Kumaraji;
+using Kumaraji.Xml.Stxd;
 using System.Windows.Forms;
 using System.Drawing;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using SolsaVio;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using SolsaVio.Controls;
 
 namespace SolsaVio

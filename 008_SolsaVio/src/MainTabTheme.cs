@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using SolsaVio.Xml;
 
 namespace SolsaVio

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using VelleRa.Common;
 using SolsaVio;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace SyneVex
 {

@@ -1,5 +1,5 @@
 using VelleRa.Common;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System.Collections;
 using VelleRa.Base;
 

@@ -2,8 +2,8 @@ using System;
 using System.Drawing.Design;
 
 using Utils.Common;
-using Talvavex.Xml.Expression;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Expression;
+using Kumaraji.Xml.Stxd;
 using VelleRa.ExpAttribu;
 using Utils.Project.ClientAttache.AppAttache;
 

@@ -1,11 +1,11 @@
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System;
 
 namespace VelleRa.ApplySetting
 {
 	using System;
 	using System.Xml.Serialization;
-	using Talvavex.Xml.Stxd;
+	using Kumaraji.Xml.Stxd;
 
 	/// <summary>
 	/// Concrete browser shortcut key type; its state and XML handling come from

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.ClientSetting
 {

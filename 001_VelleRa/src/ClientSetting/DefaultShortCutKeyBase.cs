@@ -6,7 +6,7 @@ namespace VelleRa.ClientSetting
 	using System.Xml;
 	using System.Xml.Serialization;
 	using System.Collections;
-	using Talvavex.Xml.Stxd;
+	using Kumaraji.Xml.Stxd;
 
 	/// <summary>
 	/// Base for the default shortcut key element. It holds the default-short-key children and reads

@@ -2,7 +2,7 @@ namespace VelleRa.ClientSetting
 {
 	using System;
 	using System.Xml.Serialization;
-	using Talvavex.Xml.Stxd;
+	using Kumaraji.Xml.Stxd;
 
 	/// <summary>
 	/// Strongly-typed collection of QuestionItem.

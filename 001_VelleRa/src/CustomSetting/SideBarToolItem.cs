@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System.Text;
 using System.Windows.Forms;
 using System.Collections;

@@ -2,7 +2,7 @@ namespace VelleRa.CustomSetting
 {
 	using System;
 	using System.Xml.Serialization;
-	using Talvavex.Xml.Stxd;
+	using Kumaraji.Xml.Stxd;
 
 	/// <summary>
 	/// Strongly-typed collection of ToolbarToolItem.

@@ -1,4 +1,4 @@
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System;
 
 namespace VelleRa.ExtensionSetting

@@ -2,9 +2,9 @@ using System;
 using System.Collections;
 using System.Text;
 using System.Xml;
-using Talvavex.Collections;
-using Talvavex.Data;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Collections;
+using Kumaraji.Data;
+using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.ConfigReader.ApplySetting
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Xml;
 using System.Text;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.ConfigReader.CustomSetting
 {

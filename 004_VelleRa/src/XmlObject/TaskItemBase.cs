@@ -3,12 +3,12 @@ using System.Runtime;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.XmlObject
 {
 	[Serializable()]
-	public abstract class TaskItemBase : Talvavex.Xml.Stxd.IXmlNode
+	public abstract class TaskItemBase : Kumaraji.Xml.Stxd.IXmlNode
 	{
 		#region 模型的字段
 
@@ -25,13 +25,13 @@ namespace VelleRa.XmlObject
 		#region 模型的属性
 
 		private IXmlDocument _document = null;
-		virtual public Talvavex.Xml.Stxd.IXmlDocument Document
+		virtual public Kumaraji.Xml.Stxd.IXmlDocument Document
 		{
 			get { return _document; }
 			set { _document = value; }
 		}
 		private IXmlNode _parent = null;
-		virtual public Talvavex.Xml.Stxd.IXmlNode Parent
+		virtual public Kumaraji.Xml.Stxd.IXmlNode Parent
 		{
 			get { return _parent; }
 			set { _parent = value; }

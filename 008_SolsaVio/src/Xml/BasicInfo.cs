@@ -5,7 +5,7 @@ namespace SolsaVio.Xml
     using System.Text;
     using System.Xml;
 
-    using Talvavex.Xml.Stxd; // TypeConvert, StxdParsingException, DomHelper, XmlWriterHelper
+    using Kumaraji.Xml.Stxd; // TypeConvert, StxdParsingException, DomHelper, XmlWriterHelper
 
     /// <summary>
     /// Concrete form of BasicInfoBase with no overrides; the constructors only pass the document

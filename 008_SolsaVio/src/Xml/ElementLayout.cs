@@ -5,7 +5,7 @@ namespace SolsaVio.Xml
     using System.Collections.Generic;
     using System.Xml;
 
-    using Talvavex.Xml.Stxd;
+    using Kumaraji.Xml.Stxd;
 
     /// <summary>
     /// Adds lookup of parsed properties by name. The indexer returns null for an unknown name, and

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace SolsaVio.Xml
 {

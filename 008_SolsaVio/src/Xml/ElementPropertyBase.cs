@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System.Collections;
 using System.IO;
 

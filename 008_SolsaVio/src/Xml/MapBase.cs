@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace SolsaVio.Xml
 {

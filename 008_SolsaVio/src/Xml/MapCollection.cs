@@ -3,7 +3,7 @@ namespace SolsaVio.Xml
     using System;
     using System.Xml;
 
-    using Talvavex.Xml.Stxd;
+    using Kumaraji.Xml.Stxd;
 
     /// <summary>
     /// Concrete collection type; adds nothing to MapCollectionBase.

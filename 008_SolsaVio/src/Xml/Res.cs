@@ -18,7 +18,7 @@ namespace SolsaVio.Xml
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Res"/> class.
 		/// </summary>
-		public Res( Talvavex.Xml.Stxd.IXmlDocument document )
+		public Res( Kumaraji.Xml.Stxd.IXmlDocument document )
 			: base( document )
 		{
 		}
@@ -26,7 +26,7 @@ namespace SolsaVio.Xml
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Res"/> class.
 		/// </summary>
-		public Res( Talvavex.Xml.Stxd.IXmlDocument document, Talvavex.Xml.Stxd.IXmlNode parent )
+		public Res( Kumaraji.Xml.Stxd.IXmlDocument document, Kumaraji.Xml.Stxd.IXmlNode parent )
 			: base( document, parent )
 		{
 		}

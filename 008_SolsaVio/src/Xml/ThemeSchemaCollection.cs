@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace SolsaVio.Xml
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace SolsaVio.Xml
 {

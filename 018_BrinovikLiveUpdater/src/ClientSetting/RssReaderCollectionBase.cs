@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic; 
-using Talvavex.Reflection;
+using Kumaraji.Reflection;
 
 namespace Brinovik.LiveUpdater.ClientSetting
 {

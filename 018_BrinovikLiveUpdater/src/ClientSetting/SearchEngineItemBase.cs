@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Xml.Schema;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.LiveUpdater.ClientSetting
 {
@@ -40,7 +40,7 @@ namespace Brinovik.LiveUpdater.ClientSetting
         /// Document and Parent are set only by the constructors and setters. No read or write
         /// method here uses or changes them.
         /// </summary>
-        private Talvavex.Xml.Stxd.IXmlDocument _document;
+        private Kumaraji.Xml.Stxd.IXmlDocument _document;
         private IXmlNode _parent;
 
         /// <summary>
@@ -494,7 +494,7 @@ namespace Brinovik.LiveUpdater.ClientSetting
         /// <summary>
         /// As in SearchEngineItemBase, these are set only by the constructors and setters.
         /// </summary>
-        private Talvavex.Xml.Stxd.IXmlDocument _document;
+        private Kumaraji.Xml.Stxd.IXmlDocument _document;
         private IXmlNode _parent;
 
         /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 using System.Xml;
 using System.Collections;
 using System.Text;

@@ -1,4 +1,4 @@
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.LiveUpdater.GeneralSetting
 {
@@ -26,7 +26,7 @@ namespace Brinovik.LiveUpdater.GeneralSetting
 		/// 初始化一个<see cref="Genernal"/>类的新实例。
 		/// </summary>
 		/// <param name="document">The document.</param>
-		public Genernal(Talvavex.Xml.Stxd.IXmlDocument document) : base(document) { }
+		public Genernal(Kumaraji.Xml.Stxd.IXmlDocument document) : base(document) { }
 
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace Brinovik.LiveUpdater.GeneralSetting
 		/// </summary>
 		/// <param name="document">The document.</param>
 		/// <param name="parent">The parent.</param>
-		public Genernal(Talvavex.Xml.Stxd.IXmlDocument document, Talvavex.Xml.Stxd.IXmlNode parent) : base(document, parent) { }
+		public Genernal(Kumaraji.Xml.Stxd.IXmlDocument document, Kumaraji.Xml.Stxd.IXmlNode parent) : base(document, parent) { }
 	}
 
 }

@@ -3,7 +3,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.LiveUpdater.GeneralSetting
 {
@@ -18,7 +18,7 @@ namespace Brinovik.LiveUpdater.GeneralSetting
 	/// 注意：
 	/// </remarks>
 	[Serializable]
-	public abstract class GenernalBase : IXmlNode		//Talvavex.Xml.Stxd
+	public abstract class GenernalBase : IXmlNode		//Kumaraji.Xml.Stxd
 	{
 		private IXmlDocument _document;					//中文:  暂时不公开.只与DOM交互
 

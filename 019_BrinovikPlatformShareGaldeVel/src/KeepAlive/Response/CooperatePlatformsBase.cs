@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.KeepAlive.Response
 {

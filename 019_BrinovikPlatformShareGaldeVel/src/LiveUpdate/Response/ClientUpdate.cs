@@ -10,10 +10,10 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Response
     public class ClientUpdate : ClientUpdateBase
     {
         public ClientUpdate() { }
-        public ClientUpdate(Talvavex.Xml.Stxd.IXmlDocument document)
+        public ClientUpdate(Kumaraji.Xml.Stxd.IXmlDocument document)
             : base(document)
         { }
-        public ClientUpdate(Talvavex.Xml.Stxd.IXmlDocument document, Talvavex.Xml.Stxd.IXmlNode parent)
+        public ClientUpdate(Kumaraji.Xml.Stxd.IXmlDocument document, Kumaraji.Xml.Stxd.IXmlNode parent)
             : base(document, parent)
         { }
     }

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Response
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Xml;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.Logon.Request
 {

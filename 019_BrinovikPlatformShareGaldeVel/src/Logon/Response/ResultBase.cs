@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 namespace Brinovik.Platform.Share.GaldeVel.Logon.Response
 {
 	/// <summary>Represents the &lt;result/&gt; XmlNode.</summary>

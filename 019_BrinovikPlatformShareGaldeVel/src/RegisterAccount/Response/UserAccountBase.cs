@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Collections;
 
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.RegisterAccount.Response
 {

@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Collections;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.RetrieveAccountPassword.Request
 {
@@ -15,13 +15,13 @@ namespace Brinovik.Platform.Share.GaldeVel.RetrieveAccountPassword.Request
 	[Serializable]
 	public abstract class UserAccountBase : IXmlNode
 	{
-		public virtual Talvavex.Xml.Stxd.IXmlDocument Document
+		public virtual Kumaraji.Xml.Stxd.IXmlDocument Document
 		{
 			get {return _document;}
 			set {_document = value;}
 		}
 		private IXmlDocument _document = null;
-		public virtual Talvavex.Xml.Stxd.IXmlNode Parent
+		public virtual Kumaraji.Xml.Stxd.IXmlNode Parent
 		{
 			get {return _parent;}
 			set {_parent = value;}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.RoamInfoDownload.Request
 {

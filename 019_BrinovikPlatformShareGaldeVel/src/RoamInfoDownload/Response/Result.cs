@@ -1,6 +1,6 @@
 using System;
 
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.RoamInfoDownload.Response
 {

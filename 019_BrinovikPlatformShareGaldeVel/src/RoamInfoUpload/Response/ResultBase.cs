@@ -3,7 +3,7 @@ using System.Text;
 using System.Collections;
 using System.Xml;
 
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.RoamInfoUpload.Response
 {

@@ -1,5 +1,5 @@
 using System;
-using Talvavex.Xml.Stxd;
+using Kumaraji.Xml.Stxd;
 
 namespace Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request
 {
