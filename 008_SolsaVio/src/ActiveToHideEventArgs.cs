@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using SolsaVio;
 using Kumaraji.Xml.Stxd;
-using SolsaVio.Controls;
 
 namespace SolsaVio
 {

@@ -1,5 +1,3 @@
-using StxdBase.Utility;
-using StxdBase.Control;
 
 namespace SolsaVio
 {

@@ -1,0 +1,7 @@
+namespace SolsaVio
+{
+    public interface IToolStripDropDownButton : IToolStripDropDownItem
+    {
+        bool ShowDropDownArrow { get; set; }
+    }
+}

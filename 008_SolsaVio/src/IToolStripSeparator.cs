@@ -1,0 +1,6 @@
+namespace SolsaVio
+{
+    public interface IToolStripSeparator : IToolStripItem
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace SolsaVio
+{
+    public delegate void StatusLinkedLabelEventHandler(object sender, StatusLinkLabelEventArgs e);
+}
