@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Runtime.Remoting;
 using System.Drawing;
 using VelleRa.Common;
-using VelleRa.UI;
+using SolsaVio;
 using VelleRa.Base;
 using Brinovik.Platform.Share.GaldeVel;
 

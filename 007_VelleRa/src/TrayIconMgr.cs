@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using VelleRa.Common;
 using VelleRa.Base;
-using VelleRa.UI;
+using SolsaVio;
 
 namespace VelleRa
 {

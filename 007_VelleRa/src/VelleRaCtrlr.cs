@@ -8,8 +8,8 @@ using System.Text.RegularExpressions;
 
 using VelleRa.Common;
 using VelleRa.Base;
-using VelleRa.UI;
-using VelleRa.UI.DefaultEx;
+using SolsaVio;
+using SolsaVio.DefaultEx;
 using VelleRa.ConfigReader;
 
 namespace VelleRa
@@ -242,12 +242,12 @@ namespace VelleRa
 
         private IUIFactory GetUIFactory()
         {
-            UI.DefaultEx.UIFactory factory = null;
+            SolsaVio.DefaultEx.UIFactory factory = null;
             try
             {
                 string themeID = ClientConfigrationMgr.Instance.GenernalSettingMgr.ThemeID;
                 string schemaID = ClientConfigrationMgr.Instance.GenernalSettingMgr.SchemaID;
-                factory = new UI.DefaultEx.UIFactory(themeID, schemaID);
+                factory = new SolsaVio.DefaultEx.UIFactory(themeID, schemaID);
             }
             catch(Exception ex)
             {
@@ -256,7 +256,7 @@ namespace VelleRa
                     ClientConfigrationMgr.Instance.GenernalSettingMgr.ThemeID = "A8117C4F-1A97-4598-86E6-40D54932D37A";
                     ClientConfigrationMgr.Instance.GenernalSettingMgr.SchemaID = "1";
                     ClientConfigrationMgr.Instance.GenernalSettingMgr.Save();
-                    factory = new UI.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+                    factory = new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
                     BrinovikTrace.Error(ex.ToString());
                 }
                 catch(Exception ex1)

@@ -8,26 +8,26 @@ namespace SolsaVio
 		/// <summary>
 		/// 最小的。
 		/// </summary>
-        Smallest = 0,
+        smallest = 0,
 
 		/// <summary>
 		/// 较小的。
 		/// </summary>
-        Smaller = 1,
+        small = 1,
 
 		/// <summary>
 		/// 中等。
 		/// </summary>
-        Medium = 2,
+        medium = 2,
 
 		/// <summary>
 		/// 较大的。
 		/// </summary>
-        Larger = 3,
+        large = 3,
 
 		/// <summary>
 		/// 最大的。
 		/// </summary>
-        Largest = 4
+        largest = 4
     }
 }
