@@ -240,7 +240,7 @@ namespace SolsaVio.DefaultEx
                     // A state with no case here leaves icon null, so no state icon is drawn.
                     switch (_item.DownloadItemState)
                     {
-                        case DownloadItemState.Normal:
+                        case DownloadItemState.New:
                         {
                             icon = _downloadStateBoxList.DownloadNormalIcon;
                             break;
@@ -260,7 +260,7 @@ namespace SolsaVio.DefaultEx
                             icon = _downloadStateBoxList.DownloadCompleteIcon;
                             break;
                         }
-                        case DownloadItemState.Failed:
+                        case DownloadItemState.Fail:
                         {
                             icon = _downloadStateBoxList.DownloadFailIcon;
                             break;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using SolsaVio.Event;
-using SolsaVio.Theme;
 
 #endregion
 
@@ -105,7 +104,7 @@ namespace SolsaVio.DefaultEx
         /// The new theme and parent are set before the schema refresh, so UpdateSchema reads the
         /// new theme's values.
         /// </summary>
-        public void UpdateTheme(Theme.Theme theme, ThemeObject parent)
+        public void UpdateTheme(Theme theme, ThemeObject parent)
         {
             _theme.SetTheme(theme, parent, this);
             UpdateSchema();

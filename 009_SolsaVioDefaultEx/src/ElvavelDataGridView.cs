@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using SolsaVio;
-using SolsaVio.Theme;
 
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -330,7 +330,7 @@ namespace SolsaVio.DefaultEx
 			}
 			set
 			{
-				base.ContextMenu = value as ContextMenu;
+				((Form)this).ContextMenu = value as ContextMenu;
 			}
 		}
 
@@ -342,7 +342,7 @@ namespace SolsaVio.DefaultEx
 			}
 			set
 			{
-				base.ContextMenuStrip = value as ContextMenuStrip;
+				((Form)this).ContextMenuStrip = value as ContextMenuStrip;
 			}
 		}
 
@@ -357,7 +357,7 @@ namespace SolsaVio.DefaultEx
 			}
 			set
 			{
-				base.Parent = value as Control;
+				((Form)this).Parent = value as Control;
 			}
 		}
 

@@ -202,7 +202,7 @@ namespace SolsaVio.DefaultEx
         /// after SetTheme has replaced it. PerformLayout forces one final pass even when
         /// ResumeLayout found nothing pending.
         /// </summary>
-        public void UpdateTheme(Brinovik.Common.Themes.Theme theme, Brinovik.Common.Themes.ThemeObject parent)
+        public void UpdateTheme(Theme theme, ThemeObject parent)
         {
             SuspendLayout();
             _theme.SetTheme(theme, parent, this);

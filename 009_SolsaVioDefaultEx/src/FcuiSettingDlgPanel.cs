@@ -180,7 +180,7 @@ namespace SolsaVio.DefaultEx
         /// only after SetTheme. The background image is not reloaded here, so UpdateSchema must run
         /// before a new theme image appears.
         /// </summary>
-        public void UpdateTheme(Brinovik.Common.Themes.Theme theme, Brinovik.Common.Themes.ThemeObject parent)
+        public void UpdateTheme(Theme theme, ThemeObject parent)
         {
             SuspendLayout();
             _theme.SetTheme(theme, parent, this);

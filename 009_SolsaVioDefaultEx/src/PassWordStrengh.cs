@@ -347,7 +347,7 @@ namespace SolsaVio.DefaultEx
         /// The theme is stored first and the schema is then applied, so UpdateSchema always works
         /// on the new theme.
         /// </summary>
-        public void UpdateTheme(Brinovik.Common.UI.Layout.Theme theme, Brinovik.Common.UI.Layout.ThemeObject parent)
+        public void UpdateTheme(Theme theme, ThemeObject parent)
         {
             _theme.SetTheme(theme, parent, this);
             UpdateSchema();
