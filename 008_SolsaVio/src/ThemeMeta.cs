@@ -94,6 +94,7 @@ namespace SolsaVio
             this._name = flaMeta.BasicInfo.Name;
             this._author = flaMeta.BasicInfo.Author;
             this._copyRightShort = flaMeta.BasicInfo.CopyRightShort;
+            this._copyRightFull = flaMeta.BasicInfo.CopyRightFull;
             this._createdAt = flaMeta.BasicInfo.CreatedAt;
             this._decription = flaMeta.BasicInfo.Description;
             this._version = flaMeta.BasicInfo.Version;
