@@ -2,7 +2,6 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 {
 	using System;
 	using Kumaraji.Xml.Stxd;
-	using Brinovik.Platform.Share.GaldeVel.UpdatePlatforms;
 
 	/// <summary>
 	/// Concrete list type. It adds nothing to the base.

@@ -1,6 +1,8 @@
 using Brinovik.Platform.Share.GaldeVel.QueryResultFromPaymentPltf.Response;
 using Kumaraji.Xml.Stxd;
 using System;
+// Same reply as QueryPaymentResult (code, and a payment with seq-no/amount/state/time): one base serves both.
+using ResultBase = Brinovik.Platform.Share.GaldeVel.QueryPaymentResult.Response.ResultBase;
 
 namespace Brinovik.Platform.Share.GaldeVel.QueryResultFromPaymentPltf.Response
 {

@@ -1,0 +1,342 @@
+using System;
+using System.Xml;
+using System.Text;
+using System.Collections;
+using Kumaraji.Xml.Stxd;
+
+namespace Brinovik.Platform.Share.GaldeVel.KeepAlive.Response
+{
+    /// <summary>
+    /// Element "status-bar-infos" with a single "version" attribute, kept as raw text.
+    /// </summary>
+    [Serializable]
+    public abstract class StatusBarInfosBase : Kumaraji.Xml.Stxd.IXmlNode
+    {
+        #region Members
+        
+        // Parent document object
+        private IXmlDocument _document = null;
+        // Parent object
+        private IXmlNode _parent = null;
+
+        /// <summary>
+        /// Stored as read, with no parsing or range check.
+        /// </summary>
+        private string _version = null;
+
+        #endregion
+        
+        #region Constructor and Deconstructor
+        
+        public StatusBarInfosBase()
+        {
+        }
+
+        public StatusBarInfosBase(IXmlDocument document)
+        {
+            _document = document;
+        }
+
+        public StatusBarInfosBase(IXmlDocument document, IXmlNode parent)
+        {
+            _document = document;
+            _parent = parent;
+        }
+        
+        #endregion
+
+        #region Properties
+        
+        #region IXmlNode Members
+        
+        /// <summary>
+        /// Parent document object
+        /// </summary>
+        public virtual IXmlDocument Document 
+        {
+            get { return _document; }
+            set { _document = value; }
+        }
+        
+        /// <summary>
+        /// Parent object
+        /// </summary>
+        public virtual IXmlNode Parent
+        {
+            get { return _parent; }
+            set { _parent = value; }
+        }
+        
+        #endregion
+
+        public string Version
+        {
+            get { return _version; }
+            set { _version = value; }
+        }
+
+        #endregion
+        
+        
+        #region IXmlNode Members
+        
+        /// <summary>
+        /// Builds this object from a DOM element. Only "version" is mapped; other attributes and
+        /// all children go to the hooks.
+        /// </summary>
+        public virtual void FromXmlNode(XmlNode node)
+        {
+            if (node == null) throw new ArgumentNullException("node");
+            
+            // Parsing xml attributes
+            Hashtable context = new Hashtable();
+            // Lets the hooks see the element name, which may differ from the default.
+            context["_NodeName"] = node.Name;
+            OnBeforeParse(context);
+
+            foreach (XmlAttribute attr in node.Attributes) 
+            {
+                switch(attr.Name) 
+                {
+                    // Names match case-sensitively, so "Version" would go to OnReadAttribute
+                    // instead.
+                    case "version":
+                        _version = attr.Value;
+                        break;
+                    default:
+                        OnReadAttribute(attr.Name, attr.Value, context);
+                        break;
+                }   // End switch
+            }
+
+            foreach (XmlNode child in node.ChildNodes) 
+            {
+                switch(child.Name) 
+                {
+                    default:
+                        OnReadChildNode(child, context);
+                        break;
+                }   // End switch
+            }
+            OnAfterParse(context);
+        }
+        
+        /// <summary>
+        /// With a null doc, the element becomes the root of a new document. Otherwise the caller
+        /// must append the returned element.
+        /// </summary>
+        public virtual XmlNode ToXmlNode(XmlDocument doc, string name)
+        {
+            // A null or empty name falls back to "status-bar-infos".
+            if (name == null || name.Length < 1) name = "status-bar-infos";
+            
+            // Create xml element node
+            XmlElement node;
+            if (doc == null) 
+            {
+                doc = new XmlDocument();
+                node = doc.CreateElement(name);
+                doc.AppendChild(node);
+            } 
+            else 
+            {
+                node = doc.CreateElement(name);
+            }
+            
+            DomHelper.AddAttribute(node, "version", TypeConvert.ToString(_version), null);
+            
+            return node;
+        }
+        
+        #endregion
+        
+        #region Read and write fast method
+
+        /// <summary>
+        /// Read the object's data from xml reader.
+        /// </summary>
+        /// <param name="reader">XmlReader</param>
+        public virtual void ReadFrom(XmlReader reader)
+        {
+            if (reader == null) throw new ArgumentNullException("reader");
+            // Captured before the attribute loop moves the reader, because IsEmptyElement and Name
+            // then describe an attribute.
+            bool isEmpty = reader.IsEmptyElement;
+            string nodeName = reader.Name;
+
+            // Parsing xml attributes
+            Hashtable context = new Hashtable();
+            context["_NodeName"] = nodeName;
+            OnBeforeParse(context);
+
+            while(reader.MoveToNextAttribute()) 
+            {
+                switch(reader.Name) 
+                {
+                    case "version":
+                        _version = reader.Value;
+                        break;
+                    default:
+                        OnReadAttribute(reader.Name, reader.Value, context);
+                        break;
+                }   // End switch
+            }
+
+            // A self-closing element has no end tag. Reading further would consume the parent's
+            // nodes.
+            if (isEmpty) 
+            {
+                OnAfterParse(context);
+                return;
+            }
+            
+            // After Skip the reader already sits on the next node, so that pass must not call Read
+            // again or it would lose a node.
+            bool bypassRead = false;
+            while (bypassRead || reader.Read())
+            {
+                bypassRead = false;
+                // The first end tag reached here is this element's own, since Skip consumes each
+                // child's end tag.
+                if (reader.NodeType == XmlNodeType.EndElement)
+                    break;
+
+                switch (reader.NodeType)
+                {
+                    case XmlNodeType.Element:
+                        switch (reader.Name)
+                        {
+                            default:
+                                OnReadChildNode(reader, context);
+                                bypassRead = true;
+                                break;
+                        }
+                        break;
+                }   // End switch
+            }   // End while
+
+            OnAfterParse(context);
+        }
+        
+        /// <summary>
+        /// Write the object's data to xml writer.
+        /// </summary>
+        /// <param name="writer">XmlWriter</param>
+        /// <param name="name">xml element node's name</param>
+        public virtual void WriteTo(XmlWriter writer, string name)
+        {
+            if (writer == null) throw new ArgumentNullException("writer");
+            
+            if (name == null || name.Length < 1) name = "status-bar-infos";
+            
+			// The version attribute must be written before any child content, because XmlWriter
+			// rejects attributes after content.
+			writer.WriteStartElement(name);
+
+            // Append xml attributes
+
+            XmlWriterHelper.AddAttribute(writer, "version", TypeConvert.ToString(_version), null);
+
+            // Hook attributes follow "version". The same name written twice would produce a
+            // duplicate attribute.
+            OnAppendAttributes(writer);
+
+            OnAppendChildNodes(writer);
+            
+			writer.WriteEndElement();
+        }
+        
+        #endregion
+        
+        /// <summary>
+        /// Convert the xml node to xml string.
+        /// </summary>
+        /// <returns>The string of xml</returns>
+        public override string ToString()
+        {
+            // Setup settings
+            XmlWriterSettings settings = new XmlWriterSettings();
+            // No indentation and no declaration, so the string is only this element's markup.
+            settings.Indent = false;
+            settings.OmitXmlDeclaration = true;
+            // Create string builder
+            StringBuilder sb = new StringBuilder();
+            // Create xml writer
+            XmlWriter writer = XmlWriter.Create(sb, settings);
+            
+            WriteTo(writer, null);
+            
+            // Close flushes into the builder before it is read.
+            writer.Close();
+            
+            return sb.ToString();
+        }
+        
+        #region Events Functions
+        
+        protected virtual void OnBeforeParse(Hashtable context)
+        {
+        }
+        
+        protected virtual void OnReadAttribute(string name, string value, Hashtable context)
+        {
+        }
+        
+        /// <summary>
+        /// Invoke this function to read a child xml node during "FromXmlNode" if no child node loader is found.
+        /// </summary>
+        /// <param name="node">The child xml node.</param>
+        /// <param name="context">User data, store member variables needed.</param>
+        protected virtual void OnReadChildNode(XmlNode node, Hashtable context)
+        {
+        }
+        
+        /// <summary>
+        /// Invoke this function to read a child xml node during "ReadFrom" if no child node loader is found.
+        /// The function must be a new one of FromXmlNode(...), because it uses the reader instead of the data node object to read xml nodes.
+        /// </summary>
+        /// <param name="reader">The xml reader positioned on the child node.</param>
+        /// <param name="context">User data, store member variables needed.</param>
+        protected virtual void OnReadChildNode(XmlReader reader, Hashtable context)
+        {
+            // Skips the whole child, including its end tag. ReadFrom depends on this position.
+            reader.Skip();
+        }
+        
+        protected virtual void OnAfterParse(Hashtable context)
+        {
+        }
+        
+        protected virtual void OnAppendAttributes(XmlWriter writer)
+        {
+        }
+        
+        protected virtual void OnAppendChildNodes(XmlWriter writer)
+        {
+        }
+        
+        #endregion
+    }
+
+    
+    [Serializable]
+    public class StatusBarInfos : StatusBarInfosBase
+    {
+        
+        #region Constructor and Deconstructor
+        
+        public StatusBarInfos()
+        {
+        }
+
+        public StatusBarInfos(IXmlDocument document) : base (document)
+        {
+        }
+
+        public StatusBarInfos(IXmlDocument document, IXmlNode parent) : base(document, parent)
+        {
+        }
+
+        #endregion
+    }
+}
