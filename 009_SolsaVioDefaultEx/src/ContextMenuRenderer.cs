@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using BaseUI;
 
  namespace SolsaVio.DefaultEx
 {

@@ -7,8 +7,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Quarevio.ThemeManager;
-using VelleRa.Common;
 
 
 namespace SolsaVio.DefaultEx

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using VelleRa.Skin;
 using SolsaVio;
 
 namespace SolsaVio.DefaultEx

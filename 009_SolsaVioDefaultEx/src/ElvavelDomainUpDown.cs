@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Brinovik.General;
 using System.Windows.Forms;
 
 namespace SolsaVio.DefaultEx
 {
-    using Cydalia.Core.Theme;
     using System.ComponentModel;
     using System.Drawing.Drawing2D;
     using System.Drawing;

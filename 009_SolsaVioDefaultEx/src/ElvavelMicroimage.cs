@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SolsaVio.DefaultEx.Properties;
-using com.bravotia.brinovik.clientcommon;
 
 namespace SolsaVio.DefaultEx
 {

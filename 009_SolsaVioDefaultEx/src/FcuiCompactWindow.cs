@@ -13,7 +13,7 @@ namespace SolsaVio.DefaultEx
     /// A fixed-size themed window with a theme-positioned close box. It exposes the form through
     /// ICompactWindow and IControl by forwarding each member to the Windows Forms base.
     /// </summary>
-    public class FcuiCompactWindow : FcuiBaseForm, ICompactWindow, IControl
+    public class FcuiCompactWindow : FcuiBaseForm, ICompactWindow, IDialog, IControl
     {
         /// <summary>
         /// Takes the window handle as an int, so callers pass Handle.ToInt32().

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Client.UI;
 using System.Drawing;
 using System.ComponentModel;
 

@@ -7,7 +7,6 @@ using System.Drawing;
 
 using SolsaVio;
 using System.Drawing.Drawing2D;
-using VelleRa.Runtime;
 
 namespace SolsaVio.DefaultEx
 {

@@ -5,8 +5,6 @@ using System.Drawing.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 using SolsaVio;
-using Mivoria.Plugin.UI.ThemeStyle;
-using Mivoria.Framework;
 
 namespace SolsaVio.DefaultEx
 {

@@ -5,10 +5,7 @@ namespace SolsaVio.DefaultEx {
     using System.Drawing;
     using System.Drawing.Imaging;
     using System.Drawing.Drawing2D;
-    using VelleRa.Common;
     using SolsaVio;
-    using SolsaVio.Theming;
-    using SolsaVio.Layouting;
 
     /// <summary>
     /// Caption-button strip for the main window. The button properties touch the labels, so they

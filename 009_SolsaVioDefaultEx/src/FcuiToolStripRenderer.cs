@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Brinovik.Core;
-using SolsaVio.Swt;
 
 namespace SolsaVio.DefaultEx {
 	/// <summary>

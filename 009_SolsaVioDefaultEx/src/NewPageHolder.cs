@@ -3,7 +3,6 @@ namespace SolsaVio.DefaultEx
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using VelleRa;
 
     internal class NewPageHolder : UIObject
     {
