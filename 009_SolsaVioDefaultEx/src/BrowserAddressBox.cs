@@ -8,7 +8,7 @@ namespace SolsaVio.DefaultEx
 	/// <summary>
 	/// BrowserAddressBox
 	/// </summary>
-	public class BrowserAddressBox : ToolStripControlHost, IToolStripAddressBox
+	public class BrowserAddressBox : ToolStripControlHost, IToolStripAddressBox, IThemedControl
 	{
 		private BrowserAddressBoxInner _inner;
 

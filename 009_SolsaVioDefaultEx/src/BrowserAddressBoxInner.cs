@@ -8,8 +8,9 @@ namespace SolsaVio.DefaultEx
     /// The control inside BrowserAddressBox (theme type "address-box"): the page icon, the address
     /// text box over the history drop-down list, the drop-down button, and the refresh/stop
     /// buttons. The refresh button turns into a navigate button while the user edits the address.
-    /// Parts sit at the theme rectangles, measured against the theme size of the box; those on
-    /// the right keep their distance from the right edge when the box is resized.
+    /// Parts sit at the theme rectangles, drawn for a box of the type element's width: when the
+    /// box is wider or narrower, parts on the right keep their distance from the right edge and
+    /// the text box and list stretch.
     /// </summary>
     internal class BrowserAddressBoxInner : UserControl, IThemedControl
     {
@@ -26,6 +27,10 @@ namespace SolsaVio.DefaultEx
         private Image _refreshImage, _refreshImageH, _refreshImageP;
         private Image _navigateImage, _navigateImageH, _navigateImageP;
         private Rectangle _sepRect = Rectangle.Empty;
+        private Control[] _parts;
+        private Rectangle[] _partRects;
+        private Size _themeSize;
+        private int _designWidth;
 
         private bool _isDroppingDown;
         private bool _editing;
@@ -69,6 +74,8 @@ namespace SolsaVio.DefaultEx
             Controls.Add(_stop);
             Controls.Add(_addrList);
 
+            // Parts sit at theme pixels; a font from the theme must not rescale them.
+            AutoScaleMode = AutoScaleMode.None;
             DoubleBuffered = true;
             BackColor = Color.White;
         }
@@ -114,13 +121,15 @@ namespace SolsaVio.DefaultEx
             AddressBoxTheme e = _theme.AvailableElement;
             AddressBoxTheme o = _theme.ShouldMergeTheme ? _theme.ObjElement : e;
 
-            PlacePart(_lblIcon, Pick(o.IconRect, e.IconRect), false);
-            PlacePart(_addrTextbox, Pick(o.TextboxRect, e.TextboxRect), true);
-            PlacePart(_addrList, Pick(o.ComboBoxRect, e.ComboBoxRect), true);
-            PlacePart(_dropDown, Pick(o.DropDownRect, e.DropDownRect), false);
-            PlacePart(_refresh, Pick(o.RefreshRect, e.RefreshRect), false);
-            PlacePart(_stop, Pick(o.StopRect, e.StopRect), false);
+            _themeSize = Size;
+            // The part rectangles are drawn for a box of the type's width.
+            _designWidth = e.Rect.Width;
+            _parts = new Control[] { _lblIcon, _addrTextbox, _addrList, _dropDown, _refresh, _stop };
+            _partRects = new Rectangle[] { Pick(o.IconRect, e.IconRect), Pick(o.TextboxRect, e.TextboxRect),
+                Pick(o.ComboBoxRect, e.ComboBoxRect), Pick(o.DropDownRect, e.DropDownRect),
+                Pick(o.RefreshRect, e.RefreshRect), Pick(o.StopRect, e.StopRect) };
             _sepRect = Pick(o.SepRect, e.SepRect);
+            PlaceParts();
             int itemHeight = Pick(o.DropdownItemHeight, e.DropdownItemHeight);
             if (itemHeight > 0)
                 _addrList.ItemHeight = itemHeight;
@@ -172,7 +181,7 @@ namespace SolsaVio.DefaultEx
             if (_sepImage != null && _sepRect != Rectangle.Empty)
             {
                 Rectangle r = _sepRect;
-                r.X += Width - _theme.AvailableElement.Rect.Width;
+                r.X += Width - _designWidth;
                 e.Graphics.DrawImage(_sepImage, r);
             }
         }
@@ -193,15 +202,41 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// Rectangles are given for the box at its theme size, which it has right after SetTheme;
-        /// anchoring keeps parts on the right at their distance from the right edge.
+        /// The tool strip hosting the box sizes it to this: its theme size, once themed.
         /// </summary>
-        private void PlacePart(Control part, Rectangle rect, bool stretch)
+        public override Size GetPreferredSize(Size proposedSize)
         {
-            part.Visible = rect != Rectangle.Empty;
-            part.Anchor = AnchorStyles.Top | (stretch ? AnchorStyles.Left | AnchorStyles.Right :
-                (rect.X > Width / 2 ? AnchorStyles.Right : AnchorStyles.Left));
-            part.Bounds = rect;
+            if (_parts == null)
+                return base.GetPreferredSize(proposedSize);
+            return _themeSize;
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            PlaceParts();
+        }
+
+        /// <summary>
+        /// The text box and the list (the parts starting left of the middle and reaching past it)
+        /// stretch with the box, parts right of the middle move with its right edge.
+        /// </summary>
+        private void PlaceParts()
+        {
+            if (_parts == null)
+                return;
+            int grow = Width - _designWidth;
+            for (int i = 0; i < _parts.Length; i++)
+            {
+                Rectangle r = _partRects[i];
+                _parts[i].Visible = r != Rectangle.Empty;
+                if (r.X > _designWidth / 2)
+                    r.X += grow;
+                else if (r.Right > _designWidth / 2)
+                    r.Width += grow;
+                _parts[i].Bounds = r;
+            }
+            Invalidate();
         }
 
         private static void SetImages(ElvavelHoverableLabel button, Image normal, Image hover, Image push)

@@ -14,7 +14,7 @@ namespace SolsaVio.DefaultEx
     /**
      * @brief 下载任务列表控件类
      */
-    public class DownloadStateBoxList : Panel, IDownloadStateBoxList
+    public class DownloadStateBoxList : Panel, IDownloadStateBoxList, IThemedControl
     {
         private ObjectCollection itemsCollection;
         private DownloadItem _selectedItem;

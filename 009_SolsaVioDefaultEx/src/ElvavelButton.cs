@@ -11,7 +11,7 @@ namespace SolsaVio.DefaultEx
 	/// <summary>
 	/// BrinovikButton 的摘要说明。
 	/// </summary>
-	public class ElvavelButton : Button, IButton
+	public class ElvavelButton : Button, IButton, IThemedControl
 	{
 		/// <summary>
 		/// Button的Theme
@@ -491,11 +491,7 @@ namespace SolsaVio.DefaultEx
 			_imageHover = _theme.GetImage(btnTheme.BgImageHover);
 			_imagePush = _theme.GetImage(btnTheme.BgImagePush);
 
-			// The focus colour still merges the object and shared elements, whichever element was
-			// passed in.
-			_foucsCueColor = _theme.GetColor(
-				_theme.ObjElement.FocusCueColor == 0 ?
-				  _theme.Element.FocusCueColor : _theme.ObjElement.FocusCueColor);
+			_foucsCueColor = _theme.GetColor(btnTheme.FocusCueColor);
 
 			Color moveColor = _theme.GetColor(((ThemeElement)btnTheme).ForeColor);
 			if (moveColor != System.Drawing.Color.Empty)

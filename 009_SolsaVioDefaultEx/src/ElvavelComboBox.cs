@@ -16,7 +16,7 @@ namespace SolsaVio.DefaultEx
     /// border. It exposes itself through IComboBox and IControl by forwarding explicit interface
     /// members to the inherited members.
     /// </summary>
-    public class ElvavelComboBox : ComboBox, IComboBox
+    public class ElvavelComboBox : ComboBox, IComboBox, IThemedControl
     {
         private ThemeAdapter<ThemeElement> _theme;
 

@@ -9,7 +9,7 @@ namespace SolsaVio.DefaultEx
     /// Themed label like FcuiLabel, but it stretches the theme image over the control and replaces
     /// Label painting entirely.
     /// </summary>
-    public class FcuiAddressImageLabel : Label, ILabel
+    public class FcuiAddressImageLabel : Label, ILabel, IThemedControl
         {
         /// <summary>
         /// Created in both constructors and reused for every theme or schema update.

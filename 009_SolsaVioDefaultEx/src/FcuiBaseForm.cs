@@ -22,7 +22,8 @@ namespace SolsaVio.DefaultEx
         protected LayoutManager _layoutManager;
 
         /// <summary>
-        /// The theme's frame margin ("margin-rect"); Rectangle.Empty when the theme sets none.
+        /// The area inside the theme's frame margin, in window coordinates; theme rectangles of
+        /// the frame's parts (the close box) are placed relative to its top and right edges.
         /// </summary>
         protected Rectangle _marginRect = Rectangle.Empty;
 
@@ -131,7 +132,7 @@ namespace SolsaVio.DefaultEx
         {
             WindowTheme o = _theme.ObjElement;
             WindowTheme e = _theme.Element;
-            _marginRect = o.MarginRect != Rectangle.Empty ? o.MarginRect : e.MarginRect;
+            SetMargin(o.Margin != Padding.Empty ? o.Margin : e.Margin);
             _titleRect = o.TitleRect != Rectangle.Empty ? o.TitleRect : e.TitleRect;
             _appImageRect = o.AppImageRect != Rectangle.Empty ? o.AppImageRect : e.AppImageRect;
             RelayoutChildren();
@@ -139,7 +140,7 @@ namespace SolsaVio.DefaultEx
 
         protected virtual void UpdateThemeFromTheme(WindowTheme wt)
         {
-            _marginRect = wt.MarginRect;
+            SetMargin(wt.Margin);
             _titleRect = wt.TitleRect;
             _appImageRect = wt.AppImageRect;
             RelayoutChildren();
@@ -176,6 +177,15 @@ namespace SolsaVio.DefaultEx
             UpdateSchema();
             ResumeLayout(false);
             PerformLayout();
+        }
+
+        /// <summary>
+        /// Docked children keep inside the margin, so the frame stays visible.
+        /// </summary>
+        private void SetMargin(Padding margin)
+        {
+            Padding = margin;
+            _marginRect = new Rectangle(margin.Left, margin.Top, Width - margin.Horizontal, Height - margin.Vertical);
         }
 
         private void RelayoutChildren()

@@ -12,7 +12,7 @@ namespace SolsaVio.DefaultEx
     /// label content.
     /// </summary>
     public class FcuiLabel : Label, 
-        ILabel
+        ILabel, IThemedControl
         {
         /// <summary>
         /// Created once in the constructor and reused for every theme or schema update; the fields

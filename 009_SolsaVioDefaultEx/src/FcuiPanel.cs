@@ -11,7 +11,7 @@ namespace SolsaVio.DefaultEx
     /// colours come from the theme entry "panel". This variant forces a dark system background on
     /// every background paint.
     /// </summary>
-    public class FcuiPanel : Panel, IPanel
+    public class FcuiPanel : Panel, IPanel, IThemedControl
     {
         /// <summary>
         /// Holds the theme state for this panel. UpdateTheme replaces it and UpdateSchema refreshes

@@ -10,7 +10,7 @@ namespace SolsaVio.DefaultEx
     /// Panel for settings dialogs. It behaves like FcuiPanel, but it keeps the themed back colour
     /// and stretches a theme-supplied background image over its client area.
     /// </summary>
-    public class FcuiSettingDlgPanel : Panel, IPanel
+    public class FcuiSettingDlgPanel : Panel, IPanel, IThemedControl
     {
         private ThemeAdapter<ThemeElement> _theme;
         private LayoutManager _layout;

@@ -10,7 +10,7 @@ namespace SolsaVio.DefaultEx
 	/// Tab strip that applies its own theme element and then pushes theme and schema updates down
 	/// to each page. It assumes every page is a FlaTabPage.
 	/// </summary>
-	public class FlaTabControl : TabControl, ITabControl
+	public class FlaTabControl : TabControl, ITabControl, IThemedControl
 	{
 		/// <summary>
 		/// Holds the theme state for this control. Its Object is what the pages receive as their

@@ -11,7 +11,7 @@ namespace SolsaVio.DefaultEx
 	/// Tab page that exposes a standard TabPage through the client's ITabPage, IPanel and IControl
 	/// interfaces, so host code can use it without referencing Windows Forms types directly.
 	/// </summary>
-	class FlaTabPage : TabPage, ITabPage
+	class FlaTabPage : TabPage, ITabPage, IThemedControl
 	{
 		/// <summary>
 		/// Colours recorded by SetForeColor and SetBackColor, and written back by the matching
