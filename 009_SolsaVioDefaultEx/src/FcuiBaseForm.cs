@@ -85,12 +85,26 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// The child is placed and themed with the window's theme when SetTheme runs. A control that
-        /// is not a Windows Forms Control is ignored.
+        /// Registers the child with the window's layout. The first child themes the window (a
+        /// message box, which its callers never SetTheme, adds its controls in its constructor);
+        /// a later one is themed and shown at once. SetTheme lays every child out again. A control
+        /// that is not a Windows Forms Control is ignored.
         /// </summary>
         public virtual void AddChild(IControl control)
         {
-            _layoutManager.AddControl(control as Control);
+            Control c = control as Control;
+            _layoutManager.AddControl(c);
+            if (_theme.Theme == null)
+            {
+                SetThemeInternal();
+            }
+            else if (c != null)
+            {
+                IThemedControl themed = c as IThemedControl;
+                if (themed != null)
+                    themed.UpdateTheme(_theme.Theme, _theme.Object);
+                Controls.Add(c);
+            }
         }
 
         #region Theme

@@ -235,8 +235,11 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         private void OnCloseBoxClick(object sender, EventArgs e)
         {
-            // SendMessage is synchronous. The message is fully processed before Close is called.
-            SendMessage(Handle.ToInt32(), 0x0112, 0xF060, 0);
+            // WM_SYSCOMMAND SC_CLOSE goes straight to this window's WndProc (what a SendMessage to
+            // the own handle does; user32's SendMessage is a no-op under Mono), so it is fully
+            // processed before Close is called.
+            Message m = Message.Create(Handle, 0x0112, (IntPtr)0xF060, IntPtr.Zero);
+            WndProc(ref m);
             
             this.Close();
         }
