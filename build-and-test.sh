@@ -6,8 +6,9 @@ cd "$(dirname "$0")"
 
 dotnet build VelleRa.slnx -nologo || { echo "build failed"; echo "0 passed, 0 failed"; exit 1; }
 
-packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
-runner="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The tests project copies the runner into out/, so code under test finds the data the programs
+# keep beside their executable (Themes/).
+runner=out/xunit.console.exe
 [ -f "$runner" ] || { echo "xunit runner not found: $runner"; echo "0 passed, 0 failed"; exit 1; }
 
 log=$(mktemp)

@@ -1,0 +1,89 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SolsaVio;
+using SolsaVio.DefaultEx;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The default factory on the theme shipped in out/Themes (the runner runs from out/, as the
+    /// programs do): controls of every family come out dressed by the theme, the main window
+    /// stacks its bars, the close box reports itself, an unknown theme is refused.
+    /// </summary>
+    public class UIFactoryTests
+    {
+        private const string DefaultTheme = "A8117C4F-1A97-4598-86E6-40D54932D37A";
+
+        [Fact]
+        public void ShippedThemeDressesControlsOfEveryFamily()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            ICompactWindow dialog = f.CreateCompactWindow("test-dialog");
+            IControl[] controls = {
+                f.CreateButton("b"), f.CreateLinkLabel("l"), f.CreateTextBox("t"), f.CreateCheckBox("c"),
+                f.CreateRadioButton("r"), f.CreateComboBox("cb"), f.CreateListView("lv"), f.CreateTreeView("tv"),
+                f.CreateGroupBox("g"), f.CreatePanel("p"), f.CreateProgressBar("pb"), f.CreateComboBoxTree("ct"),
+                f.CreateToolStrip("ts"), f.CreateStatusStrip("ss"), f.CreateTabControl("tc"),
+            };
+            Size[] expected = {
+                new Size(75, 24), new Size(100, 20), new Size(160, 21), new Size(150, 20),
+                new Size(150, 20), new Size(160, 22), new Size(300, 160), new Size(200, 200),
+                new Size(300, 150), new Size(300, 200), new Size(200, 16), new Size(160, 22),
+                new Size(900, 26), new Size(358, 22), new Size(320, 220),
+            };
+            foreach (IControl c in controls)
+                dialog.AddChild(c);
+            dialog.SetTheme();
+
+            Assert.Equal(new Size(360, 240), dialog.Size);
+            for (int i = 0; i < controls.Length; i++)
+                Assert.True(expected[i] == controls[i].Size, controls[i].Name + ": " + controls[i].Size);
+            Assert.Equal(9f, ((Control)controls[0]).Font.SizeInPoints);
+            Assert.Equal(Color.FromArgb(unchecked((int)0xFFF4F6F9)).ToArgb(), ((Control)dialog).BackColor.ToArgb());
+        }
+
+        [Fact]
+        public void MainWindowStacksTitleMenuAndFavouritesAboveTheBody()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            IMainWindow window = f.CreateMainWindow("main-win-1");
+            IMenuStrip menu = f.CreateMenuStrip("main-menu");
+            IToolStrip fav = f.CreateToolStrip("fav-bar");
+            IPanel body = f.CreatePanel("body");
+            window.AddChild(fav);
+            window.AddChild(menu);
+            window.AddChild(body);
+            window.SetTheme();
+            ((Form)window).PerformLayout();
+
+            Assert.True(menu.Top > 0 && fav.Top == menu.Bottom && body.Top == fav.Bottom);
+            window.ShowHideMainMenu(false);
+            ((Form)window).PerformLayout();
+            Assert.Equal(menu.Top, fav.Top);
+        }
+
+        [Fact]
+        public void CloseBoxRaisesCloseButtonClicked()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            ICompactWindow dialog = f.CreateCompactWindow("test-dialog");
+            dialog.SetTheme();
+            bool clicked = false;
+            dialog.CloseButtonClicked += delegate { clicked = true; };
+            Label closeBox = (Label)((Form)dialog).Controls["close-box"];
+
+            closeBox.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(closeBox, new object[] { EventArgs.Empty });
+
+            Assert.True(clicked);
+        }
+
+        [Fact]
+        public void UnknownThemeIsRefused()
+        {
+            Assert.ThrowsAny<ArgumentException>(() => new UIFactory("00000000-0000-0000-0000-000000000000", "1"));
+        }
+    }
+}
