@@ -21,7 +21,7 @@ namespace VelleRa.Common
 
         public event CommunicateEventHandler ReceiveMessage;
 
-        private const int ConnectTimeout = 1000;
+        private const int ConnectTimeout = 200;
 
         private NamedPipeServerStream _server = null;
 

@@ -17,7 +17,7 @@ namespace VelleRa
 {
     internal static class Program
     {
-        private static Mutex mutex = new Mutex(true, "ZENNOMEXVelleRaV25");
+        private static ProcessMutex mutex = new ProcessMutex(true, "ZENNOMEXVelleRaV25");
         [STAThread]
         private static void Main(string[] args)
         {

@@ -705,7 +705,7 @@ namespace VelleRa
                     break;
             }
         }
-        private static Mutex _waitCfgMutex = new Mutex(true, "waitCfgMutex");
-        private static Mutex _waitDataMutex = new Mutex(true, "waitDataMutex");
+        private static ProcessMutex _waitCfgMutex = new ProcessMutex(true, "waitCfgMutex");
+        private static ProcessMutex _waitDataMutex = new ProcessMutex(true, "waitDataMutex");
     }
 }

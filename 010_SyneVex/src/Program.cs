@@ -69,7 +69,7 @@ namespace SyneVex
             try
             {
                 bool isNew;
-                System.Threading.Mutex monitorMutex = new System.Threading.Mutex(false, "CNCVelleRaV25", out isNew);
+                VelleRa.Common.ProcessMutex monitorMutex = new VelleRa.Common.ProcessMutex(false, "ZENNOMEXVelleRaV25", out isNew);
                 if (isNew) { Application.Exit(); }
 
                 monitorMutex.WaitOne();

@@ -168,7 +168,7 @@ namespace SyneVex
             try
             {
                 bool newCreated;
-                Mutex mutex = new Mutex(false, "waitCfgMutex", out newCreated);
+                ProcessMutex mutex = new ProcessMutex(false, "waitCfgMutex", out newCreated);
                 if (newCreated)
                 {
                     return;
@@ -190,7 +190,7 @@ namespace SyneVex
             try
             {
                 bool newCreated;
-                Mutex mutex = new Mutex(false, "waitDataMutex", out newCreated);
+                ProcessMutex mutex = new ProcessMutex(false, "waitDataMutex", out newCreated);
                 if (newCreated)
                 {
                     return;

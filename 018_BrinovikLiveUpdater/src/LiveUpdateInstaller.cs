@@ -206,8 +206,8 @@ namespace Brinovik.LiveUpdater
         /// <returns></returns>
         private bool CheckExplorerHasClosed()
         {
-            int checkRes = MessageSender.Find("VelleRaWindowName6F1A5029436B");
-            if (checkRes != 0)
+            bool checkRes = ProcessCommunication.CustomizedFindWindow("VelleRaWindowName6F1A5029436B");
+            if (checkRes)
             {
                 return false;
             }
@@ -220,12 +220,12 @@ namespace Brinovik.LiveUpdater
         /// <returns></returns>
         private void CloseExplorer()
         {
-            int checkRes = MessageSender.Find("VelleRaWindowName6F1A5029436B");
-            if (checkRes == 0)
+            bool checkRes = ProcessCommunication.CustomizedFindWindow("VelleRaWindowName6F1A5029436B");
+            if (!checkRes)
             {
                 return;
             }
-            MessageSender.Send(checkRes, "liveupdater exitapp");
+            ProcessCommunication.SendMessageEx("liveupdater exitapp", "VelleRaWindowName6F1A5029436B");
 
         }
 
