@@ -18,7 +18,7 @@ namespace VelleRa.Common
 
         private AppCommandArgs _arguments;
 
-        private Hashtable _data = Hashtable.Synchronized(new Hashtable());
+        private Hashtable _data = new Hashtable();
 
         private object _syncRoot = new object();
 
@@ -49,17 +49,26 @@ namespace VelleRa.Common
 
         public void AddData(string key, object value)
         {
-            _data[key] = value;
+            lock (_data)
+            {
+                _data[key] = value;
+            }
         }
 
         public object GetData(string key)
         {
-            return _data[key];
+            lock (_data)
+            {
+                return _data[key];
+            }
         }
 
         public bool TestData(string key)
         {
-            return _data.ContainsKey(key);
+            lock (_data)
+            {
+                return _data.ContainsKey(key);
+            }
         }
 
         public bool TestArgumentsData(string key)

@@ -12,11 +12,15 @@ namespace VelleRa.Common
     {
         public static readonly AppCommandArgs Empty = new AppCommandArgs();
 
-        private Hashtable _data = Hashtable.Synchronized(new Hashtable());
+        // A plain Hashtable under a lock: Mono cannot serialize a synchronized one.
+        private Hashtable _data = new Hashtable();
 
         public void AddData(string key, object value)
         {
-            _data[key] = value;
+            lock (_data)
+            {
+                _data[key] = value;
+            }
         }
 
         public AppCommandArgs ThisAddPair(string key, object value)
@@ -27,12 +31,18 @@ namespace VelleRa.Common
 
         public object GetData(string key)
         {
-            return _data[key];
+            lock (_data)
+            {
+                return _data[key];
+            }
         }
 
         internal bool TestData(string key)
         {
-            return _data.ContainsKey(key);
+            lock (_data)
+            {
+                return _data.ContainsKey(key);
+            }
         }
     }
 }

@@ -12,16 +12,23 @@ namespace VelleRa.Common
     {
         public static readonly AppEventArgs Empty = new AppEventArgs();
 
-        private Hashtable _data = Hashtable.Synchronized(new Hashtable());
+        // A plain Hashtable under a lock: Mono cannot serialize a synchronized one.
+        private Hashtable _data = new Hashtable();
 
         public void AddData(string key, object value)
         {
-            _data[key] = value;
+            lock (_data)
+            {
+                _data[key] = value;
+            }
         }
 
         public object GetData(string key)
         {
-            return _data[key];
+            lock (_data)
+            {
+                return _data[key];
+            }
         }
     }
 }
