@@ -66,7 +66,7 @@ namespace VelleRa.Common
         public const uint NetworkConnect = BWCC1000_Event.EvtNetStateChangeType;
         public const uint NetworkDisconnect = 5003;    // raised as 5003 by DialConnectionMgr on hang-up
         public const uint MessageWindowADListUpdate = EventID.IconTrayInformationChange;
-        public const uint ClientConfigSettingOverTime = 10;    // online-time reminder settings changed (AppEventType.SidebarUpdate)
+        public const uint ClientConfigSettingOverTime = 14101;    // online-time reminder settings changed: raised as AppEventType.SidebarUpdate (14101) by GenernalSettingMgr
     }
 
     /// <summary>
