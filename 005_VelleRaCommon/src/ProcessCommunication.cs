@@ -118,7 +118,7 @@ namespace VelleRa.Common
                 while (true)
                 {
                     server.WaitForConnection();
-                    string msg = new StreamReader(server, Encoding.UTF8).ReadToEnd();
+                    string msg = ReadMessage(server);
                     server.Disconnect();
                     if (msg.Length > 0)
                     {
@@ -132,6 +132,21 @@ namespace VelleRa.Common
             catch (Exception ex)
             {
                 BrinovikTrace.Error(ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// A sender that breaks off leaves no message, and the window goes on listening.
+        /// </summary>
+        private static string ReadMessage(NamedPipeServerStream server)
+        {
+            try
+            {
+                return new StreamReader(server, Encoding.UTF8).ReadToEnd();
+            }
+            catch (IOException)
+            {
+                return String.Empty;
             }
         }
 
