@@ -1,0 +1,60 @@
+namespace VelleRa.Base
+{
+    /// <summary>
+    /// The resource tables that ResUtil reads. Each member names one table, shipped beside the
+    /// programs as res/&lt;member&gt;.xml.
+    /// </summary>
+    public enum ResEnum
+    {
+        REGISTER,
+        Default,
+        MainWindow,
+        VelleRaStatusManagerUIString,
+        Client,
+        Brinovik3_Client,
+        ToolMenu,
+        MENU_RESOURCE,
+        History,
+        BWCC1000,
+        UIProd,
+        PopupBlock,
+        Config,
+        UIStr,
+        Text,
+        UICompment,
+        Client_UIControl,
+        UserStatusUI,
+        TABLE_NetworkManage,
+        String,
+        COMMON,
+        NetworkManager,
+        ClientConfigSetting,
+        SyneVex,
+        OfflineManager,
+        Erp,
+        UserStatus,
+        Tray,
+        ResourceChengdu,
+        ExplorerResource,
+        Explorer,
+        ResCommonIcon,
+        Brinovik_Setting,
+        Adsl,
+        Module,
+        KeyValueList,
+        Icon,
+        Favorite,
+        ErpExplorer,
+        VelleRaResource,
+        UserSM,
+        StartLogoResources,
+        RUCodeBehind,
+        PatchUpdateListViewKind,
+        Menu,
+        GeneralXmlVariablePhrase,
+        Error,
+        ClientMgr,
+        Application,
+        AppImage
+    }
+}
