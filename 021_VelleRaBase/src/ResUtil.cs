@@ -111,7 +111,7 @@ namespace VelleRa.Base
         /// </summary>
         public static Image GetImageFromFile(string uri, string fileName)
         {
-            return GetImageFromFile(Path.Combine(Path.Combine(PushedResFolder, uri), fileName));
+            return GetImageFromFile(GetPushedFile(PushedResFolder, uri, fileName));
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace VelleRa.Base
         /// </summary>
         public static Image GetDefaultImageFromFile(string uri, string fileName)
         {
-            return GetImageFromFile(Path.Combine(Path.Combine(DefaultPushedResFolder, uri), fileName));
+            return GetImageFromFile(GetPushedFile(DefaultPushedResFolder, uri, fileName));
         }
 
         /// <summary>
@@ -127,7 +127,19 @@ namespace VelleRa.Base
         /// </summary>
         public static Icon GetIconFromFile(string uri, string fileName)
         {
-            return ToIcon(ReadFile(Path.Combine(Path.Combine(PushedResFolder, uri), fileName)));
+            return ToIcon(ReadFile(GetPushedFile(PushedResFolder, uri, fileName)));
+        }
+
+        /// <summary>
+        /// The file of a pushed resource, or null when the meta data names none.
+        /// </summary>
+        private static string GetPushedFile(string folder, string uri, string fileName)
+        {
+            if (string.IsNullOrEmpty(uri) || string.IsNullOrEmpty(fileName))
+            {
+                return null;
+            }
+            return Path.Combine(Path.Combine(folder, uri), fileName);
         }
 
         /// <summary>
