@@ -36,7 +36,7 @@ namespace VelleRa
 		private Task()
 		{
 			this._atomicTasks		= new LinkedList<AtomicTask>();
-			_guid					= Guid.NewGuid().ToString();
+			_guid					= System.Guid.NewGuid().ToString();
 			_createDate				= DateTime.Now;
 			_bufMgr					= new BufferManager(DownloadManager.Instance.Setting.BufferSize / (40*1024));
 			_bufMgr.BufferFull		+= new BufferFullEventHandler(FlushBufferManager);
@@ -462,6 +462,10 @@ namespace VelleRa
 			{
 				Fail();
 			}
+			else if (_outStream != null)
+			{
+				_outStream.Close();
+			}
 			
 			ChangeState(TaskState.Deleted);
 
@@ -556,7 +560,7 @@ namespace VelleRa
 						Finish();
 					}
 				}
-				else if (task.RetryNum > 0)
+				else if (task.RetryNum > 1)
 				{
 					task.RetryNum--;
 				}

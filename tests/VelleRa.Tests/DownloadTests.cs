@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+using VelleRa.Common;
+using VelleRa.Common.CommonType;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The download manager as the client joins it: commands on the bus, state events back.
+    /// A local HTTP listener serves one file, with ranges, slowly enough to pause it midway.
+    /// </summary>
+    public class DownloadTests : IDisposable, IEventHandler
+    {
+        private static readonly PrimaryController Bus = new PrimaryController();
+
+        static DownloadTests()
+        {
+            DownloadManager.Instance.Initialize(Bus);
+        }
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly string _prefix;
+        private readonly byte[] _file = new byte[300 * 1024];
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "dltests-" + Guid.NewGuid().ToString("N"));
+        private readonly ManualResetEvent _served = new ManualResetEvent(false);
+        private readonly Dictionary<string, TaskState> _states = new Dictionary<string, TaskState>();
+        private int _ranges;
+        private long _bytesServed;
+
+        public DownloadTests()
+        {
+            new Random(7).NextBytes(_file);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            _prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            _listener.Prefixes.Add(_prefix);
+            _listener.Start();
+            new Thread(Listen) { IsBackground = true }.Start();
+            Bus.RegisterEventSyncHandler(new uint[] { CommandDefine.NotifyDownloadStatusChanged }, this);
+        }
+
+        public void Dispose()
+        {
+            Bus.UnregisterEventHandler(this);
+            _listener.Close();
+            if (Directory.Exists(_folder))
+            {
+                Directory.Delete(_folder, true);
+            }
+        }
+
+        [Fact]
+        public void FileDownloadedInPiecesPausedAndResumed()
+        {
+            DownloadSetting setting = new DownloadSetting();
+            setting.PieceSize = 64 * 1024;
+            Send(CommandDefine.SetDownloadSetting, new AppCommandArgs().ThisAddPair("value", setting));
+            string guid = Guid.NewGuid().ToString();
+            string path = Path.Combine(_folder, "file.bin");
+
+            AddTask(guid, _prefix + "file.bin", path);
+            Assert.True(_served.WaitOne(20000));
+            Send(CommandDefine.PauseDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
+            Assert.True(WaitFor(guid, TaskState.Paused));
+            Thread.Sleep(500);
+            long servedWhilePaused = Interlocked.Read(ref _bytesServed);
+            Assert.True(servedWhilePaused < _file.Length);
+
+            Send(CommandDefine.ResumeDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
+            Assert.True(WaitFor(guid, TaskState.Finished));
+            Assert.True(_ranges > 1);
+            Assert.Equal(_file, File.ReadAllBytes(path));
+            Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
+        }
+
+        [Fact]
+        public void MissingUrlEndsInError()
+        {
+            string guid = Guid.NewGuid().ToString();
+            AddTask(guid, _prefix + "missing.bin", Path.Combine(_folder, "missing.bin"));
+            Assert.True(WaitFor(guid, TaskState.Failure));
+            Assert.False(File.Exists(Path.Combine(_folder, "missing.bin")));
+            Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
+        }
+
+        private void AddTask(string guid, string url, string path)
+        {
+            AppCommandArgs args = new AppCommandArgs();
+            args.AddData("url", url);
+            args.AddData("path", path);
+            args.AddData("guid", guid);
+            args.AddData("autodel", false);
+            args.AddData("autoopen", false);
+            args.AddData("cookie", string.Empty);
+            Bus.Send(new AppCommand(this, CommandDefine.NewDownloadTask, args));
+        }
+
+        private static void Send(uint id, AppCommandArgs args)
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            AppCommand cmd = new AppCommand(null, id, args);
+            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
+            Bus.Send(cmd);
+            Assert.True(done.WaitOne(10000));
+        }
+
+        private bool WaitFor(string guid, TaskState state)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            lock (_states)
+            {
+                TaskState now;
+                while (!(_states.TryGetValue(guid, out now) && now == state))
+                {
+                    TimeSpan left = end - DateTime.Now;
+                    if (left <= TimeSpan.Zero)
+                    {
+                        return false;
+                    }
+                    Monitor.Wait(_states, left);
+                }
+            }
+            return true;
+        }
+
+        public void Handle(AppEvent appEvent)
+        {
+            RemoteTaskInfo info = (RemoteTaskInfo)appEvent.EventArgs.GetData("task");
+            lock (_states)
+            {
+                _states[info.Guid] = info.State;
+                Monitor.PulseAll(_states);
+            }
+        }
+
+        private void Listen()
+        {
+            while (_listener.IsListening)
+            {
+                try
+                {
+                    HttpListenerContext context = _listener.GetContext();
+                    ThreadPool.QueueUserWorkItem(Serve, context);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+            }
+        }
+
+        // Ranges are served 4 KiB at a time, a little apart, so a download takes a while.
+        private void Serve(object state)
+        {
+            HttpListenerContext context = (HttpListenerContext)state;
+            HttpListenerResponse response = context.Response;
+            try
+            {
+                if (context.Request.Url.AbsolutePath != "/file.bin")
+                {
+                    response.StatusCode = 404;
+                    response.Close();
+                    return;
+                }
+                long start = 0, end = _file.Length - 1;
+                string range = context.Request.Headers["Range"];
+                response.AddHeader("Accept-Ranges", "bytes");
+                response.ContentType = "application/octet-stream";
+                if (range != null)
+                {
+                    string[] bounds = range.Substring("bytes=".Length).Split('-');
+                    start = long.Parse(bounds[0]);
+                    end = bounds[1].Length > 0 ? long.Parse(bounds[1]) : end;
+                    response.StatusCode = 206;
+                    response.AddHeader("Content-Range", "bytes " + start + "-" + end + "/" + _file.Length);
+                    Interlocked.Increment(ref _ranges);
+                }
+                response.ContentLength64 = end - start + 1;
+                for (long at = start; at <= end; at += 4096)
+                {
+                    int count = (int)Math.Min(4096, end - at + 1);
+                    response.OutputStream.Write(_file, (int)at, count);
+                    if (range != null && Interlocked.Add(ref _bytesServed, count) >= 64 * 1024)
+                    {
+                        _served.Set();
+                    }
+                    Thread.Sleep(20);
+                }
+                response.Close();
+            }
+            catch (Exception)
+            {
+                response.Abort();
+            }
+        }
+    }
+}
