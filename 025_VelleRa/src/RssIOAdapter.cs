@@ -310,8 +310,8 @@ namespace VelleRa
                     // and writing, not open requests.
                     _semaphore.WaitOne();
 
-                    // Relies on RssRequest passing the HttpWebRequest as the async state.
-                    HttpWebRequest httpReq = (HttpWebRequest)asynResult.AsyncState;
+                    // Relies on RssRequest passing the WebRequest (http or file) as the async state.
+                    WebRequest httpReq = (WebRequest)asynResult.AsyncState;
                     Uri uri = httpReq.RequestUri;
                     // The cache path is rebuilt from the final RequestUri; if that differs from
                     // the URL given to CheckUpdate, the file name will not match.
@@ -322,6 +322,7 @@ namespace VelleRa
                     // Downloaded feeds are parsed without resolving external entities.
                     feedDoc.XmlResolver = null;
                     feedDoc.Load(respStream);
+                    httpResp.Close();
                     feedDoc.Save(feedPath);
 
                     _semaphore.Release();
