@@ -109,8 +109,7 @@ namespace SolsaVio.DefaultEx
 
         public IExtWebBrowser CreateExtWebBrowser(string name)
         {
-            // The browser engine (ExtWebBrowser) is not written yet (issue 7).
-            return null;
+            return new ExtWebBrowser(name);
         }
 
         public IGroupBox CreateGroupBox(string name)
@@ -120,8 +119,7 @@ namespace SolsaVio.DefaultEx
 
         public IHistoryObj CreateHistoryObject()
         {
-            // The visit history behind the browser engine is not written yet (issue 7).
-            return null;
+            return new HistoryObj();
         }
 
         public ILabel CreateIamgeLabel(string name, bool autoSize)
