@@ -102,11 +102,12 @@ namespace BrowserEngine
             _links.AutoSize = false;
             _links.Dock = DockStyle.Bottom;
             _links.Visible = false;
-            _links.Padding = new Padding(4);
+            _links.Padding = new Padding(0, 4, 4, 4);
             _links.LinkClicked += OnLinkClicked;
             Controls.Add(_view);
             Controls.Add(_links);
             BackColor = SystemColors.Window;
+            Padding = new Padding(6, 4, 0, 0);
             ApplyFont();
             Resize += delegate { SizeLinks(); };
         }
@@ -596,8 +597,7 @@ namespace BrowserEngine
             List<LinkLabel.Link> links = new List<LinkLabel.Link>();
             foreach (PageLink link in _page.Links)
             {
-                if (text.Length > 0)
-                    text.Append("    ");
+                text.Append("   ");
                 links.Add(new LinkLabel.Link(text.Length, link.Text.Length, link));
                 text.Append(link.Text);
             }
