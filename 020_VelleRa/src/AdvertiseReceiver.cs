@@ -158,7 +158,7 @@ namespace VelleRa
           return;
         }
 
-        Platform.Share.GaldeVel.GetInfomations.Response.Result getRes = 
+        Brinovik.Platform.Share.GaldeVel.GetInfomations.Response.Result getRes = 
           (Brinovik.Platform.Share.GaldeVel.GetInfomations.Response.Result)htRes["res"];
 
         if (getRes.Infomations == null)
@@ -172,7 +172,7 @@ namespace VelleRa
 
         if (this._advertise.Infomations == null)
         {
-          this._advertise.Infomations = new Platform.Share.GaldeVel.GetInfomations.Response.Infomations();
+          this._advertise.Infomations = new Brinovik.Platform.Share.GaldeVel.GetInfomations.Response.Infomations();
         }
 
         if (getRes.Infomations.SideWindowInfos != null)

@@ -3,11 +3,9 @@ using System.IO;
 using System.Xml;
 using System.Collections;
 
-using StxdBase;
-using StxdBase.StxdTrace;
 
 using Brinovik.Platform.Share.GaldeVel;
-using Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations;
+using Response = Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations.Response;
 
 using VelleRa.Base;
 using VelleRa.Common;

@@ -11,6 +11,7 @@ using Brinovik.Platform.Share.GaldeVel.SendUserInfo.Request;
 using System.IO;
 using Brinovik.Platform.Share.GaldeVel.SendUserInfo.Response;
 using Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
+using Result = Brinovik.Platform.Share.GaldeVel.SendUserInfo.Response.Result;
 
 namespace VelleRa
 {

@@ -5,7 +5,7 @@ namespace VelleRa
     using System.IO;
     using VelleRa.Base;
 using VelleRa.Common;
-using Brinovik.Platform.Share.GaldeVel;
+using GetFunctions = Brinovik.Platform.Share.GaldeVel.GetFunctions;
 
     /// <summary>
     /// Handles command 12011, which fetches the pushed tool, tab and channel function lists.

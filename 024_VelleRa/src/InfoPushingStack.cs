@@ -5,7 +5,8 @@ namespace VelleRa
     using System.IO;
     using VelleRa.Base;
 using VelleRa.Common;
-using Brinovik.Platform.Share.GaldeVel;
+using GetInfomations = Brinovik.Platform.Share.GaldeVel.GetInfomations;
+using GetSimpleInfomations = Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations;
 
     /// <summary>
     /// Handles the two notice-fetching commands: 12012 fetches the side window, status bar and icon

@@ -5,7 +5,6 @@ using Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Request;
 using Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
 using Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Response;
 using System.IO;
-using ClientConfigDataManager;
 using Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Request;
 using Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Response;
 using Brinovik.Platform.Share.GaldeVel.GetSubscriptionUrl.Request;

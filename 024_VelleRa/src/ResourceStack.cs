@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using VelleRa.Common;
 
 using Brinovik.Platform.Share.GaldeVel.GetResource.Request;
-
-using Brinovik.Platform.Share.GaldeVel.GetResource.Response;
 using Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
 using VelleRa.Base;
 

@@ -5,7 +5,7 @@ namespace VelleRa
     using System.IO;
     using VelleRa.Base;
 using VelleRa.Common;
-using Brinovik.Platform.Share.GaldeVel;
+using GetCredentialShare = Brinovik.Platform.Share.GaldeVel.GetCredentialShare;
 
     /// <summary>
     /// Handles command 12021, which asks the single sign-on service for a credential for the given

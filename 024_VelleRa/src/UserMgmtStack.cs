@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using VelleRa.Base;
-using VelleRa.DataBase;
-using VelleRa.IO;
 using VelleRa.Common;
 
 using SystemConfigResponse = Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
@@ -118,7 +116,7 @@ namespace VelleRa
                 
                 // The tag is appended as a query string, so the configured Url must not already
                 // carry a query. For example, ".../roam" becomes ".../roam?tag=2".
-                System.IO.Stream stream = HttpClient.GetXmlStream(((SystemConfigResponse.RoamingInfoDownloadServiceBase)((SystemConfigResponse.UserDataBase)((SystemConfigResponse.SystemConfigBase)VelleRaStack.Instance.SystemConfigStack.Systemconfig).UserData).RoamingInfoDownloadService).Url + "?tag=" + tag,
+                System.IO.Stream stream = HttpClient.GetXmlStream(((SystemConfigResponse.RoamingInfoUploadServiceBase)((SystemConfigResponse.UserDataBase)((SystemConfigResponse.SystemConfigBase)VelleRaStack.Instance.SystemConfigStack.Systemconfig).UserData).RoamingInfoUploadService).Url + "?tag=" + tag,
                                                                    VelleRaStack.GlobeCookie,
                                                                    ((RoamInfoUploadRequest.RequestBase)request).Document);
 
@@ -188,7 +186,7 @@ namespace VelleRa
 
                 // This request always uses tag 0, unlike the upload, where the caller may choose
                 // the tag.
-                System.IO.Stream stream = HttpClient.GetXmlStream(((SystemConfigResponse.RoamingInfoUploadServiceBase)((SystemConfigResponse.UserDataBase)((SystemConfigResponse.SystemConfigBase)VelleRaStack.Instance.SystemConfigStack.Systemconfig).UserData).RoamingInfoUploadService).Url + "?tag=0",
+                System.IO.Stream stream = HttpClient.GetXmlStream(((SystemConfigResponse.RoamingInfoDownloadServiceBase)((SystemConfigResponse.UserDataBase)((SystemConfigResponse.SystemConfigBase)VelleRaStack.Instance.SystemConfigStack.Systemconfig).UserData).RoamingInfoDownloadService).Url + "?tag=0",
                                                                    VelleRaStack.GlobeCookie,
                                                                    ((RoamInfoDownloadRequest.RequestBase)request).Document);
                 Brinovik.Platform.Share.GaldeVel.RoamInfoDownload.Response.Result result = new Brinovik.Platform.Share.GaldeVel.RoamInfoDownload.Response.Result();
