@@ -38,6 +38,7 @@ namespace PlatformServer
             BaseUrl = "http://127.0.0.1:" + port;
             _dataFolder = dataFolder;
             KeepAliveInterval = 30;
+            ConfigVersion = "1";
             _listener.Prefixes.Add(BaseUrl + "/");
             AddConfigRoutes();
             AddAccountRoutes();
@@ -52,6 +53,12 @@ namespace PlatformServer
 
         /// <summary>The config service: the address clientsetting.xml names as config-server.</summary>
         public string ConfigUrl { get { return BaseUrl + "/config"; } }
+
+        /// <summary>
+        /// The version of every config section; raising it makes the next keep-alive tell the
+        /// client to sync its config.
+        /// </summary>
+        public string ConfigVersion { get; set; }
 
         /// <summary>Seconds between keep-alives, handed out in the system config.</summary>
         public int KeepAliveInterval { get; set; }

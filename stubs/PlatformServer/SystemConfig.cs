@@ -12,8 +12,6 @@ namespace PlatformServer
 {
     public partial class PlatformServer
     {
-        /// <summary>The version of every config section; the config itself does not change during a run.</summary>
-        private const string ConfigVersion = "1";
 
         private void AddConfigRoutes()
         {
@@ -46,7 +44,7 @@ namespace PlatformServer
             call.Reply(result);
         }
 
-        private static bool Differs(string version)
+        private bool Differs(string version)
         {
             return version != ConfigVersion;
         }
