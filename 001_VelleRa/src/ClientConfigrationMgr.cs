@@ -7,8 +7,6 @@ using System.Threading;
 using System.Text.RegularExpressions;
 
 using VelleRa.Base;
-using VelleRa.Encrypt;
-using VelleRa.Service;
 using VelleRa.Common; 
 using VelleRa.GeneralSetting;
 using VelleRa.ExtensionSetting;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Xml.XPath;
 using VelleRa.Base;
 using VelleRa.Language;
-using LogManager;
 using Microsoft.Win32;
 
 namespace VelleRa.ConfigReader

@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml;
 using System.Windows.Forms;
 
-using VelleRa.Service;
 using VelleRa.Common;
 
 using VelleRa.ApplySetting;

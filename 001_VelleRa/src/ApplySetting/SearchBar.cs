@@ -1,11 +1,8 @@
 using System;
 using System.Drawing.Design;
 
-using Utils.Common;
 using Kumaraji.Xml.Expression;
 using Kumaraji.Xml.Stxd;
-using VelleRa.ExpAttribu;
-using Utils.Project.ClientAttache.AppAttache;
 
 namespace VelleRa.ApplySetting {
 	// <summary>

@@ -2,9 +2,7 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 
-using VelleRa.Encrypt;
 using VelleRa.Common;
-using VelleRa.Service;
 using Kumaraji.Xml.Stxd;
 
 namespace VelleRa.ApplySetting

@@ -6,8 +6,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using VelleRa.Base;
-using VelleRa.Service;
-using VelleRa.Encrypt;
 using VelleRa.Common;
 
 namespace VelleRa.ClientSetting

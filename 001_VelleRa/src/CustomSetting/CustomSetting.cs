@@ -4,7 +4,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using VelleRa.Base; 
-using VelleRa.Encrypt; 
 using VelleRa.Common;
 
 namespace VelleRa.CustomSetting

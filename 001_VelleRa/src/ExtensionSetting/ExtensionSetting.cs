@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Windows.Forms;
 
-using VelleRa.Service;
 using VelleRa.Base;
 using VelleRa.Common;
 

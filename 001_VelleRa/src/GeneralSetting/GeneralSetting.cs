@@ -4,8 +4,6 @@ using System.Windows.Forms;
 
 using VelleRa.Base;
 using VelleRa.Common;
-using VelleRa.Service;
-using VelleRa.Encrypt;
 
 namespace VelleRa.GeneralSetting 
 {

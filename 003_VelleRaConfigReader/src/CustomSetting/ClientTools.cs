@@ -1,4 +1,3 @@
-using Brinovik.LogManager;
 using Kumaraji.Xml.Stxd;
  
  namespace VelleRa.ConfigReader.CustomSetting {

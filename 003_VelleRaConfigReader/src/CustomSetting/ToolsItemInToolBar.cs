@@ -1,5 +1,4 @@
 using System;
-using Brinovik.LogManager;
 using Kumaraji.Xml.Stxd;
  
  namespace VelleRa.ConfigReader.CustomSetting {

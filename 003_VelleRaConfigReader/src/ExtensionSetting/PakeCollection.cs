@@ -1,6 +1,5 @@
 using System;
 using Kumaraji.Xml.Stxd;
-using Brinovik.LogManager;
 
  namespace VelleRa.ConfigReader.ExtensionSetting {
 
