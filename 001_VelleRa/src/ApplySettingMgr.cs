@@ -7,6 +7,8 @@ using VelleRa.Common;
 using VelleRa.Base;
 using VelleRa.ApplySetting;
 using VelleRa.ClientSetting;
+// The client settings also have a Configuration; this manager's file is the apply settings one.
+using Configuration = VelleRa.ApplySetting.Configuration;
 
 namespace VelleRa
 {

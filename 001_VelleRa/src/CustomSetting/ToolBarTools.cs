@@ -81,6 +81,7 @@ namespace VelleRa.CustomSetting
 		#region Properity [Self]
 
 		private ToolbarToolItemCollection _toolbarToolItems = new ToolbarToolItemCollection();
+		private ToolBarHideToolItemCollection _toolBarHideToolItems = new ToolBarHideToolItemCollection();
 
 		/// <summary>
 		/// 获取工具栏显示项目列表。
@@ -90,6 +91,17 @@ namespace VelleRa.CustomSetting
 			get
 			{
 				return _toolbarToolItems;
+			}
+		}
+
+		/// <summary>
+		/// 获取工具栏隐藏项目列表（tool-bar-hide-tool-item）。
+		/// </summary>
+		public ToolBarHideToolItemCollection ToolBarHideToolItems
+		{
+			get
+			{
+				return _toolBarHideToolItems;
 			}
 		}
 		#endregion
@@ -139,6 +151,12 @@ namespace VelleRa.CustomSetting
 						_toolbarToolItems.Add( toolbarToolItemX );
 						break;
 
+					case "tool-bar-hide-tool-item":
+						ToolBarHideToolItem toolBarHideToolItemX = new ToolBarHideToolItem( _document, this );
+						toolBarHideToolItemX.FromXmlNode( content );
+						_toolBarHideToolItems.Add( toolBarHideToolItemX );
+						break;
+
 					default:
 						OnReadChildNode( content, context );
 						break;
@@ -182,6 +200,10 @@ namespace VelleRa.CustomSetting
 				// This path never calls OnAppendAttributes or OnAppendChildNodes, so overrides of
 				// those affect only WriteTo output.
 				root.AppendChild( toolbarToolItemX.ToXmlNode( doc, "toolbar-tool-item" ) );
+			}
+			foreach ( ToolBarHideToolItem toolBarHideToolItemX in this._toolBarHideToolItems )
+			{
+				root.AppendChild( toolBarHideToolItemX.ToXmlNode( doc, "tool-bar-hide-tool-item" ) );
 			}
 
 			return root;
@@ -255,6 +277,12 @@ namespace VelleRa.CustomSetting
 							_toolbarToolItems.Add( toolbarToolItemX );
 							break;
 
+						case "tool-bar-hide-tool-item":
+							ToolBarHideToolItem toolBarHideToolItemX = new ToolBarHideToolItem( _document, this );
+							toolBarHideToolItemX.ReadFrom( reader );
+							_toolBarHideToolItems.Add( toolBarHideToolItemX );
+							break;
+
 						default:
 							// The default override calls Skip, which consumes the unknown element
 							// with its subtree. An override must leave the reader in the same
@@ -295,6 +323,10 @@ namespace VelleRa.CustomSetting
 			foreach ( ToolbarToolItem toolbarToolItemX in this._toolbarToolItems )
 			{
 				toolbarToolItemX.WriteTo( writer, "toolbar-tool-item" );
+			}
+			foreach ( ToolBarHideToolItem toolBarHideToolItemX in this._toolBarHideToolItems )
+			{
+				toolBarHideToolItemX.WriteTo( writer, "tool-bar-hide-tool-item" );
 			}
 
 			// 其它后续工作和写入内容

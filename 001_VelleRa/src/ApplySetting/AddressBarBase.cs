@@ -1,0 +1,152 @@
+using System;
+using System.Text;
+using System.Xml;
+using Kumaraji.Xml.Stxd;
+
+namespace VelleRa.ApplySetting
+{
+    /// <summary>
+    /// The "address-bar" element: a list of "browser-histroy" children, kept in BrowserHistroys. Other children and all
+    /// attributes are ignored. ReadFrom leaves the reader on this element's end tag (or on the
+    /// element itself when it is empty), as the parents' read loops expect.
+    /// </summary>
+    [Serializable]
+    public abstract class AddressBarBase : IXmlNode
+    {
+        private IXmlDocument _document;
+        private IXmlNode _parent;
+        private BrowserHistroyCollection _items = new BrowserHistroyCollection();
+
+        public virtual IXmlDocument Document
+        {
+            get { return _document; }
+            set { _document = value; }
+        }
+
+        public virtual IXmlNode Parent
+        {
+            get { return _parent; }
+            set { _parent = value; }
+        }
+
+        public BrowserHistroyCollection BrowserHistroys
+        {
+            get { return _items; }
+        }
+
+        public AddressBarBase()
+        {
+        }
+
+        public AddressBarBase(IXmlDocument document)
+        {
+            _document = document;
+        }
+
+        public AddressBarBase(IXmlDocument document, IXmlNode parent)
+        {
+            _document = document;
+            _parent = parent;
+        }
+
+        public virtual void FromXmlNode(XmlNode node)
+        {
+            if (node == null)
+                throw new ArgumentNullException("node");
+
+            foreach (XmlNode child in node.ChildNodes)
+            {
+                if (child.NodeType == XmlNodeType.Element && child.Name == "browser-histroy")
+                {
+                    BrowserHistroy item = new BrowserHistroy(_document, this);
+                    item.FromXmlNode(child);
+                    _items.Add(item);
+                }
+            }
+        }
+
+        public virtual XmlNode ToXmlNode(XmlDocument doc, string name)
+        {
+            if (name == null || name.Length < 1)
+                name = "address-bar";
+
+            XmlElement element;
+            if (doc == null)
+            {
+                doc = new XmlDocument();
+                element = doc.CreateElement(name);
+                doc.AppendChild(element);
+            }
+            else
+            {
+                element = doc.CreateElement(name);
+            }
+
+            foreach (BrowserHistroy item in _items)
+            {
+                element.AppendChild(item.ToXmlNode(doc, "browser-histroy"));
+            }
+            return element;
+        }
+
+        public virtual void ReadFrom(XmlReader reader)
+        {
+            if (reader == null)
+                throw new ArgumentNullException("reader");
+
+            if (reader.IsEmptyElement)
+                return;
+
+            // A child's ReadFrom stops on its own end tag, so the next Read moves past it; any
+            // other element is skipped whole and examined without another Read.
+            bool dontRead = false;
+            while (dontRead || reader.Read())
+            {
+                dontRead = false;
+                if (reader.NodeType == XmlNodeType.EndElement)
+                    break;
+                if (reader.NodeType != XmlNodeType.Element)
+                    continue;
+
+                if (reader.Name == "browser-histroy")
+                {
+                    BrowserHistroy item = new BrowserHistroy(_document, this);
+                    item.ReadFrom(reader);
+                    _items.Add(item);
+                }
+                else
+                {
+                    reader.Skip();
+                    dontRead = true;
+                }
+            }
+        }
+
+        public virtual void WriteTo(XmlWriter writer, string name)
+        {
+            if (writer == null)
+                throw new ArgumentNullException("writer");
+            if (name == null || name.Length < 1)
+                name = "address-bar";
+
+            writer.WriteStartElement(name);
+            foreach (BrowserHistroy item in _items)
+            {
+                item.WriteTo(writer, "browser-histroy");
+            }
+            writer.WriteEndElement();
+        }
+
+        public override string ToString()
+        {
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = false;
+            settings.OmitXmlDeclaration = true;
+            StringBuilder builder = new StringBuilder();
+            XmlWriter writer = XmlWriter.Create(builder, settings);
+            WriteTo(writer, null);
+            writer.Close();
+            return builder.ToString();
+        }
+    }
+}

@@ -1,0 +1,147 @@
+using System;
+using System.Text;
+using System.Xml;
+using Kumaraji.Xml.Stxd;
+
+namespace VelleRa.ClientSetting
+{
+    /// <summary>
+    /// The "default-nick-name-item" element: string attributes only; an absent attribute leaves its property null.
+    /// ReadFrom leaves the reader on this element's end tag (or on the element when it is empty),
+    /// as the parents' read loops expect.
+    /// </summary>
+    [Serializable]
+    public abstract class DefaultNickNameItemBase : IXmlNode
+    {
+        private IXmlDocument _document;
+        private IXmlNode _parent;
+        private string _name;
+        private string _url;
+
+        public virtual IXmlDocument Document
+        {
+            get { return _document; }
+            set { _document = value; }
+        }
+
+        public virtual IXmlNode Parent
+        {
+            get { return _parent; }
+            set { _parent = value; }
+        }
+
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public string Url
+        {
+            get { return _url; }
+            set { _url = value; }
+        }
+
+        public DefaultNickNameItemBase()
+        {
+        }
+
+        public DefaultNickNameItemBase(IXmlDocument document)
+        {
+            _document = document;
+        }
+
+        public DefaultNickNameItemBase(IXmlDocument document, IXmlNode parent)
+        {
+            _document = document;
+            _parent = parent;
+        }
+
+        public virtual void FromXmlNode(XmlNode node)
+        {
+            if (node == null)
+                throw new ArgumentNullException("node");
+
+            foreach (XmlAttribute attr in node.Attributes)
+            {
+                switch (attr.Name)
+                {
+                    case "name": _name = attr.Value; break;
+                    case "url": _url = attr.Value; break;
+                }
+            }
+        }
+
+        public virtual XmlNode ToXmlNode(XmlDocument doc, string name)
+        {
+            if (name == null || name.Length < 1)
+                name = "default-nick-name-item";
+
+            XmlElement element;
+            if (doc == null)
+            {
+                doc = new XmlDocument();
+                element = doc.CreateElement(name);
+                doc.AppendChild(element);
+            }
+            else
+            {
+                element = doc.CreateElement(name);
+            }
+
+            DomHelper.AddAttribute(element, "name", TypeConvert.ToString(_name));
+            DomHelper.AddAttribute(element, "url", TypeConvert.ToString(_url));
+            return element;
+        }
+
+        public virtual void ReadFrom(XmlReader reader)
+        {
+            if (reader == null)
+                throw new ArgumentNullException("reader");
+
+            bool isEmptyElement = reader.IsEmptyElement;
+            while (reader.MoveToNextAttribute())
+            {
+                switch (reader.Name)
+                {
+                    case "name": _name = reader.Value; break;
+                    case "url": _url = reader.Value; break;
+                }
+            }
+            if (isEmptyElement)
+                return;
+
+            // Content is not used: move to this element's own end tag.
+            reader.MoveToElement();
+            int depth = reader.Depth;
+            while (reader.Read() && !(reader.NodeType == XmlNodeType.EndElement && reader.Depth == depth))
+            {
+            }
+        }
+
+        public virtual void WriteTo(XmlWriter writer, string name)
+        {
+            if (writer == null)
+                throw new ArgumentNullException("writer");
+            if (name == null || name.Length < 1)
+                name = "default-nick-name-item";
+
+            writer.WriteStartElement(name);
+            XmlWriterHelper.AddAttribute(writer, "name", TypeConvert.ToString(_name));
+            XmlWriterHelper.AddAttribute(writer, "url", TypeConvert.ToString(_url));
+            writer.WriteEndElement();
+        }
+
+        public override string ToString()
+        {
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = false;
+            settings.OmitXmlDeclaration = true;
+            StringBuilder builder = new StringBuilder();
+            XmlWriter writer = XmlWriter.Create(builder, settings);
+            WriteTo(writer, null);
+            writer.Close();
+            return builder.ToString();
+        }
+    }
+}

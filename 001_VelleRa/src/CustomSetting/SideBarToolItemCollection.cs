@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace VelleRa.CustomSetting
+{
+    [Serializable]
+    public class SideBarToolItemCollection : List<SideBarToolItem>
+    {
+        public SideBarToolItemCollection()
+        {
+        }
+    }
+}
