@@ -5,6 +5,7 @@ using Kumaraji;
 using Kumaraji.Xml.Stxd;
 using System.Windows.Forms;
 using System.Drawing;
+using CncClientSettingConfig = VelleRa.ConfigReader.ZennomexClientSettingConfig;
 
 namespace VelleRa.ConfigReader
 {

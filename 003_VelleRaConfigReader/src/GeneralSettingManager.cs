@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using VelleRa.Base;
-using VelleRa.Language;
 using Microsoft.Win32;
 
 namespace VelleRa.ConfigReader

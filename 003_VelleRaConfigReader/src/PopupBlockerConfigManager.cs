@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using VelleRa.Base;
-using VelleRa.PopupBlocker;
 
 namespace VelleRa.ConfigReader
 {

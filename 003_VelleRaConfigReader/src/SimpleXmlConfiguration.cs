@@ -42,7 +42,7 @@ namespace VelleRa.ConfigReader
         static SimpleXmlConfiguration()
         {
             DefaultConfigDirectory = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            int pos = DefaultConfigDirectory.LastIndexOf("\\");
+            int pos = DefaultConfigDirectory.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             AlternateDefaultConfigDirectory = DefaultConfigDirectory.Substring(0, pos) + "\\..\\..\\..\\ClientConfiguration\\Config\\";
             DefaultConfigDirectory = DefaultConfigDirectory.Substring(0, pos) + "\\config\\";
             DefaultUserConfigDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);

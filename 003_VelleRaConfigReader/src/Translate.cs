@@ -1,16 +1,22 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using VelleRa.ConfigReader.GeneralSetting;
-using VelleRa.ConfigReader.ExtensionSetting;
-using VelleRa.ConfigReader.ApplySetting;
-using VelleRa.ConfigReader.CustomSetting;
+using VelleRa.GeneralSetting;
+using VelleRa.ExtensionSetting;
+using VelleRa.ApplySetting;
 using VelleRa.Base;
 using VelleRa.Common;
 
 
 namespace VelleRa.ConfigReader
 {
+    // Inside the namespace, so that the reader's own managers are found before the client's
+    // managers of the same names in namespace VelleRa.
+    using VelleRa.ConfigReader.GeneralSetting;
+    using VelleRa.ConfigReader.ExtensionSetting;
+    using VelleRa.ConfigReader.ApplySetting;
+    using VelleRa.ConfigReader.CustomSetting;
+
     /// <summary>
     /// Moves the older client's settings into the new configuration managers. Each step is guarded
     /// by a completion flag under HKLM. _translateSuccess collects failures from steps that catch
@@ -450,10 +456,10 @@ namespace VelleRa.ConfigReader
 
             AllowCollection aColl = new AllowCollection();
             string[] strtemp = ClientConfiguration.Instance.PopupBlockerConfigManager.AllowDir;
-            VelleRa.ConfigReader.ExtensionSetting.Allow aTemp;
+            VelleRa.ExtensionSetting.Allow aTemp;
             foreach (string s in strtemp)
             {
-                aTemp = new VelleRa.ConfigReader.ExtensionSetting.Allow();
+                aTemp = new VelleRa.ExtensionSetting.Allow();
                 aTemp.Value = s;
                 aColl.Add(aTemp);
             }
@@ -476,7 +482,7 @@ namespace VelleRa.ConfigReader
             Pake pks;
             foreach (AliasInformation information in aliasList)
             {
-                pks = new VelleRa.ConfigReader.ExtensionSetting.Pake();
+                pks = new VelleRa.ExtensionSetting.Pake();
                 pks.Name = information.AliasName;
                 pks.Value = information.WebUrl;
                 aliasColl.Add(pks);
@@ -494,13 +500,13 @@ namespace VelleRa.ConfigReader
             secoll = new SearchHistroyCollection();
             foreach (string s in str)
             {
-                VelleRa.ConfigReader.ApplySetting.SearchHistroy _search =
-                    new VelleRa.ConfigReader.ApplySetting.SearchHistroy();
+                VelleRa.ApplySetting.SearchHistroy _search =
+                    new VelleRa.ApplySetting.SearchHistroy();
                 _search.SearchKey = s;
                 _newApplySettingMgr.AddSearchHistroy(s);
             }
 
-            if (ClientConfiguration.Instance.GeneralSettingManager.OpenTabPosition == OpenTabPositionEnum.Begining)
+            if (ClientConfiguration.Instance.GeneralSettingManager.OpenTabPosition == OpenPageStatus.Active)
             {
                 _newCustomSettingMgr.ActivationNew = true;
             }
@@ -560,14 +566,14 @@ namespace VelleRa.ConfigReader
                 secoll = new SearchHistroyCollection();
                 foreach (string s in str)
                 {
-                    VelleRa.ConfigReader.ApplySetting.SearchHistroy _search =
-                        new VelleRa.ConfigReader.ApplySetting.SearchHistroy();
+                    VelleRa.ApplySetting.SearchHistroy _search =
+                        new VelleRa.ApplySetting.SearchHistroy();
                     _search.SearchKey = s;
                     _newApplySettingMgr.AddSearchHistroy(s);
                 }
                 //currentsearch
 
-                if (ClientConfiguration.Instance.GeneralSettingManager.OpenTabPosition == OpenTabPositionEnum.Begining)
+                if (ClientConfiguration.Instance.GeneralSettingManager.OpenTabPosition == OpenPageStatus.Active)
                 {
                     _newCustomSettingMgr.ActivationNew = true;
                 }

@@ -1,4 +1,4 @@
-using VelleRa.ConfigReader.ApplySetting;
+using VelleRa.ApplySetting;
 using VelleRa.ConfigReader.CustomSetting;
 
 namespace VelleRa.ConfigReader.ApplySetting

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using Kumaraji.Xml.Stxd;
 using VelleRa.Common;
 using VelleRa.Base;
-using VelleRa.Base.Config;
 using VelleRa.ConfigReader;
+using VelleRa.ExtensionSetting;
 
 namespace VelleRa.ConfigReader.ExtensionSetting {
     /// <summary>
