@@ -1,22 +1,6 @@
 using System.Windows.Forms;
 namespace VelleRa.ConfigReader
 {
-	#region 连接拨号状态类型
-	/// <summary>
-	/// 连接拨号状态类型
-	/// </summary>
-	public enum DialConnectionState
-	{
-		/// <summary>
-		/// Idle is 0, the default value of an unset field of this type.
-		/// </summary>
-		Idle,
-		Connecting,
-		Connected,
-		Failed,
-		Invalid
-	}
-	#endregion
 	#region 预定义字体
 	/// <summary>
 	/// 预定义字体
