@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using VelleRa.Base;
+using VelleRa.Common;
 
 using System.Security.Cryptography;
 using System.IO;
