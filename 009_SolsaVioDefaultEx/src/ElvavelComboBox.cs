@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using SolsaVio.Event;
 
 #endregion
 
@@ -17,7 +16,7 @@ namespace SolsaVio.DefaultEx
     /// border. It exposes itself through IComboBox and IControl by forwarding explicit interface
     /// members to the inherited members.
     /// </summary>
-    public class ElvavelComboBox : ComboBox, IComboBox
+    public class ElvavelComboBox : ComboBox, IComboBox, IThemedControl
     {
         private ThemeAdapter<ThemeElement> _theme;
 
