@@ -4,8 +4,6 @@ using System.IO;
 using Microsoft.Win32;
 using VelleRa.Common;
 using VelleRa.ConfigReader;
-using VelleRa.ExtensionSetting;
-using VelleRa.GeneralSetting;
 using Xunit;
 
 namespace VelleRa.Tests
