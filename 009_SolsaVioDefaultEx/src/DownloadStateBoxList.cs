@@ -7,8 +7,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Quarevio.ThemeManager;
-using VelleRa.Common;
 
 
 namespace SolsaVio.DefaultEx
@@ -16,7 +14,7 @@ namespace SolsaVio.DefaultEx
     /**
      * @brief 下载任务列表控件类
      */
-    public class DownloadStateBoxList : Panel, IDownloadStateBoxList
+    public class DownloadStateBoxList : Panel, IDownloadStateBoxList, IThemedControl
     {
         private ObjectCollection itemsCollection;
         private DownloadItem _selectedItem;

@@ -13,7 +13,7 @@ namespace SolsaVio.DefaultEx
     /// A fixed-size themed window with a theme-positioned close box. It exposes the form through
     /// ICompactWindow and IControl by forwarding each member to the Windows Forms base.
     /// </summary>
-    public class FcuiCompactWindow : FcuiBaseForm, ICompactWindow, IControl
+    public class FcuiCompactWindow : FcuiBaseForm, ICompactWindow, IDialog, IControl
     {
         /// <summary>
         /// Takes the window handle as an int, so callers pass Handle.ToInt32().
@@ -235,8 +235,11 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         private void OnCloseBoxClick(object sender, EventArgs e)
         {
-            // SendMessage is synchronous. The message is fully processed before Close is called.
-            SendMessage(Handle.ToInt32(), 0x0112, 0xF060, 0);
+            // WM_SYSCOMMAND SC_CLOSE goes straight to this window's WndProc (what a SendMessage to
+            // the own handle does; user32's SendMessage is a no-op under Mono), so it is fully
+            // processed before Close is called.
+            Message m = Message.Create(Handle, 0x0112, (IntPtr)0xF060, IntPtr.Zero);
+            WndProc(ref m);
             
             this.Close();
         }
