@@ -14,6 +14,7 @@ namespace VelleRa.Tests
     /// back, and the migration (Translate) of an older client's store made here; with no older
     /// store the migration, which runs at every start, leaves the defaults alone.
     /// </summary>
+    [Collection("Application data")]
     public class SettingsTests : IDisposable
     {
         private const string RegistryKeyName = @"SOFTWARE\ElveFen\Brinovik";
