@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Xml;
+
+using VelleRa.Common;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The RSS subscriptions as the client joins them (after the settings): an OPML file imported,
+    /// its feed (a local file) read, and the subscriptions exported to OPML again. The data goes
+    /// to an application-data folder of the test's own.
+    /// </summary>
+    [Collection("Application data")]
+    public class RssTests : IDisposable, ICommandHandler
+    {
+        private static readonly PrimaryController Bus = new PrimaryController();
+        private static bool _started;
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "rsstests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public RssTests()
+        {
+            // Mono takes ApplicationData from XDG_CONFIG_HOME.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "appdata"));
+            Bus.RegisterCmdSyncHandler(new uint[] { AppCommands.SideBarTabInfomation }, this);
+            ClientConfigrationMgr.Instance.Initialize(Bus);
+            if (!_started)
+            {
+                RssSubscribeMgr.Instance.Initialize(Bus);
+                _started = true;
+            }
+        }
+
+        public void Dispose()
+        {
+            Bus.UnregisterCmdHandler(this);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void OpmlImportedReadAndExported()
+        {
+            string feed = Path.Combine(_folder, "feed.xml");
+            File.WriteAllText(feed, "<rss version='2.0'><channel><title>Local news</title>"
+                + "<item><title>First story</title><link>http://127.0.0.1/1</link></item></channel></rss>");
+            string feedUrl = new Uri(feed).AbsoluteUri;
+            string opml = Path.Combine(_folder, "in.opml");
+            File.WriteAllText(opml, "<opml version='1.0'><body><outline text='Tech'>"
+                + "<outline text='Local' type='rss' xmlUrl='" + feedUrl + "'/></outline></body></opml>");
+
+            Assert.Equal("1", Send(XmlDef.CMD_RssImport, new AppCommandArgs().ThisAddPair("filePath", opml).ThisAddPair("key", "")).GetData("res"));
+            RssDocument doc = (RssDocument)Send(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
+            RssItem tech = doc.ChildItems.Find(delegate(RssItem item) { return item.Name == "Tech"; });
+            Assert.Equal(RssItemType.Folder, tech.ItemType);
+            Assert.Equal(feedUrl, tech.ChildItems[0].Url);
+
+            AppCommand preview = Send(XmlDef.CMD_RssPreview, new AppCommandArgs().ThisAddPair("url", feedUrl));
+            Assert.Equal("Local news", preview.GetData("title"));
+            Assert.Contains("First story", (string)preview.GetData("rsshtmldoc"));
+
+            string exported = Path.Combine(_folder, "out.opml");
+            Assert.Equal("1", Send(XmlDef.CMD_RssExport, new AppCommandArgs().ThisAddPair("dest", exported).ThisAddPair("key", "")).GetData("res"));
+            XmlDocument back = new XmlDocument();
+            back.Load(exported);
+            XmlElement outline = (XmlElement)back.SelectSingleNode("opml/body/outline[@text='Tech']/outline");
+            Assert.Equal(feedUrl, outline.GetAttribute("xmlUrl"));
+        }
+
+        private static AppCommand Send(uint id, AppCommandArgs args)
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            AppCommand cmd = new AppCommand(null, id, args);
+            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
+            Bus.Send(cmd);
+            Assert.True(done.WaitOne(10000));
+            return cmd;
+        }
+
+        // The pushed side tabs the settings ask for at their start (none here).
+        public void Excute(AppCommand appCmd)
+        {
+            appCmd.AddData("tablist", new List<BaseSideTabInfo>());
+            appCmd.Complete();
+        }
+    }
+}
