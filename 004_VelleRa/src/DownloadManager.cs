@@ -181,7 +181,7 @@ namespace VelleRa
 		}
 
 		/// <summary>
-		/// 保存任务列表和设置
+		/// 保存任务列表和设置; 失败只记录日志
 		/// </summary>
 		public void Save()
 		{
@@ -203,13 +203,20 @@ namespace VelleRa
 			settings.MaxRetryNum		= _setting.MaxRetryNum;
 			config.Settings = settings;
 
-			lock (_fileLock)
+			try
 			{
-				using (Stream stream = FileUtil.SaveDataFile(ConfigFileName))
-				using (XmlWriter writer = XmlWriter.Create(stream))
+				lock (_fileLock)
 				{
-					config.WriteTo(writer, null);
+					using (Stream stream = FileUtil.SaveDataFile(ConfigFileName))
+					using (XmlWriter writer = XmlWriter.Create(stream))
+					{
+						config.WriteTo(writer, null);
+					}
 				}
+			}
+			catch (Exception ex)
+			{
+				BrinovikTrace.Error(ex.ToString());
 			}
 		}
 

@@ -14,7 +14,9 @@ namespace VelleRa.Tests
     /// <summary>
     /// The download manager as the client joins it: commands on the bus, state events back.
     /// A local HTTP listener serves one file, with ranges, slowly enough to pause it midway.
+    /// The task list is saved in an application-data folder of the test's own.
     /// </summary>
+    [Collection("Application data")]
     public class DownloadTests : IDisposable, IEventHandler
     {
         private static readonly PrimaryController Bus = new PrimaryController();
@@ -28,6 +30,7 @@ namespace VelleRa.Tests
         private readonly string _prefix;
         private readonly byte[] _file = new byte[300 * 1024];
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "dltests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly ManualResetEvent _served = new ManualResetEvent(false);
         private readonly Dictionary<string, TaskState> _states = new Dictionary<string, TaskState>();
         private int _ranges;
@@ -35,6 +38,8 @@ namespace VelleRa.Tests
 
         public DownloadTests()
         {
+            // Mono takes ApplicationData from XDG_CONFIG_HOME.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "appdata"));
             new Random(7).NextBytes(_file);
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -50,6 +55,7 @@ namespace VelleRa.Tests
         {
             Bus.UnregisterEventHandler(this);
             _listener.Close();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_folder))
             {
                 Directory.Delete(_folder, true);
