@@ -9,6 +9,7 @@ using System.Drawing;
 using VelleRa.Common;
 using SolsaVio;
 using VelleRa.Base;
+using CommonType = VelleRa.Common.CommonType;
 
 namespace SyneVex
 {
@@ -228,7 +229,7 @@ namespace SyneVex
 
         /// <summary>
         /// Handles a link passed over by the browser. It returns false when no url argument is
-        /// given or the user picks neither Download nor Save. A missing cookie becomes an empty
+        /// given or the user picks neither Open nor Save. A missing cookie becomes an empty
         /// string.
         /// </summary>
         public bool OpenOperationSelectForm(AppCommand appCmd)
@@ -246,10 +247,10 @@ namespace SyneVex
 
             OperationSelectForm osf = new OperationSelectForm(_uiFactory, _clientCtrlr);
             OperationSelectForm.Result result = osf.ShowSelectForm(_mainwindow, realUrl, cookie);
-            if (result == OperationSelectForm.Result.Download)
+            if (result == OperationSelectForm.Result.Open)
             {
                 string filename = DownloadCommon.ParseFileName(objurl.ToString());
-                // "Download" saves into the TEMP folder. The name is passed through CheckFileExist
+                // "Open" saves into the TEMP folder. The name is passed through CheckFileExist
                 // with that folder, and auto-delete and auto-open are both on.
                 string tempPath = Environment.GetEnvironmentVariable("TEMP");
                 
@@ -692,9 +693,8 @@ namespace SyneVex
                             }
                     }
                 }
-                // The menu opens at the click point and grows up and to the left, so it stays
-                // inside the panel.
-                cms.Show((System.Windows.Forms.Control)sender, e.Location.X, e.Location.Y, ToolStripDropDownDirection.AboveLeft);
+                // The menu opens at the click point.
+                cms.Show((System.Windows.Forms.Control)sender, e.Location.X, e.Location.Y, (int)ToolStripDropDownDirection.AboveLeft);
             }
             catch (Exception ex)
             {
@@ -837,7 +837,7 @@ namespace SyneVex
                     return;
 
                 // Only entries shown as Completed are opened on double click.
-                if (e.Item.DownloadItemState != DownloadItemState.Completed)
+                if (e.Item.DownloadItemState != DownloadItemState.Complete)
                     return;
 
                 CommonMethodsDefine.OpenFile(fileName);
@@ -1054,32 +1054,32 @@ namespace SyneVex
                     {
                         si.StateText = "准备就绪";
                         // The list control has no separate Ready look, so Ready tasks are drawn
-                        // with the MouseOver state.
-                        si.State = DownloadItemState.MouseOver;
+                        // with the New state.
+                        si.State = DownloadItemState.New;
                         break;
                     }
                 case CommonType.TaskState.Working:  //正在下载
                     {
                         si.StateText = "正在下载";
-                        si.State = DownloadItemState.Selected;
+                        si.State = DownloadItemState.Downloading;
                         break;
                     }
                 case CommonType.TaskState.Complete:         //完成
                     {
                         si.StateText = "下载完成";
-                        si.State = DownloadItemState.Completed;
+                        si.State = DownloadItemState.Complete;
                         break;
                     }
                 case CommonType.TaskState.Pause:
                     {
                         si.StateText = "暂停";
-                        si.State = DownloadItemState.Paused;
+                        si.State = DownloadItemState.Pause;
                         break;
                     }
                 case CommonType.TaskState.Error:
                     {
                         si.StateText = "下载失败";
-                        si.State = DownloadItemState.Error;
+                        si.State = DownloadItemState.Fail;
                         break;
                     }
                 // Deleted and unknown states set only the text, so State keeps the default value
