@@ -7,8 +7,6 @@ using System.Windows.Forms;
 
 using UIX = SolsaVio.DefaultEx;
 using UI = SolsaVio;
-using ResMng = VelleRa.ResourceManager.ResourceManager;
-using StxdBase;
 using VelleRa.Common;
 
 namespace Brinovik.LiveUpdater
@@ -27,7 +25,7 @@ namespace Brinovik.LiveUpdater
         {
             this._uiFactory = factory;
             _clientPath = Assembly.GetExecutingAssembly().Location;
-            _clientPath = _clientPath.Remove(_clientPath.LastIndexOf('\\'));
+            _clientPath = Path.GetDirectoryName(_clientPath);
             _patchSetupPath = _clientPath + "\\Patchs\\";
             _plugInSetupPath = _clientPath + "\\PlugIns\\";
             _skinSetupPath = _clientPath + "\\Themes\\";

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using UIX = SolsaVio.DefaultEx;
 using UI = SolsaVio;
-using ResMng = VelleRa.ResourceManager.ResourceManager;
 
 namespace Brinovik.LiveUpdater
 {
@@ -289,6 +288,8 @@ namespace Brinovik.LiveUpdater
             this._installer.InstallComplete += new EventHandler(OnInstallComplete);
             //9.升级窗口销毁
             this._uiManager.UpdateWindowDispose += new EventHandler(OnUpdateWindowDispose);
+            //10.点击托盘图标时重新显示升级窗口
+            this._trayIcon.ShowUpdateDialog += new EventHandler(OnShowUpdateDialog);
         }
     }
 }

@@ -202,10 +202,8 @@ namespace Brinovik.LiveUpdater
             UpdateDownloadInfo updateInfo;
             foreach (UpdateSkinsInfo skinUpdateInfo in _updateInfo.UpdateSkinsInfoList)
             {
-                // The preview image is passed as null here, so selecting a skin row shows an empty
-                // picture box.
                 updateInfo = new UpdateDownloadInfo(skinUpdateInfo.Name, skinUpdateInfo.Uri,
-                    skinUpdateInfo.Size, UpdateKinds.Skin, skinUpdateInfo.Description, null, skinUpdateInfo.Force);
+                    skinUpdateInfo.Size, UpdateKinds.Skin, skinUpdateInfo.Description, skinUpdateInfo.PreviewImage, skinUpdateInfo.Force);
 
                 System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem();
                 System.Windows.Forms.ListViewItem.ListViewSubItem lvi = new System.Windows.Forms.ListViewItem.ListViewSubItem();
@@ -217,7 +215,7 @@ namespace Brinovik.LiveUpdater
                 item.Tag = updateInfo;
                 lvi.Text = "推荐升级";
                 lvi1.Text = skinUpdateInfo.Name;
-                lvi2.Text = VelleRa.Base.ResUtil.GetString(Client.Base.ResEnum.GeneralXmlVariablePhrase,
+                lvi2.Text = VelleRa.Base.ResUtil.GetString(VelleRa.Base.ResEnum.GeneralXmlVariablePhrase,
                       _clientType);
                 lvi3.Text = skinUpdateInfo.Version;
 

@@ -15,7 +15,10 @@ namespace Brinovik.LiveUpdater
         public event EventHandler<DownloadPercentChangeEventArgs> DownloadStatusChanged;
         private Thread _downloadThread;
         private UpdateDownloader _downloader;
-        private string catchPatch = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache); 
+        // Mono has no internet cache folder (an empty path, which would be the root of the disk):
+        // the temp folder stands in for it there.
+        private string catchPatch = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) != string.Empty
+            ? Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) : Path.GetTempPath();
 		//中文:  返回缓存的本地路径
         private string _currentName;
         private int _DownloadcompleteCount;

@@ -1,0 +1,16 @@
+using System;
+
+namespace Brinovik.LiveUpdater
+{
+    static class Program
+    {
+        /// <summary>
+        /// 升级程序入口：VelleRa 不带参数启动它。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            LiveUpdateMgr.Instance.Start();
+        }
+    }
+}
