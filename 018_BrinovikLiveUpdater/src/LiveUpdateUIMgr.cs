@@ -171,9 +171,19 @@ namespace Brinovik.LiveUpdater
             });
         }
 
+        /// <summary>
+        /// Disposes the window now when it is hidden in the tray; a shown window stays up with its
+        /// last state until it is closed.
+        /// </summary>
         public void DisposeUpdateWindow()
         {
-            RunOnWindow(delegate { _cpwLiveUpdate.Dispose(); });
+            RunOnWindow(delegate
+            {
+                if (!_cpwLiveUpdate.Visible)
+                {
+                    _cpwLiveUpdate.Dispose();
+                }
+            });
         }
 
         public void ShowDownloadErrorInfo(string name)

@@ -1,4 +1,8 @@
 using System;
+using System.Runtime.CompilerServices;
+
+// The tests download and install through the updater's own downloader and installer.
+[assembly: InternalsVisibleTo("VelleRa.Tests")]
 
 namespace Brinovik.LiveUpdater
 {
