@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 
 using SolsaVio;
 using VelleRa.Base;
@@ -19,6 +20,10 @@ namespace Brinovik.LiveUpdater
         private string _ballonTip;
         private NotifyIcon _trayIcon;
         private bool _hasShowCompactWindow;
+        // The thread the icon was made on: Mono shows a balloon in a window of the calling thread,
+        // which the downloader's and installer's threads never serve.
+        private SynchronizationContext _iconContext;
+        private Thread _iconThread;
         public bool HasShowCompactWindow
         {
             set
@@ -44,6 +49,8 @@ namespace Brinovik.LiveUpdater
             if (_trayIcon == null)
             {
                 InitForm();
+                _iconContext = SynchronizationContext.Current;
+                _iconThread = Thread.CurrentThread;
                 _trayIcon.Icon = (Icon)ResUtil.GetIcon(ResEnum.ClientMgr, "update");
                 _trayIcon.Visible = true;
             }
@@ -57,6 +64,11 @@ namespace Brinovik.LiveUpdater
 
         public void ChangeToolTipData(int status, int currentPercent, int allPercent, string currentInstall)
         {
+            if (_iconContext != null && Thread.CurrentThread != _iconThread)
+            {
+                _iconContext.Post(delegate { ChangeToolTipData(status, currentPercent, allPercent, currentInstall); }, null);
+                return;
+            }
             // Status 0 means downloading and 1 means installing. Any other value shows nothing.
             if (status == 0)
             {
