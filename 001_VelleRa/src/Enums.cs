@@ -164,7 +164,11 @@ namespace VelleRa{
         /// <summary>
         /// DHCP
         /// </summary>
-        DHCP
+        DHCP,
+        // The dialer's names of the same two types (022 DialConnectionMgr, DialClientCtrlr).
+        Pppoe = PPPoE,
+        ADSL = PPPoE,
+        DhcpPlus = DHCP
     }
     #endregion
 

@@ -2,7 +2,7 @@ using System;
 using VelleRa.Common;
 using VelleRa.Base;
 using System.Windows.Forms;
-using ClientConfigDataManager;
+using VelleRa;
 using DhcpplusLib;
 
 namespace VelleRa

@@ -256,6 +256,24 @@ namespace VelleRa
         }
 
         /// <summary>
+        /// The quiet dial (auto dial at start, -dialer): dials the last account without the dial
+        /// dialog, which opens only when that dial fails. Nothing is done while connected or dialing.
+        /// </summary>
+        public void AutoConnect()
+        {
+            InitConn();
+            if (!CheckIdle())
+            {
+                return;
+            }
+            RefreshAccount();
+            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate
+            {
+                _dialClientCtrlr.AutoDial(_account, _password);
+            }));
+        }
+
+        /// <summary>
         /// Returns without hanging up when confirmation is enabled and the user answers No. After
         /// hanging up, the network status is rechecked asynchronously, the success time is reset to
         /// MinValue and event 5003 is raised on the UI control.

@@ -4,7 +4,7 @@ using SolsaVio;
 using VelleRa.Common;
 using VelleRa.Base;
 using System.Windows.Forms;
-using ClientConfigDataManager;
+using VelleRa;
 
 namespace VelleRa
 {

@@ -46,6 +46,11 @@ namespace VelleRa
         private IButton _btnRetry;
 
         /// <summary>
+        /// 拨号属性按钮．
+        /// </summary>
+        private IButton _btnProperty;
+
+        /// <summary>
         /// 状态显示文字．
         /// </summary>
         private ILabel _lblState;
@@ -231,6 +236,10 @@ namespace VelleRa
             _btnRetry.Text = ResUtil.GetString(ResEnum.NetworkManager, "ButtonRetryText");
             _btnRetry.Click += OnRetryClick;
 
+            _btnProperty = _uIFactory.CreateButton("StatusForm_Property");
+            _btnProperty.Text = ResUtil.GetString(ResEnum.TABLE_NetworkManage, "DialClient_Property");
+            _btnProperty.Click += OnPropertyClick;
+
             _lblMsg = _uIFactory.CreateLabel("StatusForm_LblMsg");
             _lblMsg.Text = ResUtil.GetString(ResEnum.NetworkManager, "LabelMsgText");
             _lblMsg.AutoSize = false;
@@ -241,6 +250,7 @@ namespace VelleRa
             _statusDlg.AddChild(_btnRetry);
             _statusDlg.AddChild(_btnDiagnose);
             _statusDlg.AddChild(_btnCancel);
+            _statusDlg.AddChild(_btnProperty);
             _statusDlg.AddChild(_lblMsg);
             _statusDlg.AddChild(_lblState);
 

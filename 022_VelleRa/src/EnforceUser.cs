@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 using VelleRa.Base;
 using VelleRa.Common;
-using ClientConfigDataManager;
+using VelleRa;
 
 namespace VelleRa
 {

@@ -2,7 +2,7 @@ using System;
 using VelleRa.Common;
 using SolsaVio;
 using VelleRa.Base;
-using ClientConfigDataManager;
+using VelleRa;
 using System.Windows.Forms;
 
 
@@ -131,7 +131,12 @@ namespace VelleRa
               (uint)BWCC1000_Cmd.CmdGetNetSpeedType,
               (uint)BWCC1000_Cmd.CmdGetNetCardListType,
               (uint)BWCC1000_Cmd.CmdSetP2PServerType,
-              (uint)BWCC1000_Cmd.CmdGetP2PServerType
+              (uint)BWCC1000_Cmd.CmdGetP2PServerType,
+              CommandIDS.DIALER_CLOSE_SILENCED,
+              ClientCommandIDs.GetOnlineTime,
+              Management.BanbanMgt,
+              GatherCommandIDs.GetIPAddr,
+              GatherCommandIDs.GetPhysicalNetCard
             }, _netWorkMgrHandler);
 
             _primaryCtrlr.RegisterCmdAsyncHandler(new uint[] 
@@ -145,7 +150,9 @@ namespace VelleRa
             _primaryCtrlr.RegisterCmdUIHandler(new uint[] 
             {
                 (uint)BWCC1000_Cmd.CmdDialStateType,
-                (uint)BWCC1000_Cmd.CmdFlushP2PAddrType
+                (uint)BWCC1000_Cmd.CmdFlushP2PAddrType,
+                BrinovikCommand.OpenCtrlNotifyInNetWnd,
+                NetDialUIManager.OpenDialForm
             }, 
             _netWorkMgrHandler, ClientStaticDefine.UiControl);
 

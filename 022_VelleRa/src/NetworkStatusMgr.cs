@@ -152,7 +152,7 @@ namespace VelleRa
             if (ret == true)
                 return true;
 
-            ret = CheckNetworkStatus(ClientConfigDataManager.ClientConfigrationMgr.Instance.ClientSettingMgr.ConfigServer);            
+            ret = CheckNetworkStatus(ClientConfigrationMgr.Instance.ClientSettingMgr.ConfigServer);            
             return ret;
             
         }

@@ -1,7 +1,104 @@
 using System;
+using System.Runtime.InteropServices;
+using System.Text;
 
 namespace VelleRa
 {
+    /// <summary>
+    /// The Windows dialer functions the connection classes call (rasapi32.dll, and rasdlg.dll for
+    /// the entry dialog), with the parameters as the Windows API lays them out. Strings follow the
+    /// platform's character set (CharSet.Auto).
+    /// </summary>
+    public static class RasApi
+    {
+        private const string RasApi32 = "rasapi32.dll";
+        private const string RasDlg = "rasdlg.dll";
+
+        #region RasDial / RasHangUp
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasDial(int lpRasDialExtensions, string lpszPhonebook,
+            [In] WinRasDialParams lpRasDialParams, uint dwNotifierType, RasDialCallback lpvNotifier, ref IntPtr lphRasConn);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasDial(int lpRasDialExtensions, string lpszPhonebook,
+            [In] WinRasDialParamsEAB lpRasDialParams, uint dwNotifierType, RasDialCallback lpvNotifier, ref IntPtr lphRasConn);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasHangUp(IntPtr hrasconn);
+        #endregion
+
+        #region RasEnumConnections
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasEnumConnections([In, Out] WinRasConn[] lprasconn, ref int lpcb, ref int lpcConnections);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasEnumConnections([In, Out] WinRasConnEAA[] lprasconn, ref int lpcb, ref int lpcConnections);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasEnumConnections([In, Out] WinRasConnEAB[] lprasconn, ref int lpcb, ref int lpcConnections);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasEnumConnections([In, Out] WinRasConnFAA[] lprasconn, ref int lpcb, ref int lpcConnections);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern int RasEnumConnections([In, Out] WinRasConnFAB[] lprasconn, ref int lpcb, ref int lpcConnections);
+        #endregion
+
+        #region Phone book entries
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasEnumEntries(string reserved, string lpszPhonebook,
+            [In, Out] WinRasEntryName[] lprasentryname, ref int lpcb, out int lpcEntries);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasEnumEntries(string reserved, string lpszPhonebook,
+            [In, Out] WinRasEntryNameFAA[] lprasentryname, ref int lpcb, out int lpcEntries);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
+            [In, Out] WinRasEntry lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
+            [In, Out] WinRasEntryEAB lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
+            [In, Out] WinRasEntryFAA lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
+            [In, Out] WinRasEntryFAB lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+
+        /// <summary>
+        /// lpRasEntry points at a RASENTRY followed by its alternate phone numbers.
+        /// </summary>
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasSetEntryProperties(string lpszPhonebook, string lpszEntry,
+            IntPtr lpRasEntry, int dwEntryInfoSize, int lpbDeviceInfo, int dwDeviceInfoSize);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasDeleteEntry(string lpszPhonebook, string lpszEntry);
+
+        /// <summary>
+        /// lpInfo points at a RASENTRYDLG (WinTagRasEntry).
+        /// </summary>
+        [DllImport(RasDlg, CharSet = CharSet.Auto)]
+        public static extern bool RasEntryDlg(string lpszPhonebook, string lpszEntry, IntPtr lpInfo);
+        #endregion
+
+        #region Connection information
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetConnectionStatistics(IntPtr hRasConn, [In, Out] WinRasStatistics lpStatistics);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetProjectionInfo(IntPtr hrasconn, RasProjection rasprojection,
+            [In, Out] RasPppIp lpprojection, ref int lpcb);
+
+        [DllImport(RasApi32, CharSet = CharSet.Auto)]
+        public static extern uint RasGetErrorString(uint uErrorValue, StringBuilder lpszErrorString, int cBufSize);
+        #endregion
+    }
+
     #region Ras Entry flags enumeration
     /// <summary>
     /// The RAS entry properties.

@@ -601,8 +601,8 @@ namespace VelleRa
 			}
 
 			// The total size is the struct size plus the name list in bytes. For the example
-			// above, with a 2-byte system char, that is dwSize + 12.
-			int tmpBufferSize = entity.dwSize + num * Marshal.SystemDefaultCharSize;
+			// above, with 2-byte chars, that is dwSize + 12.
+			int tmpBufferSize = entity.dwSize + num * sizeof( char );
 			buffer = Marshal.AllocHGlobal( tmpBufferSize );
 			tmpBuffer = Marshal.AllocHGlobal( entity.dwSize );
 
@@ -615,7 +615,7 @@ namespace VelleRa
 				byte[] tmpByte = new byte[entity.dwSize];
 				Marshal.Copy( tmpBuffer, tmpByte, 0, entity.dwSize );
 				Marshal.Copy( tmpByte, 0, buffer, entity.dwSize );
-				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt32() + entity.dwSize ), charArray.Length );
+				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt64() + entity.dwSize ), charArray.Length );
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
@@ -670,7 +670,7 @@ namespace VelleRa
 				idx += nameCharArray.Length + 1;
 			}
 
-			int tmpBufferSize = entity.dwSize + num * Marshal.SystemDefaultCharSize;
+			int tmpBufferSize = entity.dwSize + num * sizeof( char );
 			buffer = Marshal.AllocHGlobal( tmpBufferSize );
 			tmpBuffer = Marshal.AllocHGlobal( entity.dwSize );
 
@@ -681,7 +681,7 @@ namespace VelleRa
 				byte[] tmpByte = new byte[entity.dwSize];
 				Marshal.Copy( tmpBuffer, tmpByte, 0, entity.dwSize );
 				Marshal.Copy( tmpByte, 0, buffer, entity.dwSize );
-				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt32() + entity.dwSize ), charArray.Length );
+				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt64() + entity.dwSize ), charArray.Length );
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
@@ -738,7 +738,7 @@ namespace VelleRa
 				idx += nameCharArray.Length + 1;
 			}
 
-			int tmpBufferSize = entity.dwSize + num * Marshal.SystemDefaultCharSize;
+			int tmpBufferSize = entity.dwSize + num * sizeof( char );
 			buffer = Marshal.AllocHGlobal( tmpBufferSize );
 			tmpBuffer = Marshal.AllocHGlobal( entity.dwSize );
 
@@ -749,7 +749,7 @@ namespace VelleRa
 				byte[] tmpByte = new byte[entity.dwSize];
 				Marshal.Copy( tmpBuffer, tmpByte, 0, entity.dwSize );
 				Marshal.Copy( tmpByte, 0, buffer, entity.dwSize );
-				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt32() + entity.dwSize ), charArray.Length );
+				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt64() + entity.dwSize ), charArray.Length );
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
@@ -801,7 +801,7 @@ namespace VelleRa
 				idx += nameCharArray.Length + 1;
 			}
 
-			int tmpBufferSize = entity.dwSize + num * Marshal.SystemDefaultCharSize;
+			int tmpBufferSize = entity.dwSize + num * sizeof( char );
 			buffer = Marshal.AllocHGlobal( tmpBufferSize );
 			tmpBuffer = Marshal.AllocHGlobal( entity.dwSize );
 
@@ -812,7 +812,7 @@ namespace VelleRa
 				byte[] tmpByte = new byte[entity.dwSize];
 				Marshal.Copy( tmpBuffer, tmpByte, 0, entity.dwSize );
 				Marshal.Copy( tmpByte, 0, buffer, entity.dwSize );
-				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt32() + entity.dwSize ), charArray.Length );
+				Marshal.Copy( charArray, 0, new IntPtr( buffer.ToInt64() + entity.dwSize ), charArray.Length );
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 

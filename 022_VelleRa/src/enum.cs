@@ -4,7 +4,7 @@ namespace VelleRa
 	/// These are Win32 RAS values. The numbers must stay exactly as they are because they are
 	/// passed to native calls.
 	/// </summary>
-	public enum EntryFramingProtocols
+	public enum FramingProtocol
 	{
 		/// <summary>
 		/// The PPP framing protocol should be negotiated, using a PPP-capable remote access server.
@@ -81,7 +81,7 @@ namespace VelleRa
 		ET_Optional
 	}
 
-	public enum EntryProtocols
+	public enum RasPppNetType
 	{
 		/// <summary>
 		/// NwtBEUI protocol
