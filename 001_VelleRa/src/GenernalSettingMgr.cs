@@ -410,19 +410,34 @@ namespace VelleRa
                     string name = string.Empty;
                     _networkAdapters = new Dictionary<int, string>();
                     ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_NetworkAdapter");
-                    ManagementObjectCollection adapters = searcher.Get();
                     int i = 0;
-                    foreach (ManagementObject adapter in adapters)
+                    try
                     {
-                        string str1 = (string)adapter.GetPropertyValue("AdapterType");
-                        string str2 = (string)adapter.GetPropertyValue("NetConnectionID");
-
-                        if (str1 == "Ethernet 802.3"
-                            && str2 != null)
+                        ManagementObjectCollection adapters = searcher.Get();
+                        foreach (ManagementObject adapter in adapters)
                         {
-                            name = (string)adapter.GetPropertyValue("Name");
-                            _networkAdapters.Add(i, name);
-                            i++;
+                            string str1 = (string)adapter.GetPropertyValue("AdapterType");
+                            string str2 = (string)adapter.GetPropertyValue("NetConnectionID");
+
+                            if (str1 == "Ethernet 802.3"
+                                && str2 != null)
+                            {
+                                name = (string)adapter.GetPropertyValue("Name");
+                                _networkAdapters.Add(i, name);
+                                i++;
+                            }
+                        }
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // Mono has no WMI: the Ethernet adapters come from the framework's list.
+                        foreach (System.Net.NetworkInformation.NetworkInterface adapter in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+                        {
+                            if (adapter.NetworkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Ethernet)
+                            {
+                                _networkAdapters.Add(i, adapter.Description);
+                                i++;
+                            }
                         }
                     }
                 }

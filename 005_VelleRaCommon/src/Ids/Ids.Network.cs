@@ -49,6 +49,6 @@ namespace VelleRa.Common
     /// </summary>
     public static class ClientControlEvtDef
     {
-        public const uint GLOBAL_DLG_SHOW = 6101;
+        public const uint GLOBAL_DLG_SHOW = BWCC1000_Event.EvtNetStateChangeType;    // raised after a dial connects: the tray and SyneVex refresh
     }
 }
