@@ -65,7 +65,11 @@ namespace VelleRa{
         /// <summary>
         /// 当前标签.
         /// </summary>
-        CurrentTab
+        CurrentTab,
+        // the names the settings dialog's general page (002) reads
+        OpenLinkAtNewWindow = NewWindow,
+        OpenLinkAtNewTab = CurrentWindowNewTab,
+        OpenLinkAtCurrentTab = CurrentTab
     }
     #endregion
 
@@ -110,6 +114,10 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the settings dialog's start-up page (002) reads
+        NoTabsOnStartup = BlankTab,
+        LastTabsOnStartup = LastOpenTab,
+        HomeTabOnStartup = InternetOptionTab,
     }
 
     #endregion
@@ -164,7 +172,10 @@ namespace VelleRa{
         /// <summary>
         /// DHCP
         /// </summary>
-        DHCP
+        DHCP,
+        // the names the settings dialog's ADSL account dialog (002) reads
+        Pppoe = PPPoE,
+        IPoE = DHCP
     }
     #endregion
 

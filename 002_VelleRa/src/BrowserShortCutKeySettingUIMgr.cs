@@ -7,7 +7,6 @@ using VelleRa.Base;
 using VelleRa.ApplySetting;
 using VelleRa.ExtensionSetting;
 using System.Windows.Forms;
-using VelleRa.DefaultSetting;
 
 namespace VelleRa
 {

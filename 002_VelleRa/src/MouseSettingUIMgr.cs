@@ -2,7 +2,6 @@ using System;
 using SolsaVio;
 using System.Windows.Forms;
 using VelleRa.Base;
-using SolsaVio.WinForms;
 using VelleRa.ApplySetting;
 
 namespace VelleRa

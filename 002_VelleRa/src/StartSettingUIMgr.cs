@@ -4,8 +4,6 @@ using SolsaVio;
 using System.Windows.Forms;
 using VelleRa.Base;
 using VelleRa.Common;
-using VelleRa.Toolbar;
-using SolsaVio.WinForms;
 
 namespace VelleRa
 {

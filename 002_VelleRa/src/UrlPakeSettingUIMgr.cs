@@ -4,7 +4,6 @@ using System.Text;
 using SolsaVio;
 using System.Windows.Forms;
 using VelleRa.Base;
-using SolsaVio.WinForms;
 using VelleRa.ExtensionSetting;
 
 namespace VelleRa
