@@ -10,6 +10,7 @@ using Brinovik.Platform.Share.GaldeVel;
 using Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Response;
 using Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request;
 using VelleRa.UserStatusManager.Config;
+using Config = VelleRa.UserStatusManager.Config;
 
 namespace VelleRa
 {
@@ -987,8 +988,8 @@ namespace VelleRa
       //==================================================================================
       //修改资料
       //==================================================================================
-      Platform.Share.GaldeVel.UpdateAccount.Request.Request req = new Platform.Share.GaldeVel.UpdateAccount.Request.Request();
-      req.UserAccount = new UserAccount();
+      Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request.Request req = new Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request.Request();
+      req.UserAccount = new Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request.UserAccount();
       req.UserAccount.Birthday = _userInfor.UserDetail.Birthday;
       req.UserAccount.EduDegree = _userInfor.UserDetail.EduDegree;
       req.UserAccount.Gender = _userInfor.UserDetail.Gender;

@@ -1,4 +1,6 @@
 using System;
+// The profile attributes are read and written by the reader library's UserDetailBase (same element, same attributes).
+using UserDetailBase = VelleRa.ConfigReader.UserStatusManager.Config.UserDetailBase;
 
 namespace VelleRa.UserStatusManager.Config
 {
