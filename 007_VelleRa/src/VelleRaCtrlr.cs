@@ -359,6 +359,7 @@ namespace VelleRa
                     result = CheckProcess(processID);
                     Thread.Sleep(2000);
                 } while (result);
+                uri = String.Empty;
             }
             if (uri != String.Empty)
             {
@@ -640,7 +641,7 @@ namespace VelleRa
         private void RegisterEvn()
         {
             _clientController.RegisterEventSyncHandler(new uint[] { (uint)EventIDS.SYSTEM_NETWORKCOMPLETE,
-            (uint)EventIDS.USERSTATUS_LOGINCOMPLETE }, this);
+            (uint)EventIDS.USERSTATUS_LOGINCOMPLETE, (uint)EventIDS.NETWORKSTATUSCHANGED }, this);
         }
 
         public void Excute(AppCommand appCmd)

@@ -245,9 +245,14 @@ namespace SolsaVio.DefaultEx
             return new ElvavelContextMenu(name);
         }
 
+        /// <summary>
+        /// A context menu drops down on its own, outside any window, so it takes the current theme here.
+        /// </summary>
         public IContextMenuStrip CreateContextMenuStrip(string name)
         {
-            return new FcuiContextMenuStripp(name);
+            FcuiContextMenuStripp menu = new FcuiContextMenuStripp(name);
+            menu.SetTheme(_themeMgr.CurrentTheme);
+            return menu;
         }
 
         public IMenuItem CreateMenuItem(string name)
