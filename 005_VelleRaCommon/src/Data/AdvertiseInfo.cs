@@ -47,20 +47,21 @@ namespace VelleRa.Common
     /// <summary>
     /// A message shown by the tray's pop-up window: a pushed advert or a message of the client
     /// itself. ItemType says how it is shown (0 text, 1 pushed page, 10 a client message whose
-    /// TargetUrl is a file to open).
+    /// TargetUrl is a file to open). A text or client message is shown 10 s in a 260x150 window
+    /// unless it says otherwise.
     /// </summary>
     [Serializable]
     public class IconTrayADInfo
     {
         private string _id;
         private int _seqNo;
-        private int _lastTime;
+        private int _lastTime = 10;
         private string _targetUrl;
         private string _text;
         private string _title;
         private int _itemType;
-        private int _width;
-        private int _height;
+        private int _width = 260;
+        private int _height = 150;
         private Icon _icon;
 
         public string Id { get { return _id; } set { _id = value; } }
