@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Reflection;
+using VelleRa.Common;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// What the client does with a message its window is handed (a second start's "vellera
+    /// &lt;argument&gt;", the updater's "liveupdater open &lt;url&gt;"), as VelleRaCtrlr reads it, while a
+    /// browser window is up (a window of the browser's title in this process): the URL goes to the
+    /// browser as the open or new-window command.
+    /// </summary>
+    public class CommandLineTests : ICommandHandler
+    {
+        private readonly List<string> _sent = new List<string>();
+
+        [Theory]
+        [InlineData("vellera www.example.com/a", CommandIDS.EXPLORER_OPEN_MAINWINDOW, "http://www.example.com/a")]
+        [InlineData("vellera -new ftp://host/x", CommandIDS.EXPLORER_CREATE_MAINWINDOW, "ftp://host/x")]
+        [InlineData("vellera -runafter 2147483647", CommandIDS.EXPLORER_OPEN_MAINWINDOW, "")]
+        [InlineData("liveupdater open http://host/a", CommandIDS.EXPLORER_OPEN_MAINWINDOW, "http://host/a")]
+        public void MessageOpensTheBrowser(string message, uint command, string url)
+        {
+            VelleRaCtrlr client = VelleRaCtrlr.Instance;
+            using (ProcessCommunication browser = new ProcessCommunication())
+            {
+                browser.Text = "SyneVexWindow6F1A5029436B";
+                client.RegisterCmdSyncHandler(new uint[] { CommandIDS.EXPLORER_OPEN_MAINWINDOW, CommandIDS.EXPLORER_CREATE_MAINWINDOW }, this);
+                try
+                {
+                    typeof(VelleRaCtrlr).GetMethod("OnProcessMessageReceived", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(client, new object[] { message });
+                }
+                finally
+                {
+                    client.UnregisterCmdHandler(this);
+                }
+            }
+            Assert.Equal(new[] { command + " " + url }, _sent);
+        }
+
+        public void Excute(AppCommand appCmd)
+        {
+            _sent.Add(appCmd.CommandID + " " + appCmd.Arguments.GetData("url"));
+        }
+    }
+}
