@@ -65,7 +65,10 @@ namespace VelleRa{
         /// <summary>
         /// 当前标签.
         /// </summary>
-        CurrentTab
+        CurrentTab,
+        // the names the browser's popup code (013) reads
+        Tab = CurrentWindowNewTab,
+        Window = NewWindow
     }
     #endregion
 
@@ -86,7 +89,11 @@ namespace VelleRa{
         /// <summary>
         /// 高 
         /// </summary>
-        HighLevel
+        HighLevel,
+        // the names the browser's popup code (013) reads
+        Low = LowLevel,
+        Normal = MidLevel,
+        High = HighLevel
     }
 
     #endregion
@@ -110,6 +117,10 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the browser's start (010 SyneVexCtrlr.OpenPages) reads
+        NotStartPage = BlankTab,
+        PrePage = LastOpenTab,
+        HomePage = InternetOptionTab
     }
 
     #endregion
@@ -400,7 +411,46 @@ namespace VelleRa{
         /// <summary>
         /// Ctrl + F8 实时升级.
         /// </summary>
-        LiveUpdate
+        LiveUpdate,
+        // The names the browser window's shortcut handler (010 MainWindowCtrlr.ExcuteCommand)
+        // reads: the same functions under that code's names, then the ones the list above lacks.
+        BrowserFileNew = CreateNewExplorer,
+        OnClickAddTab = CreateBlankTab,
+        CloseAllPages = CloseAllPage,
+        CloseCurrentTabPage = CloseTabPage,
+        BrowserStop = StopNavigating,
+        OnGoforward = GoForward,
+        OnGoback = GoBack,
+        ShowOpenDlg = Open,
+        CurrentMainWindowFullScreen = SwitchFullScreen,
+        OpenDownload = OpenDownloaderAtSideBar,
+        OpenFavorite = OpenFavouriteAtSideBar,
+        OpenHistory = OpenHistroyAtSideBar,
+        OpenRss = OpenRssAtSideBar,
+        OpenHelpMenu = RunHelpFile,
+        CurrentPageViewsource = ViewSource,
+        OnAbout = ShowAboutDialog,
+        SwitchDownload = ShowDownloaderAtSideBar,
+        SwitchFavorite = ShowFavouriteAtSideBar,
+        SwitchHistory = ShowHistroyAtSideBar,
+        SwitchRss = ShowRssAtSideBar,
+        OpenGlobalSetting = ShowSettingDialog,
+        ShowMenuBar = ShowMenuAddressAndStatusBar,
+        ReOpenClosedPage = UndoClose,
+        OnClickReload = LiveUpdate + 1,
+        OnClickToPrint,
+        OnClickToSetting,
+        FindInPage,
+        BrowserSelectAll,
+        BrowserCopy,
+        ADSL,
+        OpenSkipPage,
+        OnCtrlBrowser,
+        BrowserBack,
+        BrowserForward,
+        OnCtrlR,
+        PreventBlankPage,
+        None
     }
 
     #endregion

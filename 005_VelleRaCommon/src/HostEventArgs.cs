@@ -1,11 +1,8 @@
 using System;
-using VelleRa.Core.Common;
-using VelleRa.Core;
 using SolsaVio;
 using System.Windows.Forms;
 using VelleRa.Common.UI;
 using System.Security.Cryptography;
-using VelleRa.Core.Base;
 
 namespace VelleRa.Common
 {

@@ -25,6 +25,16 @@ namespace VelleRa.Common
             this._expolrerController = expolrerController;
         }
 
+        /// <summary>
+        /// The controller the commands go to: the browser points it at its current window, whose
+        /// tab pages take them.
+        /// </summary>
+        public IPrimaryController ExplorerController
+        {
+            get { return this._expolrerController; }
+            set { this._expolrerController = value; }
+        }
+
         #region IHostExBrowser 成员
 
         public void CreateNewPage(string url)

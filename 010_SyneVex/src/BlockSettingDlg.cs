@@ -1,4 +1,5 @@
 using VelleRa;
+using VelleRa.ExtensionSetting;
 using VelleRa.Base;
 using VelleRa.Common;
 using SolsaVio;

@@ -23,7 +23,7 @@ namespace SyneVex
                 case (uint)CommandIds.ExitExplorerCommand:
                     {
                         bool value = (bool)appCmd.Arguments.GetData("value");
-                        appCmd.AddData("succeed", _ctrlr.ExitExplorer(value));
+                        appCmd.AddData("succeed", InvokeOnUi(delegate() { return _ctrlr.ExitExplorer(value); }));
                         break;
                     }
                 case (uint)CommandIds.CreateMainWindow:
@@ -54,10 +54,25 @@ namespace SyneVex
                     }
                 case (uint)CommandIds.ShowLogoutPrompt:
                     {
-                        appCmd.AddData("result", _ctrlr.ShowLogoutPrompt());
+                        // The client reads the answer in its completion handler.
+                        appCmd.AddData("result", InvokeOnUi(delegate() { return _ctrlr.ShowLogoutPrompt(); }));
+                        appCmd.Complete();
                         break;
                     }
             }
+        }
+
+        /// <summary>
+        /// The client's synchronous commands arrive on a remoting thread; their dialogs and windows
+        /// belong to the UI thread, and the client waits for the answer.
+        /// </summary>
+        private object InvokeOnUi(Func<object> call)
+        {
+            if (ClientStaticDefine.UiControl.InvokeRequired)
+            {
+                return ClientStaticDefine.UiControl.Invoke(call);
+            }
+            return call();
         }
 
         private void ChangeTheme(AppCommand appCmd)

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using VelleRa.Base;
 using VelleRa.Common;
 using SolsaVio;
-using SyneVex.MainWindowImpl;
 
 namespace SyneVex
 {

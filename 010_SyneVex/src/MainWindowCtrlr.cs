@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VelleRa.Base;
 using VelleRa.Common;
 using SolsaVio;
-using VelleRa.Mgr;
 using VelleRa.GeneralSetting;
 using SyneVex.Properties;
 using System.Diagnostics;
@@ -162,6 +161,17 @@ namespace SyneVex
         }
         #endregion
 
+        /// <summary>
+        /// 客户端核心控制器
+        /// </summary>
+        internal IPrimaryController ClientController
+        {
+            get
+            {
+                return _clientController;
+            }
+        }
+
         #region MainWindow
         /// <summary>
         /// 获取主窗口UI
@@ -299,8 +309,10 @@ namespace SyneVex
                 _mainMenuCtrlr.Mainwindow = _mainWindow;
                 _mainMenuCtrlr.Initialized = true;
 
-                // Extension UI is built before CreateContextMenu, so the adapters receive
-                // _contextMenu while it is still null.
+                // The bar menu is built before the extension UI, so the adapters can add the
+                // extensions' context menu items to it.
+                CreateContextMenu();
+
                 CreateExtensionUI();
 
                 // Bounds are restored and the window is shown before the bar visibility and side
@@ -316,8 +328,6 @@ namespace SyneVex
                 // The offline flag is read here so that SetTitle and later checks start with the
                 // current network status.
                 CheckOfflineWorkStatus();
-
-                CreateContextMenu();
 
                 // The newest window becomes the current one even before its Activated event fires.
                 SyneVexCtrlr.Instance.CurrentMainWindowCtrlr = this;
@@ -1366,10 +1376,8 @@ namespace SyneVex
             {
                 adapter = new ExtensionAdapter(extension, _iUiFactory, _mainMenu, _contextMenu,
                         _browserToolBar, _mainToolBar, _statusBar, _sideTab);
-                // Dictionary.Add throws on a duplicate key, so each extension may get an adapter
-                // only once; a second window built from the same extension list throws here and
-                // the construction is logged and returns null.
-                adaptersList.Add(extension, adapter);
+                // Every window builds its own adapter; the list keeps the newest window's.
+                adaptersList[extension] = adapter;
                 adapter.CreateUI();
             }
         }
@@ -1910,7 +1918,15 @@ namespace SyneVex
                 //help
                 (uint)Commands.OnHelp,
                 (uint)Commands.ShowAbout,
-                (uint)Commands.OnFeedback
+                (uint)Commands.OnFeedback,
+
+                //sent by the menus and the shortcut keys, handled by this window
+                (uint)Commands.OnFileNew,
+                (uint)Commands.ShowOpenDlg,
+                (uint)Commands.OnClickToSetting,
+                (uint)Commands.BrowserShortCutKey,
+                (uint)CommandEnum.CMD_MAXIMIZE_OR_RESTORE,
+                2203u //弹窗阻止设置
 			}, _cmdHandler, ClientStaticDefine.UiControl);
 
             // The exit prompt is handled asynchronously, so the sender does not wait for the
@@ -1988,6 +2004,14 @@ namespace SyneVex
             _clientController.UnregisterEventHandler(_evtHandler);
         }
         #endregion
+
+        /// <summary>
+        /// 窗口关闭后释放: the window's handlers leave the client controller.
+        /// </summary>
+        public void Dispose()
+        {
+            UnregisterEvn();
+        }
 
         #endregion
         #endregion

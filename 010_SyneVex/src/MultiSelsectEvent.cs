@@ -3,7 +3,6 @@ using System;
 using SolsaVio;
 using VelleRa.Common;
 using VelleRa.Base;
-using Brinovik.ClientProtocol;
 
 namespace SyneVex
 {

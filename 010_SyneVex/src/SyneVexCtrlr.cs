@@ -35,6 +35,8 @@ namespace SyneVex
 
         private ExtensionManager _extensionManager = null;
 
+        private HostExBrowser _hostExBrowser = null;
+
         private int _mainWindowIndex = 0;
 
         private ClientCommand _cHandler = null;
@@ -81,6 +83,11 @@ namespace SyneVex
             set
             {
                 _currentMainWindowCtrlr = value;
+                // Plug-ins drive the window the user works in.
+                if (null != value)
+                {
+                    _hostExBrowser.ExplorerController = value;
+                }
             }
         }
 
@@ -525,9 +532,9 @@ namespace SyneVex
 
         private void InitialExtensionManager()
         {
-            HostExBrowser hostExBrowser = new HostExBrowser(_clientController);
+            _hostExBrowser = new HostExBrowser(_clientController);
             ExtensionHost extensionHost = new ExtensionHost("2.5", 
-                hostExBrowser, null, null,_iUiFactory);
+                _hostExBrowser, null, null,_iUiFactory);
             _extensionManager = new ExtensionManager(extensionHost, _clientController, _iUiFactory);
             _extensionManager.LoadConfig();
         }
@@ -846,6 +853,7 @@ namespace SyneVex
             try
             {
                 _clientController.UnregisterCmdHandler(_cHandler);
+                _clientController.UnregisterCmdHandler(_extensionManager);
             }
             catch (Exception ex)
             {

@@ -1,5 +1,4 @@
 using VelleRa.Common;
-using ResourceManager;
 
 namespace SyneVex
 {

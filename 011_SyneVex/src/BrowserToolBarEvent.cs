@@ -1,6 +1,5 @@
 using System;
 using VelleRa.Common;
-using ResourceManager;
 
 namespace SyneVex
 {

@@ -1,4 +1,6 @@
 using VelleRa;
+using ExtensionSetting = VelleRa.ExtensionSetting;
+using BrowserEncryption = System.Windows.Forms.WebBrowserEncryptionLevel;
 using VelleRa.Base;
 using VelleRa.Common;
 using SolsaVio;

@@ -9,7 +9,6 @@ using System.Runtime.InteropServices;
 using VelleRa.Common;
 using VelleRa.Base;
 using SolsaVio;
-using Brinovik.Common;
 using VelleRa;
 using VelleRa.GeneralSetting;
 
@@ -649,7 +648,7 @@ namespace SyneVex
 
                     case ClientCommandIDs.CmdGetTravelLogString:
                         {
-                            string log = _lstTabControlMgr[_currentIndex].GetAllTravelLogs();
+                            List<TravelItem> log = _lstTabControlMgr[_currentIndex].GetAllTravelLogs();
                             appCmd.AddData("travellogs", log);
                         }
                         break;

@@ -8,7 +8,6 @@ using VelleRa.Common;
 using SolsaVio;
 using VelleRa.Base;
 using VelleRa;
-using VelleRa.Component;
 
 namespace SyneVex
 {
@@ -544,7 +543,7 @@ namespace SyneVex
                 // everything as it was.
                 if (_messageBox.Show(message, title, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    List<string> urlList = _cfgMgr.ExtensionSettingMgr.AllowUrlList;
+                    VelleRa.ExtensionSetting.AllowCollection urlList = _cfgMgr.ExtensionSettingMgr.AllowUrlList;
                     _cfgMgr.ExtensionSettingMgr.AddPopupBlockerAllowUrl(_urlHost);
                     RaisePermitPopupEvent();
                     RaiseClosingEvent();

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using VelleRa.Common;
 using SolsaVio;
 using Brinovik.Platform.Share.GaldeVel;
+using QueryProductInfo = Brinovik.Platform.Share.GaldeVel.QueryProductInfo;
 using VelleRa.Base;
 
 namespace SyneVex

@@ -55,7 +55,7 @@ namespace VelleRa.Common
         public const uint ShowExitPromptDlg = 2221;
         public const uint GetIsBrowserFocused = 2222;
         public const uint GetIsFullScreen = 2223;
-        public const uint BrowserStatusChanged = 2230;
+        public const uint BrowserStatusChanged = (uint)ClientCommandCode.SET_BROWSERTOOLBAR_STATUS;    // the browser toolbar takes the page state
         public const uint CloseMainWindow = 2231;
         public const uint ShowSettingMenu = 2232;
         public const uint DropFileMenu = 2233;
@@ -93,11 +93,11 @@ namespace VelleRa.Common
         public const uint ActivateMainWindowEvent = ClientEventIDs.EvnActigMainWindow;    // event
         public const uint DeactivateMainWindowEvent = ClientEventIDs.EvnDeactigMainWindow;    // event
         public const uint BrowserZoomChangedEvent = 3401;    // event
-        public const uint MainWindowStatusChangedEvent = 3402;    // event
+        public const uint MainWindowStatusChangedEvent = ClientEventIDs.EvnCurrentTabChanged;    // event; raised by MainTabControlMgr
         public const uint BrowserDocumentCompletedEvent = 3403;    // event
         public const uint BrowserDocumentComplete = 3404;    // event
         public const uint BrowserTitleChangedEvent = 3405;    // event
-        public const uint BrowserStatusChangedEvent = 3406;    // event
+        public const uint BrowserStatusChangedEvent = AppEvents.ShowWindowChnaged;    // event; bars shown/hidden (CustomSettingMgr)
         public const uint BeforeBreakDie = 3407;    // event
         public const uint LodEnterMenu = 3408;    // event
         public const uint BrowserBeforeNavigate2Event = 3409;    // event

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SolsaVio;
-using VelleRa.Core.Common;
 using VelleRa.Base;
 using System.Windows.Forms;
 using System.Drawing;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using SolsaVio;
-using VelleRa.Core.Common;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using VelleRa.Core;
 
 namespace VelleRa.Common.UI
 {

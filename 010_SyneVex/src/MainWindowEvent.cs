@@ -1,0 +1,32 @@
+using VelleRa.Common;
+
+namespace SyneVex
+{
+    /// <summary>
+    /// The events a browser window handles: the current tab's state (zoom, title, address,
+    /// back/forward/undo, icon) goes to the window's title and bars, and the bars follow the
+    /// settings that show or hide them.
+    /// </summary>
+    internal class MainWindowEvent : IEventHandler
+    {
+        private MainWindowCtrlr _ctrlr;
+
+        public MainWindowEvent(MainWindowCtrlr ctrlr)
+        {
+            _ctrlr = ctrlr;
+        }
+
+        public void Handle(AppEvent appEvent)
+        {
+            switch (appEvent.EventID)
+            {
+                case Commands.MainWindowStatusChangedEvent:
+                    _ctrlr.OnBrowserStatusChanged(appEvent.EventArgs);
+                    break;
+                case Commands.BrowserStatusChangedEvent:
+                    _ctrlr.RefreshBar();
+                    break;
+            }
+        }
+    }
+}
