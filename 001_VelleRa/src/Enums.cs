@@ -83,10 +83,15 @@ namespace VelleRa{
         /// 中 
         /// </summary>
         MidLevel,
+        Middle = MidLevel,    // the name the status bar's popup button (017) reads
         /// <summary>
         /// 高 
         /// </summary>
-        HighLevel
+        HighLevel,
+        // the names the browser's popup code (013) reads
+        Low = LowLevel,
+        Normal = MidLevel,
+        High = HighLevel
     }
 
     #endregion
@@ -216,14 +221,17 @@ namespace VelleRa{
         /// F2 显示图片列表
         /// </summary>
         MicroImage,
+        ShowMicroImage = MicroImage,    // the name the menus (015) read
         /// <summary>
         /// F3 分割屏幕.
         /// </summary>
         SplitScreen,
+        ViewSplitScreen = SplitScreen,    // the name the menus (015) read
         /// <summary>
         /// F11 全屏
         /// </summary>
         SwitchFullScreen,
+        ViewFullScreen = SwitchFullScreen,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F11 关于我们
         /// </summary>
@@ -244,6 +252,7 @@ namespace VelleRa{
         /// Ctrl + S 另存为...
         /// </summary>
         SaveAs,
+        Save = SaveAs,    // the name the menus (015) read
         /// <summary>
         /// Alt + Right 向前跳转.
         /// </summary>
@@ -276,6 +285,7 @@ namespace VelleRa{
         /// Ctrl + N 新建窗口.
         /// </summary>
         CreateNewExplorer,
+        NewWindow = CreateNewExplorer,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F6 保存表格数据.
         /// </summary>
@@ -288,6 +298,7 @@ namespace VelleRa{
         /// Ctrl + Delete 跳转首页.
         /// </summary>
         GoHomePage,
+        HomePage = GoHomePage,    // the name the menus (015) read
         /// <summary>
         /// Alt + A 选择地址栏所有文本.
         /// </summary>
@@ -328,6 +339,7 @@ namespace VelleRa{
         /// Ctrl + D 添加到收藏夹.
         /// </summary>
         AddToFavourite,
+        AddToFavorite = AddToFavourite,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + K 搜索栏获取焦点.
         /// </summary>
@@ -336,10 +348,12 @@ namespace VelleRa{
         /// Ctrl + T 新建空白标签页.
         /// </summary>
         CreateBlankTab,
+        NewBlank = CreateBlankTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + Shift + T 新建剪贴板导航页.
         /// </summary>
         CreateNewClipboardTab,
+        NewPasteBoard = CreateNewClipboardTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + O 打开控制台.
         /// </summary>
@@ -356,10 +370,12 @@ namespace VelleRa{
         /// ALT + Shift + "+" 缩放增加10％.
         /// </summary>
         ZoomAddTenPercent,
+        ZoomUp = ZoomAddTenPercent,    // the name the menus (015) read
         /// <summary>
         /// ALT + Shift + "-" 缩放减少10％.
         /// </summary>
         ZoomReduceTenPercent,
+        ZoomDown = ZoomReduceTenPercent,    // the name the menus (015) read
         /// <summary>
         /// Shift + F4 切换到前一个标签.
         /// </summary>
@@ -400,7 +416,9 @@ namespace VelleRa{
         /// <summary>
         /// Ctrl + F8 实时升级.
         /// </summary>
-        LiveUpdate
+        LiveUpdate,
+        // File > New > Home page (015 FileMenu); no key is set for it by default
+        NewHome
     }
 
     #endregion

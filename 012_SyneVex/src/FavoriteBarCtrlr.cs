@@ -573,14 +573,14 @@ namespace SyneVex
             switch (item.ItemType)
             {
                 case FavItemType.Item:
-                    _ctxMenuFav.MenuItems[0].Text =
+                    ((IMenuItem)_ctxMenuFav.MenuItems[0]).Text =
                             ResUtil.GetString(ResEnum.Favorite, "Favorite_Open");
-                    _ctxMenuFav.MenuItems[1].Visible = true;
+                    ((IMenuItem)_ctxMenuFav.MenuItems[1]).Visible = true;
                     break;
                 case FavItemType.SubDir:
-                    _ctxMenuFav.MenuItems[0].Text =
+                    ((IMenuItem)_ctxMenuFav.MenuItems[0]).Text =
                             ResUtil.GetString(ResEnum.Favorite, "Favorite_OpenAll");
-                    _ctxMenuFav.MenuItems[1].Visible = false;
+                    ((IMenuItem)_ctxMenuFav.MenuItems[1]).Visible = false;
                     break;
                 default:
                     break;

@@ -6,11 +6,10 @@ using System.Windows.Forms;
 
 using VelleRa;
 using VelleRa.Base;
-using Brinovik.Pulsar.Common;
-using Brinovik.Pulsar.UI;
 using VelleRa.CustomSetting;
 using VelleRa.ExtensionSetting;
 using VelleRa.Common;
+using SolsaVio;
 
 namespace SyneVex
 {

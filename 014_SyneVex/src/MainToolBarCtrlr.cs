@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 using VelleRa;
 using VelleRa.Base;
-using Brinovik.Pulsar.Common;
 using SolsaVio;
-using SolsaVio.Base;
-using Brinovik.Pulsar.UI;
 using VelleRa.CustomSetting;
 using VelleRa.ExtensionSetting;
 using VelleRa.Common;

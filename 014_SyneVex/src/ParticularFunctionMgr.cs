@@ -1,13 +1,7 @@
 using VelleRa;
 using VelleRa.Base;
-using Brinovik.Pulsar.Base;
-using Brinovik.Pulsar.Common;
-using Brinovik.Sparta.WindowsDesktopApp;
 using VelleRa.Common;
 using SolsaVio;
-using SolsaVio.Base;
-using Brinovik.Pulsar.UI;
-using Brinovik.Resource;
 using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using VelleRa.CustomSetting;

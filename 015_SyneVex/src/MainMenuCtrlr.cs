@@ -5,7 +5,6 @@ using VelleRa;
 using VelleRa.Common;
 using SolsaVio;
 using VelleRa.Base;
-using SyneVex.Localization;
 
 namespace SyneVex
 {

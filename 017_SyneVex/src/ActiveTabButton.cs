@@ -78,7 +78,7 @@ namespace SyneVex
         { 
             try
             {
-                CustomToolsProvider.HideToolTip();
+                StatusBarToolsProvider.HideToolTip();
             }
             catch (Exception ex)
             {
@@ -91,7 +91,7 @@ namespace SyneVex
             try
             {
                 IToolStripButton btm = (IToolStripButton)sender;
-                CustomToolsProvider.ShowToolTip(_tipText, btm.Bounds.X);
+                StatusBarToolsProvider.ShowToolTip(_tipText, btm.Bounds.X);
             }
             catch (Exception ex)
             {

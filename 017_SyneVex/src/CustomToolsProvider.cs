@@ -16,7 +16,7 @@ namespace SyneVex
     /// 各个自定义工具的提供类
     /// 包括：客户端自定义工具和外部工具
     /// </summary>
-    class CustomToolsProvider :IEventHandler, ICommandHandler,IDisposable
+    class StatusBarToolsProvider :IEventHandler, ICommandHandler,IDisposable
     {
         /// <summary>
         /// One tooltip and one status strip are shared by every provider instance and by the button
@@ -65,7 +65,7 @@ namespace SyneVex
         /// <param name="clientController">主控制器</param>
         /// <param name="iUIFactory">界面工厂</param>
         /// <param name="cfgMgr">配置管理器</param>
-        internal CustomToolsProvider(IPrimaryController clientController, IUIFactory iUIFactory, ClientConfigrationMgr cfgMgr,IStatusStrip statusStrip)
+        internal StatusBarToolsProvider(IPrimaryController clientController, IUIFactory iUIFactory, ClientConfigrationMgr cfgMgr,IStatusStrip statusStrip)
         {
             _clientController = clientController;
             _iUIFactory = iUIFactory;

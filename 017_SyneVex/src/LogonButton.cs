@@ -198,7 +198,7 @@ namespace SyneVex
         {
             try
             {
-                CustomToolsProvider.HideToolTip();
+                StatusBarToolsProvider.HideToolTip();
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace SyneVex
             try
             {
                 IToolStripButton btm = (IToolStripButton)sender;
-                CustomToolsProvider.ShowToolTip(_tipText, btm.Bounds.X);
+                StatusBarToolsProvider.ShowToolTip(_tipText, btm.Bounds.X);
             }
             catch (Exception ex)
             {

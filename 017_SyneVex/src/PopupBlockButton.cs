@@ -181,7 +181,7 @@ namespace SyneVex {
         {
             try
             {
-                CustomToolsProvider.HideToolTip();
+                StatusBarToolsProvider.HideToolTip();
             }
             catch (Exception ex)
             {
@@ -196,7 +196,7 @@ namespace SyneVex {
                 IToolStripButton button                            = (IToolStripButton)sender;
                 // The sender is cast to IToolStripButton because this handler is only attached to
                 // _toolStripButtonPopup. The tip is placed at the button's horizontal position.
-                CustomToolsProvider.ShowToolTip(_tipText, button.Bounds.X);
+                StatusBarToolsProvider.ShowToolTip(_tipText, button.Bounds.X);
             }
             catch (Exception ex)
             {

@@ -99,7 +99,7 @@ namespace SyneVex
 
             _adTimer.Elapsed += new ElapsedEventHandler(OnAdTimerElapsed);
 
-            _provider = new CustomToolsProvider(_clientController, _iUIFactory, _clientConfigrationMgr, _mainStatusBar);
+            _provider = new StatusBarToolsProvider(_clientController, _iUIFactory, _clientConfigrationMgr, _mainStatusBar);
             RegisterEvn();
 
             // Loads the ads last, after the elapsed handler is attached, so the timer it starts
@@ -228,7 +228,7 @@ namespace SyneVex
         }
 
         private StatusBarEvent _handler = null;
-        private CustomToolsProvider _provider;
+        private StatusBarToolsProvider _provider;
         private ScripErrorDlg _dlg;
 
         
