@@ -1,13 +1,16 @@
-namespace VelleRa
+using System;
+
+namespace VelleRa.Common
 {
     /// <summary>
-    /// The pages of the settings dialog, passed as "page" with CONFIG_USER_SETTING
-    /// (ClientConfigUIMgr.ShowSettingDialog). Network is the dialer's name of the ADSL page.
-    /// Shared, as the browser (016 RssBaseCtrlr) sends it to the client's settings dialog.
+    /// The page the settings dialog (command 13001, argument "page") opens on, in the order of its
+    /// page list. The dialer's Property button asks for Network, which is the ADSL page; a page the
+    /// dialog does not create (RssPage) opens the general page.
     /// </summary>
+    [Serializable]
     public enum ConfigSettingDialogPage
     {
-        GeneralSetting,
+        GeneralSetting = 0,
         StartSetting,
         BrowserShortCutKeySetting,
         UrlPakeSetting,
@@ -20,6 +23,7 @@ namespace VelleRa
         DataRoamSetting,
         SkinSetting,
         RssPage,
-        Network = AdslSetting
+
+        Network = AdslSetting,
     }
 }
