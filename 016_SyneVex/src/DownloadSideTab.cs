@@ -70,7 +70,7 @@ namespace SyneVex
 
             InitilizeUI();
             InitilizeTask();
-
+            InitScrutinyExtNameList();
         }
 
         #endregion
@@ -243,7 +243,7 @@ namespace SyneVex
             string realUrl = objurl.ToString();
             string cookie = string.Empty;
             if (objcookie != null)
-                cookie = objcookie.ToString();
+                cookie = objcookie.ToString().Length > 0 ? "Cookie: " + objcookie : string.Empty;
 
             OperationSelectForm osf = new OperationSelectForm(_uiFactory, _clientCtrlr);
             OperationSelectForm.Result result = osf.ShowSelectForm(_mainwindow, realUrl, cookie);

@@ -357,7 +357,7 @@ namespace SyneVex
                 if ( null == appCmd )
                     return;
                 object data = appCmd.Arguments.GetData( "url" );
-                if ( null == data )
+                if ( null == data || !AllowDownload( appCmd ) )
                     return;
                 // The side tab's answer is stored in "value" so the host can read it once the
                 // command completes.
