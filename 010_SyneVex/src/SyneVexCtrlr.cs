@@ -47,6 +47,8 @@ namespace SyneVex
 
         private bool _hasOpenForceHomePage = false;
 
+        private ProcessMutex _instanceMutex = null;
+
         #endregion
 
 
@@ -232,37 +234,14 @@ namespace SyneVex
             {
                 ThreadPool.QueueUserWorkItem(new WaitCallback(InitStaticData));
 
-                string preUrl = String.Empty;
-                string identifierSuff = "722F6F4D-1FD5-43ba-8CFB-BD70BB7B5DB2";
-                string pagesParam = "pages";
+                string preUrl = ParseLaunchArgument(args, out _openPages);
 
-                if (args.Length == 0 ||
-                    (args.Length == 1 && args[0].Trim().Length == 0) ||
-                    !args[0].Contains(identifierSuff))
-                {
-                    args = new string[] { String.Empty };
-                }
+                // One browser process per client: the first start holds this lock, a later one
+                // leaves. (Process names can't tell the browser's processes apart under Mono.)
+                bool isFirst;
+                _instanceMutex = new ProcessMutex(true, "SyneVexWindow6F1A5029436B", out isFirst);
 
-                preUrl = args[0];
-                if (preUrl.EndsWith(identifierSuff, StringComparison.Ordinal))
-                {
-                    preUrl = preUrl.Substring(0, preUrl.Length - identifierSuff.Length);
-                }
-                if(args[0].Contains(pagesParam))
-                {
-                    if (preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
-                    {
-                        preUrl = preUrl.Substring(0, preUrl.Length - pagesParam.Length);
-                    }
-                    _openPages=true;
-                }else{
-                    _openPages=false;
-                }
-
-
-                Process[] instances = Process.GetProcessesByName("SyneVex");
-
-                if (instances.Length <= 1)
+                if (isFirst)
                 {
                     OpenMainWindow(preUrl);
 
@@ -288,6 +267,43 @@ namespace SyneVex
             }
         }
 
+
+        /// <summary>
+        /// The launch argument VelleRa passes: address + optional "pages" (open the start pages and
+        /// the forced home pages) + the fixed suffix. Without the suffix the argument is ignored.
+        /// </summary>
+        public static string ParseLaunchArgument(string[] args, out bool openPages)
+        {
+            string preUrl = String.Empty;
+            string identifierSuff = "722F6F4D-1FD5-43ba-8CFB-BD70BB7B5DB2";
+            string pagesParam = "pages";
+
+            if (args.Length == 0 ||
+                (args.Length == 1 && args[0].Trim().Length == 0) ||
+                !args[0].Contains(identifierSuff))
+            {
+                args = new string[] { String.Empty };
+            }
+
+            preUrl = args[0];
+            if (preUrl.EndsWith(identifierSuff, StringComparison.Ordinal))
+            {
+                preUrl = preUrl.Substring(0, preUrl.Length - identifierSuff.Length);
+            }
+            // The flag is the text just before the suffix; a "pages" inside the address is not it.
+            if(preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
+            {
+                if (preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
+                {
+                    preUrl = preUrl.Substring(0, preUrl.Length - pagesParam.Length);
+                }
+                openPages=true;
+            }else{
+                openPages=false;
+            }
+
+            return preUrl;
+        }
 
         private void DoSomeThing(object o)
         {           

@@ -91,7 +91,7 @@ namespace SyneVex
             _btnSearchEngine = _iUIFactory.CreateToolStripDropDownButton("search-engine");
             _cbbSearch = new FcuiToolStripComboBox("searchbox");
             _cbbSearch.AutoSize = false;
-            _cbbSearch.Width = 150;
+            _cbbSearch.Width = 100;
             _cbbSearch.KeyDown += delegate(object sender, KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Enter)
