@@ -58,7 +58,9 @@ namespace SyneVex
                     _ctrlr.SendFeedback();
                     break;
                 case Commands.ShowExitPromptDlg:
-                    _ctrlr.ShowExitPromptDlg();
+                    // Exiting is the client's: it asks this program to close its windows (with
+                    // the exit prompt) and then quits itself.
+                    _ctrlr.ClientController.Send(new AppCommand(this, CommandIDS.EXIT_APP, AppCommandArgs.Empty));
                     break;
                 case Commands.OnFileNew:
                     SyneVexCtrlr.Instance.CreateMainWindow(string.Empty);

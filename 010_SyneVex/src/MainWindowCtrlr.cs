@@ -1959,7 +1959,6 @@ namespace SyneVex
              new uint[]{
                 (uint)Commands.BrowserDocumentCompletedEvent,
                 (uint)Commands.BrowserDocumentComplete,
-                (uint)Commands.BrowserTitleChangedEvent,
                 (uint)Commands.BrowserStatusChangedEvent,
                 (uint)Commands.BeforeBreakDie,
 
@@ -1972,7 +1971,8 @@ namespace SyneVex
             RegisterEventUIHandler(
             #region UI Event 通知主窗体界面状态更新
             new uint[]{
-                (uint)Commands.MainWindowStatusChangedEvent
+                (uint)Commands.MainWindowStatusChangedEvent,
+                (uint)Commands.BrowserTitleChangedEvent
             },
             #endregion
             _evtHandler, ClientStaticDefine.UiControl);

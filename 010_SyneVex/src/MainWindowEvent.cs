@@ -4,7 +4,7 @@ namespace SyneVex
 {
     /// <summary>
     /// The events a browser window handles: the current tab's state (zoom, title, address,
-    /// back/forward/undo, icon) goes to the window's title and bars, and the bars follow the
+    /// back/forward/undo, icon) goes to the window's title and bars, the page title to the window's title, and the bars follow the
     /// settings that show or hide them.
     /// </summary>
     internal class MainWindowEvent : IEventHandler
@@ -22,6 +22,9 @@ namespace SyneVex
             {
                 case Commands.MainWindowStatusChangedEvent:
                     _ctrlr.OnBrowserStatusChanged(appEvent.EventArgs);
+                    break;
+                case Commands.BrowserTitleChangedEvent:
+                    _ctrlr.SetTitle((string)appEvent.EventArgs.GetData("title"));
                     break;
                 case Commands.BrowserStatusChangedEvent:
                     _ctrlr.RefreshBar();

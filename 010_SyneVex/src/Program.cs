@@ -40,7 +40,9 @@ namespace SyneVex
             IpcChannel ipcChannel = new IpcChannel(props, clientProvider, serverProvider);
             ChannelServices.RegisterChannel(ipcChannel, false);
 
-            System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseTime = TimeSpan.Zero;
+            // Objects handed to the client live as long as the program: .NET reads a zero lease
+            // as "never expires", Mono as "expired at once", so the lease is a long one instead.
+            System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseTime = TimeSpan.FromDays(365);
             System.Runtime.Remoting.Lifetime.LifetimeServices.RenewOnCallTime = TimeSpan.Zero;
 
             System.Windows.Forms.Application.EnableVisualStyles();

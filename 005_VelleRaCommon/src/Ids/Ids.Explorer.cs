@@ -96,7 +96,7 @@ namespace VelleRa.Common
         public const uint MainWindowStatusChangedEvent = ClientEventIDs.EvnCurrentTabChanged;    // event; raised by MainTabControlMgr
         public const uint BrowserDocumentCompletedEvent = 3403;    // event
         public const uint BrowserDocumentComplete = 3404;    // event
-        public const uint BrowserTitleChangedEvent = 3405;    // event
+        public const uint BrowserTitleChangedEvent = ClientEventIDs.EvnInWebBrowserTitleChanged;    // event; raised by MainTabControlMgr
         public const uint BrowserStatusChangedEvent = AppEvents.ShowWindowChnaged;    // event; bars shown/hidden (CustomSettingMgr)
         public const uint BeforeBreakDie = 3407;    // event
         public const uint LodEnterMenu = 3408;    // event
