@@ -15,8 +15,8 @@ using SolsaVio.DefaultEx;
 namespace SyneVex
 {
     /// <summary>
-    /// The browser toolbar of one main window: back, forward, the address box (with its refresh,
-    /// stop and go buttons and the typed-address list), undo close, home, new tab, and the search
+    /// The browser toolbar of one main window: the address box (with its refresh, stop and go
+    /// buttons and the typed-address list), back, forward, undo close, home, new tab, and the search
     /// bar (engine, keyword with its history, search). Addresses go to the current page and
     /// searches to a new tab, both on the window's controller; the toolbar follows the current
     /// page through the window's events and the settings through the client's.
@@ -102,10 +102,10 @@ namespace SyneVex
             };
             _btnSearch = CreateButton("searchgo", "搜索", delegate { Search(); });
 
-            ((ToolStrip)_toolBar).Items.AddRange(new ToolStripItem[] { _btnBack.Item, _btnForward.Item });
+            // The address box comes first: its theme places it at the strip's left edge.
             _toolBar.AddAddressBox(_addressBox);
             ((ToolStrip)_toolBar).Items.AddRange(new ToolStripItem[] {
-                _btnUndo.Item, _btnHome.Item, _btnNewTab.Item,
+                _btnBack.Item, _btnForward.Item, _btnUndo.Item, _btnHome.Item, _btnNewTab.Item,
                 _btnSearchEngine.Item, _cbbSearch, _btnSearch.Item });
 
             OnSearchEngineChanged();
