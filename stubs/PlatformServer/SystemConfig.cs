@@ -21,10 +21,16 @@ namespace PlatformServer
 
         /// <summary>
         /// Sends each section whose version differs from the one in the request (an empty
-        /// version asks for the section).
+        /// version asks for the section). A request with nothing posted (the client's network
+        /// probe) gets a page.
         /// </summary>
         private void GetSystemConfig(Call call)
         {
+            if (!call.Request.HasEntityBody)
+            {
+                call.Html("Platform", "The platform's config service.");
+                return;
+            }
             Req.SystemConfig asked = call.Read<Req.Request>().SystemConfig ?? new Req.SystemConfig();
             Cfg.SystemConfig all = BuildSystemConfig();
             Cfg.SystemConfig sent = new Cfg.SystemConfig();
