@@ -65,7 +65,11 @@ namespace VelleRa{
         /// <summary>
         /// 当前标签.
         /// </summary>
-        CurrentTab
+        CurrentTab,
+        // the names the settings dialog's general page (002) reads
+        OpenLinkAtNewWindow = NewWindow,
+        OpenLinkAtNewTab = CurrentWindowNewTab,
+        OpenLinkAtCurrentTab = CurrentTab
     }
     #endregion
 
@@ -110,6 +114,10 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the settings dialog's start-up page (002) reads
+        NoTabsOnStartup = BlankTab,
+        LastTabsOnStartup = LastOpenTab,
+        HomeTabOnStartup = InternetOptionTab,
     }
 
     #endregion
@@ -165,10 +173,11 @@ namespace VelleRa{
         /// DHCP
         /// </summary>
         DHCP,
-        // The dialer's names of the same two types (022 DialConnectionMgr, DialClientCtrlr).
+        // The dialer's (022) and the settings dialog's ADSL account dialog's (002) names of the same two types.
         Pppoe = PPPoE,
         ADSL = PPPoE,
-        DhcpPlus = DHCP
+        DhcpPlus = DHCP,
+        IPoE = DHCP
     }
     #endregion
 
