@@ -515,8 +515,7 @@ namespace VelleRa
             
             //生成Logout加入线程队列
             QueueParament parament = new QueueParament();
-            // The server-side sign-out runs later on the worker thread. ExcuteLogout returns at
-            // once there, because LocalLogout has already set _isLogon to false.
+            // The server-side sign-out runs later on the worker thread.
             parament.Cmd = UserStatusCmd.Logout;
             _queueCommand.Enqueue(parament);
         }
@@ -790,7 +789,8 @@ namespace VelleRa
                 result = (Brinovik.Platform.Share.GaldeVel.KeepAlive.Response.Result)
                     appCommand.GetData("res");
 
-                if (result.Code.Equals("200", StringComparison.OrdinalIgnoreCase))
+                // A reply that could not be read carries no "res" and counts as a failure.
+                if (result != null && result.Code.Equals("200", StringComparison.OrdinalIgnoreCase))
                 {
                     AppCommandArgs args = new AppCommandArgs();
                     args.AddData("keepalive", result);
@@ -990,27 +990,15 @@ namespace VelleRa
         /// </summary>
         private void ExcuteLogout()
         {
-            if (!_isLogon)
-            {
-                return;
-            }
-
-            // 发送注销指令
-            AppCommand cmd = new AppCommand(
-                this,
-                Network.BanbanAsStop,
-                AppCommandArgs.Empty);
-            _clientController.Send(cmd);
-
-            // 重复发送直到返回成功
+            // 重复发送注销指令直到返回成功
             string result = string.Empty;
-            // Retries without a delay or retry limit until the start command returns "200". It
+            // Retries without a delay or retry limit until the logout command returns "200". It
             // holds the worker thread, and with it the queue and the polling, until then.
             do
             {
                 AppCommand logoutCmd = new AppCommand(
                     this,
-                    Network.BanbanAsStart,
+                    Network.BanbanAsStop,
                     AppCommandArgs.Empty);
                 _clientController.Send(logoutCmd);
 

@@ -88,16 +88,19 @@ namespace PlatformServer
             call.Reply(result);
         }
 
+        /// <summary>
+        /// 200: the user is signed off and the session stays the anonymous user's, as the client
+        /// keeps polling it; signing off twice is no error.
+        /// </summary>
         private void LogoutAccount(Call call)
         {
             Session session = call.Session(false);
             Logout.Response.Result result = new Logout.Response.Result();
             lock (_lock)
             {
-                result.Code = session != null && session.LoggedOn ? "200" : "401";
+                result.Code = "200";
                 if (session != null)
                 {
-                    session.LoggedOn = false;
                     session.User = null;
                 }
             }

@@ -27,15 +27,15 @@ namespace VelleRa.Common
     }
 
     /// <summary>
-    /// Why the sign-in dialog is shown: on its own (None), at the first start (Firstlogon), or
-    /// for a single sign-on page of the platform (Brinovik).
+    /// Why the sign-in dialog is shown: on its own (None), or for a page that waits for the
+    /// dialog's outcome (Firstlogon; the single sign-on page sends it as Brinovik).
     /// </summary>
     [Serializable]
     public enum LogonType
     {
         None = 0,
         Firstlogon = 1,
-        Brinovik = 2,
+        Brinovik = Firstlogon,
     }
 
     /// <summary>
