@@ -30,6 +30,11 @@ namespace PlatformServer
         private readonly Random _random = new Random();
         private int _lastAccountId;
 
+        /// <summary>
+        /// The code of the validate-code image sent last, which a user would read off the image.
+        /// </summary>
+        public string LastValidateCode { get; private set; }
+
         /// <summary>An account: what registration gave, its password and its roamed settings.</summary>
         private class Account
         {
@@ -323,6 +328,7 @@ namespace PlatformServer
             {
                 code = _random.Next(1000, 10000).ToString();
                 session.ValidateCode = code;
+                LastValidateCode = code;
             }
             byte[] image;
             using (Bitmap bitmap = new Bitmap(60, 22))

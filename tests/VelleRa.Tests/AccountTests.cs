@@ -1,0 +1,176 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VelleRa.Base;
+using VelleRa.Common;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The platform account dialogs (026) on one bus with the platform stacks, as VelleRaCtrlr
+    /// joins them, against the platform stand-in at the config-server address of
+    /// clientsetting.xml. The dialogs are opened by the commands the menus send, and worked
+    /// through their controls on the UI thread.
+    /// </summary>
+    [Collection("Application data")]
+    public class AccountTests : IClassFixture<AccountTests.Client>
+    {
+        public class Client : IDisposable
+        {
+            public readonly PrimaryController Bus = new PrimaryController();
+            public readonly PlatformServer.PlatformServer Server;
+            private readonly string _data = Path.Combine(Path.GetTempPath(), "accounts-" + Guid.NewGuid().ToString("N"));
+            private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+            public Client()
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
+                // The UI thread: the hidden window the dialogs are created on, and its message loop.
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
+                ui.IsBackground = true;
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ready.WaitOne();
+                // In VelleRaCtrlr's order: the settings ask the receivers for the pushed lists.
+                InformationReceiveMgr.Instance.Initialize(Bus);
+                ClientConfigrationMgr.Instance.Initialize(Bus);
+                Server = new PlatformServer.PlatformServer(new Uri(ClientConfigrationMgr.Instance.ClientSettingMgr.ConfigServer).Port,
+                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
+                Server.Start();
+                VelleRaStack.Instance.Initialize(Bus);
+                UserStatusMgr.Instance.Initialize(Bus, new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"));
+            }
+
+            public void Dispose()
+            {
+                Server.Stop();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+                Directory.Delete(_data, true);
+            }
+        }
+
+        private readonly Client _client;
+
+        public AccountTests(Client client)
+        {
+            _client = client;
+        }
+
+        private static T OnUi<T>(Func<T> f)
+        {
+            return (T)ClientStaticDefine.UiControl.Invoke(f);
+        }
+
+        /// <summary>Sends a dialog's command and returns the dialog's window.</summary>
+        private Form Open(uint command, string window)
+        {
+            _client.Bus.Send(new AppCommand(this, command, AppCommandArgs.Empty));
+            return OnUi(() => Application.OpenForms[window]);
+        }
+
+        private static Control Find(Form form, string name)
+        {
+            return OnUi(() => form.Controls.Find(name, true)[0]);
+        }
+
+        private static void Fill(Form form, string name, string text)
+        {
+            Control c = Find(form, name);
+            OnUi(() => c.Text = text);
+        }
+
+        private static void Click(Form form, string name)
+        {
+            Button b = (Button)Find(form, name);
+            OnUi(() => { b.PerformClick(); return 0; });
+        }
+
+        /// <summary>As the user moving on from a box.</summary>
+        private static void Leave(Form form, string name)
+        {
+            Control c = Find(form, name);
+            MethodInfo onLeave = typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic);
+            OnUi(() => onLeave.Invoke(c, new object[] { EventArgs.Empty }));
+        }
+
+        private static string WaitText(Form form, string name, Predicate<string> done)
+        {
+            Control c = Find(form, name);
+            string text = null;
+            for (int i = 0; i < 100 && !done(text = OnUi(() => c.Text)); i++) Thread.Sleep(100);
+            return text;
+        }
+
+        // An empty name is refused with the dialog's own message, and the platform's refusal of a
+        // wrong password is shown in the dialog.
+        [Fact]
+        public void LogonDialogRefusesAnEmptyNameAndShowsThePlatformsRefusal()
+        {
+            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
+            Fill(logon, "combox-name", string.Empty);
+            Click(logon, "button-logon");
+            Assert.Equal("请您输入用户名", Find(logon, "label-msg").Text);
+
+            Fill(logon, "combox-name", "nobody" + Environment.TickCount);
+            Fill(logon, "textbox-password", "wrong");
+            Click(logon, "button-logon");
+            Assert.Equal(ResUtil.GetErrorMessage("401"), WaitText(logon, "label-msg", t => t.Length > 0));
+            Click(logon, "button-cancel");
+        }
+
+        // The register dialog flags a confirmation that differs from the password.
+        [Fact]
+        public void RegisterDialogFlagsPasswordsThatDiffer()
+        {
+            Form register = Open(UserMessageBox.RegisterManagement, "compact-win-registerForm");
+            Fill(register, "textbox-password", "secret01");
+            Fill(register, "textbox-confirm", "secret02");
+            Leave(register, "textbox-confirm");
+            Assert.Equal("您两次输入的密码不一致", Find(register, "label-prmpassword").Text);
+            Click(register, "button-cancel");
+        }
+
+        // A user registered on the platform logs on and becomes the current user of the client
+        // and of its per-user settings.
+        [Fact]
+        public void RegisteredUserLogsOnAndBecomesTheCurrentUser()
+        {
+            string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Form register = Open(UserMessageBox.RegisterManagement, "compact-win-registerForm");
+            Fill(register, "textbox-name", name);
+            Leave(register, "textbox-name");
+            WaitText(register, "label-prmname", t => t.Length == 0);
+            Fill(register, "textbox-email", name + "@example.com");
+            Leave(register, "textbox-email");
+            Fill(register, "textbox-password", "secret01");
+            Fill(register, "textbox-confirm", "secret01");
+            Leave(register, "textbox-confirm");
+            ComboBox question = (ComboBox)Find(register, "textbox-question");
+            OnUi(() => question.SelectedIndex = 1);
+            OnUi(() => typeof(ComboBox).GetMethod("OnDropDownClosed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(question, new object[] { EventArgs.Empty }));
+            Fill(register, "textbox-anwser", "blue");
+            OnUi(() => ((CheckBox)Find(register, "checkbox-agree")).Checked = true);
+            Fill(register, "textbox-validater", _client.Server.LastValidateCode);
+            // The success box is modal: press it from its own loop.
+            OnUi(() => register.BeginInvoke(new MethodInvoker(delegate() { ((Button)register.Controls.Find("button-register", true)[0]).PerformClick(); })));
+            Form box = null;
+            for (int i = 0; i < 100 && (box = OnUi(() => Application.OpenForms["msgbox1"])) == null; i++) Thread.Sleep(100);
+            OnUi(() => box.DialogResult = DialogResult.OK);
+
+            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
+            Fill(logon, "combox-name", name);
+            Fill(logon, "textbox-password", "secret01");
+            Click(logon, "button-logon");
+            for (int i = 0; i < 100 && !UserStatusMgr.Instance.IsLogon; i++) Thread.Sleep(100);
+
+            AppCommand current = new AppCommand(this, Management.GetName, AppCommandArgs.Empty);
+            _client.Bus.Send(current);
+            Assert.Equal(name, current.GetData("name"));
+            Assert.Equal(name, ClientConfigrationMgr.Instance.CurrentUserName);
+        }
+    }
+}
