@@ -30,6 +30,11 @@ namespace PlatformServer
         private readonly Random _random = new Random();
         private int _lastAccountId;
 
+        /// <summary>
+        /// The code of the validate-code image sent last, which a user would read off the image.
+        /// </summary>
+        public string LastValidateCode { get; private set; }
+
         /// <summary>An account: what registration gave, its password and its roamed settings.</summary>
         private class Account
         {
@@ -88,16 +93,19 @@ namespace PlatformServer
             call.Reply(result);
         }
 
+        /// <summary>
+        /// 200: the user is signed off and the session stays the anonymous user's, as the client
+        /// keeps polling it; signing off twice is no error.
+        /// </summary>
         private void LogoutAccount(Call call)
         {
             Session session = call.Session(false);
             Logout.Response.Result result = new Logout.Response.Result();
             lock (_lock)
             {
-                result.Code = session != null && session.LoggedOn ? "200" : "401";
+                result.Code = "200";
                 if (session != null)
                 {
-                    session.LoggedOn = false;
                     session.User = null;
                 }
             }
@@ -320,6 +328,7 @@ namespace PlatformServer
             {
                 code = _random.Next(1000, 10000).ToString();
                 session.ValidateCode = code;
+                LastValidateCode = code;
             }
             byte[] image;
             using (Bitmap bitmap = new Bitmap(60, 22))
