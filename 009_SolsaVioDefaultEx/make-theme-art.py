@@ -89,3 +89,48 @@ def button(name, top, bottom, edge=(122, 136, 153, 255)):
 button("btn.png", (252, 252, 253, 255), (226, 231, 238, 255))
 button("btn-h.png", (240, 246, 253, 255), (206, 222, 242, 255), BLUE)
 button("btn-p.png", (206, 222, 242, 255), (232, 240, 250, 255), BLUE)
+
+# The bars' buttons (012, 014, 017): main toolbar tools and the status bar's own buttons.
+GRAY = (150, 155, 165, 255)
+
+
+def person(x, y):
+    return (x - 7.5) ** 2 + (y - 4.5) ** 2 <= 9 or (y >= 9 and (x - 7.5) ** 2 + (y - 15) ** 2 <= 36)
+
+
+def gear(x, y):
+    r = (x - 7.5) ** 2 + (y - 7.5) ** 2
+    return (9 <= r <= 30) or (r <= 49 and (abs(x - 7.5) < 1.5 or abs(y - 7.5) < 1.5))
+
+
+def plug(x, y):
+    return (5 <= x <= 10 and 6 <= y <= 11) or (x in (6, 9) and 2 <= y <= 5) or (7 <= x <= 8 and 12 <= y <= 14)
+
+
+def shield(x, y):
+    return 3 <= x <= 12 and 2 <= y <= 13 and abs(x - 7.5) <= 5 - max(0, y - 8) * 0.8
+
+
+def newtab(x, y):
+    return (2 <= x <= 13 and 4 <= y <= 13 and (x in (2, 13) or y in (4, 13))) or (x in (7, 8) and 6 <= y <= 11) or (y in (8, 9) and 5 <= x <= 10)
+
+
+def house(x, y):
+    return (abs(x - 7.5) <= y - 1 and y <= 7) or (4 <= x <= 11 and 8 <= y <= 13)
+
+
+def helpdot(x, y):
+    r = (x - 7.5) ** 2 + (y - 7.5) ** 2
+    return 30 <= r <= 49 or (7 <= x <= 8 and (4 <= y <= 8 or 10 <= y <= 11))
+
+
+glyph("user.png", 16, 16, BLUE, person)
+glyph("user-off.png", 16, 16, GRAY, person)
+glyph("option.png", 16, 16, DARK, gear)
+glyph("dial.png", 16, 16, GREEN, plug)
+glyph("block.png", 16, 16, GREEN, shield)
+glyph("block-off.png", 16, 16, GRAY, shield)
+glyph("newtab.png", 16, 16, BLUE, newtab)
+glyph("newtab-off.png", 16, 16, GRAY, newtab)
+glyph("house.png", 16, 16, BLUE, house)
+glyph("help.png", 16, 16, BLUE, helpdot)

@@ -26,6 +26,14 @@ namespace SolsaVio.DefaultEx {
 			AutoSize = false;
 		}
 		/// <summary>
+		/// Mono's ToolStrip puts a strip it docks into a stacked layout; a status strip keeps its
+		/// table layout, which its Spring labels need to take the free width.
+		/// </summary>
+		public override DockStyle Dock {
+			get { return base.Dock; }
+			set { base.Dock = value; LayoutStyle = ToolStripLayoutStyle.Table; }
+		}
+		/// <summary>
 		/// The order matters here: the renderer is bound to the theme and to this strip first, and
 		/// only then is the theme applied. Null is passed as the parent theme object, so the strip
 		/// is styled as a root. Unlike UpdateTheme, this method does not check theme for null

@@ -349,6 +349,10 @@ namespace SolsaVio.DefaultEx
 					{
 						normalImages = LoadImages(item, keys[i]);
 						iItem.BusinessImgTag[keys[i]] = normalImages;
+						// Mono paints an item's image only when the item has one, so an item
+						// without its own takes its state's image (the state's images are drawn).
+						if (item.Image == null && normalImages != null && keys[i] == iItem.BusinessState)
+							item.Image = normalImages[0];
 					}
 				}
 			}
