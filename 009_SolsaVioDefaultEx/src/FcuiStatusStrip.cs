@@ -27,11 +27,12 @@ namespace SolsaVio.DefaultEx {
 		}
 		/// <summary>
 		/// Mono's ToolStrip puts a strip it docks into a stacked layout; a status strip keeps its
-		/// table layout, which its Spring labels need to take the free width.
+		/// table layout, which its Spring labels need to take the free width. No stacked layout runs
+		/// in between, as it would take the hidden items off the strip for good.
 		/// </summary>
 		public override DockStyle Dock {
 			get { return base.Dock; }
-			set { base.Dock = value; LayoutStyle = ToolStripLayoutStyle.Table; }
+			set { SuspendLayout(); base.Dock = value; LayoutStyle = ToolStripLayoutStyle.Table; ResumeLayout(); }
 		}
 		/// <summary>
 		/// The order matters here: the renderer is bound to the theme and to this strip first, and
