@@ -65,7 +65,14 @@ namespace VelleRa{
         /// <summary>
         /// 当前标签.
         /// </summary>
-        CurrentTab
+        CurrentTab,
+        // the names the settings dialog's general page (002) reads
+        OpenLinkAtNewWindow = NewWindow,
+        OpenLinkAtNewTab = CurrentWindowNewTab,
+        OpenLinkAtCurrentTab = CurrentTab,
+        // the names the browser's popup code (013) reads
+        Tab = CurrentWindowNewTab,
+        Window = NewWindow
     }
     #endregion
 
@@ -115,6 +122,14 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the settings dialog's start-up page (002) reads
+        NoTabsOnStartup = BlankTab,
+        LastTabsOnStartup = LastOpenTab,
+        HomeTabOnStartup = InternetOptionTab,
+        // the names the browser's start (010 SyneVexCtrlr.OpenPages) reads
+        NotStartPage = BlankTab,
+        PrePage = LastOpenTab,
+        HomePage = InternetOptionTab
     }
 
     #endregion
@@ -169,7 +184,12 @@ namespace VelleRa{
         /// <summary>
         /// DHCP
         /// </summary>
-        DHCP
+        DHCP,
+        // The dialer's (022) and the settings dialog's ADSL account dialog's (002) names of the same two types.
+        Pppoe = PPPoE,
+        ADSL = PPPoE,
+        DhcpPlus = DHCP,
+        IPoE = DHCP
     }
     #endregion
 
@@ -417,6 +437,45 @@ namespace VelleRa{
         /// Ctrl + F8 实时升级.
         /// </summary>
         LiveUpdate,
+        // The names the browser window's shortcut handler (010 MainWindowCtrlr.ExcuteCommand)
+        // reads: the same functions under that code's names, then the ones the list above lacks.
+        BrowserFileNew = CreateNewExplorer,
+        OnClickAddTab = CreateBlankTab,
+        CloseAllPages = CloseAllPage,
+        CloseCurrentTabPage = CloseTabPage,
+        BrowserStop = StopNavigating,
+        OnGoforward = GoForward,
+        OnGoback = GoBack,
+        ShowOpenDlg = Open,
+        CurrentMainWindowFullScreen = SwitchFullScreen,
+        OpenDownload = OpenDownloaderAtSideBar,
+        OpenFavorite = OpenFavouriteAtSideBar,
+        OpenHistory = OpenHistroyAtSideBar,
+        OpenRss = OpenRssAtSideBar,
+        OpenHelpMenu = RunHelpFile,
+        CurrentPageViewsource = ViewSource,
+        OnAbout = ShowAboutDialog,
+        SwitchDownload = ShowDownloaderAtSideBar,
+        SwitchFavorite = ShowFavouriteAtSideBar,
+        SwitchHistory = ShowHistroyAtSideBar,
+        SwitchRss = ShowRssAtSideBar,
+        OpenGlobalSetting = ShowSettingDialog,
+        ShowMenuBar = ShowMenuAddressAndStatusBar,
+        ReOpenClosedPage = UndoClose,
+        OnClickReload = LiveUpdate + 1,
+        OnClickToPrint,
+        OnClickToSetting,
+        FindInPage,
+        BrowserSelectAll,
+        BrowserCopy,
+        ADSL,
+        OpenSkipPage,
+        OnCtrlBrowser,
+        BrowserBack,
+        BrowserForward,
+        OnCtrlR,
+        PreventBlankPage,
+        None,
         // File > New > Home page (015 FileMenu); no key is set for it by default
         NewHome
     }
