@@ -66,6 +66,10 @@ namespace VelleRa{
         /// 当前标签.
         /// </summary>
         CurrentTab,
+        // the names the settings dialog's general page (002) reads
+        OpenLinkAtNewWindow = NewWindow,
+        OpenLinkAtNewTab = CurrentWindowNewTab,
+        OpenLinkAtCurrentTab = CurrentTab,
         // the names the browser's popup code (013) reads
         Tab = CurrentWindowNewTab,
         Window = NewWindow
@@ -86,6 +90,7 @@ namespace VelleRa{
         /// 中 
         /// </summary>
         MidLevel,
+        Middle = MidLevel,    // the name the status bar's popup button (017) reads
         /// <summary>
         /// 高 
         /// </summary>
@@ -117,6 +122,10 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the settings dialog's start-up page (002) reads
+        NoTabsOnStartup = BlankTab,
+        LastTabsOnStartup = LastOpenTab,
+        HomeTabOnStartup = InternetOptionTab,
         // the names the browser's start (010 SyneVexCtrlr.OpenPages) reads
         NotStartPage = BlankTab,
         PrePage = LastOpenTab,
@@ -175,7 +184,12 @@ namespace VelleRa{
         /// <summary>
         /// DHCP
         /// </summary>
-        DHCP
+        DHCP,
+        // The dialer's (022) and the settings dialog's ADSL account dialog's (002) names of the same two types.
+        Pppoe = PPPoE,
+        ADSL = PPPoE,
+        DhcpPlus = DHCP,
+        IPoE = DHCP
     }
     #endregion
 
@@ -227,14 +241,17 @@ namespace VelleRa{
         /// F2 显示图片列表
         /// </summary>
         MicroImage,
+        ShowMicroImage = MicroImage,    // the name the menus (015) read
         /// <summary>
         /// F3 分割屏幕.
         /// </summary>
         SplitScreen,
+        ViewSplitScreen = SplitScreen,    // the name the menus (015) read
         /// <summary>
         /// F11 全屏
         /// </summary>
         SwitchFullScreen,
+        ViewFullScreen = SwitchFullScreen,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F11 关于我们
         /// </summary>
@@ -255,6 +272,7 @@ namespace VelleRa{
         /// Ctrl + S 另存为...
         /// </summary>
         SaveAs,
+        Save = SaveAs,    // the name the menus (015) read
         /// <summary>
         /// Alt + Right 向前跳转.
         /// </summary>
@@ -287,6 +305,7 @@ namespace VelleRa{
         /// Ctrl + N 新建窗口.
         /// </summary>
         CreateNewExplorer,
+        NewWindow = CreateNewExplorer,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F6 保存表格数据.
         /// </summary>
@@ -299,6 +318,7 @@ namespace VelleRa{
         /// Ctrl + Delete 跳转首页.
         /// </summary>
         GoHomePage,
+        HomePage = GoHomePage,    // the name the menus (015) read
         /// <summary>
         /// Alt + A 选择地址栏所有文本.
         /// </summary>
@@ -339,6 +359,7 @@ namespace VelleRa{
         /// Ctrl + D 添加到收藏夹.
         /// </summary>
         AddToFavourite,
+        AddToFavorite = AddToFavourite,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + K 搜索栏获取焦点.
         /// </summary>
@@ -347,10 +368,12 @@ namespace VelleRa{
         /// Ctrl + T 新建空白标签页.
         /// </summary>
         CreateBlankTab,
+        NewBlank = CreateBlankTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + Shift + T 新建剪贴板导航页.
         /// </summary>
         CreateNewClipboardTab,
+        NewPasteBoard = CreateNewClipboardTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + O 打开控制台.
         /// </summary>
@@ -367,10 +390,12 @@ namespace VelleRa{
         /// ALT + Shift + "+" 缩放增加10％.
         /// </summary>
         ZoomAddTenPercent,
+        ZoomUp = ZoomAddTenPercent,    // the name the menus (015) read
         /// <summary>
         /// ALT + Shift + "-" 缩放减少10％.
         /// </summary>
         ZoomReduceTenPercent,
+        ZoomDown = ZoomReduceTenPercent,    // the name the menus (015) read
         /// <summary>
         /// Shift + F4 切换到前一个标签.
         /// </summary>
@@ -450,7 +475,9 @@ namespace VelleRa{
         BrowserForward,
         OnCtrlR,
         PreventBlankPage,
-        None
+        None,
+        // File > New > Home page (015 FileMenu); no key is set for it by default
+        NewHome
     }
 
     #endregion
