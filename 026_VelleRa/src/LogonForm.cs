@@ -466,6 +466,8 @@ namespace VelleRa
             this._logonForm.AddChild(this._labelLogOn);
             this._logonForm.AddChild(this._labelPromptRegister);
             this._logonForm.AddChild(this._linkLabelRegister);
+            this._logonForm.AddChild(this._labelPromptPassword);
+            this._logonForm.AddChild(this._linkLabelPassword);
             this._logonForm.AddChild(this._progressBarLogon);
             this._logonForm.AddChild(this._checkBoxMemorize);
             this._logonForm.AddChild(this._linkLabelMore);
