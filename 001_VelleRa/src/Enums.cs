@@ -65,7 +65,14 @@ namespace VelleRa{
         /// <summary>
         /// 当前标签.
         /// </summary>
-        CurrentTab
+        CurrentTab,
+        // the names the settings dialog's general page (002) reads
+        OpenLinkAtNewWindow = NewWindow,
+        OpenLinkAtNewTab = CurrentWindowNewTab,
+        OpenLinkAtCurrentTab = CurrentTab,
+        // the names the browser's popup code (013) reads
+        Tab = CurrentWindowNewTab,
+        Window = NewWindow
     }
     #endregion
 
@@ -83,10 +90,15 @@ namespace VelleRa{
         /// 中 
         /// </summary>
         MidLevel,
+        Middle = MidLevel,    // the name the status bar's popup button (017) reads
         /// <summary>
         /// 高 
         /// </summary>
-        HighLevel
+        HighLevel,
+        // the names the browser's popup code (013) reads
+        Low = LowLevel,
+        Normal = MidLevel,
+        High = HighLevel
     }
 
     #endregion
@@ -110,6 +122,14 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
+        // the names the settings dialog's start-up page (002) reads
+        NoTabsOnStartup = BlankTab,
+        LastTabsOnStartup = LastOpenTab,
+        HomeTabOnStartup = InternetOptionTab,
+        // the names the browser's start (010 SyneVexCtrlr.OpenPages) reads
+        NotStartPage = BlankTab,
+        PrePage = LastOpenTab,
+        HomePage = InternetOptionTab
     }
 
     #endregion
@@ -164,7 +184,12 @@ namespace VelleRa{
         /// <summary>
         /// DHCP
         /// </summary>
-        DHCP
+        DHCP,
+        // The dialer's (022) and the settings dialog's ADSL account dialog's (002) names of the same two types.
+        Pppoe = PPPoE,
+        ADSL = PPPoE,
+        DhcpPlus = DHCP,
+        IPoE = DHCP
     }
     #endregion
 
@@ -216,14 +241,17 @@ namespace VelleRa{
         /// F2 显示图片列表
         /// </summary>
         MicroImage,
+        ShowMicroImage = MicroImage,    // the name the menus (015) read
         /// <summary>
         /// F3 分割屏幕.
         /// </summary>
         SplitScreen,
+        ViewSplitScreen = SplitScreen,    // the name the menus (015) read
         /// <summary>
         /// F11 全屏
         /// </summary>
         SwitchFullScreen,
+        ViewFullScreen = SwitchFullScreen,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F11 关于我们
         /// </summary>
@@ -244,6 +272,7 @@ namespace VelleRa{
         /// Ctrl + S 另存为...
         /// </summary>
         SaveAs,
+        Save = SaveAs,    // the name the menus (015) read
         /// <summary>
         /// Alt + Right 向前跳转.
         /// </summary>
@@ -276,6 +305,7 @@ namespace VelleRa{
         /// Ctrl + N 新建窗口.
         /// </summary>
         CreateNewExplorer,
+        NewWindow = CreateNewExplorer,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + F6 保存表格数据.
         /// </summary>
@@ -288,6 +318,7 @@ namespace VelleRa{
         /// Ctrl + Delete 跳转首页.
         /// </summary>
         GoHomePage,
+        HomePage = GoHomePage,    // the name the menus (015) read
         /// <summary>
         /// Alt + A 选择地址栏所有文本.
         /// </summary>
@@ -328,6 +359,7 @@ namespace VelleRa{
         /// Ctrl + D 添加到收藏夹.
         /// </summary>
         AddToFavourite,
+        AddToFavorite = AddToFavourite,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + K 搜索栏获取焦点.
         /// </summary>
@@ -336,10 +368,12 @@ namespace VelleRa{
         /// Ctrl + T 新建空白标签页.
         /// </summary>
         CreateBlankTab,
+        NewBlank = CreateBlankTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + Shift + T 新建剪贴板导航页.
         /// </summary>
         CreateNewClipboardTab,
+        NewPasteBoard = CreateNewClipboardTab,    // the name the menus (015) read
         /// <summary>
         /// Ctrl + O 打开控制台.
         /// </summary>
@@ -356,10 +390,12 @@ namespace VelleRa{
         /// ALT + Shift + "+" 缩放增加10％.
         /// </summary>
         ZoomAddTenPercent,
+        ZoomUp = ZoomAddTenPercent,    // the name the menus (015) read
         /// <summary>
         /// ALT + Shift + "-" 缩放减少10％.
         /// </summary>
         ZoomReduceTenPercent,
+        ZoomDown = ZoomReduceTenPercent,    // the name the menus (015) read
         /// <summary>
         /// Shift + F4 切换到前一个标签.
         /// </summary>
@@ -400,7 +436,48 @@ namespace VelleRa{
         /// <summary>
         /// Ctrl + F8 实时升级.
         /// </summary>
-        LiveUpdate
+        LiveUpdate,
+        // The names the browser window's shortcut handler (010 MainWindowCtrlr.ExcuteCommand)
+        // reads: the same functions under that code's names, then the ones the list above lacks.
+        BrowserFileNew = CreateNewExplorer,
+        OnClickAddTab = CreateBlankTab,
+        CloseAllPages = CloseAllPage,
+        CloseCurrentTabPage = CloseTabPage,
+        BrowserStop = StopNavigating,
+        OnGoforward = GoForward,
+        OnGoback = GoBack,
+        ShowOpenDlg = Open,
+        CurrentMainWindowFullScreen = SwitchFullScreen,
+        OpenDownload = OpenDownloaderAtSideBar,
+        OpenFavorite = OpenFavouriteAtSideBar,
+        OpenHistory = OpenHistroyAtSideBar,
+        OpenRss = OpenRssAtSideBar,
+        OpenHelpMenu = RunHelpFile,
+        CurrentPageViewsource = ViewSource,
+        OnAbout = ShowAboutDialog,
+        SwitchDownload = ShowDownloaderAtSideBar,
+        SwitchFavorite = ShowFavouriteAtSideBar,
+        SwitchHistory = ShowHistroyAtSideBar,
+        SwitchRss = ShowRssAtSideBar,
+        OpenGlobalSetting = ShowSettingDialog,
+        ShowMenuBar = ShowMenuAddressAndStatusBar,
+        ReOpenClosedPage = UndoClose,
+        OnClickReload = LiveUpdate + 1,
+        OnClickToPrint,
+        OnClickToSetting,
+        FindInPage,
+        BrowserSelectAll,
+        BrowserCopy,
+        ADSL,
+        OpenSkipPage,
+        OnCtrlBrowser,
+        BrowserBack,
+        BrowserForward,
+        OnCtrlR,
+        PreventBlankPage,
+        None,
+        // File > New > Home page (015 FileMenu); no key is set for it by default
+        NewHome
     }
 
     #endregion

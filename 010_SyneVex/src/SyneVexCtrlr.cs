@@ -35,6 +35,8 @@ namespace SyneVex
 
         private ExtensionManager _extensionManager = null;
 
+        private HostExBrowser _hostExBrowser = null;
+
         private int _mainWindowIndex = 0;
 
         private ClientCommand _cHandler = null;
@@ -44,6 +46,8 @@ namespace SyneVex
         private bool _openPages = false;
 
         private bool _hasOpenForceHomePage = false;
+
+        private ProcessMutex _instanceMutex = null;
 
         #endregion
 
@@ -81,6 +85,11 @@ namespace SyneVex
             set
             {
                 _currentMainWindowCtrlr = value;
+                // Plug-ins drive the window the user works in.
+                if (null != value)
+                {
+                    _hostExBrowser.ExplorerController = value;
+                }
             }
         }
 
@@ -225,37 +234,14 @@ namespace SyneVex
             {
                 ThreadPool.QueueUserWorkItem(new WaitCallback(InitStaticData));
 
-                string preUrl = String.Empty;
-                string identifierSuff = "722F6F4D-1FD5-43ba-8CFB-BD70BB7B5DB2";
-                string pagesParam = "pages";
+                string preUrl = ParseLaunchArgument(args, out _openPages);
 
-                if (args.Length == 0 ||
-                    (args.Length == 1 && args[0].Trim().Length == 0) ||
-                    !args[0].Contains(identifierSuff))
-                {
-                    args = new string[] { String.Empty };
-                }
+                // One browser process per client: the first start holds this lock, a later one
+                // leaves. (Process names can't tell the browser's processes apart under Mono.)
+                bool isFirst;
+                _instanceMutex = new ProcessMutex(true, "SyneVexWindow6F1A5029436B", out isFirst);
 
-                preUrl = args[0];
-                if (preUrl.EndsWith(identifierSuff, StringComparison.Ordinal))
-                {
-                    preUrl = preUrl.Substring(0, preUrl.Length - identifierSuff.Length);
-                }
-                if(args[0].Contains(pagesParam))
-                {
-                    if (preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
-                    {
-                        preUrl = preUrl.Substring(0, preUrl.Length - pagesParam.Length);
-                    }
-                    _openPages=true;
-                }else{
-                    _openPages=false;
-                }
-
-
-                Process[] instances = Process.GetProcessesByName("SyneVex");
-
-                if (instances.Length <= 1)
+                if (isFirst)
                 {
                     OpenMainWindow(preUrl);
 
@@ -281,6 +267,43 @@ namespace SyneVex
             }
         }
 
+
+        /// <summary>
+        /// The launch argument VelleRa passes: address + optional "pages" (open the start pages and
+        /// the forced home pages) + the fixed suffix. Without the suffix the argument is ignored.
+        /// </summary>
+        public static string ParseLaunchArgument(string[] args, out bool openPages)
+        {
+            string preUrl = String.Empty;
+            string identifierSuff = "722F6F4D-1FD5-43ba-8CFB-BD70BB7B5DB2";
+            string pagesParam = "pages";
+
+            if (args.Length == 0 ||
+                (args.Length == 1 && args[0].Trim().Length == 0) ||
+                !args[0].Contains(identifierSuff))
+            {
+                args = new string[] { String.Empty };
+            }
+
+            preUrl = args[0];
+            if (preUrl.EndsWith(identifierSuff, StringComparison.Ordinal))
+            {
+                preUrl = preUrl.Substring(0, preUrl.Length - identifierSuff.Length);
+            }
+            // The flag is the text just before the suffix; a "pages" inside the address is not it.
+            if(preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
+            {
+                if (preUrl.EndsWith(pagesParam, StringComparison.Ordinal))
+                {
+                    preUrl = preUrl.Substring(0, preUrl.Length - pagesParam.Length);
+                }
+                openPages=true;
+            }else{
+                openPages=false;
+            }
+
+            return preUrl;
+        }
 
         private void DoSomeThing(object o)
         {           
@@ -525,9 +548,9 @@ namespace SyneVex
 
         private void InitialExtensionManager()
         {
-            HostExBrowser hostExBrowser = new HostExBrowser(_clientController);
+            _hostExBrowser = new HostExBrowser(_clientController);
             ExtensionHost extensionHost = new ExtensionHost("2.5", 
-                hostExBrowser, null, null,_iUiFactory);
+                _hostExBrowser, null, null,_iUiFactory);
             _extensionManager = new ExtensionManager(extensionHost, _clientController, _iUiFactory);
             _extensionManager.LoadConfig();
         }
@@ -846,6 +869,7 @@ namespace SyneVex
             try
             {
                 _clientController.UnregisterCmdHandler(_cHandler);
+                _clientController.UnregisterCmdHandler(_extensionManager);
             }
             catch (Exception ex)
             {
