@@ -832,43 +832,57 @@ namespace VelleRa
             SetAllPanelVisable(false);
             
             // Page values without a case, such as the skin page, fall back to general settings.
+            // Windows clicks the checked page button when the shown dialog gives it the focus, and
+            // that click shows its page; Mono does not, so each case shows its page itself.
             switch (pageIndex)
             {
                 case (int)ConfigSettingDialogPage.GeneralSetting:
                     _rdoGeneralSetting.Checked = true;
+                    OnGeneralSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.StartSetting:
                     _rdoStartSetting.Checked = true;
+                    OnStartSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.BrowserShortCutKeySetting:
                     _rdoBrowserShortCutKeySetting.Checked = true;
+                    OnBrowserShortCutKeySettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.UrlPakeSetting:
                     _rdoUrlPakeSetting.Checked = true;
+                    OnUrlPakeSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.ToolsSetting:
                     _rdoToolsSetting.Checked = true;
+                    OnToolsSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.ScreenSetting:
                     _rdoScreenSetting.Checked = true;
+                    OnScreenSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.SafeSetting:
                     _rdoSafeSetting.Checked = true;
+                    OnSafeSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.ShortCutKeySetting:
                     _rdoShortCutKeySetting.Checked = true;
+                    OnShortCutKeySettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.AdslSetting:
                     _rdoAdslSetting.Checked = true;
+                    OnAdslSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.OtherSetting:
                     _rdoOtherSetting.Checked = true;
+                    OnOtherSettingClick(null, null);
                     break;
                 case (int)ConfigSettingDialogPage.DataRoamSetting:
                     _rdoDataRoamSetting.Checked = true;
+                    OnDataRoamSettingClick(null, null);
                     break;
                 default:
                     _rdoGeneralSetting.Checked = true;
+                    OnGeneralSettingClick(null, null);
                     break;
             }
 

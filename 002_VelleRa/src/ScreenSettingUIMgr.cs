@@ -500,6 +500,10 @@ namespace VelleRa
             _btnMoveUp.Text = ResUtil.GetString(ResEnum.ClientConfigSetting, "ScreenSetting_MoveUp");
             _btnMoveDown.Text = ResUtil.GetString(ResEnum.ClientConfigSetting, "ScreenSetting_MoveDown");
 
+            _btnAddTool.UseDefaultStyle = true;
+            _btnRemoveTool.UseDefaultStyle = true;
+            _btnMoveUp.UseDefaultStyle = true;
+            _btnMoveDown.UseDefaultStyle = true;
             _lstCanUseTools.DisplayMember = "Name";
             _lstShowTools.DisplayMember = "Name";
 

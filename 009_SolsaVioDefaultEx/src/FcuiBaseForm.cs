@@ -225,6 +225,10 @@ namespace SolsaVio.DefaultEx
 
         protected override void Dispose(bool disposing)
         {
+            // A modal window its own buttons dispose (to end ShowDialog) is closed first: Mono,
+            // unlike Windows, leaves the other windows disabled when it is only disposed.
+            if (disposing && Modal)
+                Close();
             if (disposing)
             {
                 _themeMgr.ThemeChanged -= new EventHandler(OnThemeMgrThemeChanged);
