@@ -93,6 +93,12 @@ namespace VelleRa
 			}
 			foreach (string name in names)
 			{
+				// AdslType names each type more than once (the dialer's names too); only the name
+				// the type's ToString gives, the one compared below and by the dialer, is listed.
+				if (name != Enum.Parse(typeof(AdslType), name).ToString())
+				{
+					continue;
+				}
 				//IPoESupport Is config manager indicated
 				if (!ClientConfigrationMgr.Instance.ClientSettingMgr.SuppostDhcp && name == AdslType.IPoE.ToString())
 				{

@@ -116,7 +116,9 @@ namespace VelleRa
                 string text = string.Empty;
                 // The key string is built before any checks, so the used-key lookup uses the same
                 // format as the grid's cell Tags.
-                string keyValue = ClientConfigrationMgr.Instance.ApplySettingMgr.GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, e.KeyValue);
+                // The key is read as KeyCode: Mono's KeyValue, unlike Windows', carries the modifier
+                // bits as well.
+                string keyValue = ClientConfigrationMgr.Instance.ApplySettingMgr.GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
                 if (e.Control)
                 {
                     text = text + "Ctrl" + " + ";
@@ -131,9 +133,9 @@ namespace VelleRa
                 }
                 // Codes 17, 18 and 16 are Ctrl, Alt and Shift; pressing a modifier alone shows
                 // only the modifier prefix.
-                if ((e.KeyValue != 17) && (e.KeyValue != 18) && (e.KeyValue != 16))
+                if (((int)e.KeyCode != 17) && ((int)e.KeyCode != 18) && ((int)e.KeyCode != 16))
                 {
-                    text = text + GetShortCutKeyName(e.KeyValue);
+                    text = text + GetShortCutKeyName((int)e.KeyCode);
                 }
                 _lblStatusShow.Text = string.Empty;
                 _tbxKeyBox.Text = text;
@@ -154,7 +156,7 @@ namespace VelleRa
                 }
                 // A lone modifier passes validation when Ctrl or Alt is held but is never
                 // accepted, since it names no key.
-                if (((e.KeyValue == 17) || (e.KeyValue == 18)) || (e.KeyValue == 16))
+                if ((((int)e.KeyCode == 17) || ((int)e.KeyCode == 18)) || ((int)e.KeyCode == 16))
                 {
                     _btnOk.Enabled = false;
                     return;
@@ -215,7 +217,7 @@ namespace VelleRa
         private bool CheckShortCutKeyIsValid(KeyEventArgs args)
         {
             //eg:if user press the key:F1 
-            if (args.KeyValue >= (int)System.Windows.Forms.Keys.F1 && args.KeyValue <= (int)System.Windows.Forms.Keys.F24)
+            if ((int)args.KeyCode >= (int)System.Windows.Forms.Keys.F1 && (int)args.KeyCode <= (int)System.Windows.Forms.Keys.F24)
             {
                 // Function keys F1 to F24 are allowed with or without modifiers.
                 return true;
@@ -230,7 +232,7 @@ namespace VelleRa
                 // With Shift alone, codes from D0 (48) through Z (90) are rejected because they
                 // only type characters; e.g. Shift+A is refused, while Shift+F5 was already
                 // accepted above.
-                if (args.KeyValue < (int)System.Windows.Forms.Keys.D0 || args.KeyValue > (int)System.Windows.Forms.Keys.Z)
+                if ((int)args.KeyCode < (int)System.Windows.Forms.Keys.D0 || (int)args.KeyCode > (int)System.Windows.Forms.Keys.Z)
                 {
                     return true;
                 }
