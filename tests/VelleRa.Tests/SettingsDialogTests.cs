@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SolsaVio.DefaultEx;
+using VelleRa.Base;
+using VelleRa.Common;
+using VelleRa.ExtensionSetting;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The settings dialog (002) as VelleRa joins it: ClientConfigUIMgr on the client's bus and UI
+    /// thread, opened by command 13001 on one of its pages, used through its controls: the rules a
+    /// page checks before it saves, and a change reaching the saved settings.
+    /// </summary>
+    [Collection("Application data")]
+    public class SettingsDialogTests : IDisposable
+    {
+        private static readonly Control Ui = StartUiThread();
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "dialog-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private PrimaryController _bus;
+
+        public SettingsDialogTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+            _bus = StartSettings();
+            On(delegate() { ClientConfigUIMgr.Instance.Initialize(_bus, new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1")); return 0; });
+        }
+
+        public void Dispose()
+        {
+            if (Find("compact-settingdialog-miandialog") != null)
+                Click("button-settingdialog-maindialog-cancel");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            Directory.Delete(_appData, true);
+        }
+
+        [Fact]
+        public void AliasPageRefusesARepeatedAliasAndSavesANewOne()
+        {
+            Open(ConfigSettingDialogPage.UrlPakeSetting);
+            DataGridView grid = (DataGridView)Find("data-grid-view-url-pake");
+            int rows = On(delegate() { return grid.Rows.Count; });
+            Click("button-add-url-pake");
+            EditLastRow(grid, 0, "help");
+
+            Click("button-add-url-pake");
+            Assert.Equal(ResUtil.GetString(ResEnum.Config, "UrlPakeSetting_MoreTimesDefine"), WaitForm("msgbox1").Text);
+            Click("message-box-btn-ok");
+            Assert.Equal(rows + 1, On(delegate() { return grid.Rows.Count; }));
+
+            EditLastRow(grid, 0, "mysite");
+            EditLastRow(grid, 1, "http://127.0.0.1/mysite");
+            Click("button-settingdialog-maindialog-ok");
+
+            StartSettings();
+            Assert.Contains(ClientConfigrationMgr.Instance.ExtensionSettingMgr.UrlNickName,
+                pake => pake.Name == "mysite" && pake.Value == "http://127.0.0.1/mysite");
+        }
+
+        [Fact]
+        public void ShortcutKeyThatOnlyTypesACharacterIsRefused()
+        {
+            Open(ConfigSettingDialogPage.ShortCutKeySetting);
+            Click("link-label-add-item");
+            Form keys = WaitForm("compact-window-short-cut-key-listener");
+
+            Press(keys, Keys.Shift | Keys.A);
+            Assert.Equal(ResUtil.GetString(ResEnum.Default, "ShortCutKey_ShortCutKeyIllegal"), Find("label-key-function-shower").Text);
+            Assert.False(Find("button-ok").Enabled);
+
+            Press(keys, Keys.Control | Keys.Shift | Keys.K);
+            Assert.True(Find("button-ok").Enabled);
+            Click("button-ok");
+            DataGridView grid = (DataGridView)Find("data-grid-url-pake");
+            Assert.Equal("Ctrl + Shift + K", On(delegate() { return grid.Rows[grid.Rows.Count - 1].Cells[0].Value; }));
+        }
+
+        [Fact]
+        public void ToolKeepsItsIconAndNameWhenTheNewOnesAreEmpty()
+        {
+            ClientConfigrationMgr.Instance.ExtensionSettingMgr.AddOutSideTool("Notes", "/usr/bin/env", "/usr/bin/env");
+            Open(ConfigSettingDialogPage.ToolsSetting);
+            ListView tools = (ListView)Find("list-view-tools-list");
+            On(delegate() { tools.Items[0].Selected = true; return 0; });
+
+            Click("button-change-tools-image");
+            WaitForm("compact-window-tools-setting-change-image");
+            Click("button-cancel");
+            Click("button-remane-tools");
+            WaitForm("compact-window-tools-change-name");
+            On(delegate() { Find("text-box-tools-name").Text = string.Empty; return 0; });
+            Click("button-tools-ok");
+            Click("button-settingdialog-maindialog-ok");
+
+            StartSettings();
+            OutSideTool tool = ClientConfigrationMgr.Instance.ExtensionSettingMgr.ClientToolsList[0];
+            Assert.Equal("Notes", tool.Name);
+            Assert.Equal("/usr/bin/env", tool.ImagePath);
+        }
+
+        /// <summary>
+        /// The settings on a bus of their own, read from the tests' data folder; the pushed functions
+        /// answer an empty side-bar tab list.
+        /// </summary>
+        private static PrimaryController StartSettings()
+        {
+            PrimaryController bus = new PrimaryController();
+            bus.RegisterCmdSyncHandler(new uint[] { AppCommands.SideBarTabInfomation }, new TabListReply());
+            ClientConfigrationMgr.Instance.Initialize(bus);
+            return bus;
+        }
+
+        private class TabListReply : ICommandHandler
+        {
+            public void Excute(AppCommand appCmd)
+            {
+                appCmd.AddData("tablist", new List<BaseSideTabInfo>());
+                appCmd.Complete();
+            }
+        }
+
+        /// <summary>
+        /// The client's UI control, made and served by a thread of its own as VelleRa's main thread
+        /// does; the dialog's command handler runs there.
+        /// </summary>
+        private static Control StartUiThread()
+        {
+            Control ui = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(delegate()
+            {
+                ui = ClientStaticDefine.UiControl;
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return ui;
+        }
+
+        private static T On<T>(Func<T> call)
+        {
+            return (T)Ui.Invoke(call);
+        }
+
+        private void Open(ConfigSettingDialogPage page)
+        {
+            AppCommandArgs args = new AppCommandArgs();
+            args.AddData("page", page);
+            _bus.Send(new AppCommand(null, 13001u, args));
+        }
+
+        /// <summary>
+        /// The named control of the topmost open window that has one.
+        /// </summary>
+        private static Control Find(string name)
+        {
+            return On(delegate()
+            {
+                for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
+                {
+                    Form form = Application.OpenForms[i];
+                    Control[] found = form.Visible ? form.Controls.Find(name, true) : new Control[0];
+                    if (form.Visible && form.Name == name) return form;
+                    if (found.Length > 0) return found[0];
+                }
+                return (Control)null;
+            });
+        }
+
+        private static Form WaitForm(string name)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                Form form = Find(name) as Form;
+                if (form != null) return form;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException(name);
+        }
+
+        /// <summary>
+        /// Clicks without waiting, as a click can open a modal window; the UI thread takes the next
+        /// call only after the click has run (or while its window is up).
+        /// </summary>
+        private static void Click(string name)
+        {
+            Control control = Find(name);
+            Ui.BeginInvoke(new MethodInvoker(delegate()
+            {
+                if (control is Button) ((Button)control).PerformClick();
+                else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+            }));
+            Thread.Sleep(300);
+        }
+
+        private static void Press(Form form, Keys keys)
+        {
+            On(delegate()
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new KeyEventArgs(keys) });
+                return 0;
+            });
+        }
+
+        /// <summary>
+        /// Types into a cell of the grid's last row as a user does: edit, text, end of edit.
+        /// </summary>
+        private static void EditLastRow(DataGridView grid, int column, string text)
+        {
+            On(delegate()
+            {
+                grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[column];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = text;
+                return grid.EndEdit();
+            });
+        }
+    }
+}
