@@ -87,7 +87,7 @@ namespace SyneVex
             args.AddData("endTime", endTime);
 
             AppCommand cmd = new AppCommand(
-                this, ClientCommandID.GetSubscriptionUrl, args);
+                this, CommandID.QuerySubscriptionHistory, args);
             cmd.SetCompleteSyncHandler(new AppCommandCompleteDelegate(GetSubscriptionHistoryComplete));
             _primaryCtrlr.Send(cmd);
         }
