@@ -510,6 +510,8 @@ namespace SyneVex
                 {
                     _historyList.RemoveAt(idx);
                 }
+                // The date and site views are built from the per-site lists, so the entry goes there too.
+                _dicHisNode[((HistoryNode)tn.Tag).Site].Remove((HistoryNode)tn.Tag);
 
                 // Only the clicked tree node is removed. The tree is not rebuilt.
                 tn.Remove();

@@ -4,6 +4,8 @@ using System;
 using VelleRa.Base;
 using VelleRa;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VelleRa.Tests")]
+
 namespace SyneVex
 {
     /// <summary>

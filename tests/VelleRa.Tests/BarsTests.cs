@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
@@ -22,41 +21,12 @@ namespace VelleRa.Tests
     public class BarsTests : IDisposable
     {
         /// <summary>
-        /// The bars are made and used on one thread, which makes the programs' hidden window
-        /// (ClientStaticDefine.UiControl) as a program's main thread does, so what is marshalled to
-        /// that window runs there; it takes the tests' work in turn.
+        /// The bars are made and used on the tests' UI thread (UiThread), which makes the programs'
+        /// hidden window (ClientStaticDefine.UiControl) as a program's main thread does.
         /// </summary>
-        private static readonly BlockingCollection<Action> Work = StartUiThread();
-
-        private static BlockingCollection<Action> StartUiThread()
-        {
-            BlockingCollection<Action> work = new BlockingCollection<Action>();
-            Thread thread = new Thread(delegate()
-            {
-                GC.KeepAlive(ClientStaticDefine.UiControl);
-                foreach (Action action in work.GetConsumingEnumerable())
-                {
-                    action();
-                }
-            });
-            thread.IsBackground = true;
-            thread.Start();
-            return work;
-        }
-
         private static void OnUiThread(Action action)
         {
-            Exception error = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            Work.Add(delegate()
-            {
-                try { action(); }
-                catch (Exception ex) { error = ex; }
-                done.Set();
-            });
-            done.WaitOne();
-            if (error != null)
-                throw new Exception(error.Message, error);
+            UiThread.Run(action);
         }
 
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "bars-" + Guid.NewGuid().ToString("N"));

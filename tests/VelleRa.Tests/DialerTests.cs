@@ -107,7 +107,7 @@ namespace VelleRa.Tests
         public void DialDialogSavesTheAccountOnceConnected()
         {
             Exception failure = null;
-            Thread ui = new Thread(delegate()
+            UiThread.Run(delegate()
             {
                 try
                 {
@@ -132,8 +132,6 @@ namespace VelleRa.Tests
                     failure = ex;
                 }
             });
-            ui.Start();
-            Assert.True(ui.Join(30000));
             Assert.Null(failure);
 
             ClientConfigrationMgr.Instance.Initialize(Bus);

@@ -67,7 +67,7 @@ namespace VelleRa.Tests
 
             Assert.Equal("A8117C4F-1A97-4598-86E6-40D54932D37A", mgr.GenernalSettingMgr.ThemeID);
             Assert.Equal("Baidu", mgr.CustomSettingMgr.CurrentSearchEngine);
-            Assert.Equal(10, mgr.ApplySettingMgr.ShortCutKeyList.Count);
+            Assert.Equal(14, mgr.ApplySettingMgr.ShortCutKeyList.Count);
             Assert.Contains(mgr.ExtensionSettingMgr.UrlNickName, pake => pake.Name == "local");
         }
 
