@@ -247,8 +247,7 @@ namespace SyneVex
         }
 
         /// <summary>
-        /// Restarts rotation from the first ad; the countdown keeps its current value rather than
-        /// taking the new ad's LastTime.
+        /// Restarts rotation from the first ad, for that ad's LastTime.
         /// </summary>
         public void SideTabAdUpdate()
         {
@@ -258,6 +257,7 @@ namespace SyneVex
             }
 
             _currentAd = _sideADList[0];
+            _currentAdDuration = _currentAd.LastTime;
             NavigateAd();
         }
 
