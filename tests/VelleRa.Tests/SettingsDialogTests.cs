@@ -13,9 +13,10 @@ using Xunit;
 namespace VelleRa.Tests
 {
     /// <summary>
-    /// The settings dialog (002) as VelleRa joins it: ClientConfigUIMgr on the client's bus and UI
-    /// thread, opened by command 13001 on one of its pages, used through its controls: the rules a
-    /// page checks before it saves, and a change reaching the saved settings.
+    /// The settings dialog (002) as VelleRa joins it: ClientConfigUIMgr on the client's bus, opened
+    /// on one of its pages by ShowSettingDialog (what command 13001 runs), used through its
+    /// controls: the rules a page checks before it saves, and a change reaching the saved settings.
+    /// It runs on a UI thread of the tests' own, as the client's UI control may be another test's.
     /// </summary>
     [Collection("Application data")]
     public class SettingsDialogTests : IDisposable
@@ -126,8 +127,7 @@ namespace VelleRa.Tests
         }
 
         /// <summary>
-        /// The client's UI control, made and served by a thread of its own as VelleRa's main thread
-        /// does; the dialog's command handler runs there.
+        /// A control made and served by a thread of its own, as VelleRa's main thread serves its UI.
         /// </summary>
         private static Control StartUiThread()
         {
@@ -135,7 +135,8 @@ namespace VelleRa.Tests
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread thread = new Thread(delegate()
             {
-                ui = ClientStaticDefine.UiControl;
+                ui = new Control();
+                IntPtr handle = ui.Handle;
                 ready.Set();
                 Application.Run();
             });
@@ -151,11 +152,9 @@ namespace VelleRa.Tests
             return (T)Ui.Invoke(call);
         }
 
-        private void Open(ConfigSettingDialogPage page)
+        private static void Open(ConfigSettingDialogPage page)
         {
-            AppCommandArgs args = new AppCommandArgs();
-            args.AddData("page", page);
-            _bus.Send(new AppCommand(null, 13001u, args));
+            On(delegate() { ClientConfigUIMgr.Instance.ShowSettingDialog(page); return 0; });
         }
 
         /// <summary>
