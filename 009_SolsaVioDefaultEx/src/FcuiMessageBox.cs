@@ -139,14 +139,13 @@ namespace SolsaVio.DefaultEx
 		/// </summary>
 		private void AdjustLayout()
 		{
-			// Taken before AutoSize is switched on, because the label may resize itself as soon as
-			// AutoSize is set.
+			// Taken before the label is resized below.
 			Size size = _labMsg.Size;
-			// MaximumSize must be set before AutoSize. Otherwise PreferredSize would be measured
-			// on one unwrapped line.
+			// Caps the measured height at 1024.
 			_labMsg.MaximumSize = new Size(_labMsg.Size.Width, 1024);                               
-            _labMsg.AutoSize = true;
-            _labMsg.Size = _labMsg.PreferredSize;
+            // The wrapped height is asked for at the label's width, with AutoSize left off: Mono's
+            // PreferredSize, and AutoSize with it, keep the text on one line cut at that width.
+            _labMsg.Size = new Size(size.Width, _labMsg.GetPreferredSize(new Size(size.Width, 0)).Height);
 			int diff = _labMsg.Size.Height - size.Height;
 			if (diff > 0)
 			{
