@@ -18,6 +18,8 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class AccountTests : IClassFixture<AccountTests.Client>
     {
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
+
         public class Client : IDisposable
         {
             public readonly PrimaryController Bus = new PrimaryController();
@@ -29,6 +31,9 @@ namespace VelleRa.Tests
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
                 // The UI thread: the hidden window the dialogs are created on, and its message loop.
+                // The window is made anew here and dropped again at the end, as other tests make it
+                // on threads of their own.
+                UiControlField.SetValue(null, null);
                 ManualResetEvent ready = new ManualResetEvent(false);
                 Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
                 ui.IsBackground = true;
@@ -47,6 +52,10 @@ namespace VelleRa.Tests
 
             public void Dispose()
             {
+                // The tests that follow start from the shared settings, as with nobody logged on.
+                ClientConfigrationMgr.Instance.CurrentUserName = string.Empty;
+                ClientStaticDefine.UiControl.Invoke(new MethodInvoker(Application.ExitThread));
+                UiControlField.SetValue(null, null);
                 Server.Stop();
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
                 Directory.Delete(_data, true);
