@@ -252,10 +252,10 @@ namespace SyneVex
         {
             try
             {
-                // Only the first dropped file is saved. For "C:\\a\\b.exe": filename is "b.exe"
-                // and tipname is "b". A name with no dot is used whole.
+                // Only the first dropped file is saved. For "C:\\a\\b.exe" (or "/a/b.exe"): filename
+                // is "b.exe" and tipname is "b". A name with no dot is used whole.
                 string path = ((Array)e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
-                int lIndex = path.LastIndexOf('\\');
+                int lIndex = path.LastIndexOfAny(new char[] { '\\', '/' });
                 string filename = path.Remove(0, lIndex + 1);
                 int postIndex = filename.LastIndexOf('.');
                 string tipname = postIndex >= 0 ? filename.Remove(postIndex) : filename;
