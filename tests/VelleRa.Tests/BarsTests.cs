@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using SolsaVio;
@@ -21,34 +22,37 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class BarsTests : IDisposable
     {
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
+
         /// <summary>
         /// The bars are made and used on one thread, which makes the programs' hidden window
         /// (ClientStaticDefine.UiControl) as a program's main thread does, so what is marshalled to
-        /// that window runs there; it takes the tests' work in turn.
+        /// that window runs there; it takes the test's work in turn. The window is made anew for
+        /// each test and dropped again at the end, as other tests make it on threads of their own.
         /// </summary>
-        private static readonly BlockingCollection<Action> Work = StartUiThread();
+        private readonly BlockingCollection<Action> _work = new BlockingCollection<Action>();
 
-        private static BlockingCollection<Action> StartUiThread()
+        private void StartUiThread()
         {
-            BlockingCollection<Action> work = new BlockingCollection<Action>();
+            UiControlField.SetValue(null, null);
             Thread thread = new Thread(delegate()
             {
                 GC.KeepAlive(ClientStaticDefine.UiControl);
-                foreach (Action action in work.GetConsumingEnumerable())
+                foreach (Action action in _work.GetConsumingEnumerable())
                 {
                     action();
                 }
             });
             thread.IsBackground = true;
             thread.Start();
-            return work;
+            OnUiThread(delegate() { });
         }
 
-        private static void OnUiThread(Action action)
+        private void OnUiThread(Action action)
         {
             Exception error = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            Work.Add(delegate()
+            _work.Add(delegate()
             {
                 try { action(); }
                 catch (Exception ex) { error = ex; }
@@ -70,6 +74,7 @@ namespace VelleRa.Tests
         public BarsTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+            StartUiThread();
             _client.RegisterCmdSyncHandler(new uint[] { AppCmdID.CMD_GET_TABLIST, AppCommandID.kFavorGetList,
                 CommandID.GetStatusBarInformation, BWCC1000_Cmd.CmdDialStateType, ClientCommandIDs.GetOnlineTime }, _replies);
             ClientConfigrationMgr.Instance.Initialize(_client);
@@ -78,6 +83,8 @@ namespace VelleRa.Tests
 
         public void Dispose()
         {
+            _work.CompleteAdding();
+            UiControlField.SetValue(null, null);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_appData))
             {
