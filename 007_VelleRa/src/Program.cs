@@ -50,7 +50,10 @@ namespace VelleRa
                 ChannelServices.RegisterChannel(ipcChannel, false);
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(VelleRaCtrlrFactory), @"RemoteMainControllerFactory", WellKnownObjectMode.Singleton);
                 RemotingConfiguration.RegisterActivatedServiceType(typeof(AppCommand));
-                LifetimeServices.LeaseTime = TimeSpan.Zero;
+                // The objects handed to the browser (the settings managers among them) live as
+                // long as the program: .NET reads a zero lease as "never expires", Mono as
+                // "expired at once", so the lease is a long one instead.
+                LifetimeServices.LeaseTime = TimeSpan.FromDays(365);
                 LifetimeServices.RenewOnCallTime = TimeSpan.Zero;
 
                 if (args.Length <= 0 || args[0] != @"-dialer")
