@@ -50,9 +50,8 @@ namespace VelleRa
                 ChannelServices.RegisterChannel(ipcChannel, false);
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(VelleRaCtrlrFactory), @"RemoteMainControllerFactory", WellKnownObjectMode.Singleton);
                 RemotingConfiguration.RegisterActivatedServiceType(typeof(AppCommand));
-                // The objects handed to the browser (the settings managers among them) live as
-                // long as the program: .NET reads a zero lease as "never expires", Mono as
-                // "expired at once", so the lease is a long one instead.
+                // Objects handed to the browser live as long as the program: .NET reads a zero lease
+                // as "never expires", Mono as "expired at once", so the lease is a long one instead.
                 LifetimeServices.LeaseTime = TimeSpan.FromDays(365);
                 LifetimeServices.RenewOnCallTime = TimeSpan.Zero;
 
