@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Reflection;
 using SolsaVio;
 using VelleRa.Common;
 using Xunit;
@@ -19,6 +20,10 @@ namespace VelleRa.Tests
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "extensions-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly string _plugIns = Path.Combine(ClientStaticDefine.GetExeDirectory(), "PlugIns");
+        // The manager registers its dialogs on the UI control, made here on the test's thread:
+        // the one there before comes back afterwards, for the tests that make it on their own.
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
+        private readonly object _oldUiControl = UiControlField.GetValue(null);
 
         public ExtensionTests()
         {
@@ -30,6 +35,7 @@ namespace VelleRa.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            UiControlField.SetValue(null, _oldUiControl);
             Directory.Delete(_plugIns, true);
             if (Directory.Exists(_appData))
             {
