@@ -29,6 +29,7 @@ namespace VelleRa.Tests
         private static readonly IUIFactory Factory = new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
         private static bool _started;
 
+        private readonly UiThread _ui = new UiThread();
         private readonly PrimaryController _window = new PrimaryController();
         private SideTabCtrlr _sideBar;
         private IMainWindow _mainWindow;
@@ -61,7 +62,8 @@ namespace VelleRa.Tests
         public void Dispose()
         {
             if (_sideBar != null)
-                UiThread.Run(delegate() { _sideBar.Dispose(); _mainWindow.Close(); });
+                _ui.Run(delegate() { _sideBar.Dispose(); _mainWindow.Close(); });
+            _ui.Dispose();
             Client.UnregisterCmdHandler(this);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             Directory.Delete(_folder, true);
@@ -86,7 +88,7 @@ namespace VelleRa.Tests
         /// <summary>The side bar in a shown main window, its built-in tabs made.</summary>
         private Control OpenSideBar()
         {
-            UiThread.Run(delegate()
+            _ui.Run(delegate()
             {
                 _sideBar = new SideTabCtrlr();
                 _sideBar.Initialize(_window, Client, Factory, ClientConfigrationMgr.Instance);
@@ -100,7 +102,7 @@ namespace VelleRa.Tests
                 ((Form)_mainWindow).Show();
                 _sideBar.Initialize(_mainWindow);
             });
-            Assert.True(UiThread.WaitFor(() => _sideBar.VerticalTabCtrlr.SideBarTabList.Count == 4));
+            Assert.True(_ui.WaitFor(() => _sideBar.VerticalTabCtrlr.SideBarTabList.Count == 4));
             return (Control)_mainWindow;
         }
 
@@ -162,20 +164,20 @@ namespace VelleRa.Tests
             File.WriteAllText(store, lines.ToString());
 
             Control panel = OpenSideBar();
-            UiThread.Run(delegate() { _sideBar.ShowHistoryTabPage(); });
+            _ui.Run(delegate() { _sideBar.ShowHistoryTabPage(); });
             TreeView tree = Find<TreeView>(panel, "history-tree");
             ToolStrip bar = Find<ToolStrip>(panel, "HisSideTab_ToolStrip");
-            Assert.True(UiThread.WaitFor(() => tree.Nodes.Count > 0 && tree.Nodes[0].Text == Group("History_Group_Today")));
+            Assert.True(_ui.WaitFor(() => tree.Nodes.Count > 0 && tree.Nodes[0].Text == Group("History_Group_Today")));
 
             string byDate = Group("History_Group_Today") + "(a.test(A one))," + Group("History_Group_Yestoday") + "(b.test(B one)),"
                 + Group("History_Group_Week") + "(a.test(A two))";
-            UiThread.Run(delegate() { Assert.Equal(byDate, Tree(tree.Nodes)); });
-            UiThread.Run(delegate() { Item(bar.Items, "HisSideTab_siteTaxis").PerformClick(); });
-            UiThread.Run(delegate() { Assert.Equal("a.test(A one,A two),b.test(B one)", Tree(tree.Nodes)); });
-            UiThread.Run(delegate() { Item(bar.Items, "HisSideTab_visitedTimesTaxis").PerformClick(); });
-            UiThread.Run(delegate() { Assert.Equal("B one,A two,A one", Tree(tree.Nodes)); });
+            _ui.Run(delegate() { Assert.Equal(byDate, Tree(tree.Nodes)); });
+            _ui.Run(delegate() { Item(bar.Items, "HisSideTab_siteTaxis").PerformClick(); });
+            _ui.Run(delegate() { Assert.Equal("a.test(A one,A two),b.test(B one)", Tree(tree.Nodes)); });
+            _ui.Run(delegate() { Item(bar.Items, "HisSideTab_visitedTimesTaxis").PerformClick(); });
+            _ui.Run(delegate() { Assert.Equal("B one,A two,A one", Tree(tree.Nodes)); });
 
-            UiThread.Run(delegate()
+            _ui.Run(delegate()
             {
                 tree.SelectedNode = tree.Nodes[1];
                 Item(tree.ContextMenuStrip.Items, "HisSideTab_ToolStripDel").PerformClick();
@@ -201,7 +203,7 @@ namespace VelleRa.Tests
             try
             {
                 OpenSideBar();
-                UiThread.Run(delegate() { _sideBar.ShowTabPage("sidepage-download"); });
+                _ui.Run(delegate() { _sideBar.ShowTabPage("sidepage-download"); });
                 Control panel = (Control)_sideBar.VerticalTabCtrlr.DownloadSideTab.DownloadPanel;
                 IDownloadStateBoxList list = Find<IDownloadStateBoxList>(panel, "task-list");
                 ToolStrip bar = Find<ToolStrip>(panel, "download-toolstrip");
@@ -216,14 +218,14 @@ namespace VelleRa.Tests
                 args.AddData("cookie", string.Empty);
                 Client.Send(new AppCommand(this, VelleRaCommand.Plugin.CMD_CLIENT_ADD_DOWNLOAD_TASK, args));
 
-                Assert.True(UiThread.WaitFor(() => list.ItemCount == 1 && list.GetItemAt(0).DownloadItemState == DownloadItemState.Downloading));
-                UiThread.Run(delegate() { list.SelectedIndex = 0; Item(bar.Items, "download-pause").PerformClick(); });
-                Assert.True(UiThread.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Pause));
-                UiThread.Run(delegate() { Assert.StartsWith("暂停", list.GetItemAt(0).DownloadDesc); });
+                Assert.True(_ui.WaitFor(() => list.ItemCount == 1 && list.GetItemAt(0).DownloadItemState == DownloadItemState.Downloading));
+                _ui.Run(delegate() { list.SelectedIndex = 0; Item(bar.Items, "download-pause").PerformClick(); });
+                Assert.True(_ui.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Pause));
+                _ui.Run(delegate() { Assert.StartsWith("暂停", list.GetItemAt(0).DownloadDesc); });
 
-                UiThread.Run(delegate() { Item(bar.Items, "download-startTask").PerformClick(); });
-                Assert.True(UiThread.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Complete));
-                UiThread.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(0).DownloadDesc); });
+                _ui.Run(delegate() { Item(bar.Items, "download-startTask").PerformClick(); });
+                Assert.True(_ui.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Complete));
+                _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(0).DownloadDesc); });
                 Assert.Equal(file, File.ReadAllBytes(path));
             }
             finally
@@ -277,7 +279,7 @@ namespace VelleRa.Tests
         public void RssTreeShowsTheFoldersAndFeedsOfAnImport()
         {
             Control window = OpenSideBar();
-            UiThread.Run(delegate() { _sideBar.ShowTabPage("sidepage-rss"); });
+            _ui.Run(delegate() { _sideBar.ShowTabPage("sidepage-rss"); });
             TreeView tree = Find<TreeView>(window, "RssSideTab_TreeViewRss");
 
             string opml = Path.Combine(_folder, "in.opml");
@@ -289,8 +291,8 @@ namespace VelleRa.Tests
             args.AddData("key", string.Empty);
             Client.Send(new AppCommand(this, XmlDef.CMD_RssImport, args));
 
-            Assert.True(UiThread.WaitFor(() => tree.Nodes.Count >= 2));
-            UiThread.Run(delegate()
+            Assert.True(_ui.WaitFor(() => tree.Nodes.Count >= 2));
+            _ui.Run(delegate()
             {
                 Assert.Equal("Tech(Local),News", Tree(tree.Nodes));
                 Assert.Equal(RssItemType.Folder, ((RssItem)tree.Nodes[0].Tag).ItemType);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VelleRa.Common;
@@ -7,36 +8,45 @@ using VelleRa.Common;
 namespace VelleRa.Tests
 {
     /// <summary>
-    /// The one thread the tests make the browser's controls on. It makes the programs' hidden
-    /// window (ClientStaticDefine.UiControl) as a program's main thread does, so what is marshalled
-    /// to that window runs there while a test waits on it (WaitFor runs the thread's messages).
+    /// A thread a test makes the browser's controls on. It makes the programs' hidden window
+    /// (ClientStaticDefine.UiControl) anew, as a program's main thread does, so what is marshalled
+    /// to that window runs there while the test waits on it (WaitFor runs the thread's messages);
+    /// the window is dropped again at the end, as other tests make it on threads of their own.
     /// </summary>
-    internal static class UiThread
+    internal sealed class UiThread : IDisposable
     {
-        private static readonly BlockingCollection<Action> Work = Start();
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
 
-        private static BlockingCollection<Action> Start()
+        private readonly BlockingCollection<Action> _work = new BlockingCollection<Action>();
+
+        public UiThread()
         {
-            BlockingCollection<Action> work = new BlockingCollection<Action>();
+            UiControlField.SetValue(null, null);
             Thread thread = new Thread(delegate()
             {
                 GC.KeepAlive(ClientStaticDefine.UiControl);
-                foreach (Action action in work.GetConsumingEnumerable())
+                foreach (Action action in _work.GetConsumingEnumerable())
                 {
                     action();
                 }
             });
             thread.IsBackground = true;
             thread.Start();
-            return work;
+            Run(delegate() { });
+        }
+
+        public void Dispose()
+        {
+            _work.CompleteAdding();
+            UiControlField.SetValue(null, null);
         }
 
         /// <summary>Runs the action on the thread and waits for it; what it throws is thrown here.</summary>
-        public static void Run(Action action)
+        public void Run(Action action)
         {
             Exception error = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            Work.Add(delegate()
+            _work.Add(delegate()
             {
                 try { action(); }
                 catch (Exception ex) { error = ex; }
@@ -48,7 +58,7 @@ namespace VelleRa.Tests
         }
 
         /// <summary>Runs the thread's messages until the condition holds, for up to 20 seconds.</summary>
-        public static bool WaitFor(Func<bool> condition)
+        public bool WaitFor(Func<bool> condition)
         {
             bool held = false;
             Run(delegate()
