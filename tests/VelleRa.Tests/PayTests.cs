@@ -1,0 +1,145 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SyneVex;
+using VelleRa.Common;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The browser's pay dialogs (023, on a window bus as MainWindowCtrlr joins them) and single
+    /// sign-on (013) over the client's bus with its platform stacks and user status manager, as
+    /// VelleRaCtrlr joins them, against the platform stand-in at the config-server address of
+    /// clientsetting.xml.
+    /// </summary>
+    [Collection("Application data")]
+    public class PayTests : IClassFixture<PayTests.Client>
+    {
+        public class Client : IDisposable
+        {
+            public readonly PrimaryController Bus = new PrimaryController();
+            public readonly PrimaryController Window = new PrimaryController();
+            public readonly PlatformServer.PlatformServer Server;
+            private readonly string _data = Path.Combine(Path.GetTempPath(), "pay-" + Guid.NewGuid().ToString("N"));
+            private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+            public Client()
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
+                ui.IsBackground = true;
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ready.WaitOne();
+                InformationReceiveMgr.Instance.Initialize(Bus);
+                ClientConfigrationMgr.Instance.Initialize(Bus);
+                Server = new PlatformServer.PlatformServer(new Uri(ClientConfigrationMgr.Instance.ClientSettingMgr.ConfigServer).Port,
+                    Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
+                Server.Start();
+                VelleRaStack.Instance.Initialize(Bus);
+                SolsaVio.DefaultEx.UIFactory factory = new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+                UserStatusMgr.Instance.Initialize(Bus, factory);
+                Bus.Send(new AppCommand(this, ClientCommandID.SYNC_SYSTEM_CONFIG, AppCommandArgs.Empty));
+                new PayProcessMgr().Initialize(Bus, Window, factory);
+            }
+
+            public void Dispose()
+            {
+                Server.Stop();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+                Directory.Delete(_data, true);
+            }
+        }
+
+        /// <summary>Takes the pages the pay dialogs open (as a browser tab does).</summary>
+        private class Opened : ICommandHandler
+        {
+            public string Url;
+            public readonly ManualResetEvent Done = new ManualResetEvent(false);
+
+            public void Excute(AppCommand appCmd)
+            {
+                Url = (string)appCmd.Arguments.GetData("url");
+                Done.Set();
+            }
+        }
+
+        private readonly Client _client;
+
+        public PayTests(Client client)
+        {
+            _client = client;
+        }
+
+        private static Form WaitForm(string name)
+        {
+            Form form = null;
+            for (int i = 0; i < 100 && (form = Application.OpenForms[name]) == null; i++) Thread.Sleep(100);
+            return form;
+        }
+
+        // The pay type chosen on a pay page's dialog: an amount that is not a number, or above
+        // the pay type's max-amount of the system config (IVR: 100), is refused with a message;
+        // an amount within it gets the platform's pay page (which answers unpaid).
+        [Fact]
+        public void PayTypeDialogChecksTheAmountAgainstThePayTypesLimit()
+        {
+            Opened opened = new Opened();
+            _client.Window.RegisterCmdSyncHandler(new uint[] { UourExplorer.OpenUIControlUrl }, opened);
+            foreach (string amount in new string[] { "ten", "150", "50" })
+            {
+                AppCommandArgs args = new AppCommandArgs();
+                args.AddData("url", "http://127.0.0.1/pay?_payType=IVR&_seqno=7&_ed=0&_cpru=http%3A%2F%2Fpartner.example%2F&_payamount=" + amount);
+                args.AddData("type", "0");
+                _client.Window.Send(new AppCommand(this, UourExplorer.OpenPaytypeUrl, args));
+                Form dialog = WaitForm("compact-win-payType");
+                Control ivr = dialog.Controls.Find("panel-payType-1", true)[0];
+                dialog.BeginInvoke(new MethodInvoker(delegate()
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ivr, new object[] { EventArgs.Empty });
+                }));
+                if (amount == "50")
+                {
+                    Assert.True(opened.Done.WaitOne(10000));
+                    Assert.Equal(_client.Server.BaseUrl + "/pay/page?seqNo=7", opened.Url);
+                    break;
+                }
+                Form box = WaitForm("msgbox1");
+                string text = (string)box.Invoke(new Func<string>(() => box.Controls.Find("message-box-lbl-msg", true)[0].Text));
+                Assert.Equal(amount == "ten" ? "支付金额不合法！支付请求被取消。" : "支付金额大于IVR允许的最大金额！支付请求被取消。", text);
+                box.Invoke(new MethodInvoker(delegate() { box.DialogResult = DialogResult.OK; }));
+                dialog.Invoke(new MethodInvoker(dialog.Close));
+                for (int i = 0; i < 100 && Application.OpenForms["compact-win-payType"] != null; i++) Thread.Sleep(100);
+                Assert.Null(opened.Url);
+            }
+        }
+
+        // A page asking for a partner site while logged off: with logon required the logon
+        // dialog is asked for and no credential is fetched; without it, the platform refuses the
+        // credential, so the answer carries no code 200 to redirect on.
+        [Fact]
+        public void SingleSignOnIsRefusedWithoutLogonAndWithoutACredential()
+        {
+            string query = "?_aru=" + Uri.EscapeDataString("http://partner.example/page");
+            SsoLogonCtrlr sso = new SsoLogonCtrlr(_client.Bus, null);
+            Assert.True(sso.DoLogon("http://127.0.0.1/sso" + query));
+            Form logon = WaitForm("compact-win-logform");
+            Assert.NotNull(logon);
+            logon.Invoke(new MethodInvoker(logon.Close));
+
+            sso = new SsoLogonCtrlr(_client.Bus, null);
+            Assert.False(sso.DoLogon("http://127.0.0.1/sso" + query + "&_sld=0"));
+            Hashtable answer = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            sso.GetRedirectUrl(delegate(Hashtable htRes) { answer = htRes; done.Set(); });
+            Assert.True(done.WaitOne(10000));
+            Assert.Equal("401", answer["code"]);
+            Assert.Equal(string.Empty, answer["sharecredential"]);
+        }
+    }
+}
