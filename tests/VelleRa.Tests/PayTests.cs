@@ -19,6 +19,8 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class PayTests : IClassFixture<PayTests.Client>
     {
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
+
         public class Client : IDisposable
         {
             public readonly PrimaryController Bus = new PrimaryController();
@@ -30,6 +32,8 @@ namespace VelleRa.Tests
             public Client()
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
+                // The UI thread and its hidden window, made anew and dropped at the end (as AccountTests).
+                UiControlField.SetValue(null, null);
                 ManualResetEvent ready = new ManualResetEvent(false);
                 Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
                 ui.IsBackground = true;
@@ -44,12 +48,16 @@ namespace VelleRa.Tests
                 VelleRaStack.Instance.Initialize(Bus);
                 SolsaVio.DefaultEx.UIFactory factory = new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
                 UserStatusMgr.Instance.Initialize(Bus, factory);
+                // Nobody logged on, whatever a class before this one did.
+                UserStatusMgr.Instance.IsLogon = false;
                 Bus.Send(new AppCommand(this, ClientCommandID.SYNC_SYSTEM_CONFIG, AppCommandArgs.Empty));
                 new PayProcessMgr().Initialize(Bus, Window, factory);
             }
 
             public void Dispose()
             {
+                ClientStaticDefine.UiControl.Invoke(new MethodInvoker(Application.ExitThread));
+                UiControlField.SetValue(null, null);
                 Server.Stop();
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
                 Directory.Delete(_data, true);
@@ -110,6 +118,7 @@ namespace VelleRa.Tests
                     break;
                 }
                 Form box = WaitForm("msgbox1");
+                Assert.NotNull(box);
                 string text = (string)box.Invoke(new Func<string>(() => box.Controls.Find("message-box-lbl-msg", true)[0].Text));
                 Assert.Equal(amount == "ten" ? "支付金额不合法！支付请求被取消。" : "支付金额大于IVR允许的最大金额！支付请求被取消。", text);
                 box.Invoke(new MethodInvoker(delegate() { box.DialogResult = DialogResult.OK; }));
