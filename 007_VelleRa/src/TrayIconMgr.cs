@@ -63,7 +63,9 @@ namespace VelleRa
         {
             try
             {
-                VelleRaCtrlr.Instance.ExitApp(true);
+                // Mono keeps the menu's hold on the mouse until the click returns: the exit comes
+                // after it, so the browser's exit prompt it waits on can be answered.
+                ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate { VelleRaCtrlr.Instance.ExitApp(true); }));
             }
             catch (Exception ex)
             {

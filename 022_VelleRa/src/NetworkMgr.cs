@@ -127,6 +127,7 @@ namespace VelleRa
               (uint)BWCC1000_Cmd.CmdStartDialType,
               (uint)BWCC1000_Cmd.CmdHangUpType,
               (uint)BWCC1000_Cmd.CmdGetNetworkStateType,
+              (uint)BWCC1000_Cmd.CmdDialStateType,
               (uint)BWCC1000_Cmd.CmdGetMinTimeServerType,
               (uint)BWCC1000_Cmd.CmdGetNetSpeedType,
               (uint)BWCC1000_Cmd.CmdGetNetCardListType,
@@ -149,7 +150,6 @@ namespace VelleRa
             //界面异步及 UI处理
             _primaryCtrlr.RegisterCmdUIHandler(new uint[] 
             {
-                (uint)BWCC1000_Cmd.CmdDialStateType,
                 (uint)BWCC1000_Cmd.CmdFlushP2PAddrType,
                 BrinovikCommand.OpenCtrlNotifyInNetWnd,
                 NetDialUIManager.OpenDialForm
