@@ -347,7 +347,7 @@ namespace VelleRa
         }
 
         /// <summary>
-        /// System.Timers.Timer raises this on a thread-pool thread, not the UI thread.
+        /// The timer raises this on the UI thread (its SynchronizingObject), where the balloon is shown.
         /// </summary>
         private void OnOverTimeElapsed(object sender, ElapsedEventArgs e)
         {
@@ -710,6 +710,7 @@ namespace VelleRa
                     return;
 
                 _overTimeInvoke         = new System.Timers.Timer();
+                _overTimeInvoke.SynchronizingObject = ClientStaticDefine.UiControl;
                 // Seconds to milliseconds: an OverTime of 30 minutes gives 1800 s and an Interval
                 // of 1,800,000 ms. Zero seconds makes Interval throw, and the error is logged with
                 // no timer set.
@@ -729,13 +730,15 @@ namespace VelleRa
 
         private void RegisterEvn()
         {
-            // These events arrive on a background thread.
-            _clientController.RegisterEventAsyncHandler(
+            // These events are handled on the UI thread too: Mono builds the icon's balloon as a
+            // window of the thread that shows it.
+            _clientController.RegisterEventUIHandler(
                 new uint[] {
                 (uint)BrinovikEvent.NetworkConnect,
                 (uint)BrinovikEvent.NetworkDisconnect,
                 (uint)BrinovikEvent.ClientConfigSettingOverTime },
-                this);
+                this,
+                ClientStaticDefine.UiControl);
 
             // Ad-list updates arrive through the UI control so that message windows are created on
             // the UI thread.
