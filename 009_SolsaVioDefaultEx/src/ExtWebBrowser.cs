@@ -225,10 +225,15 @@ namespace SolsaVio.DefaultEx
             e.Cancel = args.Cancel;
         }
 
+        /// <summary>
+        /// An F5 nobody took makes the engine reload the page itself: that is Refreash.
+        /// </summary>
         private void OnEngineTranslateAccelerator(object sender, KeyEventArgs e)
         {
             if (AxTranslateAccelerator != null)
                 AxTranslateAccelerator(this, e);
+            if (!e.Handled && e.KeyCode == Keys.F5 && Refreash != null)
+                Refreash(this, EventArgs.Empty);
         }
 
         private void OnEngineEnter(object sender, EventArgs e)
@@ -551,13 +556,13 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// The engine keeps no cache, so every level loads the page again.
+        /// The engine keeps no cache, so every level loads the page again. Asked by the host, it
+        /// raises no Refreash: the host decides what goes with it (BrowserTabPage keeps the popup
+        /// info bar when it reloads a page to let its popup through).
         /// </summary>
         public void Refresh2(int refreshLevel)
         {
             _engine.Reload();
-            if (Refreash != null)
-                Refreash(this, EventArgs.Empty);
         }
 
         public void SelectAll()

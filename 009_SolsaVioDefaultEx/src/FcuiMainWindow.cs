@@ -95,6 +95,33 @@ namespace SolsaVio.DefaultEx
             }
         }
 
+        /// <summary>
+        /// A bar brought to the front (the browser does so with its menu once the window shows)
+        /// would be docked after the body and cover its top: the bars go back in place first.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            if (!BarsInPlace())
+            {
+                SuspendLayout();
+                ArrangeBars();
+                ResumeLayout(false);
+            }
+            base.OnLayout(levent);
+        }
+
+        private bool BarsInPlace()
+        {
+            Control[] bars = new Control[] { _favBar, _mainMenu, _titleBar, _mainToolbar };
+            int next = Controls.Count;
+            for (int i = bars.Length - 1; i >= 0; i--)
+            {
+                if (bars[i] != null && bars[i].Parent == this && Controls.GetChildIndex(bars[i]) != --next)
+                    return false;
+            }
+            return true;
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);

@@ -554,7 +554,8 @@ namespace SyneVex
 							switch (this.PopupLevel)
 							{
 							case PopupBlockLevel.High:
-								if (parameter.WebBrowser.EncryptionLevel != BrowserEncryption.Unknown)
+								// a page of a secure site (a plain page is Insecure)
+								if (parameter.WebBrowser.EncryptionLevel != BrowserEncryption.Insecure)
 								{
 									flag4 = true;
 								}

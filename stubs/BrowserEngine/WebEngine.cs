@@ -360,11 +360,12 @@ namespace BrowserEngine
                     || !Raise(request, CommandStateChange, new CommandStateEventArgs(CommandForward, CanGoForward))
                     || !Raise(request, NavigateComplete, new UrlEventArgs(address)))
                     return;
-                foreach (string popup in _page.Popups)
-                {
-                    if (!OpenNewWindow(request, NewWindowFirst, popup))
-                        return;
-                }
+            }
+            // The page's scripts run again on a reload, and so open their popups again.
+            foreach (string popup in _page.Popups)
+            {
+                if (!OpenNewWindow(request, NewWindowFirst, popup))
+                    return;
             }
             if (!Raise(request, TitleChange, new TextEventArgs(_title))
                 || !Raise(request, ProgressChange, new ProgressEventArgs(100, 100)))
