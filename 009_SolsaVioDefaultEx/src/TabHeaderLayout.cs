@@ -140,7 +140,7 @@ namespace SolsaVio.DefaultEx
 
         /// <summary>
         /// Drops the holder at index; the page at newIndex (counted after the removal) becomes the
-        /// front page, or none when newIndex is negative.
+        /// front page (and the header is told), or none when newIndex is negative.
         /// </summary>
         public void RemovePageHolder(int index, int newIndex)
         {
@@ -156,6 +156,8 @@ namespace SolsaVio.DefaultEx
             if (newIndex >= 0 && newIndex < _pages.Count)
                 SetFrontPage(newIndex);
             AdjustLayout();
+            if (_frontIndex >= 0)
+                _owner.RaiseFrontPageChanged(_frontIndex);
         }
 
         /// <summary>

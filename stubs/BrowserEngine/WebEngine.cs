@@ -19,6 +19,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace BrowserEngine
 {
@@ -216,10 +217,19 @@ namespace BrowserEngine
                 Go(_travel[index].Url, index);
         }
 
-        /// <summary>The engine's home page is the blank page.</summary>
+        /// <summary>
+        /// IE's home page: the "Start Page" of the user's Internet Explorer settings, or the blank
+        /// page when there is none.
+        /// </summary>
         public void GoHome()
         {
-            Navigate(Blank);
+            string home = null;
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\Main"))
+            {
+                if (key != null)
+                    home = key.GetValue("Start Page") as string;
+            }
+            Navigate(string.IsNullOrEmpty(home) ? Blank : home);
         }
 
         /// <summary>Loads the page again: no BeforeNavigate, NavigateComplete or DocumentComplete, as in IE.</summary>

@@ -56,7 +56,7 @@ namespace VelleRa.Common
         public const uint GetIsBrowserFocused = 2222;
         public const uint GetIsFullScreen = 2223;
         public const uint BrowserStatusChanged = (uint)ClientCommandCode.SET_BROWSERTOOLBAR_STATUS;    // the browser toolbar takes the page state
-        public const uint CloseMainWindow = 2231;
+        public const uint CloseMainWindow = ClientCommandIDs.CmdSaveLastPageList;    // sent as the window closes: the tab area keeps its pages for the next start
         public const uint ShowSettingMenu = 2232;
         public const uint DropFileMenu = 2233;
         public const uint OnFileNew = 2234;
