@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SolsaVio;
+using SolsaVio.DefaultEx;
+using SyneVex;
+using VelleRa.Common;
+using Xunit;
+
+namespace VelleRa.Tests
+{
+    /// <summary>
+    /// The tab area as the browser window makes it (MainTabControlMgr on a window bus, the
+    /// settings managers as VelleRa starts them), driven by what its bars send: an address typed in
+    /// the address box (an alias, a host, a local path), a closed page brought back by undo close,
+    /// and the popup blocker's answer at each level and for a site of the allow list.
+    /// </summary>
+    [Collection("Application data")]
+    public class TabsTests : IDisposable
+    {
+        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly PrimaryController _client = new PrimaryController();
+        private readonly PrimaryController _window = new PrimaryController();
+
+        public TabsTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+            _client.RegisterCmdSyncHandler(new uint[] { AppCmdID.CMD_GET_TABLIST, ClientCommandID.GETCLIENTSERVICEURL }, new Replies());
+            ClientConfigrationMgr.Instance.Initialize(_client);
+        }
+
+        public void Dispose()
+        {
+            UiControlField.SetValue(null, null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            if (Directory.Exists(_appData))
+            {
+                Directory.Delete(_appData, true);
+            }
+        }
+
+        /// <summary>No side tabs; no platform addresses to intercept.</summary>
+        private class Replies : ICommandHandler
+        {
+            public void Excute(AppCommand appCmd)
+            {
+                if (appCmd.CommandID == AppCmdID.CMD_GET_TABLIST)
+                    appCmd.AddData("tablist", new List<BaseSideTabInfo>());
+                else
+                    appCmd.AddData("ClientServiceUrl", new ClientServiceUrl("", "", "", "", "", "", "", "", "", "", ""));
+                appCmd.Complete();
+            }
+        }
+
+        /// <summary>
+        /// The tab area with its first page, made on the test's thread, which takes the programs'
+        /// hidden window for its own: what is marshalled there runs while the test waits.
+        /// </summary>
+        private TabControlMgr Start()
+        {
+            UiControlField.SetValue(null, null);
+            GC.KeepAlive(ClientStaticDefine.UiControl);
+            IUIFactory factory = new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+            MainTabControlMgr tabs = new MainTabControlMgr();
+            tabs.Initialize(_window, _client, factory, ClientConfigrationMgr.Instance);
+            // Where the browser window puts it, which the theme places.
+            ISplitContainer split = factory.CreateSplitContainer("splitter-container1");
+            split.AddPanel2Control(tabs.CreateMainTabControl());
+            IPanel body = factory.CreatePanel("body");
+            body.AddChild(split);
+            IMainWindow window = factory.CreateMainWindow("main-win-1");
+            window.AddChild(body);
+            window.SetTheme();
+            tabs.InitShowTabPage();
+            return tabs.LstTabControlMgr[0];
+        }
+
+        private void Send(uint command, string key, object value)
+        {
+            AppCommandArgs args = new AppCommandArgs();
+            if (key != null)
+                args.AddData(key, value);
+            _window.Send(new AppCommand(this, command, args));
+        }
+
+        private static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 1000 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static List<string> Urls(TabControlMgr tabs)
+        {
+            List<string> urls = new List<string>();
+            foreach (IMainTabPage page in tabs.TabHeaderCtrlr.BrowserTabCtrl.GetPages())
+                urls.Add(((BrowserTabPage)page).Url);
+            return urls;
+        }
+
+        [Theory]
+        [InlineData("NEWS", null)]
+        [InlineData("127.0.0.1:8642/a.html", "http://127.0.0.1:8642/a.html")]
+        [InlineData("/tmp/a.html", "file:///tmp/a.html")]
+        public void TypedAddressOpensInTheCurrentPage(string typed, string url)
+        {
+            if (url == null)
+            {
+                // An alias of clientsetting.xml, whatever its case.
+                foreach (VelleRa.ExtensionSetting.Pake alias in ClientConfigrationMgr.Instance.ExtensionSettingMgr.UrlNickName)
+                    if (alias.Name == typed.ToLower())
+                        url = alias.Value;
+            }
+            TabControlMgr tabs = Start();
+
+            // As the address box sends it.
+            AppCommandArgs args = new AppCommandArgs();
+            args.AddData("url", typed);
+            args.AddData("savetitle", true);
+            _window.Send(new AppCommand(this, ClientCommandIDs.CmdOpenFile, args));
+            WaitFor(() => ((BrowserTabPage)tabs.GetCurrentPage()).Url == url);
+
+            Assert.NotNull(url);
+            Assert.Equal(new[] { url }, Urls(tabs));
+        }
+
+        [Fact]
+        public void UndoCloseBringsBackTheLastClosedPage()
+        {
+            TabControlMgr tabs = Start();
+            foreach (string page in new[] { "/tmp/one.html", "/tmp/two.html", "/tmp/three.html" })
+                Send(ClientCommandIDs.CmdNewPage, "url", page);
+            List<string> three = Urls(tabs);
+
+            Send(ClientCommandIDs.CmdCloseIndexPage, "index", three.IndexOf("file:///tmp/two.html"));
+            Assert.DoesNotContain("file:///tmp/two.html", Urls(tabs));
+            Send(ClientCommandIDs.CmdEdit_Undo, null, null);
+
+            Assert.Equal(3, tabs.Count);
+            Assert.Contains("file:///tmp/two.html", Urls(tabs));
+            Assert.Empty(tabs.GetUndoList());
+        }
+
+        /// <summary>
+        /// A page of the platform stand-in asks for a window: 4 is a popup its script opens, 6 a
+        /// link clicked with target=_blank, 0x40006 such a link of a dialog. Every page here is a
+        /// plain (not encrypted) one.
+        /// </summary>
+        [Theory]
+        [InlineData(PopupBlockLevel.High, null, 4u, "blocked")]
+        [InlineData(PopupBlockLevel.High, null, 6u, "tab")]
+        [InlineData(PopupBlockLevel.High, null, 0x40006u, "tab")]
+        [InlineData(PopupBlockLevel.Normal, null, 0x40006u, "window")]
+        [InlineData(PopupBlockLevel.Normal, null, 6u, "tab")]
+        [InlineData(PopupBlockLevel.Low, null, 6u, "blocked")]
+        [InlineData(PopupBlockLevel.Low, "127.0.0.1", 4u, "window")]
+        [InlineData(PopupBlockLevel.Low, "127.0.0.1", 6u, "tab")]
+        public void PopupBlockerRules(PopupBlockLevel level, string allowedSite, uint flags, string expected)
+        {
+            using (PlatformServer.PlatformServer server = PlatformServerTests.StartPlatform())
+            {
+                ExtensionSettingMgr settings = ClientConfigrationMgr.Instance.ExtensionSettingMgr;
+                settings.IsPopupBlock = true;
+                settings.IsBlockPlaySound = false;
+                settings.PopupLevel = level;
+                if (allowedSite != null)
+                    settings.AddPopupBlockerAllowUrl(allowedSite);
+                TabControlMgr tabs = Start();
+                Send(ClientCommandIDs.CmdOpenFile, "url", server.BaseUrl + "/files/tool.html");
+                IExtWebBrowser opener = tabs.GetCurrentPage().BodyControl;
+                WaitFor(() => opener.Url.StartsWith(server.BaseUrl) && opener.ReadyState == WebBrowserReadyState.Complete);
+
+                AxWebBrowserNewWindow3EventArgs e = new AxWebBrowserNewWindow3EventArgs(flags, server.BaseUrl + "/files/advert.html", opener.Url);
+                tabs.PopupBlockerCtrlr.OnNewWindow3(opener, e);
+
+                Assert.Equal(expected, e.Cancel ? "blocked" : tabs.Count > 1 ? "tab" : e.ppDisp != null ? "window" : "none");
+            }
+        }
+    }
+}
