@@ -50,6 +50,8 @@ namespace BrowserEngine
         private static readonly Dictionary<int, WebEngine> _engines = new Dictionary<int, WebEngine>();
         private static int _lastId;
         private static readonly CookieContainer _cookies = new CookieContainer();
+        /// <summary>Working offline is the whole browser's state, as in IE.</summary>
+        private static bool _offline;
 
         private readonly int _id;
         private readonly TextBox _view;
@@ -134,7 +136,7 @@ namespace BrowserEngine
         public string SiteIconUri { get { return _page == null ? null : _page.IconHref; } }
         public bool HasDocument { get { return _page != null; } }
         /// <summary>While offline, http pages fail as unreachable.</summary>
-        public bool Offline { get; set; }
+        public bool Offline { get { return _offline; } set { _offline = value; } }
         public bool CanCopy { get { return _view.SelectionLength > 0; } }
         public bool CanSelectAll { get { return _view.TextLength > 0; } }
 
