@@ -19,6 +19,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace BrowserEngine
 {
@@ -49,6 +50,8 @@ namespace BrowserEngine
         private static readonly Dictionary<int, WebEngine> _engines = new Dictionary<int, WebEngine>();
         private static int _lastId;
         private static readonly CookieContainer _cookies = new CookieContainer();
+        /// <summary>Working offline is the whole browser's state, as in IE.</summary>
+        private static bool _offline;
 
         private readonly int _id;
         private readonly TextBox _view;
@@ -133,7 +136,7 @@ namespace BrowserEngine
         public string SiteIconUri { get { return _page == null ? null : _page.IconHref; } }
         public bool HasDocument { get { return _page != null; } }
         /// <summary>While offline, http pages fail as unreachable.</summary>
-        public bool Offline { get; set; }
+        public bool Offline { get { return _offline; } set { _offline = value; } }
         public bool CanCopy { get { return _view.SelectionLength > 0; } }
         public bool CanSelectAll { get { return _view.TextLength > 0; } }
 
@@ -216,10 +219,19 @@ namespace BrowserEngine
                 Go(_travel[index].Url, index);
         }
 
-        /// <summary>The engine's home page is the blank page.</summary>
+        /// <summary>
+        /// IE's home page: the "Start Page" of the user's Internet Explorer settings, or the blank
+        /// page when there is none.
+        /// </summary>
         public void GoHome()
         {
-            Navigate(Blank);
+            string home = null;
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Internet Explorer\Main"))
+            {
+                if (key != null)
+                    home = key.GetValue("Start Page") as string;
+            }
+            Navigate(string.IsNullOrEmpty(home) ? Blank : home);
         }
 
         /// <summary>Loads the page again: no BeforeNavigate, NavigateComplete or DocumentComplete, as in IE.</summary>
@@ -360,11 +372,12 @@ namespace BrowserEngine
                     || !Raise(request, CommandStateChange, new CommandStateEventArgs(CommandForward, CanGoForward))
                     || !Raise(request, NavigateComplete, new UrlEventArgs(address)))
                     return;
-                foreach (string popup in _page.Popups)
-                {
-                    if (!OpenNewWindow(request, NewWindowFirst, popup))
-                        return;
-                }
+            }
+            // The page's scripts run again on a reload, and so open their popups again.
+            foreach (string popup in _page.Popups)
+            {
+                if (!OpenNewWindow(request, NewWindowFirst, popup))
+                    return;
             }
             if (!Raise(request, TitleChange, new TextEventArgs(_title))
                 || !Raise(request, ProgressChange, new ProgressEventArgs(100, 100)))
