@@ -160,6 +160,16 @@ namespace SyneVex
         /// </summary>
         private void BindPropertyData()
         {
+            // The fields the RSS side tab sends are shown as they are.
+            if (_fields != null)
+            {
+                _txtTitleValue.Text = Convert.ToString(_fields.GetData("title"));
+                _labCreateTimeValue.Text = Convert.ToString(_fields.GetData("createTime"));
+                _labUpdateTimeValue.Text = Convert.ToString(_fields.GetData("updateTime"));
+                _labLastVisitedTimeValue.Text = Convert.ToString(_fields.GetData("visitedTimes"));
+                _txtLinkValue.Text = Convert.ToString(_fields.GetData("link"));
+                return;
+            }
             // Sends the lookup synchronously and reads the result from the same command; "res" is
             // cast directly, so a missing item throws here.
             VelleRa.Common.AppCommandArgs args = new VelleRa.Common.AppCommandArgs();
@@ -320,6 +330,16 @@ namespace SyneVex
         {
             this.InitFavPropertyDlg();
         }
+
+        /// <summary>
+        /// 显示属性窗口: title, createTime, updateTime, visitedTimes and link given (an RSS item's).
+        /// </summary>
+        public void ShowPropertyDlg(AppCommandArgs fields)
+        {
+            _fields = fields;
+            this.InitFavPropertyDlg();
+        }
+        private AppCommandArgs _fields;
 
         /// <summary>
         /// True for add and false for edit; it chooses the command sent by OnOkClick and the

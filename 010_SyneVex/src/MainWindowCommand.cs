@@ -4,7 +4,8 @@ namespace SyneVex
 {
     /// <summary>
     /// The commands a browser window takes on its own controller (see MainWindowCtrlr.RegisterCmd):
-    /// zoom, reload, full screen, the side tabs, help, about, feedback, the exit prompt, new window,
+    /// zoom, reload, full screen, the side tabs and the side bar (opened before a tab is shown, closed
+    /// from its close box or after a link opens), the title after work offline is switched, help, about, feedback, the exit prompt, new window,
     /// the Open and popup-settings dialogs, settings, URL shortcut keys, maximise/restore, and the
     /// two queries answered in "value".
     /// </summary>
@@ -47,6 +48,16 @@ namespace SyneVex
                     break;
                 case Commands.OnCtrlR:
                     Send(Commands.SwitchSideTabItemPosition, "name", "sidepage-rss");
+                    break;
+                case AppCommandID.Erp_ShowWindow:
+                    _ctrlr.OpenSideTab();
+                    break;
+                case AppCommandID.TabToggleSideBarTab:
+                case AppCommandID.Mainwindow_ActiveToHide:
+                    _ctrlr.CloseSideTab();
+                    break;
+                case EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER:
+                    _ctrlr.UpdateTitle();
                     break;
                 case Commands.OnHelp:
                     SyneVexCtrlr.Instance.OpenHelpFile();

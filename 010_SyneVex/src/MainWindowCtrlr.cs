@@ -1003,7 +1003,9 @@ namespace SyneVex
                 // every auto-repeat.
                 _prekey = e.KeyData;
                 _lastKeyDownTime = currKeyDownTime;
-                string keyStringData = GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, e.KeyValue);
+                // The key is read as KeyCode: Mono's KeyValue, unlike Windows', carries the
+                // modifier bits as well.
+                string keyStringData = GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
 
                 // A browser shortcut from the configured list takes priority, and once it matches,
                 // no menu or function shortcut runs for the same key.
@@ -1030,7 +1032,7 @@ namespace SyneVex
                 // so these keys can also reach ExcuteCommand.
                 if (!fromBrowser)
                 {
-                    string keyStringData = GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, e.KeyValue);
+                    string keyStringData = GetShortCutKeyStringData(e.Control, e.Alt, e.Shift, (int)e.KeyCode);
                     ExcuteSysCommand(keyStringData);
                 }
 
@@ -1911,6 +1913,10 @@ namespace SyneVex
                 (uint)Commands.OnCtrlB,
                 (uint)Commands.OnCtrlH,
                 (uint)Commands.OnCtrlR,                        
+                (uint)AppCommandID.Erp_ShowWindow,
+                (uint)AppCommandID.TabToggleSideBarTab,
+                (uint)AppCommandID.Mainwindow_ActiveToHide,
+                (uint)EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER,
 
                 //skin
                 (uint)Commands.ShowSkinSelectDlgFromMenu,
@@ -1963,7 +1969,11 @@ namespace SyneVex
                 (uint)Commands.BeforeBreakDie,
 
                 //炫舞外链
-                (uint)Commands.LodEnterMenu
+                (uint)Commands.LodEnterMenu,
+
+                // the tools of the main toolbar and the status bar changed in the settings
+                AppEvents.MainTooBarChanged,
+                AppEvents.StatusbarChanged
             },
             #endregion
             _evtHandler, ClientStaticDefine.UiControl);

@@ -5,7 +5,7 @@ namespace SyneVex
     /// <summary>
     /// The events a browser window handles: the current tab's state (zoom, title, address,
     /// back/forward/undo, icon) goes to the window's title and bars, the page title to the window's title, and the bars follow the
-    /// settings that show or hide them.
+    /// settings that show or hide them and that change the tools of the main toolbar and the status bar.
     /// </summary>
     internal class MainWindowEvent : IEventHandler
     {
@@ -28,6 +28,12 @@ namespace SyneVex
                     break;
                 case Commands.BrowserStatusChangedEvent:
                     _ctrlr.RefreshBar();
+                    break;
+                case AppEvents.MainTooBarChanged:
+                    _ctrlr.RefreshMainToolBar();
+                    break;
+                case AppEvents.StatusbarChanged:
+                    _ctrlr.RefreshStatusBar();
                     break;
             }
         }

@@ -8,7 +8,7 @@ namespace SyneVex
 {
     /// <summary>
     /// Handles the RSS dialog commands of one main window: add/edit a subscription (9020), export
-    /// (9021) and import (9023).
+    /// (9021), import (9023) and an item's properties (9022).
     /// </summary>
     public class RssUICtrlr : ICommandHandler
     {
@@ -31,7 +31,8 @@ namespace SyneVex
                 {
                     ClientAppCommandDef.EditRssItem,
                     ClientAppCommandDef.ExportRss,
-                    ClientAppCommandDef.ImportRss
+                    ClientAppCommandDef.ImportRss,
+                    ClientAppCommandDef.FavoriteProperty
                 }, this, ClientStaticDefine.UiControl);
             }
             catch (Exception ex)
@@ -63,6 +64,10 @@ namespace SyneVex
 
                 case ClientAppCommandDef.ImportRss:
                     new RssImpExpCtrlr(_clientController, _mainWindowCtrlr, _iUiFactory).ShowImportRssDlg();
+                    break;
+
+                case ClientAppCommandDef.FavoriteProperty:
+                    new FavoriteCommonCtrlr(_clientController, _mainWindowCtrlr, _iUiFactory).ShowPropertyDlg(appCmd.Arguments);
                     break;
             }
         }
