@@ -111,6 +111,10 @@ namespace SolsaVio.DefaultEx
         {
             try {
                 base.OnRenderItemCheck(e);
+                // Mono hands no check image to the renderer (Windows passes the item's check mark):
+                // the glyph is drawn here then.
+                if (e.Image == null)
+                    ControlPaint.DrawMenuGlyph(e.Graphics, e.ImageRectangle, MenuGlyph.Checkmark);
                 // The frame is drawn on top of whatever the base renderer drew for the check mark.
                 e.Graphics.DrawRectangle(System.Drawing.SystemPens.ControlDark, e.ImageRectangle);
             } catch (Exception ex) {

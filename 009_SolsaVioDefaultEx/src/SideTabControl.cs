@@ -916,9 +916,16 @@ namespace SolsaVio.DefaultEx {
         /// 重置所有的标签Page控件的大小
         /// </summary> 
         private void ResizePageControls() {
+            // Under Mono a page brought to the front while the bar had no room for it (collapsed)
+            // stays behind the others once there is room again: it is put in front anew.
+            bool hadNoRoom = _selectedTab != null && _selectedTab.PageControl.Width <= 0;
             for (int i = 0; i < _tabPages.Count; i++) {
                 _tabPages[i].PageControl.Location = _calc.PageArea.Location;
                 _tabPages[i].PageControl.Size = _calc.PageArea.Size;
+            }
+            if (hadNoRoom && _selectedTab.PageControl.Width > 0) {
+                _selectedTab.PageControl.SendToBack();
+                _selectedTab.PageControl.BringToFront();
             }
         }
         #endregion
