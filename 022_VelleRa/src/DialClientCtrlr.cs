@@ -147,6 +147,7 @@ namespace VelleRa
                 NetworkMgr.Instance.DialConnectionMgr.DialSuccessTime = DateTime.Now;
 
                 NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, (uint)ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
+                NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, TopBar.VariableChanged, AppEventArgs.Empty ) );
             }
             else
             {
@@ -248,6 +249,7 @@ namespace VelleRa
                     InitTxt();
 
                     NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, (uint)ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
+                    NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, TopBar.VariableChanged, AppEventArgs.Empty ) );
 
                     // Close fires Closing, which disposes the dialog and sets the field to null.
                     _dialClientDlg.Close();

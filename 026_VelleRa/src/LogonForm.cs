@@ -96,6 +96,11 @@ namespace VelleRa
             set { this._labelMsg = value; }
         }
 
+        public LogonType LogonType
+        {
+            set { this._logonType = value; }
+        }
+
         public event EventHandler DialogClosing;
 
         public LogonForm(LogonType type)

@@ -845,6 +845,11 @@ namespace VelleRa
                 _logonForm.ShowDlg();
                 return;
             }
+            // A page waiting for the outcome (single sign-on) is told when the open dialog closes.
+            if (type != LogonType.None)
+            {
+                _logonForm.LogonType = type;
+            }
             _logonForm.ActiveDlg();
         }
 

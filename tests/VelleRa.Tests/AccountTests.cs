@@ -131,6 +131,28 @@ namespace VelleRa.Tests
             Click(logon, "button-cancel");
         }
 
+        private class Closed : IEventHandler
+        {
+            public object Value;
+            public void Handle(AppEvent appEvent) { Value = appEvent.EventArgs.GetData("value"); }
+        }
+
+        // Single sign-on asking for logon while the logon dialog is already open is told when
+        // that dialog closes.
+        [Fact]
+        public void SingleSignOnIsToldWhenTheOpenLogonDialogCloses()
+        {
+            Closed closed = new Closed();
+            _client.Bus.RegisterEventSyncHandler(new uint[] { DataEvent.NotToDo }, closed);
+            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
+            AppCommandArgs sso = new AppCommandArgs();
+            sso.AddData("type", LogonType.Brinovik);
+            _client.Bus.Send(new AppCommand(this, UserMessageBox.LogonManagement, sso));
+            Click(logon, "button-cancel");
+            _client.Bus.UnregisterEventHandler(closed);
+            Assert.Equal(false, closed.Value);
+        }
+
         // The register dialog flags a confirmation that differs from the password.
         [Fact]
         public void RegisterDialogFlagsPasswordsThatDiffer()

@@ -16,7 +16,7 @@ namespace VelleRa.Tests
     /// error code turned into its text, and the dial dialog saving the account once a dial connects.
     /// </summary>
     [Collection("Application data")]
-    public class DialerTests : IDisposable, ICommandHandler
+    public class DialerTests : IDisposable, ICommandHandler, IEventHandler
     {
         private static readonly PrimaryController Bus = new PrimaryController();
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "dialer-" + Guid.NewGuid().ToString("N"));
@@ -42,6 +42,16 @@ namespace VelleRa.Tests
         {
             appCmd.AddData("tablist", new List<BaseSideTabInfo>());
             appCmd.Complete();
+        }
+
+        private readonly List<object> _dialAccounts = new List<object>();
+
+        /// <summary>As the user status manager takes the dial account when told it changed.</summary>
+        public void Handle(AppEvent appEvent)
+        {
+            AppCommand account = new AppCommand(this, Management.BanbanMgt, AppCommandArgs.Empty);
+            Bus.Send(account);
+            _dialAccounts.Add(account.GetData("username"));
         }
 
         [Fact]
@@ -101,7 +111,8 @@ namespace VelleRa.Tests
         /// <summary>
         /// The dial dialog as the logon form's link opens it: an account and password typed, the
         /// ADSL type chosen, save password ticked, Connect clicked; the progress window closes on
-        /// connecting and the account is in the saved settings.
+        /// connecting and the account is in the saved settings. The dial account is announced as it
+        /// connects and as it hangs up.
         /// </summary>
         [Fact]
         public void DialDialogSavesTheAccountOnceConnected()
@@ -113,6 +124,7 @@ namespace VelleRa.Tests
                 {
                     Assert.False(ClientStaticDefine.UiControl.InvokeRequired, "the UI control lives on this thread");
                     NetworkMgr.Instance.Initialize(Bus, new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"));
+                    Bus.RegisterEventSyncHandler(new uint[] { TopBar.VariableChanged }, this);
                     Bus.Send(new AppCommand(this, NetDialUIManager.OpenDialForm, AppCommandArgs.Empty));
                     Form dialog = Application.OpenForms["DailClientDlg"];
                     Control[] account = dialog.Controls.Find("DailClientDlg_Account", true);
@@ -134,7 +146,9 @@ namespace VelleRa.Tests
             });
             ui.Start();
             Assert.True(ui.Join(30000));
+            Bus.UnregisterEventHandler(this);
             Assert.Null(failure);
+            Assert.Equal(new object[] { "user1", string.Empty }, _dialAccounts);
 
             ClientConfigrationMgr.Instance.Initialize(Bus);
             GenernalSettingMgr settings = ClientConfigrationMgr.Instance.GenernalSettingMgr;
