@@ -9,10 +9,10 @@ namespace VelleRa
     [Serializable]
     public class SimpleInfoData
     {
-        private string _name;
-        private string _data;
-        private string _text;
-        private string _url;
+        private string _name = string.Empty;
+        private string _data = string.Empty;
+        private string _text = string.Empty;
+        private string _url = string.Empty;
 
         public string Name
         {
