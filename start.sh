@@ -2,8 +2,8 @@
 # Starts the client VelleRa (which starts SyneVex itself), with the platform stand-in it needs:
 # the stand-in is started in the background on its port (PLATFORM_PORT, else 8642) unless one
 # answers there already, and stopped when VelleRa exits. Arguments go to VelleRa, e.g. a URL, which
-# a running VelleRa is handed and opens. With no DISPLAY it runs under Xvfb, with a system tray
-# (trayer) for the tray icon.
+# a running VelleRa is handed and opens. With no DISPLAY it runs under Xvfb, with a window manager
+# (openbox, so windows that ask to stay on top do) and a system tray (trayer) for the tray icon.
 set -u
 cd "$(dirname "$0")"
 
@@ -25,6 +25,8 @@ if ! answers; then
     done
 fi
 if [ -n "${START_SH_TRAY:-}" ]; then
+    openbox &
+    pids+=($!)
     trayer --edge bottom --align right --widthtype request --height 24 --SetDockType false \
         --transparent false --tint 0xd0d0d0 &
     pids+=($!)
