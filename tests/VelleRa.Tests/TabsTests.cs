@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using SolsaVio;
 using SolsaVio.DefaultEx;
@@ -21,11 +19,11 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class TabsTests : IDisposable
     {
-        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly PrimaryController _client = new PrimaryController();
         private readonly PrimaryController _window = new PrimaryController();
+        private readonly UiThread _ui = new UiThread();
 
         public TabsTests()
         {
@@ -36,7 +34,7 @@ namespace VelleRa.Tests
 
         public void Dispose()
         {
-            UiControlField.SetValue(null, null);
+            _ui.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_appData))
             {
@@ -57,14 +55,16 @@ namespace VelleRa.Tests
             }
         }
 
-        /// <summary>
-        /// The tab area with its first page, made on the test's thread, which takes the programs'
-        /// hidden window for its own: what is marshalled there runs while the test waits.
-        /// </summary>
+        /// <summary>The tab area with its first page, made on the UI thread.</summary>
         private TabControlMgr Start()
         {
-            UiControlField.SetValue(null, null);
-            GC.KeepAlive(ClientStaticDefine.UiControl);
+            TabControlMgr first = null;
+            _ui.Run(delegate() { first = Make(); });
+            return first;
+        }
+
+        private TabControlMgr Make()
+        {
             IUIFactory factory = new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
             MainTabControlMgr tabs = new MainTabControlMgr();
             tabs.Initialize(_window, _client, factory, ClientConfigrationMgr.Instance);
@@ -85,16 +85,7 @@ namespace VelleRa.Tests
             AppCommandArgs args = new AppCommandArgs();
             if (key != null)
                 args.AddData(key, value);
-            _window.Send(new AppCommand(this, command, args));
-        }
-
-        private static void WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            _ui.Run(delegate() { _window.Send(new AppCommand(this, command, args)); });
         }
 
         private static List<string> Urls(TabControlMgr tabs)
@@ -124,8 +115,8 @@ namespace VelleRa.Tests
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("url", typed);
             args.AddData("savetitle", true);
-            _window.Send(new AppCommand(this, ClientCommandIDs.CmdOpenFile, args));
-            WaitFor(() => ((BrowserTabPage)tabs.GetCurrentPage()).Url == url);
+            _ui.Run(delegate() { _window.Send(new AppCommand(this, ClientCommandIDs.CmdOpenFile, args)); });
+            _ui.WaitFor(() => ((BrowserTabPage)tabs.GetCurrentPage()).Url == url);
 
             Assert.NotNull(url);
             Assert.Equal(new[] { url }, Urls(tabs));
@@ -175,10 +166,10 @@ namespace VelleRa.Tests
                 TabControlMgr tabs = Start();
                 Send(ClientCommandIDs.CmdOpenFile, "url", server.BaseUrl + "/files/tool.html");
                 IExtWebBrowser opener = tabs.GetCurrentPage().BodyControl;
-                WaitFor(() => opener.Url.StartsWith(server.BaseUrl) && opener.ReadyState == WebBrowserReadyState.Complete);
+                _ui.WaitFor(() => opener.Url.StartsWith(server.BaseUrl) && opener.ReadyState == WebBrowserReadyState.Complete);
 
                 AxWebBrowserNewWindow3EventArgs e = new AxWebBrowserNewWindow3EventArgs(flags, server.BaseUrl + "/files/advert.html", opener.Url);
-                tabs.PopupBlockerCtrlr.OnNewWindow3(opener, e);
+                _ui.Run(delegate() { tabs.PopupBlockerCtrlr.OnNewWindow3(opener, e); });
 
                 Assert.Equal(expected, e.Cancel ? "blocked" : tabs.Count > 1 ? "tab" : e.ppDisp != null ? "window" : "none");
             }
