@@ -1,4 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using SyneVex;
+using VelleRa.Common;
 using Xunit;
 
 namespace VelleRa.Tests
@@ -19,6 +25,58 @@ namespace VelleRa.Tests
             bool openPages;
             Assert.Equal(url, SyneVexCtrlr.ParseLaunchArgument(new string[] { arg }, out openPages));
             Assert.Equal(pages, openPages);
+        }
+    }
+
+    /// <summary>
+    /// A shortcut with a modifier reaching its function in the browser window, as the window's
+    /// KeyDown hands it on: Ctrl+J (the settings' default) shows the downloads side tab.
+    /// </summary>
+    [Collection("Application data")]
+    public class ShortcutKeyTests : IDisposable, ICommandHandler
+    {
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "keys-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private string _sideTab;
+
+        public ShortcutKeyTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
+            if (Directory.Exists(_appData))
+                Directory.Delete(_appData, true);
+        }
+
+        // The client's side-tab list (empty), the window's focus query, and the side-tab switch.
+        public void Excute(AppCommand appCmd)
+        {
+            if (appCmd.CommandID == AppCommands.SideBarTabInfomation)
+                appCmd.AddData("tablist", new List<BaseSideTabInfo>());
+            else if (appCmd.CommandID == Commands.GetIsBrowserFocused)
+                appCmd.AddData("value", false);
+            else
+                _sideTab = (string)appCmd.Arguments.GetData("name");
+            appCmd.Complete();
+        }
+
+        [Fact]
+        public void CtrlJShowsDownloads()
+        {
+            PrimaryController client = new PrimaryController();
+            client.RegisterCmdSyncHandler(new uint[] { AppCommands.SideBarTabInfomation }, this);
+            ClientConfigrationMgr.Instance.Initialize(client);
+            MainWindowCtrlr window = new MainWindowCtrlr();
+            typeof(MainWindowCtrlr).GetField("_clientConfigrationMgr", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(window, ClientConfigrationMgr.Instance);
+            window.InitShortCutKey();
+            window.RegisterCmdSyncHandler(new uint[] { Commands.GetIsBrowserFocused, Commands.SwitchSideTabItemPosition }, this);
+
+            window.OnMainWindowKeyDown(null, new KeyEventArgs(Keys.Control | Keys.J), true);
+
+            Assert.Equal("sidepage-download", _sideTab);
         }
     }
 }
