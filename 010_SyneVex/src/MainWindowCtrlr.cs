@@ -1695,7 +1695,17 @@ namespace SyneVex
         private void ExcuteCommand(string key)
         {
             //先根据前面两种情况做出对应值(1.Keys.ALT+下拉菜单对照字母2.无附加键，但是直接是字母)
-            DropDownMenus(key);
+            // Under Mono a menu dropped down while its key's character is still queued receives
+            // that character and Mono throws (ToolStripManager.ProcessMenuKey), which ends the
+            // window's message loop: an Alt+letter menu drops down once the key has gone through.
+            if (CompareShortCutKey(key) != Keys.None)
+            {
+                _mainWindow.BeginInvoke(new MethodInvoker(delegate
+                {
+                    try { DropDownMenus(key); }
+                    catch (Exception ex) { BrinovikTrace.Error(ex.ToString()); }
+                }));
+            }
             // Menu dropdowns were already attempted above, so a key missing from the function
             // dictionary, or an empty or null dictionary, ends here with no further effect.
             if (_function == null || _function.Count == 0 || !_function.ContainsKey(key))
