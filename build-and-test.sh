@@ -12,7 +12,7 @@ runner=out/xunit.console.exe
 [ -f "$runner" ] || { echo "xunit runner not found: $runner"; echo "0 passed, 0 failed"; exit 1; }
 
 log=$(mktemp)
-MONO_IOMAP=all xvfb-run -a mono "$runner" out/*.Tests.dll 2>&1 | tee "$log"
+MONO_IOMAP=all xvfb-run -a mono "$runner" out/*.Tests.dll -verbose 2>&1 | tee "$log"
 rc=$?
 
 # Runner summary lines read: "<assembly>  Total: 3, Errors: 0, Failed: 0, Skipped: 0, Time: ..."
@@ -27,6 +27,6 @@ rm -f "$log"
 passed=$((total - failed - skipped))
 failed=$((failed + errors))
 # No summary at all means the runner did not run the tests: count that as a failure.
-[ "$total" -gt 0 ] || { rc=1; [ "$failed" -gt 0 ] || failed=1; }
+[ "$total" -gt 0 ] || { echo "the test runner ended (code $rc) before its summary"; rc=1; [ "$failed" -gt 0 ] || failed=1; }
 echo "$passed passed, $failed failed"
 [ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]

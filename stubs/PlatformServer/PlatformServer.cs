@@ -98,7 +98,13 @@ namespace PlatformServer
                 {
                     return;
                 }
-                ThreadPool.QueueUserWorkItem(delegate { Serve(context); });
+                ThreadPool.QueueUserWorkItem(delegate
+                {
+                    // A reply whose connection went away (the server stopped, the client gave up)
+                    // throws while it is answered; that ends this request, not the process.
+                    try { Serve(context); }
+                    catch (Exception ex) { Console.Error.WriteLine("{0}: {1}", context.Request.Url.AbsolutePath, ex.Message); }
+                });
             }
         }
 

@@ -71,9 +71,10 @@ namespace VelleRa.Tests
         [Fact]
         public void CommandCrossesProcesses()
         {
-            // Both ends are child processes sharing a private temp folder, where the channels live.
+            // Both ends are child processes sharing a private temp folder, where the channels live
+            // (Unix sockets under Mono, whose path is short: so is the folder's name).
             string peer = Path.Combine(Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), "BusPeer.exe");
-            string tempDir = Path.Combine(Path.GetTempPath(), "bus-" + Guid.NewGuid().ToString("N"));
+            string tempDir = Path.Combine(Path.GetTempPath(), "bus-" + Guid.NewGuid().ToString("N").Substring(0, 8));
             Directory.CreateDirectory(tempDir);
             using (Process server = StartPeer(peer, "server", tempDir))
             {
