@@ -33,3 +33,10 @@ if [ -n "${START_SH_TRAY:-}" ]; then
 fi
 
 MONO_IOMAP=all mono out/VelleRa.exe "$@"
+rc=$?
+# On its own Xvfb the display ends with this script: a live updater that VelleRa started (and that
+# may have asked it to exit to run a client update) keeps it up until it is done.
+if [ -n "${START_SH_TRAY:-}" ]; then
+    while pgrep -s 0 -f "BrinovikLiveUpdater.exe|UpdateSetup.exe" >/dev/null; do sleep 1; done
+fi
+exit $rc
