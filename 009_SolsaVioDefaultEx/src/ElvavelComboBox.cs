@@ -115,6 +115,9 @@ namespace SolsaVio.DefaultEx
         public void UpdateSchema()
         {
             _theme.UpdateSchema(this);
+            // Mono sizes the list's rows by a Latin sample of the font and leaves out a row's text
+            // when a whole line does not fit, so the rows take the height of a line with Chinese.
+            ItemHeight = TextRenderer.MeasureText("Ag中", Font).Height;
         }
 
         /// <summary>

@@ -81,6 +81,24 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void ThemedComboBoxRowHoldsALineOfChinese()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            ICompactWindow dialog = f.CreateCompactWindow("test-dialog");
+            ComboBox cb = (ComboBox)f.CreateComboBox("cb");
+            dialog.AddChild((IControl)cb);
+            dialog.SetTheme();
+            int chars, lines;
+
+            // The drop-down list draws an item into a row ItemHeight high, whole lines only.
+            using (Graphics g = cb.CreateGraphics())
+                g.MeasureString("您的出生地是？", cb.Font, new SizeF(cb.Width, cb.ItemHeight),
+                    new StringFormat(StringFormatFlags.LineLimit), out chars, out lines);
+
+            Assert.Equal(1, lines);
+        }
+
+        [Fact]
         public void UnknownThemeIsRefused()
         {
             Assert.ThrowsAny<ArgumentException>(() => new UIFactory("00000000-0000-0000-0000-000000000000", "1"));
