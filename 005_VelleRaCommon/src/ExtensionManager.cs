@@ -92,7 +92,8 @@ namespace VelleRa.Common
 
         /// <summary>
         /// Reads the saved states, then loads every plug-in class of the PlugIns folder's
-        /// assemblies that was not uninstalled. An assembly or class that fails is logged and skipped.
+        /// assemblies (the live updater installs each plug-in into a folder of its own there)
+        /// that was not uninstalled. An assembly or class that fails is logged and skipped.
         /// </summary>
         public void LoadConfig()
         {
@@ -103,7 +104,7 @@ namespace VelleRa.Common
             {
                 return;
             }
-            foreach (string file in Directory.GetFiles(folder, "*.dll"))
+            foreach (string file in Directory.GetFiles(folder, "*.dll", SearchOption.AllDirectories))
             {
                 try
                 {

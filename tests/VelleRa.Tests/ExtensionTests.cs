@@ -11,7 +11,7 @@ namespace VelleRa.Tests
 {
     /// <summary>
     /// The plug-in manager as the browser starts it (LoadConfig over the program's PlugIns folder),
-    /// with this assembly as the one plug-in there: a disabled plug-in stays disabled at the next
+    /// with this assembly as the one plug-in there (in its own folder): a disabled plug-in stays disabled at the next
     /// start, an uninstalled one is not loaded again.
     /// </summary>
     [Collection("Application data")]
@@ -28,8 +28,9 @@ namespace VelleRa.Tests
         public ExtensionTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
-            Directory.CreateDirectory(_plugIns);
-            File.Copy(typeof(ExtensionTests).Assembly.Location, Path.Combine(_plugIns, "TestPlugIn.dll"), true);
+            // In a folder of its own, as the live updater installs a plug-in.
+            Directory.CreateDirectory(Path.Combine(_plugIns, "TestPlugIn"));
+            File.Copy(typeof(ExtensionTests).Assembly.Location, Path.Combine(_plugIns, "TestPlugIn", "TestPlugIn.dll"), true);
         }
 
         public void Dispose()
