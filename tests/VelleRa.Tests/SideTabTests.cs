@@ -212,20 +212,29 @@ namespace VelleRa.Tests
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", prefix + "file.bin");
                 args.AddData("path", path);
-                args.AddData("guid", Guid.NewGuid().ToString());
+                string guid = Guid.NewGuid().ToString();
+                args.AddData("guid", guid);
                 args.AddData("autodel", false);
                 args.AddData("autoopen", false);
                 args.AddData("cookie", string.Empty);
                 Client.Send(new AppCommand(this, VelleRaCommand.Plugin.CMD_CLIENT_ADD_DOWNLOAD_TASK, args));
 
-                Assert.True(_ui.WaitFor(() => list.ItemCount == 1 && list.GetItemAt(0).DownloadItemState == DownloadItemState.Downloading));
-                _ui.Run(delegate() { list.SelectedIndex = 0; Item(bar.Items, "download-pause").PerformClick(); });
-                Assert.True(_ui.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Pause));
-                _ui.Run(delegate() { Assert.StartsWith("暂停", list.GetItemAt(0).DownloadDesc); });
+                // The list holds every task of the manager, those of tests before this one too.
+                Func<int> mine = delegate()
+                {
+                    for (int i = 0; i < list.ItemCount; i++)
+                        if (list.GetItemAt(i).Guid == guid)
+                            return i;
+                    return -1;
+                };
+                Assert.True(_ui.WaitFor(() => mine() >= 0 && list.GetItemAt(mine()).DownloadItemState == DownloadItemState.Downloading));
+                _ui.Run(delegate() { list.SelectedIndex = mine(); Item(bar.Items, "download-pause").PerformClick(); });
+                Assert.True(_ui.WaitFor(() => list.GetItemAt(mine()).DownloadItemState == DownloadItemState.Pause));
+                _ui.Run(delegate() { Assert.StartsWith("暂停", list.GetItemAt(mine()).DownloadDesc); });
 
                 _ui.Run(delegate() { Item(bar.Items, "download-startTask").PerformClick(); });
-                Assert.True(_ui.WaitFor(() => list.GetItemAt(0).DownloadItemState == DownloadItemState.Complete));
-                _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(0).DownloadDesc); });
+                Assert.True(_ui.WaitFor(() => list.GetItemAt(mine()).DownloadItemState == DownloadItemState.Complete));
+                _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(mine()).DownloadDesc); });
                 Assert.Equal(file, File.ReadAllBytes(path));
             }
             finally

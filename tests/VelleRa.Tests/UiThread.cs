@@ -57,13 +57,13 @@ namespace VelleRa.Tests
                 throw new Exception(error.Message, error);
         }
 
-        /// <summary>Runs the thread's messages until the condition holds, for up to a minute (a loaded machine is slow).</summary>
+        /// <summary>Runs the thread's messages until the condition holds, for up to 20 seconds.</summary>
         public bool WaitFor(Func<bool> condition)
         {
             bool held = false;
             Run(delegate()
             {
-                for (int i = 0; i < 6000 && !(held = condition()); i++)
+                for (int i = 0; i < 2000 && !(held = condition()); i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(10);
