@@ -90,10 +90,13 @@ namespace VelleRa.Tests
             dialog.SetTheme();
             int chars, lines;
 
-            // The drop-down list draws an item into a row ItemHeight high, whole lines only.
-            using (Graphics g = cb.CreateGraphics())
+            // The drop-down list draws an item into a row ItemHeight high, whole lines only
+            // (measured off screen: no window is made on the test's thread).
+            using (Bitmap bitmap = new Bitmap(1, 1))
+            using (Graphics g = Graphics.FromImage(bitmap))
                 g.MeasureString("您的出生地是？", cb.Font, new SizeF(cb.Width, cb.ItemHeight),
                     new StringFormat(StringFormatFlags.LineLimit), out chars, out lines);
+            ((Form)dialog).Dispose();
 
             Assert.Equal(1, lines);
         }
