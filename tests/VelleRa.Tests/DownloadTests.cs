@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 
 using VelleRa.Common;
@@ -26,35 +24,25 @@ namespace VelleRa.Tests
             DownloadManager.Instance.Initialize(Bus);
         }
 
-        private readonly HttpListener _listener = new HttpListener();
-        private readonly string _prefix;
+        private readonly RangeFileServer _server;
         private readonly byte[] _file = new byte[300 * 1024];
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "dltests-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-        private readonly ManualResetEvent _served = new ManualResetEvent(false);
         private readonly Dictionary<string, TaskState> _states = new Dictionary<string, TaskState>();
-        private int _ranges;
-        private long _bytesServed;
 
         public DownloadTests()
         {
             // Mono takes ApplicationData from XDG_CONFIG_HOME.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "appdata"));
             new Random(7).NextBytes(_file);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            _prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            _listener.Prefixes.Add(_prefix);
-            _listener.Start();
-            new Thread(Listen) { IsBackground = true }.Start();
+            _server = new RangeFileServer(_file, 20);
             Bus.RegisterEventSyncHandler(new uint[] { CommandDefine.NotifyDownloadStatusChanged }, this);
         }
 
         public void Dispose()
         {
             Bus.UnregisterEventHandler(this);
-            _listener.Close();
+            _server.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_folder))
             {
@@ -71,17 +59,17 @@ namespace VelleRa.Tests
             string guid = Guid.NewGuid().ToString();
             string path = Path.Combine(_folder, "file.bin");
 
-            AddTask(guid, _prefix + "file.bin", path);
-            Assert.True(_served.WaitOne(20000));
+            AddTask(guid, _server.Prefix + "file.bin", path);
+            Assert.True(SpinWait.SpinUntil(() => _server.RangeBytes >= 64 * 1024, 20000));
             Send(CommandDefine.PauseDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
             Assert.True(WaitFor(guid, TaskState.Paused));
             Thread.Sleep(500);
-            long servedWhilePaused = Interlocked.Read(ref _bytesServed);
+            long servedWhilePaused = _server.RangeBytes;
             Assert.True(servedWhilePaused < _file.Length);
 
             Send(CommandDefine.ResumeDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
             Assert.True(WaitFor(guid, TaskState.Finished));
-            Assert.True(_ranges > 1);
+            Assert.True(_server.Ranges > 1);
             Assert.Equal(_file, File.ReadAllBytes(path));
             Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
         }
@@ -90,7 +78,7 @@ namespace VelleRa.Tests
         public void MissingUrlEndsInError()
         {
             string guid = Guid.NewGuid().ToString();
-            AddTask(guid, _prefix + "missing.bin", Path.Combine(_folder, "missing.bin"));
+            AddTask(guid, _server.Prefix + "missing.bin", Path.Combine(_folder, "missing.bin"));
             Assert.True(WaitFor(guid, TaskState.Failure));
             Assert.False(File.Exists(Path.Combine(_folder, "missing.bin")));
             Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
@@ -143,67 +131,6 @@ namespace VelleRa.Tests
             {
                 _states[info.Guid] = info.State;
                 Monitor.PulseAll(_states);
-            }
-        }
-
-        private void Listen()
-        {
-            while (_listener.IsListening)
-            {
-                try
-                {
-                    HttpListenerContext context = _listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(Serve, context);
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-            }
-        }
-
-        // Ranges are served 4 KiB at a time, a little apart, so a download takes a while.
-        private void Serve(object state)
-        {
-            HttpListenerContext context = (HttpListenerContext)state;
-            HttpListenerResponse response = context.Response;
-            try
-            {
-                if (context.Request.Url.AbsolutePath != "/file.bin")
-                {
-                    response.StatusCode = 404;
-                    response.Close();
-                    return;
-                }
-                long start = 0, end = _file.Length - 1;
-                string range = context.Request.Headers["Range"];
-                response.AddHeader("Accept-Ranges", "bytes");
-                response.ContentType = "application/octet-stream";
-                if (range != null)
-                {
-                    string[] bounds = range.Substring("bytes=".Length).Split('-');
-                    start = long.Parse(bounds[0]);
-                    end = bounds[1].Length > 0 ? long.Parse(bounds[1]) : end;
-                    response.StatusCode = 206;
-                    response.AddHeader("Content-Range", "bytes " + start + "-" + end + "/" + _file.Length);
-                    Interlocked.Increment(ref _ranges);
-                }
-                response.ContentLength64 = end - start + 1;
-                for (long at = start; at <= end; at += 4096)
-                {
-                    int count = (int)Math.Min(4096, end - at + 1);
-                    response.OutputStream.Write(_file, (int)at, count);
-                    if (range != null && Interlocked.Add(ref _bytesServed, count) >= 64 * 1024)
-                    {
-                        _served.Set();
-                    }
-                    Thread.Sleep(20);
-                }
-                response.Close();
-            }
-            catch (Exception)
-            {
-                response.Abort();
             }
         }
     }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -192,15 +190,7 @@ namespace VelleRa.Tests
         {
             byte[] file = new byte[768 * 1024];
             new Random(5).NextBytes(file);
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            HttpListener listener = new HttpListener();
-            listener.Prefixes.Add(prefix);
-            listener.Start();
-            new Thread(delegate() { Serve(listener, file); }) { IsBackground = true }.Start();
-            try
+            using (RangeFileServer server = new RangeFileServer(file, 30))
             {
                 OpenSideBar();
                 _ui.Run(delegate() { _sideBar.ShowTabPage("sidepage-download"); });
@@ -210,7 +200,7 @@ namespace VelleRa.Tests
 
                 string path = Path.Combine(_folder, "file.bin");
                 AppCommandArgs args = new AppCommandArgs();
-                args.AddData("url", prefix + "file.bin");
+                args.AddData("url", server.Prefix + "file.bin");
                 args.AddData("path", path);
                 string guid = Guid.NewGuid().ToString();
                 args.AddData("guid", guid);
@@ -236,51 +226,6 @@ namespace VelleRa.Tests
                 Assert.True(_ui.WaitFor(() => list.GetItemAt(mine()).DownloadItemState == DownloadItemState.Complete));
                 _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(mine()).DownloadDesc); });
                 Assert.Equal(file, File.ReadAllBytes(path));
-            }
-            finally
-            {
-                listener.Close();
-            }
-        }
-
-        // Ranges are served 4 KiB at a time, a little apart, so the task can be paused midway.
-        private static void Serve(HttpListener listener, byte[] file)
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                ThreadPool.QueueUserWorkItem(delegate
-                {
-                    HttpListenerResponse response = context.Response;
-                    try
-                    {
-                        long start = 0, end = file.Length - 1;
-                        string range = context.Request.Headers["Range"];
-                        response.AddHeader("Accept-Ranges", "bytes");
-                        response.ContentType = "application/octet-stream";
-                        if (range != null)
-                        {
-                            string[] bounds = range.Substring("bytes=".Length).Split('-');
-                            start = long.Parse(bounds[0]);
-                            end = bounds[1].Length > 0 ? long.Parse(bounds[1]) : end;
-                            response.StatusCode = 206;
-                            response.AddHeader("Content-Range", "bytes " + start + "-" + end + "/" + file.Length);
-                        }
-                        response.ContentLength64 = end - start + 1;
-                        for (long at = start; at <= end; at += 4096)
-                        {
-                            response.OutputStream.Write(file, (int)at, (int)Math.Min(4096, end - at + 1));
-                            Thread.Sleep(30);
-                        }
-                        response.Close();
-                    }
-                    catch (Exception)
-                    {
-                        response.Abort();
-                    }
-                });
             }
         }
 
