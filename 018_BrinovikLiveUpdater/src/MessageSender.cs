@@ -4,17 +4,6 @@ using System.Runtime.InteropServices;
 
 namespace Brinovik.LiveUpdater
 {
-    /// <summary>
-    /// Layout passed by reference as the COPYDATASTRUCT of WM_COPYDATA; the field order must stay
-    /// as it is.
-    /// </summary>
-    struct MessageData
-    {
-        public IntPtr dwData;
-        public int cbData;
-        [MarshalAs(UnmanagedType.LPStr)]
-        public string lpData;
-    }
     class MessageSender
     {
         private const int WM_COPYDATA = 0x4A;

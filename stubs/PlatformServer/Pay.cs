@@ -1,7 +1,9 @@
 // Part of the platform stand-in (see PlatformServer.cs): pay and subscribe. Nothing is ever paid
 // here: the pay and subscribe addresses lead to a page saying so, IVR pay answers 402, and the
-// histories are empty. Only a test may switch AnswerPaid on.
+// histories are empty. The products it sells are read from products.xml in the data folder. Only
+// a test may switch AnswerPaid on.
 using System;
+using System.Xml;
 using PayUrlReq = Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Request;
 using PayUrl = Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Response;
 using PayHistoryReq = Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Request;
@@ -19,6 +21,8 @@ namespace PlatformServer
 {
     public partial class PlatformServer
     {
+        private const string ProductsFile = "products.xml";
+
         /// <summary>
         /// Test-only switch: when a test sets it, IVR pay answers paid (200). It is off unless a
         /// test's own call sets it; no setting or argument of the program turns it on.
@@ -90,17 +94,28 @@ namespace PlatformServer
             call.Reply(result);
         }
 
-        /// <summary>Any product code names a product of that name; it is never subscribed (no subscription element).</summary>
+        /// <summary>
+        /// The product of products.xml in the data folder with the code asked for (its name, price
+        /// and description), or 400 for a code not listed there; it is never subscribed (no
+        /// subscription element).
+        /// </summary>
         private void QueryProductInfo(Call call)
         {
             ProductReq.Product asked = call.Read<ProductReq.Request>().Product;
             Product.Result result = new Product.Result();
-            result.Code = "200";
-            result.Product = new Product.Product();
-            result.Product.ProdName = asked.ProdCode;
-            result.Product.ProdPrice = "0";
-            result.Product.ProdDesc = "Product " + asked.ProdCode + " of " + asked.CoopPltfDomain;
-            result.Product.PltfDesc = asked.CoopPltfDomain;
+            result.Code = "400";
+            XmlDocument products = new XmlDocument();
+            products.LoadXml(ReadData(ProductsFile));
+            foreach (XmlElement product in products.DocumentElement.GetElementsByTagName("product"))
+            {
+                if (product.GetAttribute("prod-code") == asked.ProdCode)
+                {
+                    result.Code = "200";
+                    result.Product = new Product.Product();
+                    result.Product.FromXmlNode(product);
+                    result.Product.PltfDesc = asked.CoopPltfDomain;
+                }
+            }
             call.Reply(result);
         }
 

@@ -2,9 +2,9 @@
 // HTTP server on 127.0.0.1 answering each request the client sends with a reply built from the
 // platform message classes (Brinovik.Platform.Share.GaldeVel). The system config it hands out
 // points every service back at this server. Accounts, sessions and roamed settings are kept in
-// memory; pushed tools, tabs, channels, adverts, simple information, resources and live-update
-// lists are read from its data folder on each request, so a run can push items by editing files
-// there. Pay and subscribe answer unpaid.
+// memory; pushed tools, tabs, channels, adverts, simple information, resources, live-update
+// lists and the products for sale are read from its data folder on each request, so a run can
+// push items by editing files there. Pay and subscribe answer unpaid.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -171,15 +171,26 @@ namespace PlatformServer
             }
         }
 
-        /// <summary>The update list of the data folder, whatever the client's version.</summary>
+        /// <summary>
+        /// The update list of the data folder, less the client updates and patches that are not
+        /// newer than the client's version; plug-ins, skins and software as listed.
+        /// </summary>
         private void GetLiveUpdate(Call call)
         {
-            call.Read<UpdateReq.Request>();
+            Version asked = new Version(call.Read<UpdateReq.Request>().Client.Version);
             Update.Result result = LoadData<Update.Result>(LiveUpdateFile);
             result.Code = "200";
             if (result.UpdateList == null)
             {
                 result.UpdateList = new Update.UpdateList();
+            }
+            if (result.UpdateList.ClientUpdate != null)
+            {
+                result.UpdateList.ClientUpdate.Files.RemoveAll(file => new Version(file.Version) <= asked);
+            }
+            if (result.UpdateList.Patch != null)
+            {
+                result.UpdateList.Patch.Files.RemoveAll(file => new Version(file.Version) <= asked);
             }
             call.Reply(result);
         }
