@@ -376,7 +376,7 @@ namespace VelleRa
             try
             {
                 Process process = Process.GetProcessById(Convert.ToInt32(processID));
-                return true;
+                return !process.HasExited;
             }
             catch (Exception ex)
             {
@@ -421,6 +421,8 @@ namespace VelleRa
         private void OpenExplorer(string url, string param)
         {
             bool isFound = false;
+            AppCommandArgs urlArgs = new AppCommandArgs();
+            urlArgs.AddData("url", url);
             switch (param)
             {
                 case "-new":
@@ -434,7 +436,7 @@ namespace VelleRa
                         isFound = ProcessCommunication.CustomizedFindWindow("SyneVexWindow6F1A5029436B");
                     } while (!isFound);
 
-                    AppCommand appCommand = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED, AppCommandArgs.Empty);
+                    AppCommand appCommand = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED, urlArgs);
                     _clientController.Send(appCommand);
                     break;
                 case "-k":  //（保Tab位置）
@@ -445,7 +447,7 @@ namespace VelleRa
                         isFound = ProcessCommunication.CustomizedFindWindow("SyneVexWindow6F1A5029436B");
                     } while (!isFound);
 
-                    AppCommand appCommand1 = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED_KEEP_INDEX, AppCommandArgs.Empty);
+                    AppCommand appCommand1 = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED_KEEP_INDEX, urlArgs);
                     _clientController.Send(appCommand1);
                     break;
 

@@ -32,11 +32,17 @@ namespace SyneVex
                         break;
                     }
                 case (uint)CommandIds.OpenMainWindow:
+                case CommandIDS.BLOGGERACCESSED:
                     {
                         string url = (string)appCmd.Arguments.GetData("url");
                         _ctrlr.OpenMainWindow(url);
                         break;
                     }  
+                case CommandIDS.BLOGGERACCESSED_KEEP_INDEX:
+                    {
+                        _ctrlr.OpenMainWindow((string)appCmd.Arguments.GetData("url"), ClientCommandIDs.CmdOpenFile);
+                        break;
+                    }
                 case (uint)CommandIds.MaxMainWindow:
                     {
                         _ctrlr.MaxMainWindow();

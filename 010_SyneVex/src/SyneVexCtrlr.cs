@@ -317,7 +317,7 @@ namespace SyneVex
         /// <summary>
         /// 打开主窗口
         /// </summary>
-        public void OpenMainWindow(string url)
+        public void OpenMainWindow(string url, uint command = CommandIds.NewTabAndNavigateBrowser)
         {
             try
             {
@@ -339,7 +339,7 @@ namespace SyneVex
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", url);
 
-                AppCommand cmd = new AppCommand(this, (uint)CommandIds.NewTabAndNavigateBrowser, args);
+                AppCommand cmd = new AppCommand(this, command, args);
                 wmc.Send(cmd);
             }
             catch (Exception ex)
@@ -900,6 +900,8 @@ namespace SyneVex
             _clientController.RegisterCmdUIHandler(new uint[]{
                 (uint)CommandIds.CreateMainWindow,
                 (uint)CommandIds.OpenMainWindow,
+                CommandIDS.BLOGGERACCESSED,
+                CommandIDS.BLOGGERACCESSED_KEEP_INDEX,
                 (uint)CommandIds.MaxMainWindow,
                 (uint)CommandIds.ChangeTheme},_cHandler, ClientStaticDefine.UiControl);
             _clientController.RegisterCmdAsyncHandler(new uint[]{
