@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
 
 namespace SolsaVio.DefaultEx
 {
@@ -29,10 +31,13 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// Every window made by this factory follows the change.
+        /// Every window made by this factory follows the change. A skin installed since the start
+        /// (by the live updater) is loaded from its folder under "Themes" first.
         /// </summary>
         public void ChangeTheme(string themeID, string schemaID)
         {
+            if (!_themeMgr.Themes.Exists(delegate(IThemeMeta meta) { return meta.ID == themeID; }))
+                _themeMgr.Load(Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), themeID));
             _themeMgr.Select(themeID, schemaID);
         }
 

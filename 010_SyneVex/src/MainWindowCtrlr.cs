@@ -1357,8 +1357,8 @@ namespace SyneVex
         /// </summary>
         public void InitShortCutKey()
         {
-            // Both dictionaries are read from the settings once and are not reloaded when those
-            // settings change later.
+            // Both dictionaries are read again when the shortcut keys change or another user's
+            // settings are loaded (MainWindowEvent).
             _bsckl = _clientConfigrationMgr.ApplySettingMgr.BrowserShortCutKeyList;
             _function = _clientConfigrationMgr.ApplySettingMgr.GetShortCutKeyDictionary();
         }
@@ -1847,6 +1847,9 @@ namespace SyneVex
                 case ShortCutKeyFunction.GoHomePage:
                     SendCommand((uint)Commands.GoHomePage);
                     break;
+                case ShortCutKeyFunction.AddressBarGetFocus: //Ctrl+L
+                    SendCommand((uint)ClientCommandCode.GET_ADDRESS_BOX_FOCUS);
+                    break;
 
 
             }
@@ -1983,7 +1986,10 @@ namespace SyneVex
 
                 // the tools of the main toolbar and the status bar changed in the settings
                 AppEvents.MainTooBarChanged,
-                AppEvents.StatusbarChanged
+                AppEvents.StatusbarChanged,
+                // the shortcut keys changed in the settings, or another user's settings were loaded
+                MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG,
+                AppEvents.kLogonUserChanged
             },
             #endregion
             _evtHandler, ClientStaticDefine.UiControl);

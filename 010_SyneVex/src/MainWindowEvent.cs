@@ -5,7 +5,8 @@ namespace SyneVex
     /// <summary>
     /// The events a browser window handles: the current tab's state (zoom, title, address,
     /// back/forward/undo, icon) goes to the window's title and bars, the page title to the window's title, and the bars follow the
-    /// settings that show or hide them and that change the tools of the main toolbar and the status bar.
+    /// settings that show or hide them and that change the tools of the main toolbar and the status bar,
+    /// and the shortcut keys follow the settings and the signed-in user.
     /// </summary>
     internal class MainWindowEvent : IEventHandler
     {
@@ -34,6 +35,10 @@ namespace SyneVex
                     break;
                 case AppEvents.StatusbarChanged:
                     _ctrlr.RefreshStatusBar();
+                    break;
+                case MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG:
+                case AppEvents.kLogonUserChanged:
+                    _ctrlr.InitShortCutKey();
                     break;
             }
         }

@@ -17,9 +17,10 @@ namespace SyneVex
     /// <summary>
     /// The browser toolbar of one main window: the address box (with its refresh, stop and go
     /// buttons and the typed-address list), back, forward, undo close, home, new tab, and the search
-    /// bar (engine, keyword with its history, search). Addresses go to the current page and
-    /// searches to a new tab, both on the window's controller; the toolbar follows the current
-    /// page through the window's events and the settings through the client's.
+    /// bar (engine, keyword with its history, search). Addresses go to a new tab or the current
+    /// page as the settings say, and searches to a new tab, both on the window's controller; the
+    /// toolbar follows the current page through the window's events and the settings through the
+    /// client's.
     /// </summary>
     public class BrowserToolBarCtrlr : IDisposable
     {
@@ -210,10 +211,11 @@ namespace SyneVex
         }
 
         /// <summary>
-        /// The logged-on user's settings hold their own search history.
+        /// The logged-on user's settings hold their own search engine and search history.
         /// </summary>
         public void OnUserStatusChanged()
         {
+            OnSearchEngineChanged();
             OnSearchHistoryChanged();
         }
 
@@ -284,7 +286,7 @@ namespace SyneVex
         }
 
         /// <summary>
-        /// Opens the typed address in the current page; it goes into the typed-address list once loaded.
+        /// Opens the typed address in a new tab when the settings say so (OpenInputAtNew), else in the current page; it goes into the typed-address list once loaded.
         /// </summary>
         private void NavigateAddress()
         {
@@ -296,7 +298,7 @@ namespace SyneVex
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("url", url);
             args.AddData("savetitle", true);
-            _mainWindowCtrlr.Send(new AppCommand(this, ClientCommandIDs.CmdOpenFile, args));
+            _mainWindowCtrlr.Send(new AppCommand(this, _cfgMgr.CustomSettingMgr.OpenInputAtNew ? ClientCommandIDs.CmdNewPage : ClientCommandIDs.CmdOpenFile, args));
         }
 
         private void FillAddressItems()

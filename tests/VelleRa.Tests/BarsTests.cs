@@ -17,7 +17,7 @@ namespace VelleRa.Tests
     /// The browser window's bars as MainWindowCtrlr builds them, on a window bus and a client bus
     /// (the settings managers as VelleRa starts them): one item of each menu reaching the command
     /// its handler takes, the status bar's online time, the favourites bar after a favourite is
-    /// added.
+    /// added, the search bar's engine after a user change.
     /// </summary>
     [Collection("Application data")]
     public class BarsTests : IDisposable
@@ -210,6 +210,39 @@ namespace VelleRa.Tests
 
             Assert.Equal("Local page", bar.Items[0].Text);
             Assert.Equal(favorite.Url, bar.Items[0].Tag);
+        }
+
+        /// <summary>
+        /// A user picks Google in the search bar; the next user's settings (the default user's,
+        /// after the sign-out) hold Baidu, and the bar shows it once told the user changed.
+        /// </summary>
+        [Fact]
+        public void SearchBarShowsTheEngineOfTheUserSignedIn()
+        {
+            ToolStripItem engine = null;
+            OnUiThread(delegate()
+            {
+                BrowserToolBarCtrlr toolBar = new BrowserToolBarCtrlr();
+                toolBar.Initialize(_client, _window, _factory, _cfgMgr);
+                engine = Find(((ToolStrip)toolBar.CreateBrowserToolBar()).Items, "search-engine");
+            });
+            string user = _cfgMgr.CurrentUserName;
+            _cfgMgr.CurrentUserName = "bars-user";
+            _cfgMgr.CustomSettingMgr.CurrentSearchEngine = "Google";
+            OnUiThread(delegate()
+            {
+                for (int i = 0; i < 300 && engine.Text != "Google"; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            });
+            Assert.Equal("Google", engine.Text);
+
+            _cfgMgr.CurrentUserName = user;
+            OnUiThread(delegate() { _client.Raise(new AppEvent(this, AppEvents.kLogonUserChanged, new AppEventArgs())); });
+
+            Assert.Equal("Baidu", engine.Text);
         }
     }
 }

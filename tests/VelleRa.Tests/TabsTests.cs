@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using SolsaVio;
 using SolsaVio.DefaultEx;
@@ -13,8 +14,9 @@ namespace VelleRa.Tests
     /// <summary>
     /// The tab area as the browser window makes it (MainTabControlMgr on a window bus, the
     /// settings managers as VelleRa starts them), driven by what its bars send: an address typed in
-    /// the address box (an alias, a host, a local path), a closed page brought back by undo close,
-    /// and the popup blocker's answer at each level and for a site of the allow list.
+    /// the address box (an alias, a host, a local path; in a new tab when set), a closed page
+    /// brought back by undo close, and the popup blocker's answer at each level and for a site of
+    /// the allow list.
     /// </summary>
     [Collection("Application data")]
     public class TabsTests : IDisposable
@@ -120,6 +122,37 @@ namespace VelleRa.Tests
 
             Assert.NotNull(url);
             Assert.Equal(new[] { url }, Urls(tabs));
+        }
+
+        /// <summary>
+        /// An address typed in the browser toolbar's address box, with "open typed addresses in a
+        /// new tab" set, opens beside the page shown.
+        /// </summary>
+        [Fact]
+        public void TypedAddressOpensInANewTabWhenSet()
+        {
+            Directory.CreateDirectory(_appData);
+            string one = Path.Combine(_appData, "one.html"), two = Path.Combine(_appData, "two.html");
+            File.WriteAllText(one, "<title>one</title>");
+            File.WriteAllText(two, "<title>two</title>");
+            ClientConfigrationMgr.Instance.CustomSettingMgr.OpenInputAtNew = true;
+            TabControlMgr tabs = Start();
+            Send(ClientCommandIDs.CmdOpenFile, "url", one);
+            _ui.WaitFor(() => ((BrowserTabPage)tabs.GetCurrentPage()).Url == "file://" + one);
+
+            _ui.Run(delegate()
+            {
+                BrowserToolBarCtrlr toolBar = new BrowserToolBarCtrlr();
+                toolBar.Initialize(_client, _window, new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), ClientConfigrationMgr.Instance);
+                BrowserAddressBox box = (BrowserAddressBox)((ToolStrip)toolBar.CreateBrowserToolBar()).Items["addrbox"];
+                ((IToolStripAddressBox)box).AddressText = two;
+                // Enter in the box's text field, as typed.
+                foreach (Control field in box.Control.Controls)
+                    if (field is TextBox)
+                        typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(field, new object[] { new KeyEventArgs(Keys.Enter) });
+            });
+
+            Assert.Equal(new[] { "file://" + one, "file://" + two }, Urls(tabs));
         }
 
         [Fact]
