@@ -495,6 +495,9 @@ namespace SyneVex
                 {
                     rt = true;
 
+                    // An empty pay command ends the flow a page of this window was left with (its
+                    // pay type dialog closed unpaid), so that this payment opens its page here only.
+                    _mainWindowCtrlr.Send(new AppCommand(this, (uint)ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
                     _payProcessCtrlr = new PayProcessCtrlr(_mainWindowCtrlr, this);
                     _payProcessCtrlr.ShowPayTypeDlg(string.Format("{0}?{1}",
                         MainTabControlMgr.SpecialUrlList.PayUrl, split[1]));

@@ -684,7 +684,7 @@ namespace VelleRa
 
                 if (result.Equals("200", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    if (this._comboBoxUserAccount.Items.Contains(this._account))
+                    if (UserStatusMgr.Instance.ConfigMgr.GetUserInfo(this._account) != null)
                     {
                         UserStatusMgr.Instance.ConfigMgr.UpdateUserInfo(this._account, this._passWord, this._checkBoxMemorize.Checked, this._checkBoxAuto.Checked);
                     }

@@ -146,9 +146,12 @@ namespace VelleRa
             _btnModify.Click += new EventHandler(OnBtnOkClick);
 
             _txtOldPsw.TabIndex = 1;
+            _txtOldPsw.UseSystemPasswordChar = true;
             _txtNewPsw.TabIndex = 2;
+            _txtNewPsw.UseSystemPasswordChar = true;
             _txtNewPsw.TextChanged += new EventHandler(OnTxtNewPswTextChanged);
             _txtConfirmPsw.TabIndex = 3;
+            _txtConfirmPsw.UseSystemPasswordChar = true;
 
             _btnCancel.TabIndex = 5;
             _btnCancel.Click += new EventHandler(OnBtnCancelClick);

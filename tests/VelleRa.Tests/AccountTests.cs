@@ -165,12 +165,13 @@ namespace VelleRa.Tests
             Click(register, "button-cancel");
         }
 
-        // A user registered on the platform logs on and becomes the current user of the client
-        // and of its per-user settings.
+        // A user registered on the platform from the logon dialog logs on with it, is saved once,
+        // and becomes the current user of the client and of its per-user settings.
         [Fact]
         public void RegisteredUserLogsOnAndBecomesTheCurrentUser()
         {
             string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
             Form register = Open(UserMessageBox.RegisterManagement, "compact-win-registerForm");
             Fill(register, "textbox-name", name);
             Leave(register, "textbox-name");
@@ -192,16 +193,17 @@ namespace VelleRa.Tests
             for (int i = 0; i < 100 && (box = OnUi(() => Application.OpenForms["msgbox1"])) == null; i++) Thread.Sleep(100);
             OnUi(() => box.DialogResult = DialogResult.OK);
 
-            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
             Fill(logon, "combox-name", name);
             Fill(logon, "textbox-password", "secret01");
             Click(logon, "button-logon");
-            for (int i = 0; i < 100 && !UserStatusMgr.Instance.IsLogon; i++) Thread.Sleep(100);
+            for (int i = 0; i < 100 && OnUi(() => Application.OpenForms["compact-win-logform"]) != null; i++) Thread.Sleep(100);
 
             AppCommand current = new AppCommand(this, Management.GetName, AppCommandArgs.Empty);
             _client.Bus.Send(current);
             Assert.Equal(name, current.GetData("name"));
             Assert.Equal(name, ClientConfigrationMgr.Instance.CurrentUserName);
+            string saved = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "Brinovik", "Config", "Default", "UserStatusConfig.date"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(saved, "<user-basic name=\"" + name + "\""));
         }
     }
 }

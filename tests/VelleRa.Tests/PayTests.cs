@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using SolsaVio;
 using SyneVex;
 using VelleRa.Common;
 using Xunit;
@@ -126,6 +127,88 @@ namespace VelleRa.Tests
                 for (int i = 0; i < 100 && Application.OpenForms["compact-win-payType"] != null; i++) Thread.Sleep(100);
                 Assert.Null(opened.Url);
             }
+        }
+
+        /// <summary>The client as the tab area asks it: the platform's addresses.</summary>
+        private class ServiceUrls : ICommandHandler
+        {
+            public object Urls;
+
+            public void Excute(AppCommand appCmd)
+            {
+                appCmd.AddData("ClientServiceUrl", Urls);
+                appCmd.Complete();
+            }
+        }
+
+        // Two pay addresses open in two pages of a window; the first one's pay type dialog is
+        // closed unpaid, the second one is paid by IVR: its page opens in its own page only.
+        [Fact]
+        public void OnePaymentOpensItsPageInOnePage()
+        {
+            AppCommand ask = new AppCommand(this, ClientCommandID.GETCLIENTSERVICEURL, AppCommandArgs.Empty);
+            _client.Bus.Send(ask);
+            PrimaryController client = new PrimaryController();
+            client.RegisterCmdSyncHandler(new uint[] { ClientCommandID.GETCLIENTSERVICEURL }, new ServiceUrls { Urls = ask.GetData("ClientServiceUrl") });
+            PrimaryController window = new PrimaryController();
+            SolsaVio.DefaultEx.UIFactory factory = new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+            new PayProcessMgr().Initialize(_client.Bus, window, factory);
+            // The tab area reads the addresses once per process: from this client here, anew after.
+            FieldInfo urls = typeof(MainTabControlMgr).GetField("_urlDictionary", BindingFlags.Static | BindingFlags.NonPublic);
+            urls.SetValue(null, null);
+            object fixtureUi = UiControlField.GetValue(null);
+            UiThread ui = new UiThread();
+            int opened = 0;
+            try
+            {
+                MainTabControlMgr tabs = new MainTabControlMgr();
+                ui.Run(delegate()
+                {
+                    // As the browser window places it (TabsTests).
+                    tabs.Initialize(window, client, factory, ClientConfigrationMgr.Instance);
+                    ISplitContainer split = factory.CreateSplitContainer("splitter-container1");
+                    split.AddPanel2Control(tabs.CreateMainTabControl());
+                    IPanel body = factory.CreatePanel("body");
+                    body.AddChild(split);
+                    IMainWindow main = factory.CreateMainWindow("main-win-1");
+                    main.AddChild(body);
+                    main.SetTheme();
+                    tabs.InitShowTabPage();
+                });
+                Form dialog = null;
+                foreach (string seqNo in new string[] { "8", "9" })
+                {
+                    if (dialog != null)
+                        dialog.Invoke(new MethodInvoker(dialog.Close));
+                    for (int i = 0; i < 100 && Application.OpenForms["compact-win-payType"] != null; i++) Thread.Sleep(100);
+                    AppCommandArgs args = new AppCommandArgs();
+                    args.AddData("url", _client.Server.BaseUrl + "/block/pay?_payType=IVR&_payamount=50&_ed=0&_cpru=http%3A%2F%2Fpartner.example%2F&_seqno=" + seqNo);
+                    ui.Run(delegate() { window.Send(new AppCommand(this, ClientCommandIDs.CmdNewPage, args)); });
+                    dialog = WaitForm("compact-win-payType");
+                }
+                Control ivr = dialog.Controls.Find("panel-payType-1", true)[0];
+                dialog.BeginInvoke(new MethodInvoker(delegate()
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ivr, new object[] { EventArgs.Empty });
+                }));
+                ui.WaitFor(delegate()
+                {
+                    opened = 0;
+                    foreach (IMainTabPage page in tabs.LstTabControlMgr[0].TabHeaderCtrlr.BrowserTabCtrl.GetPages())
+                    {
+                        if (page.BodyControl.ReadyState == WebBrowserReadyState.Loading) return false;
+                        if (page.BodyControl.Url == _client.Server.BaseUrl + "/pay/page?seqNo=9") opened++;
+                    }
+                    return opened > 0;
+                });
+            }
+            finally
+            {
+                ui.Dispose();
+                UiControlField.SetValue(null, fixtureUi);
+                urls.SetValue(null, null);
+            }
+            Assert.Equal(1, opened);
         }
 
         // A page asking for a partner site while logged off: with logon required the logon
