@@ -18,28 +18,18 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class AccountTests : IClassFixture<AccountTests.Client>
     {
-        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
-
         public class Client : IDisposable
         {
             public readonly PrimaryController Bus = new PrimaryController();
             public readonly PlatformServer.PlatformServer Server;
+            // The hidden window the dialogs are created on, and its message loop.
+            private readonly UiThread _ui = new UiThread();
             private readonly string _data = Path.Combine(Path.GetTempPath(), "accounts-" + Guid.NewGuid().ToString("N"));
             private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
             public Client()
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
-                // The UI thread: the hidden window the dialogs are created on, and its message loop.
-                // The window is made anew here and dropped again at the end, as other tests make it
-                // on threads of their own.
-                UiControlField.SetValue(null, null);
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
-                ui.IsBackground = true;
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                ready.WaitOne();
                 // In VelleRaCtrlr's order: the settings ask the receivers for the pushed lists.
                 InformationReceiveMgr.Instance.Initialize(Bus);
                 ClientConfigrationMgr.Instance.Initialize(Bus);
@@ -52,10 +42,11 @@ namespace VelleRa.Tests
 
             public void Dispose()
             {
-                // The tests that follow start from the shared settings, as with nobody logged on.
+                // The tests that follow start from the shared settings, as with nobody logged on,
+                // and the keep-alive of the user logged on here stops.
                 ClientConfigrationMgr.Instance.CurrentUserName = string.Empty;
-                ClientStaticDefine.UiControl.Invoke(new MethodInvoker(Application.ExitThread));
-                UiControlField.SetValue(null, null);
+                UserStatusMgr.Instance.IsFirstLogon = false;
+                _ui.Dispose();
                 Server.Stop();
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
                 Directory.Delete(_data, true);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -22,47 +21,8 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class BarsTests : IDisposable
     {
-        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
-
-        /// <summary>
-        /// The bars are made and used on one thread, which makes the programs' hidden window
-        /// (ClientStaticDefine.UiControl) as a program's main thread does, so what is marshalled to
-        /// that window runs there; it takes the test's work in turn. The window is made anew for
-        /// each test and dropped again at the end, as other tests make it on threads of their own.
-        /// </summary>
-        private readonly BlockingCollection<Action> _work = new BlockingCollection<Action>();
-
-        private void StartUiThread()
-        {
-            UiControlField.SetValue(null, null);
-            Thread thread = new Thread(delegate()
-            {
-                GC.KeepAlive(ClientStaticDefine.UiControl);
-                foreach (Action action in _work.GetConsumingEnumerable())
-                {
-                    action();
-                }
-            });
-            thread.IsBackground = true;
-            thread.Start();
-            OnUiThread(delegate() { });
-        }
-
-        private void OnUiThread(Action action)
-        {
-            Exception error = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            _work.Add(delegate()
-            {
-                try { action(); }
-                catch (Exception ex) { error = ex; }
-                done.Set();
-            });
-            done.WaitOne();
-            if (error != null)
-                throw new Exception(error.Message, error);
-        }
-
+        /// <summary>The bars are made and used on the tests' UI thread.</summary>
+        private readonly UiThread _ui = new UiThread();
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "bars-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly PrimaryController _client = new PrimaryController();
@@ -74,7 +34,6 @@ namespace VelleRa.Tests
         public BarsTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _appData);
-            StartUiThread();
             _client.RegisterCmdSyncHandler(new uint[] { AppCmdID.CMD_GET_TABLIST, AppCommandID.kFavorGetList,
                 CommandID.GetStatusBarInformation, BWCC1000_Cmd.CmdDialStateType, ClientCommandIDs.GetOnlineTime }, _replies);
             ClientConfigrationMgr.Instance.Initialize(_client);
@@ -83,8 +42,7 @@ namespace VelleRa.Tests
 
         public void Dispose()
         {
-            _work.CompleteAdding();
-            UiControlField.SetValue(null, null);
+            _ui.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_appData))
             {
@@ -152,7 +110,7 @@ namespace VelleRa.Tests
             // File, Edit, View, Favorites, Tools, User, Help, in the order of the menu bar.
             string[] items = { "file-close-alltabs", "edit-copy", "view-refresh", "fav-import",
                 "_menuItemClientOptions", "_menuItemRegister", "help-abort" };
-            OnUiThread(delegate()
+            _ui.Run(delegate()
             {
                 MainMenuCtrlr menu = new MainMenuCtrlr();
                 menu.Initialize(_client, _window, _factory, _cfgMgr);
@@ -171,7 +129,7 @@ namespace VelleRa.Tests
         public void StatusBarShowsTheOnlineTimeOnceDialed()
         {
             ToolStripItem onlineTime = null;
-            OnUiThread(delegate()
+            _ui.Run(delegate()
             {
                 StatusBarCtrlr statusBar = new StatusBarCtrlr();
                 statusBar.Initialize(_client, _window, _factory, _cfgMgr);
@@ -185,6 +143,8 @@ namespace VelleRa.Tests
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
+                // The counter would tick on in the tests that follow.
+                ((System.Windows.Forms.Timer)typeof(StatusBarCtrlr).GetField("_onlineTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(statusBar)).Stop();
             });
 
             Assert.True(onlineTime.Available);
@@ -195,7 +155,7 @@ namespace VelleRa.Tests
         public void FavoritesBarIsRebuiltWhenAFavoriteIsAdded()
         {
             ToolStrip bar = null;
-            OnUiThread(delegate()
+            _ui.Run(delegate()
             {
                 FavoriteBarCtrlr favoritesBar = new FavoriteBarCtrlr();
                 favoritesBar.Initialize(_client, _window, _factory, _cfgMgr);
@@ -206,7 +166,7 @@ namespace VelleRa.Tests
             FavItem favorite = _replies.Favorites.CreateFileItem("Local page");
             favorite.Url = "http://127.0.0.1/";
             _replies.Favorites.AppendChild(favorite);
-            OnUiThread(delegate() { _client.Raise(new AppEvent(this, AppEvents.kFavChanged, new AppEventArgs())); });
+            _ui.Run(delegate() { _client.Raise(new AppEvent(this, AppEvents.kFavChanged, new AppEventArgs())); });
 
             Assert.Equal("Local page", bar.Items[0].Text);
             Assert.Equal(favorite.Url, bar.Items[0].Tag);

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 
 using VelleRa.Common;
 using Xunit;
@@ -20,8 +19,10 @@ namespace VelleRa.Tests
             Recorder sync = new Recorder("sync"), ui = new Recorder("ui"), async = new Recorder("async");
             using (UiThread uiThread = new UiThread())
             {
+                Thread thread = null;
+                uiThread.Run(delegate() { thread = Thread.CurrentThread; });
                 bus.RegisterCmdSyncHandler(new uint[] { 1 }, sync);
-                bus.RegisterCmdUIHandler(new uint[] { 1 }, ui, uiThread.Control);
+                bus.RegisterCmdUIHandler(new uint[] { 1 }, ui, ClientStaticDefine.UiControl);
                 bus.RegisterCmdAsyncHandler(new uint[] { 2 }, async);
 
                 // Sync and UI handlers reply before Send returns, the UI one on its control's thread;
@@ -33,7 +34,7 @@ namespace VelleRa.Tests
                 Assert.Equal(42, cmd.GetData("sync"));
                 Assert.Equal(42, cmd.GetData("ui"));
                 Assert.Same(Thread.CurrentThread, sync.Thread);
-                Assert.Same(uiThread.Thread, ui.Thread);
+                Assert.Same(thread, ui.Thread);
                 Assert.Equal(42, completed["ui"]);
 
                 ManualResetEvent done = new ManualResetEvent(false);
@@ -123,32 +124,6 @@ namespace VelleRa.Tests
             {
                 EventValue = appEvent.EventArgs.GetData("value");
                 Handled.Set();
-            }
-        }
-
-        private class UiThread : IDisposable
-        {
-            public Control Control;
-            public Thread Thread;
-
-            public UiThread()
-            {
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread = new Thread(delegate()
-                {
-                    Control = new Control();
-                    IntPtr handle = Control.Handle;
-                    ready.Set();
-                    Application.Run();
-                });
-                Thread.IsBackground = true;
-                Thread.Start();
-                ready.WaitOne();
-            }
-
-            public void Dispose()
-            {
-                Control.Invoke(new MethodInvoker(Application.ExitThread));
             }
         }
     }

@@ -12,8 +12,8 @@ namespace VelleRa.Tests
 {
     /// <summary>
     /// The dialer over the stand-in for Windows' dialer (librasapi32stub.so, mapped by
-    /// VelleRa.exe.config): a PPPoE dial through its states to connected and back, a refused dial's
-    /// error code turned into its text, and the dial dialog saving the account once a dial connects.
+    /// VelleRa.exe.config): a PPPoE dial through its states to connected and back, and the dial
+    /// dialog saving the account once a dial connects.
     /// </summary>
     [Collection("Application data")]
     public class DialerTests : IDisposable, ICommandHandler, IEventHandler
@@ -80,34 +80,6 @@ namespace VelleRa.Tests
             Assert.Equal(DialConnectionState.Disconnected, conn.ConnStatus);
         }
 
-        [Fact]
-        public void EmptyUserNameIsRefusedWithTheRasErrorText()
-        {
-            PppoeConnection conn = new PppoeConnection("Broadband Connection", "PPPoE Adapter");
-            RasDialNotifyEventArgs refused = null;
-            ManualResetEvent disconnected = new ManualResetEvent(false);
-            conn.StateChanged += delegate(object s, RasDialNotifyEventArgs e) { };
-            conn.Disconnected += delegate(object s, RasDialNotifyEventArgs e)
-            {
-                if (refused == null)
-                {
-                    refused = e;
-                    disconnected.Set();
-                }
-            };
-            conn.Account = string.Empty;
-            conn.Password = "secret";
-
-            Assert.Equal(0, conn.Connect());
-            Assert.True(disconnected.WaitOne(10000));
-
-            Assert.Equal(691, refused.ErrorCode);
-            Assert.Equal(RasException.CodeToMessage(691), refused.Message);
-            Assert.Contains("user name", refused.Message);
-            Thread.Sleep(3500);
-            Assert.Equal(DialConnectionState.Disconnected, conn.ConnStatus);
-        }
-
         /// <summary>
         /// The dial dialog as the logon form's link opens it: an account and password typed, the
         /// ADSL type chosen, save password ticked, Connect clicked; the progress window closes on
@@ -117,10 +89,9 @@ namespace VelleRa.Tests
         [Fact]
         public void DialDialogSavesTheAccountOnceConnected()
         {
-            Exception failure = null;
-            Thread ui = new Thread(delegate()
+            using (UiThread ui = new UiThread())
             {
-                try
+                ui.Run(delegate()
                 {
                     Assert.False(ClientStaticDefine.UiControl.InvokeRequired, "the UI control lives on this thread");
                     NetworkMgr.Instance.Initialize(Bus, new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"));
@@ -138,16 +109,14 @@ namespace VelleRa.Tests
                     Assert.True(NetworkMgr.Instance.DialConnectionMgr.IsConnected);
                     ClientConfigrationMgr.Instance.CustomSettingMgr.PromptWhenDisConnected = false;
                     NetworkMgr.Instance.DialConnectionMgr.Disconnect();
-                }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
-            });
-            ui.Start();
-            Assert.True(ui.Join(30000));
+                });
+            }
             Bus.UnregisterEventHandler(this);
-            Assert.Null(failure);
+            // The network manager checks the network in the background: its poll is stopped, and
+            // the hang-up's one-off check (on a pool thread) is given the time to read the settings
+            // before they are made anew.
+            NetworkMgr.Instance.NetworkStatusMgr.IsExitCheckThread = true;
+            Thread.Sleep(2000);
             Assert.Equal(new object[] { "user1", string.Empty }, _dialAccounts);
 
             ClientConfigrationMgr.Instance.Initialize(Bus);

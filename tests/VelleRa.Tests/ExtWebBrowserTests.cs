@@ -17,6 +17,7 @@ namespace VelleRa.Tests
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "extwebbrowser-" + Guid.NewGuid().ToString("N"));
         private readonly IUIFactory _factory = new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+        private readonly UiThread _ui = new UiThread();
 
         public ExtWebBrowserTests()
         {
@@ -25,6 +26,7 @@ namespace VelleRa.Tests
 
         public void Dispose()
         {
+            _ui.Dispose();
             Directory.Delete(_dir, true);
         }
 
@@ -35,18 +37,22 @@ namespace VelleRa.Tests
             return new Uri(path).AbsoluteUri;
         }
 
-        /// <summary>Navigates and runs the message loop until the page has loaded.</summary>
-        private static void Load(IExtWebBrowser browser, Action navigate)
+        /// <summary>A browser made on the UI thread.</summary>
+        private IExtWebBrowser Create()
+        {
+            IExtWebBrowser browser = null;
+            _ui.Run(delegate() { browser = _factory.CreateExtWebBrowser("browser"); });
+            return browser;
+        }
+
+        /// <summary>Navigates on the UI thread and runs its messages until the page has loaded.</summary>
+        private void Load(IExtWebBrowser browser, Action navigate)
         {
             bool loaded = false;
             EventHandler done = delegate { loaded = true; };
             browser.AxPageLoadCompleted += done;
-            navigate();
-            for (int i = 0; i < 500 && !loaded; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            _ui.Run(navigate);
+            _ui.WaitFor(() => loaded);
             browser.AxPageLoadCompleted -= done;
             Assert.True(loaded, "page not loaded: " + browser.Url);
         }
@@ -55,7 +61,7 @@ namespace VelleRa.Tests
         public void NavigationRaisesBeforeNavigateCompleteAndTitleInOrder()
         {
             string url = Page("a.html", "Page A");
-            IExtWebBrowser browser = _factory.CreateExtWebBrowser("browser");
+            IExtWebBrowser browser = Create();
             List<string> events = new List<string>();
             browser.AxBeforeNavigate2 += delegate(object s, AxWebBrowserBeforeNavigate2EventArgs e) { events.Add("before " + e.Url); };
             browser.AxNavigateComplete2 += delegate(object s, AxWebBrowserNavigateComplete2EventArgs e) { events.Add("complete " + e.Url); };
@@ -68,14 +74,14 @@ namespace VelleRa.Tests
             Assert.Equal("Page A", browser.Title);
             Assert.Equal(WebBrowserReadyState.Complete, browser.ReadyState);
             Assert.Contains(_factory.CreateHistoryObject().GetAll(), h => h.Url == url && h.Title == "Page A");
-            browser.Destroy();
+            _ui.Run(browser.Destroy);
         }
 
         [Fact]
         public void BackAndForwardFollowTheVisitedPages()
         {
             string a = Page("a.html", "Page A"), b = Page("b.html", "Page B");
-            IExtWebBrowser browser = _factory.CreateExtWebBrowser("browser");
+            IExtWebBrowser browser = Create();
             bool canGoForward = false;
             browser.CanGoForwardStatusChanged += delegate(object s, CanGoForwardStatusChangedEventArgs e) { canGoForward = e.CanGoForward; };
 
@@ -93,31 +99,34 @@ namespace VelleRa.Tests
             Load(browser, browser.GoForward);
             Assert.Equal(b, browser.Url);
             Assert.False(browser.CanGoForward || canGoForward);
-            browser.Destroy();
+            _ui.Run(browser.Destroy);
         }
 
         [Fact]
         public void NavigationCancelledByItsHandlerLeavesThePage()
         {
             string a = Page("a.html", "Page A"), b = Page("b.html", "Page B");
-            IExtWebBrowser browser = _factory.CreateExtWebBrowser("browser");
+            IExtWebBrowser browser = Create();
             Load(browser, delegate { browser.Navigate(a); });
             bool completed = false;
             browser.AxNavigateComplete2 += delegate { completed = true; };
             browser.BeforeNavigate += delegate(object s, BrowserNavigateEventArgs e) { e.Cancel = e.Url == b; };
 
-            browser.Navigate(b);
-            for (int i = 0; i < 20; i++)
+            _ui.Run(delegate()
             {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+                browser.Navigate(b);
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+            });
 
             Assert.False(completed || browser.Busy);
             Assert.Equal(a, browser.Url);
             Assert.Equal("Page A", browser.Title);
             Assert.False(browser.CanGoBack);
-            browser.Destroy();
+            _ui.Run(browser.Destroy);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
 using SolsaVio;
 using VelleRa.Common;
 using Xunit;
@@ -20,10 +19,8 @@ namespace VelleRa.Tests
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "extensions-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly string _plugIns = Path.Combine(ClientStaticDefine.GetExeDirectory(), "PlugIns");
-        // The manager registers its dialogs on the UI control, made here on the test's thread:
-        // the one there before comes back afterwards, for the tests that make it on their own.
-        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
-        private readonly object _oldUiControl = UiControlField.GetValue(null);
+        // The manager registers its dialogs on the UI control, the one of the tests' UI thread.
+        private readonly UiThread _ui = new UiThread();
 
         public ExtensionTests()
         {
@@ -36,7 +33,7 @@ namespace VelleRa.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
-            UiControlField.SetValue(null, _oldUiControl);
+            _ui.Dispose();
             Directory.Delete(_plugIns, true);
             if (Directory.Exists(_appData))
             {

@@ -19,27 +19,19 @@ namespace VelleRa.Tests
     [Collection("Application data")]
     public class PayTests : IClassFixture<PayTests.Client>
     {
-        private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
-
         public class Client : IDisposable
         {
             public readonly PrimaryController Bus = new PrimaryController();
             public readonly PrimaryController Window = new PrimaryController();
             public readonly PlatformServer.PlatformServer Server;
+            // The UI thread and its hidden window (as AccountTests).
+            private readonly UiThread _ui = new UiThread();
             private readonly string _data = Path.Combine(Path.GetTempPath(), "pay-" + Guid.NewGuid().ToString("N"));
             private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 
             public Client()
             {
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _data);
-                // The UI thread and its hidden window, made anew and dropped at the end (as AccountTests).
-                UiControlField.SetValue(null, null);
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread ui = new Thread(delegate() { IntPtr h = ClientStaticDefine.UiControl.Handle; ready.Set(); Application.Run(); });
-                ui.IsBackground = true;
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                ready.WaitOne();
                 InformationReceiveMgr.Instance.Initialize(Bus);
                 ClientConfigrationMgr.Instance.Initialize(Bus);
                 Server = new PlatformServer.PlatformServer(new Uri(ClientConfigrationMgr.Instance.ClientSettingMgr.ConfigServer).Port,
@@ -56,8 +48,7 @@ namespace VelleRa.Tests
 
             public void Dispose()
             {
-                ClientStaticDefine.UiControl.Invoke(new MethodInvoker(Application.ExitThread));
-                UiControlField.SetValue(null, null);
+                _ui.Dispose();
                 Server.Stop();
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
                 Directory.Delete(_data, true);

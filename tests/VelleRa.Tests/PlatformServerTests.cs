@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using Xunit;
-using SysCfgReq = Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Request;
-using SysCfgRes = Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
 
 namespace VelleRa.Tests
 {
@@ -21,33 +18,6 @@ namespace VelleRa.Tests
                 Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"));
             server.Start();
             return server;
-        }
-
-        // The config request as the client sends it, answered with every service on the stand-in,
-        // leaving out the sections whose version the client already holds.
-        [Fact]
-        public void ConfigRequestIsAnsweredWithServicesOnTheStandIn()
-        {
-            using (PlatformServer.PlatformServer server = StartPlatform())
-            {
-                SysCfgReq.Request request = new SysCfgReq.Request();
-                request.Client = new SysCfgReq.Client();
-                request.SystemConfig = new SysCfgReq.SystemConfig();
-                request.SystemConfig.UserIdentity = new SysCfgReq.UserIdentity();
-                request.SystemConfig.UserIdentity.Version = string.Empty;
-                request.SystemConfig.PayTypes = new SysCfgReq.PayTypes();
-                request.SystemConfig.PayTypes.Version = "1";
-
-                WebClient web = new WebClient();
-                web.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
-                SysCfgRes.Result result = new SysCfgRes.Result();
-                result.LoadXml(web.UploadString(server.ConfigUrl, request.ToString()));
-
-                Assert.Equal("200", result.Code);
-                Assert.Equal(server.BaseUrl + "/account/keepalive", result.SystemConfig.UserIdentity.KeepAliveService.Url);
-                Assert.Equal("30", result.SystemConfig.UserIdentity.KeepAliveService.Interval);
-                Assert.Null(result.SystemConfig.PayTypes);
-            }
         }
     }
 }

@@ -16,12 +16,12 @@ namespace VelleRa.Tests
     /// The settings dialog (002) as VelleRa joins it: ClientConfigUIMgr on the client's bus, opened
     /// on one of its pages by ShowSettingDialog (what command 13001 runs), used through its
     /// controls: the rules a page checks before it saves, and a change reaching the saved settings.
-    /// It runs on a UI thread of the tests' own, as the client's UI control may be another test's.
+    /// It runs on the tests' UI thread, through the client's UI control.
     /// </summary>
     [Collection("Application data")]
     public class SettingsDialogTests : IDisposable
     {
-        private static readonly Control Ui = StartUiThread();
+        private readonly UiThread _ui = new UiThread();
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "dialog-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private PrimaryController _bus;
@@ -37,6 +37,7 @@ namespace VelleRa.Tests
         {
             if (Find("compact-settingdialog-miandialog") != null)
                 Click("button-settingdialog-maindialog-cancel");
+            _ui.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             Directory.Delete(_appData, true);
         }
@@ -126,30 +127,9 @@ namespace VelleRa.Tests
             }
         }
 
-        /// <summary>
-        /// A control made and served by a thread of its own, as VelleRa's main thread serves its UI.
-        /// </summary>
-        private static Control StartUiThread()
-        {
-            Control ui = null;
-            ManualResetEvent ready = new ManualResetEvent(false);
-            Thread thread = new Thread(delegate()
-            {
-                ui = new Control();
-                IntPtr handle = ui.Handle;
-                ready.Set();
-                Application.Run();
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            ready.WaitOne();
-            return ui;
-        }
-
         private static T On<T>(Func<T> call)
         {
-            return (T)Ui.Invoke(call);
+            return (T)ClientStaticDefine.UiControl.Invoke(call);
         }
 
         private static void Open(ConfigSettingDialogPage page)
@@ -193,7 +173,7 @@ namespace VelleRa.Tests
         private static void Click(string name)
         {
             Control control = Find(name);
-            Ui.BeginInvoke(new MethodInvoker(delegate()
+            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate()
             {
                 if (control is Button) ((Button)control).PerformClick();
                 else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using SolsaVio;
 using SolsaVio.DefaultEx;
@@ -23,6 +25,7 @@ namespace VelleRa.Tests
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         private readonly PrimaryController _client = new PrimaryController();
         private readonly PrimaryController _window = new PrimaryController();
+        private static readonly IDictionary Engines = (IDictionary)typeof(BrowserEngine.WebEngine).GetField("_engines", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         private readonly UiThread _ui = new UiThread();
 
         public TabsTests()
@@ -34,6 +37,14 @@ namespace VelleRa.Tests
 
         public void Dispose()
         {
+            // The pages and popups end their loads first: a page loaded is recorded in the folder.
+            _ui.WaitFor(delegate()
+            {
+                foreach (BrowserEngine.WebEngine engine in Engines.Values)
+                    if (engine.Busy)
+                        return false;
+                return true;
+            });
             _ui.Dispose();
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldAppData);
             if (Directory.Exists(_appData))
@@ -126,16 +137,22 @@ namespace VelleRa.Tests
         public void UndoCloseBringsBackTheLastClosedPage()
         {
             TabControlMgr tabs = Start();
-            foreach (string page in new[] { "/tmp/one.html", "/tmp/two.html", "/tmp/three.html" })
-                Send(ClientCommandIDs.CmdNewPage, "url", page);
+            // Pages that load: a page that fails to load is reused by the next page opened.
+            Directory.CreateDirectory(_appData);
+            foreach (string page in new[] { "one", "two", "three" })
+            {
+                File.WriteAllText(Path.Combine(_appData, page + ".html"), "<html><body>" + page + "</body></html>");
+                Send(ClientCommandIDs.CmdNewPage, "url", Path.Combine(_appData, page + ".html"));
+            }
             List<string> three = Urls(tabs);
+            string two = new Uri(Path.Combine(_appData, "two.html")).AbsoluteUri;
 
-            Send(ClientCommandIDs.CmdCloseIndexPage, "index", three.IndexOf("file:///tmp/two.html"));
-            Assert.DoesNotContain("file:///tmp/two.html", Urls(tabs));
+            Send(ClientCommandIDs.CmdCloseIndexPage, "index", three.IndexOf(two));
+            Assert.DoesNotContain(two, Urls(tabs));
             Send(ClientCommandIDs.CmdEdit_Undo, null, null);
 
             Assert.Equal(3, tabs.Count);
-            Assert.Contains("file:///tmp/two.html", Urls(tabs));
+            Assert.Contains(two, Urls(tabs));
             Assert.Empty(tabs.GetUndoList());
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -8,51 +7,56 @@ using VelleRa.Common;
 namespace VelleRa.Tests
 {
     /// <summary>
-    /// A thread a test makes the browser's controls on. It makes the programs' hidden window
-    /// (ClientStaticDefine.UiControl) anew, as a program's main thread does, so what is marshalled
-    /// to that window runs there while the test waits on it (WaitFor runs the thread's messages);
-    /// the window is dropped again at the end, as other tests make it on threads of their own.
+    /// The one thread of the whole run that the tests make windows and controls on. It makes the
+    /// programs' hidden window (ClientStaticDefine.UiControl) and runs its message loop, as a
+    /// program's main thread does, so what is marshalled to that window runs there. Mono's Windows
+    /// Forms has one X connection per process: a second loop can take the events the first waits
+    /// for, so no test runs a loop of its own.
     /// </summary>
     internal sealed class UiThread : IDisposable
     {
         private static readonly FieldInfo UiControlField = typeof(ClientStaticDefine).GetField("_uiControl", BindingFlags.Static | BindingFlags.NonPublic);
 
-        private readonly BlockingCollection<Action> _work = new BlockingCollection<Action>();
+        private static readonly Control Ui = Start();
 
-        public UiThread()
+        private static Control Start()
         {
+            Control ui = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
             UiControlField.SetValue(null, null);
             Thread thread = new Thread(delegate()
             {
-                GC.KeepAlive(ClientStaticDefine.UiControl);
-                foreach (Action action in _work.GetConsumingEnumerable())
-                {
-                    action();
-                }
+                ui = ClientStaticDefine.UiControl;
+                ready.Set();
+                Application.Run();
             });
             thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Run(delegate() { });
+            ready.WaitOne();
+            return ui;
         }
 
+        /// <summary>The hidden window is the thread's, even where code run before made one of its own.</summary>
+        public UiThread()
+        {
+            UiControlField.SetValue(null, Ui);
+        }
+
+        /// <summary>The thread and its window stay for the tests that follow.</summary>
         public void Dispose()
         {
-            _work.CompleteAdding();
-            UiControlField.SetValue(null, null);
         }
 
         /// <summary>Runs the action on the thread and waits for it; what it throws is thrown here.</summary>
         public void Run(Action action)
         {
             Exception error = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            _work.Add(delegate()
+            Ui.Invoke(new MethodInvoker(delegate()
             {
                 try { action(); }
                 catch (Exception ex) { error = ex; }
-                done.Set();
-            });
-            done.WaitOne();
+            }));
             if (error != null)
                 throw new Exception(error.Message, error);
         }

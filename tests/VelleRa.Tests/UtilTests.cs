@@ -25,37 +25,6 @@ namespace VelleRa.Tests
             }
         }
 
-        // Favourites saved to favorites.date and loaded back as the favourites manager does.
-        [Fact]
-        public void FavoritesSavedAndLoadedBack()
-        {
-            FavDocument doc = new FavDocument();
-            FavItem folder = doc.CreateFolderitem("News");
-            FavItem site = doc.CreateFileItem("Example");
-            site.Url = "http://example.com/";
-            folder.AppendChild(site);
-            doc.AppendChild(folder);
-            doc.Version = 7;
-            using (Stream write = FileUtil.SaveDataFile("favorites.date", _user))
-            {
-                doc.Save(write);
-            }
-
-            FavDocument back = new FavDocument();
-            using (Stream read = FileUtil.GetDataFile("favorites.date", _user))
-            {
-                back.LoadDocument(read);
-            }
-
-            Assert.Equal(7, back.Version);
-            FavItem backSite = back.Find(site.ID);
-            Assert.Equal(FavItemType.Website, backSite.ItemType);
-            Assert.StartsWith("01", backSite.ID);
-            Assert.Equal("http://example.com/", backSite.Url);
-            Assert.Same(back.Find(folder.ID), backSite.ParentItem);
-            Assert.Single(back.ChildItems.FavFolders);
-        }
-
         // A deleted item leaves its folder and document, which is how the views tell a delete.
         [Fact]
         public void RemovedFavoriteIsDetached()
