@@ -180,7 +180,7 @@ namespace VelleRa.Tests
         public void SearchBarShowsTheEngineOfTheUserSignedIn()
         {
             ToolStripItem engine = null;
-            OnUiThread(delegate()
+            _ui.Run(delegate()
             {
                 BrowserToolBarCtrlr toolBar = new BrowserToolBarCtrlr();
                 toolBar.Initialize(_client, _window, _factory, _cfgMgr);
@@ -189,18 +189,11 @@ namespace VelleRa.Tests
             string user = _cfgMgr.CurrentUserName;
             _cfgMgr.CurrentUserName = "bars-user";
             _cfgMgr.CustomSettingMgr.CurrentSearchEngine = "Google";
-            OnUiThread(delegate()
-            {
-                for (int i = 0; i < 300 && engine.Text != "Google"; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
-                }
-            });
+            _ui.WaitFor(delegate() { return engine.Text == "Google"; });
             Assert.Equal("Google", engine.Text);
 
             _cfgMgr.CurrentUserName = user;
-            OnUiThread(delegate() { _client.Raise(new AppEvent(this, AppEvents.kLogonUserChanged, new AppEventArgs())); });
+            _ui.Run(delegate() { _client.Raise(new AppEvent(this, AppEvents.kLogonUserChanged, new AppEventArgs())); });
 
             Assert.Equal("Baidu", engine.Text);
         }

@@ -147,7 +147,6 @@ namespace VelleRa.Tests
             // The tab area reads the addresses once per process: from this client here, anew after.
             FieldInfo urls = typeof(MainTabControlMgr).GetField("_urlDictionary", BindingFlags.Static | BindingFlags.NonPublic);
             urls.SetValue(null, null);
-            object fixtureUi = UiControlField.GetValue(null);
             UiThread ui = new UiThread();
             int opened = 0;
             try
@@ -196,7 +195,6 @@ namespace VelleRa.Tests
             finally
             {
                 ui.Dispose();
-                UiControlField.SetValue(null, fixtureUi);
                 urls.SetValue(null, null);
             }
             Assert.Equal(1, opened);
