@@ -151,20 +151,8 @@ namespace VelleRa.Tests
             int opened = 0;
             try
             {
-                MainTabControlMgr tabs = new MainTabControlMgr();
-                ui.Run(delegate()
-                {
-                    // As the browser window places it (TabsTests).
-                    tabs.Initialize(window, client, factory, ClientConfigrationMgr.Instance);
-                    ISplitContainer split = factory.CreateSplitContainer("splitter-container1");
-                    split.AddPanel2Control(tabs.CreateMainTabControl());
-                    IPanel body = factory.CreatePanel("body");
-                    body.AddChild(split);
-                    IMainWindow main = factory.CreateMainWindow("main-win-1");
-                    main.AddChild(body);
-                    main.SetTheme();
-                    tabs.InitShowTabPage();
-                });
+                MainTabControlMgr tabs = null;
+                ui.Run(delegate() { tabs = TabsTests.Make(window, client, factory); });
                 Form dialog = null;
                 foreach (string seqNo in new string[] { "8", "9" })
                 {

@@ -71,15 +71,15 @@ namespace VelleRa.Tests
         private TabControlMgr Start()
         {
             TabControlMgr first = null;
-            _ui.Run(delegate() { first = Make(); });
+            _ui.Run(delegate() { first = Make(_window, _client, new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1")).LstTabControlMgr[0]; });
             return first;
         }
 
-        private TabControlMgr Make()
+        /// <summary>The tab area on a window bus and a client bus, placed as the browser window places it.</summary>
+        internal static MainTabControlMgr Make(PrimaryController windowBus, PrimaryController client, IUIFactory factory)
         {
-            IUIFactory factory = new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
             MainTabControlMgr tabs = new MainTabControlMgr();
-            tabs.Initialize(_window, _client, factory, ClientConfigrationMgr.Instance);
+            tabs.Initialize(windowBus, client, factory, ClientConfigrationMgr.Instance);
             // Where the browser window puts it, which the theme places.
             ISplitContainer split = factory.CreateSplitContainer("splitter-container1");
             split.AddPanel2Control(tabs.CreateMainTabControl());
@@ -89,7 +89,7 @@ namespace VelleRa.Tests
             window.AddChild(body);
             window.SetTheme();
             tabs.InitShowTabPage();
-            return tabs.LstTabControlMgr[0];
+            return tabs;
         }
 
         private void Send(uint command, string key, object value)
