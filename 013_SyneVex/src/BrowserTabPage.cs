@@ -496,7 +496,7 @@ namespace SyneVex
                     rt = true;
 
                     // An empty pay command ends the flow a page of this window was left with (its
-                    // pay type dialog closed unpaid), so that this payment opens its page here only.
+                    // pay type or subscribe dialog closed unpaid), so that this payment opens its page here only.
                     _mainWindowCtrlr.Send(new AppCommand(this, (uint)ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
                     _payProcessCtrlr = new PayProcessCtrlr(_mainWindowCtrlr, this);
                     _payProcessCtrlr.ShowPayTypeDlg(string.Format("{0}?{1}",
@@ -509,6 +509,8 @@ namespace SyneVex
                 {
                     rt = true;
 
+                    // As for a pay address above.
+                    _mainWindowCtrlr.Send(new AppCommand(this, (uint)ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
                     _payProcessCtrlr = new PayProcessCtrlr(_mainWindowCtrlr, this);
                     _payProcessCtrlr.ShowSubscribeDlg(string.Format("{0}?{1}",
                         MainTabControlMgr.SpecialUrlList.SubscribeUrl, split[1]));

@@ -83,6 +83,15 @@ namespace VelleRa.Tests
             return form;
         }
 
+        /// <summary>Clicks a control of a dialog on the dialog's thread, without waiting.</summary>
+        private static void Click(Form dialog, Control control)
+        {
+            dialog.BeginInvoke(new MethodInvoker(delegate()
+            {
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+            }));
+        }
+
         // The pay type chosen on a pay page's dialog: an amount that is not a number, or above
         // the pay type's max-amount of the system config (IVR: 100), is refused with a message;
         // an amount within it gets the platform's pay page (which answers unpaid).
@@ -98,11 +107,7 @@ namespace VelleRa.Tests
                 args.AddData("type", "0");
                 _client.Window.Send(new AppCommand(this, UourExplorer.OpenPaytypeUrl, args));
                 Form dialog = WaitForm("compact-win-payType");
-                Control ivr = dialog.Controls.Find("panel-payType-1", true)[0];
-                dialog.BeginInvoke(new MethodInvoker(delegate()
-                {
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ivr, new object[] { EventArgs.Empty });
-                }));
+                Click(dialog, dialog.Controls.Find("panel-payType-1", true)[0]);
                 if (amount == "50")
                 {
                     Assert.True(opened.Done.WaitOne(10000));
@@ -132,11 +137,14 @@ namespace VelleRa.Tests
             }
         }
 
-        // Two pay addresses open in two pages of a window; the first one's pay type dialog is
-        // closed unpaid, the second one is paid by IVR: its page opens in its own page only.
-        [Fact]
-        public void OnePaymentOpensItsPageInOnePage()
+        // Pay and subscribe addresses open in pages of a window; the dialogs of all but the last
+        // are closed unpaid, the last one is paid by IVR: its page opens in its own page only.
+        [Theory]
+        [InlineData("subscribe pay")]
+        [InlineData("pay subscribe subscribe")]
+        public void OnePaymentOpensItsPageInOnePage(string addresses)
         {
+            string[] kinds = addresses.Split(' ');
             AppCommand ask = new AppCommand(this, ClientCommandID.GETCLIENTSERVICEURL, AppCommandArgs.Empty);
             _client.Bus.Send(ask);
             PrimaryController client = new PrimaryController();
@@ -149,33 +157,38 @@ namespace VelleRa.Tests
             urls.SetValue(null, null);
             UiThread ui = new UiThread();
             int opened = 0;
+            string seqNo = null;
             try
             {
                 MainTabControlMgr tabs = null;
                 ui.Run(delegate() { tabs = TabsTests.Make(window, client, factory); });
                 Form dialog = null;
-                foreach (string seqNo in new string[] { "8", "9" })
+                for (int n = 0; n < kinds.Length; n++)
                 {
                     if (dialog != null)
                         dialog.Invoke(new MethodInvoker(dialog.Close));
-                    for (int i = 0; i < 100 && Application.OpenForms["compact-win-payType"] != null; i++) Thread.Sleep(100);
+                    for (int i = 0; i < 100 && (Application.OpenForms["compact-win-payType"] != null || Application.OpenForms["compact-win-subscribe"] != null); i++) Thread.Sleep(100);
+                    seqNo = (8 + n).ToString();
                     AppCommandArgs args = new AppCommandArgs();
-                    args.AddData("url", _client.Server.BaseUrl + "/block/pay?_payType=IVR&_payamount=50&_ed=0&_cpru=http%3A%2F%2Fpartner.example%2F&_seqno=" + seqNo);
+                    args.AddData("url", _client.Server.BaseUrl + "/block/" + kinds[n] + "?_payType=IVR&_payamount=50&_ed=0&_prodcode=MUSIC01&_prodcount=1&_cpru=http%3A%2F%2Fpartner.example%2F&_seqno=" + seqNo);
                     ui.Run(delegate() { window.Send(new AppCommand(this, ClientCommandIDs.CmdNewPage, args)); });
+                    dialog = WaitForm(kinds[n] == "pay" ? "compact-win-payType" : "compact-win-subscribe");
+                }
+                if (kinds[kinds.Length - 1] == "subscribe")
+                {
+                    Control pay = dialog.Controls.Find("button-pay", true)[0];
+                    ui.WaitFor(delegate() { return pay.Enabled; });
+                    Click(dialog, pay);
                     dialog = WaitForm("compact-win-payType");
                 }
-                Control ivr = dialog.Controls.Find("panel-payType-1", true)[0];
-                dialog.BeginInvoke(new MethodInvoker(delegate()
-                {
-                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ivr, new object[] { EventArgs.Empty });
-                }));
+                Click(dialog, dialog.Controls.Find("panel-payType-1", true)[0]);
                 ui.WaitFor(delegate()
                 {
                     opened = 0;
                     foreach (IMainTabPage page in tabs.LstTabControlMgr[0].TabHeaderCtrlr.BrowserTabCtrl.GetPages())
                     {
                         if (page.BodyControl.ReadyState == WebBrowserReadyState.Loading) return false;
-                        if (page.BodyControl.Url == _client.Server.BaseUrl + "/pay/page?seqNo=9") opened++;
+                        if (page.BodyControl.Url == _client.Server.BaseUrl + "/pay/page?seqNo=" + seqNo) opened++;
                     }
                     return opened > 0;
                 });
