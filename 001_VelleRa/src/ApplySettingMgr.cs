@@ -63,8 +63,11 @@ namespace VelleRa
                 {
                     value[i].Index = i;
                 }
-                _applySetting.ShortCutKey.Keys.Clear();
-                _applySetting.ShortCutKey.Keys.AddRange(value);
+                if (!ReferenceEquals(value, _applySetting.ShortCutKey.Keys))
+                {
+                    _applySetting.ShortCutKey.Keys.Clear();
+                    _applySetting.ShortCutKey.Keys.AddRange(value);
+                }
                 // The change event is raised on a separate thread, so the setter returns before
                 // listeners run.
                 Thread threadDealShortChanged = new Thread(ThreadProcShortCutKeyChanged);
