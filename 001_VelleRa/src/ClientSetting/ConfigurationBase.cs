@@ -554,9 +554,13 @@ namespace VelleRa.ClientSetting {
 			// writers while it is open. The buffer is 1048576 bytes, which is 1024 × 1024 (1 MiB).
 			XmlTextReader rdr = new XmlTextReader(
 					new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			rdr.XmlResolver = null;
-			rdr.MoveToContent();
-			this.ReadFrom(rdr);
+			try {
+				rdr.XmlResolver = null;
+				rdr.MoveToContent();
+				this.ReadFrom(rdr);
+			} finally {
+				rdr.Close();
+			}
 		}
 
 	
