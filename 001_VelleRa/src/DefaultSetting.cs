@@ -311,7 +311,7 @@ namespace VelleRa
 			get
 			{
 				List<StatusbarToolItem> tsi = new List<StatusbarToolItem>();
-				foreach (StatusbarToolItem item in StatusBarShowTools)
+				foreach (StatusbarToolItem item in ClientConfigrationMgr.Instance.CustomSettingMgr.StatusBarShowTools)
 				{
 					if (item.ForceDisplay)
 					{
@@ -353,7 +353,7 @@ namespace VelleRa
 			get
 			{
 				List<ToolbarToolItem> tsi = new List<ToolbarToolItem>();
-				foreach (ToolbarToolItem item in ToolBarShowTools)
+				foreach (ToolbarToolItem item in ClientConfigrationMgr.Instance.CustomSettingMgr.ToolBarShowTools)
 				{
 					if (item.ForceDisplay)
 					{
