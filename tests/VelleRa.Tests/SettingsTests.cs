@@ -92,6 +92,16 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void ScriptErrorDialogChoiceIsReadBack()
+        {
+            ClientConfigrationMgr mgr = Start();
+            mgr.GenernalSettingMgr.ShowScriptErrorDialog = true;
+            mgr.Save();
+
+            Assert.True(Start().GenernalSettingMgr.ShowScriptErrorDialog);
+        }
+
+        [Fact]
         public void TranslateCarriesTheOldSettingsOver()
         {
             string oldConfig = Path.Combine(Path.Combine(Path.Combine(_appData, "CncExplorer"), "Default"), "Config");

@@ -518,7 +518,7 @@ namespace VelleRa.GeneralSetting {
 			DomHelper.AddAttribute(ele, "last-dial-account", TypeConvert.ToString(_lastDialAccount), null);
 			DomHelper.AddAttribute(ele, "auto-dial-at-start", TypeConvert.ToString(_autoDialAtStart), "False");
 			DomHelper.AddAttribute(ele, "current-network-adapter", TypeConvert.ToString(_currentNetworkAdapter), "-1");
-			DomHelper.AddAttribute(ele, "show-script-error-dialog", TypeConvert.ToString(_showScriptErrorDialog), "True");
+			DomHelper.AddAttribute(ele, "show-script-error-dialog", TypeConvert.ToString(_showScriptErrorDialog), "False");
 			return ele;
 		}
 
@@ -842,7 +842,7 @@ namespace VelleRa.GeneralSetting {
 			XmlWriterHelper.AddAttribute(writer, "last-dial-account", TypeConvert.ToString(_lastDialAccount), null);
 			XmlWriterHelper.AddAttribute(writer, "auto-dial-at-start", TypeConvert.ToString(_autoDialAtStart), "False");
 			XmlWriterHelper.AddAttribute(writer, "current-network-adapter", TypeConvert.ToString(_currentNetworkAdapter), "-1");
-			XmlWriterHelper.AddAttribute(writer, "show-script-error-dialog", TypeConvert.ToString(_showScriptErrorDialog), "True");
+			XmlWriterHelper.AddAttribute(writer, "show-script-error-dialog", TypeConvert.ToString(_showScriptErrorDialog), "False");
 			// Attributes can only be written before any child content. So the fixed attributes
 			// come first, then the extra ones, then the children, and the end tag last.
 			OnAppendAttributes(writer);
