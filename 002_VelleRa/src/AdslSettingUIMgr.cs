@@ -125,11 +125,12 @@ namespace VelleRa
         }
 
         /// <summary>
-        /// Does not clear the list, so default accounts are appended to those shown, and each one
-        /// added becomes the default in turn, leaving the last one marked.
+        /// Clears the list before the default accounts are added, and each one added becomes the
+        /// default in turn, leaving the last one marked.
         /// </summary>
         public void LoadDefault()
         {
+            _lswAdslUser.Items.Clear();
             AdslCollection aCollection = ClientConfigrationMgr.Instance.DefaultSetting.AdslUsersInfo;
 
             foreach (Adsl item in aCollection)
