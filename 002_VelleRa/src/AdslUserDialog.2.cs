@@ -226,7 +226,7 @@ namespace VelleRa
 					_cbxNicType.Items.Add(pair.Value);
 					if (object.Equals(pair.Key, ClientConfigrationMgr.Instance.GenernalSettingMgr.CurrentNetWorkAdapter))
 					{
-						_cbxNicType.SelectedText = pair.Value;
+						_cbxNicType.SelectedItem = pair.Value;
 					}
 				}
 				// When no adapter matched, the first adapter is selected if any exist, so the
