@@ -196,9 +196,9 @@ namespace VelleRa
             }
 
             //这是新增的帐号则需要检查一下
-            if ((object)_userInfo == null)
+            if (!_isEdit)
             {
-                Adsl tmpAdslObj =new Adsl(0, 0, 0);
+                Adsl tmpAdslObj = ((object)_userInfo == null) ? new Adsl(0, 0, 0) : _userInfo;
                 // This duplicate check is case-sensitive, unlike the rename test in the edit
                 // branch.
                 if (_allAccountName.Contains(_xtbUserName.Text))
