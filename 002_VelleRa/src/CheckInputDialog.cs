@@ -20,6 +20,7 @@ namespace VelleRa
         private ILabel _lblStatusShow;
         private ILabel _lblStatus;
         private string _keyValue;
+        private string _pendingKeyValue;
         private IButton _btnOk;
         private IButton _btnCancel;
         private Dictionary<string, string> _usedKey;
@@ -58,6 +59,7 @@ namespace VelleRa
             // The map is held by reference, and the caller rebuilds its contents before each call.
             _usedKey = usedKey;
             _keyValue = string.Empty;
+            _pendingKeyValue = string.Empty;
             // Modal; the key code reaches the caller only through KeyValue after this returns.
             _cpwKeyLestener.ShowDialog();
             _cpwKeyLestener.Focus();
@@ -94,8 +96,8 @@ namespace VelleRa
             try
             {
                 _lblStatusShow.Text = string.Empty;
-                // OK keeps _keyValue as set by the last accepted key press and clears only the
-                // visible text.
+                // OK commits the last accepted key press to _keyValue and clears the visible text.
+                _keyValue = _pendingKeyValue;
                 _tbxKeyBox.Clear();
                 _cpwKeyLestener.Close();
             }
@@ -161,9 +163,9 @@ namespace VelleRa
                     _btnOk.Enabled = false;
                     return;
                 }
-                // Only this path sets _keyValue, so a later rejected press leaves the previously
-                // accepted key in place while OK stays disabled.
-                _keyValue = keyValue;
+                // Only this path sets the pending key, so a later rejected press leaves the previously
+                // accepted key in place while OK stays disabled; OK alone commits it.
+                _pendingKeyValue = keyValue;
                 _btnOk.Enabled = true;
             }
             catch (Exception ex)

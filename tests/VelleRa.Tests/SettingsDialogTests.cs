@@ -84,6 +84,19 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void ShortcutKeyIsNotTakenWhenTheKeyWindowIsClosed()
+        {
+            Open(ConfigSettingDialogPage.ShortCutKeySetting);
+            Click("link-label-add-item");
+            Form keys = WaitForm("compact-window-short-cut-key-listener");
+
+            Press(keys, Keys.Control | Keys.Shift | Keys.K);
+            On(delegate() { keys.Close(); return 0; });
+            DataGridView grid = (DataGridView)Find("data-grid-url-pake");
+            Assert.Equal("", On(delegate() { return grid.Rows[grid.Rows.Count - 1].Cells[0].Value; }));
+        }
+
+        [Fact]
         public void ToolKeepsItsIconAndNameWhenTheNewOnesAreEmpty()
         {
             ClientConfigrationMgr.Instance.ExtensionSettingMgr.AddOutSideTool("Notes", "/usr/bin/env", "/usr/bin/env");
