@@ -337,7 +337,9 @@ namespace VelleRa{
 				this._customSettingMgr.PromptWhenCloseAllTabs = this._chkPromptWhenCloseAllTabs.Checked;
 
 				//“当前搜索引擎”设置
-				this._customSettingMgr.CurrentSearchEngine = this._lstSearchEngine.SelectedItems[0].ToString();
+				if(this._lstSearchEngine.SelectedItems.Count > 0) {
+					this._customSettingMgr.CurrentSearchEngine = this._lstSearchEngine.SelectedItems[0].ToString();
+				}
 
 				//新打开TAB或窗口时是否激活
 				this._customSettingMgr.ActivationNew = this._chkActiveNewTab.Checked;
