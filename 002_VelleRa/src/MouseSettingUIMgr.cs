@@ -177,6 +177,10 @@ namespace VelleRa
             _pnlMouseSetting.AddChild(_chkUseMouseGesture);
             _pnlMouseSetting.AddChild(_pgdMouseMoveList);
             _pnlMouseSetting.AddChild(_lklLoadDefault);
+
+            _chkMouseRightMoveLink.CheckedChanged += OnControlsTextChanged;
+            _chkMouseLeftMovelink.CheckedChanged += OnControlsTextChanged;
+            _chkUseMouseGesture.CheckedChanged += OnControlsTextChanged;
          
         }
         #endregion
