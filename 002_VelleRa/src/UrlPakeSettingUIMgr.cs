@@ -350,6 +350,7 @@ namespace VelleRa
             _btnDel.Click += new EventHandler(OnbtnDelClick);
 
             _dgvAddressAlias.CellBeginEdit += new DataGridViewCellCancelEventHandler(OndgvAddressAliasCellBeginEdit);
+            ((System.ComponentModel.ISupportInitialize)(_dgvAddressAlias)).EndInit();
         }
 
         /// <summary>
