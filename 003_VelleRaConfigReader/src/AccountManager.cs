@@ -250,6 +250,7 @@ namespace VelleRa.ConfigReader
 				SimpleXmlSection sectionUserInfo = userSet.AddSection(SectionNameAuthAccountSetting);
 				sectionUserInfo.AddEntry(EntryNameAuthUserName, userName);
 				sectionUserInfo.AddEntry(EntryNameAuthNickName, nickName);
+				sectionUserInfo.AddEntry(EntryNameCareTopic, CreateCareTopicString(news, life, finance, houseHold, scienceTechnology, music, sport, movie, health));
 
 				userSet.Save();
 
@@ -488,9 +489,27 @@ namespace VelleRa.ConfigReader
 				if (!string.IsNullOrEmpty(SyncTime))
 				{ _sectionAuthInUser[EntryNameSyncTime] = SyncTime; }
 
+				if (ct != null)
+				{ _sectionAuthInUser[EntryNameCareTopic] = CreateCareTopicString(ct.News, ct.Life, ct.Finance, ct.HouseHold, ct.ScienceTechnology, ct.Music, ct.Sport, ct.Movie, ct.Health); }
+
 			}
 			catch (System.Exception ex)
 			{ BrinovikTrace.Error(ex.ToString()); }
+		}
+
+		private string CreateCareTopicString(bool news, bool life, bool finance, bool houseHold, bool scienceTechnology, bool music, bool sport, bool movie, bool health)
+		{
+			StringBuilder sb = new StringBuilder();
+			if (news) sb.Append("01,");
+			if (life) sb.Append("02,");
+			if (finance) sb.Append("03,");
+			if (houseHold) sb.Append("04,");
+			if (scienceTechnology) sb.Append("05,");
+			if (music) sb.Append("06,");
+			if (sport) sb.Append("07,");
+			if (movie) sb.Append("08,");
+			if (health) sb.Append("09,");
+			return sb.ToString();
 		}
 
 		public void UpdateLoginUser(string userName, string nickName, string password, bool autoSave, bool autoLogin, bool Sync, string SyncTime)
@@ -707,7 +726,7 @@ namespace VelleRa.ConfigReader
 					foreach (SimpleXmlEntry entry in sec.Entries)
 					{
 						if (!string.IsNullOrEmpty(sec[EntryNameAuthUserName]))
-						{ i++; }
+						{ i++; break; }
 					}
 				}
 			}
@@ -1350,6 +1369,7 @@ namespace VelleRa.ConfigReader
 					sec[EntryNameAutoSave] = savePass.ToString();
 					sec[EntryNamePassword] = savePass ? Encrypt(pass) : string.Empty;
 					sec[EntryNameAccessType] = type.ToString();
+					sec.Value = "default";
 
 					return;
 				}
@@ -1365,6 +1385,7 @@ namespace VelleRa.ConfigReader
 					sec[EntryNameAutoSave] = savePass.ToString();
 					sec[EntryNamePassword] = savePass ? Encrypt(pass) : string.Empty;
 					sec[EntryNameAccessType] = type.ToString();
+					sec.Value = "default";
 
 					return;
 				}
@@ -1382,7 +1403,11 @@ namespace VelleRa.ConfigReader
 
 		public void UpdateAdslUserInfo(string account, string pass, bool savePass)
 		{
-			UpdateAdslUserInfo(account, pass, savePass, AccessTypes.PPPoE);
+			AccessTypes type = AccessTypes.PPPoE;
+			SimpleXmlSection sec = FindAdslSection(account);
+			if (sec != null)
+			{ type = (AccessTypes)Enum.Parse(typeof(AccessTypes), sec[EntryNameAccessType, AccessTypes.PPPoE.ToString()]); }
+			UpdateAdslUserInfo(account, pass, savePass, type);
 		}
 
 		public void UpdateAdslUserInfo(string account, string pass)
@@ -1395,13 +1420,30 @@ namespace VelleRa.ConfigReader
 		}
 
 		/// <summary>
-		///直接保存用于切换用户账户时，不保存密码
+		///直接保存用于切换用户账户时，保留已保存的密码
 		///拨号信息保存在user配置文档中
 		/// </summary>
 		/// <param name="account"></param>
 		public void UpdateAdslUserInfo(string account)
 		{
+			SimpleXmlSection sec = FindAdslSection(account);
+			if (sec != null && bool.Parse(sec[EntryNameAutoSave, bool.FalseString]))
+			{
+				UpdateAdslUserInfo(account, Decrypt(sec[EntryNamePassword, string.Empty]), true);
+				return;
+			}
 			UpdateAdslUserInfo(account, string.Empty);
+		}
+
+		private SimpleXmlSection FindAdslSection(string account)
+		{
+			foreach (SimpleXmlSection sec in _userSettings.Sections)
+			{
+				if (string.Compare(SectionNameAccountSetting, sec.Name) == 0 &&
+					string.Compare(sec[EntryNameAccount], account) == 0)
+				{ return sec; }
+			}
+			return null;
 		}
 
 		public void DelAdslUserInfo(string account)
