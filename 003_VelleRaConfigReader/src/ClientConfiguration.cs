@@ -58,8 +58,9 @@ namespace VelleRa.ConfigReader
                 {
                     if (_clientConfigurationClient != null) return _clientConfigurationClient;
 
-                    _clientConfigurationClient = new ClientConfiguration();
-                    _clientConfigurationClient.Initialize();
+                    ClientConfiguration instance = new ClientConfiguration();
+                    instance.Initialize();
+                    _clientConfigurationClient = instance;
                 }
 
                 return _clientConfigurationClient;
