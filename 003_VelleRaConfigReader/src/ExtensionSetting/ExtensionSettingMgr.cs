@@ -28,16 +28,20 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
                     value[i].Index = i;
                 }
 
-                this._extensionSetting.ProxySetting.Proxys.Clear();
-                this._extensionSetting.ProxySetting.Proxys.AddRange(value);
+                if (!ReferenceEquals(value, this._extensionSetting.ProxySetting.Proxys)) {
+                    this._extensionSetting.ProxySetting.Proxys.Clear();
+                    this._extensionSetting.ProxySetting.Proxys.AddRange(value);
+                }
             }
         }
 
         public ExcludeSitesCollection ProxyExcludeSideList {
             get { return _extensionSetting.ProxySetting.ExcludeSitess; }
             set {
-                this._extensionSetting.ProxySetting.ExcludeSitess.Clear();
-                this._extensionSetting.ProxySetting.ExcludeSitess.AddRange(value);
+                if (!ReferenceEquals(value, this._extensionSetting.ProxySetting.ExcludeSitess)) {
+                    this._extensionSetting.ProxySetting.ExcludeSitess.Clear();
+                    this._extensionSetting.ProxySetting.ExcludeSitess.AddRange(value);
+                }
             }
         }
 
@@ -59,8 +63,10 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
                     ((Pake)value[index]).Index = index;
                 }
 
-                _extensionSetting.UrlPake.Pakes.Clear();
-                _extensionSetting.UrlPake.Pakes.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.UrlPake.Pakes)) {
+                    _extensionSetting.UrlPake.Pakes.Clear();
+                    _extensionSetting.UrlPake.Pakes.AddRange(value);
+                }
             }
         }
         #endregion PakeProperty
@@ -74,8 +80,10 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
                 for (int index = 0; index < value.Count; index++) {
                     value[index].Index = index;
                 }
-                this._extensionSetting.Tools.OutSideTools.Clear();
-                this._extensionSetting.Tools.OutSideTools.AddRange(value);
+                if (!ReferenceEquals(value, this._extensionSetting.Tools.OutSideTools)) {
+                    this._extensionSetting.Tools.OutSideTools.Clear();
+                    this._extensionSetting.Tools.OutSideTools.AddRange(value);
+                }
             }
         }
         #endregion ToolsProperty
@@ -101,8 +109,10 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
         public AllowCollection AllowUrlList {
             get { return _extensionSetting.PopupBlocker.AllowUrl.Allows; }
             set { 
-                this._extensionSetting.PopupBlocker.AllowUrl.Allows.Clear();
-                this._extensionSetting.PopupBlocker.AllowUrl.Allows.AddRange(value);
+                if (!ReferenceEquals(value, this._extensionSetting.PopupBlocker.AllowUrl.Allows)) {
+                    this._extensionSetting.PopupBlocker.AllowUrl.Allows.Clear();
+                    this._extensionSetting.PopupBlocker.AllowUrl.Allows.AddRange(value);
+                }
             }
         }
 
@@ -191,7 +201,7 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
                 stream.Close();
             }
             catch (Exception ex) {
-                ex.ToString();
+                BrinovikTrace.Error(ex.ToString());
             }
         }
 
