@@ -506,9 +506,16 @@ namespace VelleRa.GeneralSetting
 						System.IO.FileShare.Read,
 						1048576)
 					);
-				reader.XmlResolver=null;
-				reader.MoveToContent();
-				ReadFrom(reader);
+				try
+				{
+					reader.XmlResolver=null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
 			}
 
 			///<summary>
