@@ -14,7 +14,7 @@ namespace VelleRa.ConfigReader
 	public class GeneralSettingManager
 	{
 	    [DllImport("shell32.dll", EntryPoint = "SHChangeNotify")]
-		public static extern void SHChangeNotify(long wEventId, uint uFlags, IntPtr dwItem1, IntPtr dwItem2); 
+		public static extern void SHChangeNotify(int wEventId, uint uFlags, IntPtr dwItem1, IntPtr dwItem2); 
 		/// <summary>
 		/// Shell event id passed to SHChangeNotify to say that file or protocol associations have
 		/// changed.
@@ -909,7 +909,7 @@ namespace VelleRa.ConfigReader
         /// <summary>
         /// Rebinds to new configuration objects, for example after a login. The sections are looked
         /// up again in the same way as the constructor, except the channel section is kept and the
-        /// alias section is neither created nor seeded.
+        /// alias section is created when missing but not seeded.
         /// </summary>
         public void Refresh(SimpleXmlConfiguration systemSettings, SimpleXmlConfiguration userSettings)
         {
@@ -946,9 +946,13 @@ namespace VelleRa.ConfigReader
             {
                 _sectionUrlHistory = _dynamicData.AddSection(SectionNameUrlHistory);
             }
-            // Unlike the constructor, this can leave the alias section null when the user settings
-            // lack it; the alias methods then throw or return an empty list.
+            // Unlike the constructor, a missing alias section is added empty rather than seeded
+            // from the defaults.
             _sectionAddressAlias = _userSettings[SectionNameAddressAlias];
+            if (_sectionAddressAlias == null)
+            {
+                _sectionAddressAlias = _userSettings.AddSection(SectionNameAddressAlias);
+            }
         }
 
         #region 地址别名相关操作
@@ -1219,7 +1223,7 @@ namespace VelleRa.ConfigReader
                 // Broadcasts an association change to the shell so Explorer picks up the new
                 // handlers without a logoff; this runs only on the major-version-6-and-later
                 // branch.
-                SHChangeNotify(SHCNE_ASSOCCHANGED, SHCNF_IDLIST, IntPtr.Zero, IntPtr.Zero);
+                SHChangeNotify((int)SHCNE_ASSOCCHANGED, SHCNF_IDLIST, IntPtr.Zero, IntPtr.Zero);
             }
             else
             {
@@ -1248,10 +1252,10 @@ namespace VelleRa.ConfigReader
 
         private void SetZennomexExplorerAsDefaultVista()
         {
-            // Builds the open command from the base directory plus the executable name, unquoted,
-            // so a base directory containing spaces yields a path that is not in quotes.
-            string file = _baseDirectory + _application;
-            string fileOpen = file + @" ""%1""";
+            // Builds the open command from the base directory plus the executable name, with the
+            // path in quotes as in the other handlers.
+            string file = _baseDirectory + @"ZENNOMEXExplorer.exe";
+            string fileOpen = string.Format(@"""{0}"" ""%1""", file);
             //Application ID for vista
             string progIDExe = @"Applications\ZENNOMEXExplorer.exe";
             try
@@ -1264,21 +1268,6 @@ namespace VelleRa.ConfigReader
                 const string applicationHtml = @"Software\Classes\Applications\ZENNOMEXExplorer.exe\shell\open\command";
                 RegistryKey key = Registry.CurrentUser.CreateSubKey(applicationHtml, RegistryKeyPermissionCheck.ReadWriteSubTree);
                 key.SetValue(string.Empty, fileOpen);
-
-                const string strFtp = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\ftp\UserChoice";
-                key = Registry.CurrentUser.CreateSubKey(strFtp, RegistryKeyPermissionCheck.ReadWriteSubTree);
-                // The value name is written as "Progid" here, while IsDefaultExplorer reads
-                // "progid"; registry value names are case-insensitive, so both refer to the same
-                // value.
-                key.SetValue(@"Progid", progIDExe);
-
-                const string strHttp = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\http\UserChoice";
-                key = Registry.CurrentUser.CreateSubKey(strHttp, RegistryKeyPermissionCheck.ReadWriteSubTree);
-                key.SetValue(@"Progid", progIDExe);
-
-                const string strHttps = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice";
-                key = Registry.CurrentUser.CreateSubKey(strHttps, RegistryKeyPermissionCheck.ReadWriteSubTree);
-                key.SetValue(@"Progid", progIDExe);
                 // Each deletion passes false, so a key that does not exist raises no error. Any
                 // other failure is logged here without undoing the writes above.
                 try
@@ -1297,6 +1286,21 @@ namespace VelleRa.ConfigReader
                 {
                     BrinovikTrace.Error(ex.ToString());
                 }
+
+                const string strFtp = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\ftp\UserChoice";
+                key = Registry.CurrentUser.CreateSubKey(strFtp, RegistryKeyPermissionCheck.ReadWriteSubTree);
+                // The value name is written as "Progid" here, while IsDefaultExplorer reads
+                // "progid"; registry value names are case-insensitive, so both refer to the same
+                // value.
+                key.SetValue(@"Progid", progIDExe);
+
+                const string strHttp = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\http\UserChoice";
+                key = Registry.CurrentUser.CreateSubKey(strHttp, RegistryKeyPermissionCheck.ReadWriteSubTree);
+                key.SetValue(@"Progid", progIDExe);
+
+                const string strHttps = @"Software\Microsoft\Windows\Shell\Associations\UrlAssociations\https\UserChoice";
+                key = Registry.CurrentUser.CreateSubKey(strHttps, RegistryKeyPermissionCheck.ReadWriteSubTree);
+                key.SetValue(@"Progid", progIDExe);
             }
             catch(Exception ex)
             {
