@@ -181,6 +181,10 @@ namespace VelleRa.ConfigReader
         public void LoadData(string userName, string fileName)
         {
             string datadirectory = SimpleXmlConfiguration.BaseUserDirectory + userName + "\\Data\\";
+            if (!System.IO.Directory.Exists(datadirectory))
+            {
+                System.IO.Directory.CreateDirectory(datadirectory);
+            }
             this._fullPath = datadirectory + fileName;
             if (!InnerLoad())
             {
@@ -266,6 +270,7 @@ namespace VelleRa.ConfigReader
                 string defaultxml = "<configuration/>";
                 _doc = new XmlDocument();
                 _doc.LoadXml(defaultxml);
+                _sections.Clear();
                 Save();
             }
             catch (System.Exception ex)
