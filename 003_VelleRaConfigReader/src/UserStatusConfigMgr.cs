@@ -87,6 +87,10 @@ namespace VelleRa.ConfigReader
             }
             if (autoLogon)
             {
+                foreach (User existing in _userStatusConfig.Users)
+                {
+                    existing.UserBasic.AutoLogon = false;
+                }
                 _userStatusConfig.Status.AutoLogonUser = userName;
             }
             else
@@ -140,31 +144,31 @@ namespace VelleRa.ConfigReader
                 {
                     if (listuser.UserBasic.Name == user.UserBasic.Name)
                     {
-                        listuser.UserBasic.AutoLogon = listuser.UserBasic.AutoLogon;
+                        listuser.UserBasic.AutoLogon = user.UserBasic.AutoLogon;
                         listuser.UserBasic.Name = user.UserBasic.Name;
-                        listuser.UserBasic.Email = listuser.UserBasic.Email;
-                        listuser.UserBasic.Password = listuser.UserBasic.Password;
-                        listuser.UserBasic.SavePsw = listuser.UserBasic.SavePsw;
+                        listuser.UserBasic.Email = user.UserBasic.Email;
+                        listuser.UserBasic.Password = user.UserBasic.Password;
+                        listuser.UserBasic.SavePsw = user.UserBasic.SavePsw;
 
-                        listuser.UserDetail.Birthday = listuser.UserDetail.Birthday;
-                        listuser.UserDetail.EduDegree = listuser.UserDetail.EduDegree;
-                        listuser.UserDetail.Gender = listuser.UserDetail.Gender;
-                        listuser.UserDetail.HomePage = listuser.UserDetail.HomePage;
-                        listuser.UserDetail.IdCardNo = listuser.UserDetail.IdCardNo;
-                        listuser.UserDetail.MobileNo = listuser.UserDetail.MobileNo;
-                        listuser.UserDetail.Msn = listuser.UserDetail.Msn;
-                        listuser.UserDetail.Nationality = listuser.UserDetail.Nationality;
-                        listuser.UserDetail.NickName = listuser.UserDetail.NickName;
-                        listuser.UserDetail.Occupation = listuser.UserDetail.Occupation;
-                        listuser.UserDetail.PasswordAnwser = listuser.UserDetail.PasswordAnwser;
-                        listuser.UserDetail.PasswordQuestion = listuser.UserDetail.PasswordQuestion;
-                        listuser.UserDetail.PhoneNo = listuser.UserDetail.PhoneNo;
-                        listuser.UserDetail.PostAddress = listuser.UserDetail.PostAddress;
-                        listuser.UserDetail.Postalcode = listuser.UserDetail.Postalcode;
-                        listuser.UserDetail.Province = listuser.UserDetail.Province;
-                        listuser.UserDetail.Qq = listuser.UserDetail.Qq;
-                        listuser.UserDetail.RealName = listuser.UserDetail.RealName;
-                        listuser.UserDetail.Topic = listuser.UserDetail.Topic;
+                        listuser.UserDetail.Birthday = user.UserDetail.Birthday;
+                        listuser.UserDetail.EduDegree = user.UserDetail.EduDegree;
+                        listuser.UserDetail.Gender = user.UserDetail.Gender;
+                        listuser.UserDetail.HomePage = user.UserDetail.HomePage;
+                        listuser.UserDetail.IdCardNo = user.UserDetail.IdCardNo;
+                        listuser.UserDetail.MobileNo = user.UserDetail.MobileNo;
+                        listuser.UserDetail.Msn = user.UserDetail.Msn;
+                        listuser.UserDetail.Nationality = user.UserDetail.Nationality;
+                        listuser.UserDetail.NickName = user.UserDetail.NickName;
+                        listuser.UserDetail.Occupation = user.UserDetail.Occupation;
+                        listuser.UserDetail.PasswordAnwser = user.UserDetail.PasswordAnwser;
+                        listuser.UserDetail.PasswordQuestion = user.UserDetail.PasswordQuestion;
+                        listuser.UserDetail.PhoneNo = user.UserDetail.PhoneNo;
+                        listuser.UserDetail.PostAddress = user.UserDetail.PostAddress;
+                        listuser.UserDetail.Postalcode = user.UserDetail.Postalcode;
+                        listuser.UserDetail.Province = user.UserDetail.Province;
+                        listuser.UserDetail.Qq = user.UserDetail.Qq;
+                        listuser.UserDetail.RealName = user.UserDetail.RealName;
+                        listuser.UserDetail.Topic = user.UserDetail.Topic;
                         return;
                     }
                 }
