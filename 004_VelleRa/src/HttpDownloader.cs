@@ -72,7 +72,7 @@ namespace VelleRa
 									int nIndex = part.ToLower().IndexOf("filename=");
 									if (nIndex >= 0)
 									{
-										strName = part.Substring(nIndex + 9);
+										strName = part.Substring(nIndex + 9).Trim().Trim('"');
 									}
 									else
 									{
