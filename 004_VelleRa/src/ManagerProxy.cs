@@ -260,7 +260,7 @@ namespace VelleRa
             
             // This Task only queries remote file info and is never added to the manager. If no
             // info comes back, the reply reports size 0 and an empty name.
-            Task task = new Task(urlStr, string.Empty, cookeStr);
+            Task task = new Task(url.ToString(), string.Empty, cookeStr);
             RemoteFileInfo info = task.Downloader.GetRemoteFileInfo(task.RemoteLocation,task.Cookie);
             RemoteTaskInfo taskinfo = new RemoteTaskInfo();
             taskinfo.Guid = guidStr;

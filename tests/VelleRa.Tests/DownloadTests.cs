@@ -84,6 +84,24 @@ namespace VelleRa.Tests
             Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
         }
 
+        /// <summary>
+        /// The browser asks for a link's name and size before it downloads: the name the server
+        /// gives (quoted, as servers send it) and the size of the file at the very address, whose
+        /// path has capitals.
+        /// </summary>
+        [Fact]
+        public void TaskInfoGivesTheServersNameAndSize()
+        {
+            _server.FilePath = "/Files/Report.bin";
+            _server.Disposition = "attachment; filename=\"report 1.bin\"";
+            AppCommand cmd = Send(CommandDefine.GetDownloadTaskInfo, new AppCommandArgs().ThisAddPair("url", _server.Prefix + "Files/Report.bin")
+                .ThisAddPair("guid", Guid.NewGuid().ToString()).ThisAddPair("cookie", string.Empty));
+
+            RemoteTaskInfo info = (RemoteTaskInfo)cmd.GetData("value");
+            Assert.Equal(_file.Length, info.Size);
+            Assert.Equal("report 1.bin", info.Name);
+        }
+
         private void AddTask(string guid, string url, string path)
         {
             AppCommandArgs args = new AppCommandArgs();
@@ -96,13 +114,14 @@ namespace VelleRa.Tests
             Bus.Send(new AppCommand(this, CommandDefine.NewDownloadTask, args));
         }
 
-        private static void Send(uint id, AppCommandArgs args)
+        private static AppCommand Send(uint id, AppCommandArgs args)
         {
             ManualResetEvent done = new ManualResetEvent(false);
             AppCommand cmd = new AppCommand(null, id, args);
             cmd.SetCompleteSyncHandler(delegate { done.Set(); });
             Bus.Send(cmd);
             Assert.True(done.WaitOne(10000));
+            return cmd;
         }
 
         private bool WaitFor(string guid, TaskState state)

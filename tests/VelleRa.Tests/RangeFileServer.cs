@@ -6,8 +6,8 @@ using System.Threading;
 namespace VelleRa.Tests
 {
     /// <summary>
-    /// A local HTTP listener on a free port serving one file at /file.bin (any other path: 404),
-    /// with byte ranges, 4 KiB at a time a little apart, so a download takes a while and can be
+    /// A local HTTP listener on a free port serving one file at /file.bin, or the path set in
+    /// FilePath (any other path: 404), with byte ranges, 4 KiB at a time a little apart, so a download takes a while and can be
     /// paused midway.
     /// </summary>
     internal sealed class RangeFileServer : IDisposable
@@ -22,6 +22,7 @@ namespace VelleRa.Tests
         {
             _file = file;
             _pause = pause;
+            FilePath = "/file.bin";
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
@@ -32,6 +33,12 @@ namespace VelleRa.Tests
         }
 
         public string Prefix { get; private set; }
+
+        /// <summary>The path the file is served at.</summary>
+        public string FilePath { get; set; }
+
+        /// <summary>A Content-Disposition header sent with the file, when set.</summary>
+        public string Disposition { get; set; }
 
         /// <summary>The requests that asked for a range.</summary>
         public int Ranges
@@ -72,7 +79,7 @@ namespace VelleRa.Tests
             HttpListenerResponse response = context.Response;
             try
             {
-                if (context.Request.Url.AbsolutePath != "/file.bin")
+                if (context.Request.Url.AbsolutePath != FilePath)
                 {
                     response.StatusCode = 404;
                     response.Close();
@@ -82,6 +89,10 @@ namespace VelleRa.Tests
                 string range = context.Request.Headers["Range"];
                 response.AddHeader("Accept-Ranges", "bytes");
                 response.ContentType = "application/octet-stream";
+                if (Disposition != null)
+                {
+                    response.AddHeader("Content-Disposition", Disposition);
+                }
                 if (range != null)
                 {
                     string[] bounds = range.Substring("bytes=".Length).Split('-');
