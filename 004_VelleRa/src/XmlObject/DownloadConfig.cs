@@ -402,10 +402,20 @@ namespace VelleRa.XmlObject
 		{
 			// Opens the file read-only with FileShare.Read and a 1 MB buffer (1024 * 1024 =
 			// 1048576 bytes). A missing file throws FileNotFoundException.
-			XmlTextReader reader = new XmlTextReader( new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024) );
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			{
+				XmlTextReader reader = new XmlTextReader( stream );
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					this.ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		/// <summary>
