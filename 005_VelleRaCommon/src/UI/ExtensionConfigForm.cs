@@ -232,15 +232,15 @@ namespace VelleRa.Common.UI
        
 
         /// <summary>
-        /// The window is closed before plug-ins are notified, so an error message appears after the
-        /// dialog is gone.
+        /// The window is closed only after plug-ins are notified and none of them cancels, so an
+        /// error message appears while the dialog is still open.
         /// </summary>
         private void OnBtnOk_Click(object sender, EventArgs e)
         {
             ///请求保存设置
-            this._cpwExtensionConfig.Close();
             if (this.SettingOk == null)
             {
+                this._cpwExtensionConfig.Close();
                 return;
             }
 
@@ -252,7 +252,9 @@ namespace VelleRa.Common.UI
             if (args.Cancel)
             {
                 this.DisplayErrorDialog("设置项有错误，无法保存设置");
+                return;
             }
+            this._cpwExtensionConfig.Close();
         }
 
         private void OnBtnDefault_Click(object sender, EventArgs e)
