@@ -359,6 +359,7 @@ namespace VelleRa
                 }
                 FavDataChangePkg dataPkg = new FavDataChangePkg();
                 dataPkg.CommandType = FavDataChangeCmdType.kFavorite;
+                dataPkg.Value = _favDoc;
                 OnFavDataChanged(dataPkg);
             }
 
