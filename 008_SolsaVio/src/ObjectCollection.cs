@@ -103,10 +103,16 @@ namespace SolsaVio
         /// <param name="value">要插入的对象</param>
         public void Insert(int index, object value)
         {
-            // Insert only acts when the current array has a free slot and 0 <= index < Count. It
-            // never grows the array and never appends at Count. Otherwise the call does nothing.
-            if (((this.m_Count + 1) <= this.m_Contents.Length) && (index < this.Count) && (index >= 0))
+            // Insert only acts when 0 <= index < Count, and grows the array first when it is full.
+            // It never appends at Count. Otherwise the call does nothing.
+            if ((index < this.Count) && (index >= 0))
             {
+                if (this.m_Count == this.m_Contents.Length)
+                {
+                    object[] objArray = new object[m_Contents.Length + 8];
+                    Array.Copy(m_Contents, objArray, m_Contents.Length);
+                    m_Contents = objArray;
+                }
                 this.m_Count++;
                 // Items are shifted from the end toward index, so each slot is copied before it is
                 // overwritten. For example, with Count 3 and index 1: [3]=[2], [2]=[1], then
