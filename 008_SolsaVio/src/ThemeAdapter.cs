@@ -44,7 +44,7 @@ namespace SolsaVio
         /// </summary>
         public T ObjElement
         {
-            get { return _object.Theme as T; }
+            get { return _object != null ? _object.Theme as T : null; }
         }
 
         /// <summary>
@@ -202,9 +202,8 @@ namespace SolsaVio
                 }
             }
 
-            // _element is dereferenced without a null check, so this path needs a type default for
-            // this adapter's type.
-            if (_element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            // This path is skipped when there is no type default for this adapter's type.
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
             {
                 Image image = _theme.GetImage(tmp);
                 if (image != null)
@@ -229,7 +228,7 @@ namespace SolsaVio
                 }
             }
 
-            if (_element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
             {
                 Icon icon = _theme.GetIcon(tmp);
                 if (icon != null)
@@ -254,7 +253,7 @@ namespace SolsaVio
                 }
             }
 
-            if (_element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
             {
                 Font font = _theme.GetFont(tmp);
                 if (font != null)
@@ -280,7 +279,7 @@ namespace SolsaVio
                 return color;
             }
 
-            if (_element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
             {
                 Color color = _theme.GetColor(tmp);
                 return color;
