@@ -81,6 +81,7 @@ namespace SolsaVio
                     // switched to.
                     meta.Select(schemaId);
                     Theme tmp = meta.LoadTheme();
+                    if (tmp == null) return;
                     tmp.Select(schemaId);
                     _currentThemeMeta = meta;
                     _currentTheme = tmp;
@@ -95,7 +96,15 @@ namespace SolsaVio
             String[] dirs = Directory.GetDirectories(path);
             foreach (String dir in dirs)
             {
-                TryLoad(dir);
+                // A folder that is no readable theme is skipped, so the later themes still load.
+                try
+                {
+                    TryLoad(dir);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine(ex.ToString());
+                }
             }
         }
 

@@ -9,7 +9,8 @@ namespace VelleRa.Tests
 {
     /// <summary>
     /// Theme loading through ThemeManager: template elements and control objects, schema colours,
-    /// refusal of a missing theme folder. Each test writes a small theme into a temp folder.
+    /// refusal of a missing theme folder, a folder beside the shipped theme that holds none. Each test
+    /// writes a small theme into a temp folder.
     /// </summary>
     public class ThemeTests : IDisposable
     {
@@ -74,6 +75,25 @@ namespace VelleRa.Tests
             adapter.UpdateSchema(button);
 
             Assert.Equal(Color.Red.ToArgb(), button.BackColor.ToArgb());
+        }
+
+        [Fact]
+        public void FolderThatHoldsNoThemeLeavesTheOtherThemesLoaded()
+        {
+            string broken = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), "theme-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(broken);
+            try
+            {
+                ThemeManager mgr = new ThemeManager();
+                mgr.Load();
+                mgr.Select("A8117C4F-1A97-4598-86E6-40D54932D37A", "1");
+
+                Assert.NotNull(mgr.CurrentTheme);
+            }
+            finally
+            {
+                Directory.Delete(broken, true);
+            }
         }
 
         [Fact]
