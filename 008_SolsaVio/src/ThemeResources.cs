@@ -116,9 +116,10 @@ namespace SolsaVio
         public System.Drawing.Color GetColor(ushort rid)
         {
             WeakReference weak = null;
-            if (this._resCache.TryGetValue(rid, out weak) && weak.IsAlive)
+            object target = null;
+            if (this._resCache.TryGetValue(rid, out weak) && (target = weak.Target) is System.Drawing.Color)
             {
-                return (System.Drawing.Color)weak.Target;
+                return (System.Drawing.Color)target;
             }
             string[] resDefine = null;
             if (!this._resDir.TryGetValue(rid, out resDefine) ||
