@@ -365,11 +365,14 @@ namespace SolsaVio.Xml
 		{
 			// The file is opened with a 1024 * 1024 = 1 MB buffer. FileShare.Read lets other
 			// readers open it meanwhile but blocks writers.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
+			using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			{
+				XmlTextReader reader = new XmlTextReader(stream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
 
-			this.ReadFrom(reader);
+				this.ReadFrom(reader);
+			}
 		}
 
 		/// <summary>
