@@ -395,9 +395,16 @@ namespace SolsaVio.Xml
 				System.IO.FileShare.Read,
 				1048576
 				));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		/// <summary>
 		/// ファイルを読み込みます．
