@@ -302,7 +302,7 @@ namespace SolsaVio.DefaultEx
                 base.Controls.RemoveAt(index);
 
                 // 3. 检查
-                if (this._selectedIndex == base.Controls.Count)
+                if (index < this._selectedIndex || this._selectedIndex == base.Controls.Count)
                 {
                     // If the last row was the selected one, the selection moves to the new last
                     // row. With 3 rows and index 2 selected, removing it leaves a count of 2 and a
@@ -342,6 +342,8 @@ namespace SolsaVio.DefaultEx
         {
             this.Items.Clear();
             base.Controls.Clear();
+            this._selectedIndex = -1;
+            this._selectedItem = null;
         }
 
         private void OnItemMouseDoubleClicked(object sender, MouseEventArgs e)

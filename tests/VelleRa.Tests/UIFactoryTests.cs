@@ -10,7 +10,8 @@ namespace VelleRa.Tests
     /// <summary>
     /// The default factory on the theme shipped in out/Themes (the runner runs from out/, as the
     /// programs do): controls of every family come out dressed by the theme, the main window
-    /// stacks its bars, the close box reports itself, an unknown theme is refused.
+    /// stacks its bars, the close box reports itself, the download list keeps its selection as
+    /// tasks go, an unknown theme is refused.
     /// </summary>
     public class UIFactoryTests
     {
@@ -99,6 +100,31 @@ namespace VelleRa.Tests
             ((Form)dialog).Dispose();
 
             Assert.Equal(1, lines);
+        }
+
+        [Fact]
+        public void DownloadListKeepsTheSelectedTaskWhenAnotherIsRemovedOrTheListIsCleared()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            IDownloadStateBoxList list = f.CreateDownloadStateBoxList("task-list");
+            foreach (string guid in new string[] { "t1", "t2", "t3", "t4" })
+            {
+                DownloadItem item = new DownloadItem();
+                item.Guid = guid;
+                list.Add(item);
+            }
+            list.SelectedIndex = 2;
+
+            list.RemoveByTaskGuid("t1");
+            Assert.Equal(1, list.SelectedIndex);
+            Assert.Equal("t3", list.SelectedItem.Guid);
+
+            list.Clear();
+            DownloadItem next = new DownloadItem();
+            next.Guid = "t5";
+            list.Add(next);
+            Assert.Equal(-1, list.SelectedIndex);
+            Assert.Null(list.SelectedItem);
         }
 
         [Fact]
