@@ -378,10 +378,10 @@ namespace SolsaVio.DefaultEx
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
 			//使用系统默认
-			if (!_useDefaultStyle && !object.ReferenceEquals(Image, _imageHover))
+			if (!_useDefaultStyle && 2 != _state && !object.ReferenceEquals(Image, _imageHover))
 			{
-				// This can overwrite the pressed state (2) while dragging inside the button, so
-				// the pressed image may flicker back to hover.
+				// The pressed state (2) is kept while dragging inside the button, so the pressed
+				// image stays shown until release.
 				_state = 1;
 
 				this.Invalidate();
