@@ -169,6 +169,8 @@ namespace SolsaVio.DefaultEx
 				// Invalidate the new item
 				this.Invalidate(item.Bounds);
 			}
+
+			base.OnMouseMove(e);
 		}
 
 		protected override void OnDrawItem(DrawListViewItemEventArgs e)
@@ -258,6 +260,8 @@ namespace SolsaVio.DefaultEx
 
 				_hoverItem = null;
 			}
+
+			base.OnMouseUp(e);
 		}
 
 		/// <summary>
