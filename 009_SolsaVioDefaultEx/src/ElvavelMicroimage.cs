@@ -81,6 +81,9 @@ namespace SolsaVio.DefaultEx
         protected override void OnLostFocus (System.EventArgs e)
         {
            base.OnLostFocus (e);
+           if (LostFocus != null) {
+              LostFocus (this, e);
+           }
            OnLostAllFocus (e);
         }
 
