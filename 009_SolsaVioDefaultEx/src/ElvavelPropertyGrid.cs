@@ -285,7 +285,7 @@ namespace SolsaVio.DefaultEx
         public void AddPropertyGridItem(IPropertyGridItem Item)
         {
             ((IControl)Item).Width = this.pnlItemContainer.Width;
-            ((IControl)Item).Location = new Point(0, (this.pnlItemContainer.Controls.Count - 1) * ((IControl)Item).Height);
+            ((IControl)Item).Location = new Point(0, this.pnlItemContainer.Controls.Count * ((IControl)Item).Height);
             
            // Adding puts the row at the end of the panel's child collection, which is the order
            // the integer indexer and PropertiesCount use.
@@ -299,6 +299,7 @@ namespace SolsaVio.DefaultEx
         public void Remove(IPropertyGridItem Item)
         {
             this.pnlItemContainer.Controls.Remove((Control)Item);
+            this.LayoutItems();
         }
 
         /// <summary>
@@ -311,6 +312,17 @@ namespace SolsaVio.DefaultEx
             if (null != Item)
             {
                 this.pnlItemContainer.Controls.Remove((Control)Item);
+                this.LayoutItems();
+            }
+        }
+
+        private void LayoutItems()
+        {
+            int y = 0;
+            foreach (Control ctl in this.pnlItemContainer.Controls)
+            {
+                ctl.Location = new Point(0, y);
+                y += ctl.Height;
             }
         }
 
