@@ -180,13 +180,21 @@ namespace SolsaVio.DefaultEx {
         public IControl AlternatingPropertyValue
         {
             get { return _alternatingPropertyValue; }
-            set { _alternatingPropertyValue = value; }
+            set {
+                if (_alternatingPropertyValue != null) _alternatingPropertyValue.LostFocus -= lblPropertyValue_LostFocus;
+                _alternatingPropertyValue = value;
+                if (_alternatingPropertyValue != null) _alternatingPropertyValue.LostFocus += lblPropertyValue_LostFocus;
+            }
         }
 
         public IControl AlternatingPropertyName
         {
             get { return _alternatingPropertyName; }
-            set { _alternatingPropertyName = value; }
+            set {
+                if (_alternatingPropertyName != null) _alternatingPropertyName.LostFocus -= lblPropertyName_LostFocus;
+                _alternatingPropertyName = value;
+                if (_alternatingPropertyName != null) _alternatingPropertyName.LostFocus += lblPropertyName_LostFocus;
+            }
         }
 
         public string PropertyName
@@ -241,6 +249,7 @@ namespace SolsaVio.DefaultEx {
                 // The label is also docked Fill in the same panel. Without BringToFront the editor
                 // could be stacked behind the label and stay invisible.
                 _alternatingPropertyName.BringToFront();
+                _alternatingPropertyName.Show();
                 // Focus comes last because a control can only take focus once it is parented and
                 // visible.
                 _alternatingPropertyName.Focus();
@@ -262,20 +271,20 @@ namespace SolsaVio.DefaultEx {
                 // The editor must derive from Control, or this cast throws.
                 splitContainer1.Panel2.Controls.Add((Control)_alternatingPropertyValue);
                 _alternatingPropertyValue.BringToFront();
+                _alternatingPropertyValue.Show();
                 _alternatingPropertyValue.Focus();
             }
         }
 
         /// <summary>
-        /// This runs on the name label's LostFocus event. It writes the editor's text back to the
+        /// This runs on the name editor's LostFocus event. It writes the editor's text back to the
         /// label and takes the editor out of Panel1. When no editor is set, it does nothing.
         /// </summary>
         private void lblPropertyName_LostFocus(object sender, EventArgs e)
         {
             if (_alternatingPropertyName != null) {
                 // The editor is hidden before its text is read and it is removed. Hide leaves it
-                // hidden, so a later click that re-adds it depends on the Focus and BringToFront
-                // calls alone.
+                // hidden, so a later click that re-adds it shows it again before focusing it.
                 _alternatingPropertyName.Hide();
                 // The editor's text always overwrites the label, even when it is unchanged or
                 // empty.
@@ -812,7 +821,7 @@ namespace SolsaVio.DefaultEx {
         }
 
         /// <summary>
-        /// This is this row's own LostFocus. It is separate from the label LostFocus events that
+        /// This is this row's own LostFocus. It is separate from the editor LostFocus events that
         /// drive the editor swap.
         /// </summary>
         event EventHandler IControl.LostFocus {
