@@ -5,11 +5,18 @@ namespace SolsaVio.DefaultEx
     using System.ComponentModel;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     
     public class ElvavelTextBox : System.Windows.Forms.TextBox, ITextBox, IControl, IThemedControl
     {
         private ThemeAdapter<ThemeElement> _theme;
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr GetWindowDC(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
         public ElvavelTextBox(string name)
             : base()
@@ -184,8 +191,12 @@ namespace SolsaVio.DefaultEx
                 {
                     // This graphics object is disposed inside OnDrawBorder, so it is not used
                     // again after that call.
-                    Graphics g = Graphics.FromHwnd(this.Handle);
+                    // The window device context covers the whole control, including the frame.
+                    // Only Windows has one; elsewhere the client area's graphics are used.
+                    IntPtr hdc = Environment.OSVersion.Platform == PlatformID.Win32NT ? GetWindowDC(this.Handle) : IntPtr.Zero;
+                    Graphics g = hdc != IntPtr.Zero ? Graphics.FromHdc(hdc) : Graphics.FromHwnd(this.Handle);
                     this.OnDrawBorder(g);
+                    if (hdc != IntPtr.Zero) ReleaseDC(this.Handle, hdc);
                 }
             }
         }
