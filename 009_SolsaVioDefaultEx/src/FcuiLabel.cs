@@ -215,8 +215,8 @@ namespace SolsaVio.DefaultEx
 					{
 					Image = _theme.GetImage(_theme.Element.BgImage);
 					}
-                // The text flag comes from ObjElement even when the image fell back to Element.
-                _showText = _theme.ObjElement.ShowText;
+                // The text flag comes from ObjElement when it sets show-text, else from Element.
+                _showText = _theme.ObjElement.AppResources.ContainsKey("show-text") ? _theme.ObjElement.ShowText : _theme.Element.ShowText;
 					
 				}
 			else
@@ -256,8 +256,12 @@ namespace SolsaVio.DefaultEx
                 Trace.WriteLine(ex.ToString());
                 }
 
-             // Runs after the fill, so text and the Paint event draw over the tiled background.
-             base.OnPaint(e);
+             // When the theme shows text, runs after the fill, so text and the Paint event draw
+             // over the tiled background.
+             if (_showText)
+                 {
+                 base.OnPaint(e);
+                 }
              }
 
              /// <summary>
