@@ -401,6 +401,13 @@ namespace SolsaVio.DefaultEx
 			MessageBoxIcon icon)
 		{
 			this.GetDefaultLocation();
+			_btnAbort.Visible = false;
+			_btnRetry.Visible = false;
+			_btnIgnore.Visible = false;
+			_btnOK.Visible = false;
+			_btnCancel.Visible = false;
+			_btnYes.Visible = false;
+			_btnNo.Visible = false;
 			DisplayIcon(icon);
 			// This starting value is always overwritten by the switch.
 			DialogResult result = DialogResult.OK;
