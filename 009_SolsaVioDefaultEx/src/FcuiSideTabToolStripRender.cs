@@ -279,9 +279,9 @@ namespace SolsaVio.DefaultEx
                 Rectangle rectangle = new Rectangle(0, 0, e.Item.Width, e.Item.Height);
                 rectangle = GetCheckBoxRectangle(rectangle, _dropDownImage.Size);
                 if (e.Item.Pressed)
-                    e.Graphics.DrawImage(_dropDownImageH, rectangle);
-                if (e.Item.Selected)
                     e.Graphics.DrawImage(_dropDownImageP, rectangle);
+                else if (e.Item.Selected)
+                    e.Graphics.DrawImage(_dropDownImageH, rectangle);
                 else
                     e.Graphics.DrawImage(_dropDownImage, rectangle);
             }
