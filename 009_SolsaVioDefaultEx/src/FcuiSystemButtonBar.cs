@@ -80,8 +80,7 @@ namespace SolsaVio.DefaultEx {
                     _restore.Visible = false;
                 } else {
                     _min.Visible     = true;
-                    _max.Visible     = true;
-                    _restore.Visible = true;
+                    WindowState      = _windowState;
                 }
             }
 
