@@ -48,9 +48,9 @@ namespace SolsaVio.DefaultEx
             }
             set
             {
-                // Skips the assignment when the value is unchanged, so setting the same visibility
-                // again does not go through base.Visible.
-                if (value == base.Visible)
+                // Skips the assignment only when showing a toolbar that already reports visible.
+                // A hide always goes through base.Visible, since the getter also reflects the parent.
+                if (value && base.Visible)
                 {
                     return;
                 }
