@@ -535,10 +535,28 @@ namespace SolsaVio.DefaultEx {
         /// </summary>
         /// <param name="page"></param>
         public void RemoveTabPage(ISideTabPage page) {
-            // Only the list and count change here. The page's control stays in Controls, and the
-            // selected index and scroll start are not adjusted.
+            // The page and its control are removed, and the selected index and scroll start are
+            // adjusted to the shorter list.
+            int removedIndex = _tabPages.IndexOf(page);
+            if (removedIndex < 0) {
+                return;
+            }
             _tabPages.Remove(page);
+            this.Controls.Remove(page.PageControl);
+            if (removedIndex == _selectedIndex) {
+                _selectedIndex = -1;
+                _selectedTab = null;
+            }
+            else if (removedIndex < _selectedIndex) {
+                _selectedIndex--;
+            }
             _calc.TabCount = _tabPages.Count;
+            if (_tabStartIndex > 0 && (removedIndex < _tabStartIndex || _tabStartIndex >= _tabPages.Count)) {
+                _calc.TabStartIndex = --_tabStartIndex;
+            }
+            _calc.Calculate(_selectedIndex, -1);
+            RefreshScrollButton();
+            this.Invalidate();
         }
 
         /// <summary>
@@ -552,6 +570,7 @@ namespace SolsaVio.DefaultEx {
             // IsMatch accepts everything, so this empties the list.
             _tabPages.RemoveAll(new Predicate<ISideTabPage>(IsMatch));
             _selectedIndex = -1;
+            _selectedTab = null;
             _calc.TabCount = _tabPages.Count;
             // Resets the scroll window to the top. The scroll buttons then show both directions as
             // disabled.
@@ -602,20 +621,20 @@ namespace SolsaVio.DefaultEx {
                     // The tab strip background is as wide as its image and tiled down the full
                     // clip height.
                     graphics.DrawImage(_tabsBgImg,
-                        new Rectangle(0, 0, _tabsBgImg.Width, e.ClipRectangle.Height),
+                        new Rectangle(0, 0, _tabsBgImg.Width, this.ClientSize.Height),
                         0, 0, _tabsBgImg.Width, _tabsBgImg.Height, GraphicsUnit.Pixel, _iaX);
                     //补充颜色
-                    if (_tabsBgImg.Width < e.ClipRectangle.Width) {
+                    if (_tabsBgImg.Width < this.ClientSize.Width) {
                         using (SolidBrush brush = new SolidBrush(_tabsBgColor)) {
                             graphics.FillRectangle(brush,
-                                new Rectangle(_tabsBgImg.Width - 2, 0, e.ClipRectangle.Width - _tabsBgImg.Width + 2, e.ClipRectangle.Height));
+                                new Rectangle(_tabsBgImg.Width - 2, 0, this.ClientSize.Width - _tabsBgImg.Width + 2, this.ClientSize.Height));
                         }
                     }
                 }
                 //标题底图
                 if (_bgImgT != null) {
                     graphics.DrawImage(_bgImgT,
-                        new Rectangle(0, 0, e.ClipRectangle.Width, _bgImgT.Height),
+                        new Rectangle(0, 0, this.ClientSize.Width, _bgImgT.Height),
                         0, 0, _bgImgT.Width, _bgImgT.Height, GraphicsUnit.Pixel, _iaX);
                 }
                 else {
@@ -942,12 +961,14 @@ namespace SolsaVio.DefaultEx {
             if ((oldIndex >= 0) && ((SideTabPage)_tabPages[oldIndex]).OnDeselecting()) {
                 return false; //停止后面的操作
             }
-            //改变当前选择标签的索引(是下一次帧选择标签的索引)
-            CurrentIndex = newIndex;
             //触发指定标签激活前事件
             if (((SideTabPage)_tabPages[newIndex]).OnSelecting()) {
                 return false; //停止后面的操作
             }
+            //改变当前选择标签的索引(是下一次帧选择标签的索引)
+            _selectedIndex = newIndex;
+            _selectedTab = _tabPages[newIndex];
+            _selectedTab.PageControl.Visible = true;
             //触发指定未激活时的后续事件
             if (oldIndex >= 0) {
                 ((SideTabPage)_tabPages[oldIndex]).OnDeselected();

@@ -10,8 +10,8 @@ namespace VelleRa.Tests
     /// <summary>
     /// The default factory on the theme shipped in out/Themes (the runner runs from out/, as the
     /// programs do): controls of every family come out dressed by the theme, the main window
-    /// stacks its bars, the close box reports itself, the download list keeps its selection as
-    /// tasks go, an unknown theme is refused.
+    /// stacks its bars, the close box reports itself, the side tab and the download list keep their
+    /// selection as pages or tasks go, an unknown theme is refused.
     /// </summary>
     public class UIFactoryTests
     {
@@ -100,6 +100,37 @@ namespace VelleRa.Tests
             ((Form)dialog).Dispose();
 
             Assert.Equal(1, lines);
+        }
+
+        [Fact]
+        public void SideTabKeepsItsSelectionRightAsPagesAreRemoved()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            ICompactWindow dialog = f.CreateCompactWindow("test-dialog");
+            ISideTabControl tabs = f.CreateSideTabControl("side-tab");
+            dialog.AddChild(tabs);
+            dialog.SetTheme();
+            IPanel[] panels = { f.CreatePanel("a"), f.CreatePanel("b"), f.CreatePanel("c") };
+            ISideTabPage a = tabs.CreateAndAddPage(panels[0], "a", "a", "a");
+            tabs.CreateAndAddPage(panels[1], "b", "b", "b");
+            ISideTabPage c = tabs.CreateAndAddPage(panels[2], "c", "c", "c");
+            tabs.CurrentName = "c";
+
+            tabs.RemoveTabPage(a);
+            Assert.Equal(1, tabs.CurrentIndex);
+            Assert.Same(c, tabs.CurrentTab);
+            tabs.RemoveTabPage(c);
+            Assert.Null(((Control)panels[2]).Parent);
+            Assert.Equal(-1, tabs.CurrentIndex);
+
+            // The side bar is built again after a settings change, and its tab is chosen by name.
+            tabs.CurrentName = "b";
+            tabs.RemoveAllTabPage();
+            ISideTabPage b = tabs.CreateAndAddPage(f.CreatePanel("b"), "b", "b", "b");
+            tabs.CurrentName = "b";
+            Assert.Same(b, tabs.CurrentTab);
+            Assert.Equal(0, tabs.CurrentIndex);
+            ((Form)dialog).Dispose();
         }
 
         [Fact]
