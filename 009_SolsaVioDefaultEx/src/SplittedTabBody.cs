@@ -49,7 +49,7 @@ namespace SolsaVio.DefaultEx
 
             if (index > this._controls.Count)
             {
-                index = this._controls.Count - 1;
+                index = this._controls.Count;
             }
 
             this._controls.Insert(index, page);
