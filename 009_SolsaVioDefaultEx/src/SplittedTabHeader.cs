@@ -187,7 +187,7 @@ namespace SolsaVio.DefaultEx
                 {
                     --newIndex;
                 }
-                if (newIndex >= pageCount)
+                if (newIndex >= pageCount - 1)
                     newIndex = pageCount - 2;
             }
 
