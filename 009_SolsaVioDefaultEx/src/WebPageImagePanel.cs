@@ -130,11 +130,12 @@ namespace SolsaVio.DefaultEx
             // This must be appended in step with Controls.Add below so both lists keep the same
             // index for the same thumbnail.
             _controls.Add(fwp);
+            p.Offset(this.AutoScrollPosition);
             fwp.Location = p;
 
             // Fixing minimum, maximum and size to one value stops the thumbnail from being resized
             // by anchoring or layout.
-            fwp.MaximumSize = fwp.MinimumSize = fwp.Size = new Size(_itemWidth, _itemHeight + 20);
+            fwp.MaximumSize = fwp.MinimumSize = fwp.Size = new Size(_itemWidth, _itemHeight);
 
             fwp.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             fwp.ItemBorderHoverColor = _borderHoverColor;
@@ -362,7 +363,7 @@ namespace SolsaVio.DefaultEx
                 top = hstep * r;
 
                 ElvavelWebImage item = (ElvavelWebImage)this.Controls[i];
-                item.Location = new Point(left, top);
+                item.Location = new Point(left + this.AutoScrollPosition.X, top + this.AutoScrollPosition.Y);
                 item.MinimumSize = item.MaximumSize = item.Size = new Size(_itemWidth, _itemHeight);
 
                 c++;
