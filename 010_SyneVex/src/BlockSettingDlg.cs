@@ -446,7 +446,7 @@ namespace SyneVex
 
             try
             {
-                if (!allow.Contains("http://"))
+                if (!allow.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !allow.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
                     allow = "http://" + allow;
                 }
@@ -456,7 +456,7 @@ namespace SyneVex
             catch (Exception ex)
             {
                 BrinovikTrace.Error(ex.ToString());
-                format = allow.Remove(0, 7);
+                format = allow.Remove(0, allow.IndexOf("://") + 3);
             }
 
             #endregion Check format
