@@ -483,7 +483,7 @@ namespace SyneVex
                     args.AddData("srcKey", _key);
                     args.AddData("name", _txtName.Text);
                     args.AddData("url", _txtUrl.Text);
-                    args.AddData("destKey", node.Name);
+                    args.AddData("destKey", node.Name == _key && node.Parent != null ? node.Parent.Name : node.Name);
 
                     // The edit sends the old key together with the new parent, so one command can
                     // both rename and move the item.
