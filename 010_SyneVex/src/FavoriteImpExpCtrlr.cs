@@ -124,7 +124,7 @@ namespace SyneVex
                 // Nodes are keyed by item ID and the root's key is the empty string, so an empty
                 // key resolves to the root. If no node matches, the selection stays on the root
                 // picked above.
-                TreeNode[] findItems = this._comboTreeFav.Nodes.Find(key, true);
+                TreeNode[] findItems = key.Length > 0 ? this._comboTreeFav.Nodes.Find(key, true) : new TreeNode[0];
                 if (findItems.Length > 0)
                 {
                     selectedNode = findItems[0];
