@@ -729,7 +729,7 @@ namespace SyneVex
                 {
                     if (!File.Exists(file))
                     {
-                        break;
+                        continue;
                     }
 
                     FileInfo fileInfo = new FileInfo(file);
