@@ -239,7 +239,7 @@ namespace SyneVex
                     // TryCreate leaves uUri null on failure, so items with unparseable URLs simply
                     // get no icon.
                     Uri.TryCreate(item.Url, UriKind.RelativeOrAbsolute, out uUri);
-                    if (null != uUri)
+                    if (null != uUri && uUri.IsAbsoluteUri)
                     {
                         // Icons are cached in _imgList by host name, so bookmarks on the same host
                         // share one image and one fetch.
@@ -361,7 +361,7 @@ namespace SyneVex
 
                     Uri uUri = null;
                     Uri.TryCreate(item.Url, UriKind.RelativeOrAbsolute, out uUri);
-                    if (null != uUri)
+                    if (null != uUri && uUri.IsAbsoluteUri)
                     {
                         if (_imgList.Images.ContainsKey(uUri.Host))
                         {

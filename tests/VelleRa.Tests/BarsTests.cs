@@ -173,6 +173,38 @@ namespace VelleRa.Tests
         }
 
         /// <summary>
+        /// Favourites kept without a scheme, at the top and in a folder, get their buttons, and so
+        /// do the favourites after them.
+        /// </summary>
+        [Fact]
+        public void FavoritesBarKeepsFavoritesWithoutAScheme()
+        {
+            ToolStrip bar = null;
+            _ui.Run(delegate()
+            {
+                FavoriteBarCtrlr favoritesBar = new FavoriteBarCtrlr();
+                favoritesBar.Initialize(_client, _window, _factory, _cfgMgr);
+                bar = (ToolStrip)favoritesBar.CreateFavoritesBar();
+            });
+
+            FavItem bare = _replies.Favorites.CreateFileItem("Bare");
+            bare.Url = "www.example.test/";
+            _replies.Favorites.AppendChild(bare);
+            FavItem folder = _replies.Favorites.CreateFolderitem("Folder");
+            _replies.Favorites.AppendChild(folder);
+            FavItem inner = _replies.Favorites.CreateFileItem("Inner");
+            inner.Url = "www.example.test/inner";
+            folder.AppendChild(inner);
+            FavItem local = _replies.Favorites.CreateFileItem("Local page");
+            local.Url = "http://127.0.0.1/";
+            _replies.Favorites.AppendChild(local);
+            _ui.Run(delegate() { _client.Raise(new AppEvent(this, AppEvents.kFavChanged, new AppEventArgs())); });
+
+            Assert.Equal(new[] { "Bare", "Folder", "Local page" }, new[] { bar.Items[0].Text, bar.Items[1].Text, bar.Items[2].Text });
+            Assert.Equal(inner.Url, Find(((ToolStripDropDownItem)bar.Items[1]).DropDownItems, inner.ID).Tag);
+        }
+
+        /// <summary>
         /// A user picks Google in the search bar; the next user's settings (the default user's,
         /// after the sign-out) hold Baidu, and the bar shows it once told the user changed.
         /// </summary>
