@@ -535,7 +535,7 @@ namespace SyneVex
 			}
 			else
 			{
-				BlockType blockType = this.CheckString(flag2, ref flag4, uri);
+				BlockType blockType = (uri != null && uri.IsAbsoluteUri) ? this.CheckString(flag2, ref flag4, uri) : BlockType.None;
 				if (blockType != BlockType.None)
 				{
 					result = blockType;
