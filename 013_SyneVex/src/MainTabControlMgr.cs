@@ -250,8 +250,7 @@ namespace SyneVex
                                  && (bool)appCmd.Arguments.GetData("savetitle");
 
                             // When "redirect" is present the current browser navigates to the raw
-                            // url. If "url" is also present, the block below queues a second
-                            // navigation that uses the alias.
+                            // url, and the alias block below is skipped.
                             if (appCmd.TestArgumentsData("redirect"))
                             {
                                 ClientStaticDefine.UiControl.BeginInvoke(
@@ -264,7 +263,7 @@ namespace SyneVex
                             }
                             // Known special urls are replaced by their alias before navigation. An
                             // empty or null alias keeps the original url.
-                            if (appCmd.TestArgumentsData("url"))
+                            else if (appCmd.TestArgumentsData("url"))
                             {
                                 string newUrl = (string)appCmd.Arguments.GetData("url");
                                 string newUrlAlias = _urlDictionary.CheckUrlAlias(newUrl);
