@@ -377,7 +377,7 @@ namespace SyneVex
 
                 #region 关闭标签
                 IToolStripMenuItem tsmi = _uIFactory.CreateToolStripMenuItem("TabControlcontextMenuStrip_CloseTab");
-                BrowserTabPage btpExtWebBrowser = (BrowserTabPage)_tabHeaderCtrlr.BrowserTabCtrl.GetPage(e.PageIndex);
+                BrowserTabPage btpExtWebBrowser = e.PageIndex < 0 ? null : (BrowserTabPage)_tabHeaderCtrlr.BrowserTabCtrl.GetPage(e.PageIndex);
                 // Close is also disabled for a locked page.
                 if (e.PageIndex < 0 || btpExtWebBrowser.IsLocked)
                     tsmi.Enabled = false;
@@ -446,7 +446,7 @@ namespace SyneVex
                 tsmi.Text = ResUtil.GetString(ResEnum.COMMON, "ContextMenu_LockTab");
                 tsmi.Click += new EventHandler(this.OnLockTabClick);
                 // The check mark shows the lock state at the moment the menu opens.
-                tsmi.Checked = _tabHeaderCtrlr.BrowserTabCtrl.GetPage(e.PageIndex).IsLocked;
+                tsmi.Checked = e.PageIndex >= 0 && _tabHeaderCtrlr.BrowserTabCtrl.GetPage(e.PageIndex).IsLocked;
                 topContextMenuStrip.Items.Add(tsmi.Item);
                 #endregion
 
