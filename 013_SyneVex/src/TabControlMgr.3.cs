@@ -391,11 +391,17 @@ namespace SyneVex
         {
             #region 关闭页面
 
-            ((BrowserTabPage)_tabHeaderCtrlr.BrowserTabCtrl.GetPage(index)).Dispose();
+            BrowserTabPage closingPage = (BrowserTabPage)_tabHeaderCtrlr.BrowserTabCtrl.GetPage(index);
 
             // Goes through RemovePage, so locked pages and a lone blank page stay in the tab list.
             // MemoryOptimize runs after every close.
             RemovePage(index, false);
+
+            if (index >= _tabHeaderCtrlr.BrowserTabCtrl.PageCount ||
+                _tabHeaderCtrlr.BrowserTabCtrl.GetPage(index) != closingPage)
+            {
+                closingPage.Dispose();
+            }
 
             //内存优化
             MemoryManager.MemoryOptimize();
