@@ -211,7 +211,7 @@ namespace SyneVex
                     // A url that does not parse leaves uri null, and the item simply has no icon.
                     // For a relative uri, reading Host throws.
                     Uri.TryCreate(item.Url, UriKind.RelativeOrAbsolute, out uri);
-                    if (uri != null)
+                    if (uri != null && uri.IsAbsoluteUri)
                     {
                         // Icons are cached in _imgList by host name, so pages on the same host
                         // share one image.
