@@ -119,9 +119,8 @@ namespace SyneVex
             string url = _txtUrl.Text.TrimEnd();
 
             string fileName = DownloadCommon.ParseFileName( url );
-            // The name is checked against the current _localPath, which keeps the constructor
-            // value; picking a new folder with Browse does not update it.
-            fileName = DownloadCommon.CheckFileExist( fileName, _localPath );//检查文件是否重名 有则修改如1.rm 为1(1).rm
+            // The name is checked against the folder currently shown in the directory box.
+            fileName = DownloadCommon.CheckFileExist( fileName, _txtDirectory.Text.TrimEnd() );//检查文件是否重名 有则修改如1.rm 为1(1).rm
             _txtFilename.Text = fileName;
         }
 
