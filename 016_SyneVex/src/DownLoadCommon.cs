@@ -82,6 +82,9 @@ namespace SyneVex
 
         public static List<string> ScrutinyExtNameList = new List<string>();
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         /// <summary>
         /// 根据文件名获取文件对应的Icon
         /// </summary>
@@ -107,7 +110,11 @@ namespace SyneVex
                 }
 
                 Win32Api.SHGetFileInfo(fullName, 256u, out fileinfo, (uint)size, flags);
-                icon = Icon.FromHandle((fileinfo.hIcon));
+                using (Icon shellIcon = Icon.FromHandle((fileinfo.hIcon)))
+                {
+                    icon = (Icon)shellIcon.Clone();
+                }
+                DestroyIcon(fileinfo.hIcon);
             }
             catch (Exception ex)
             {
