@@ -97,7 +97,10 @@ namespace SyneVex
                 // Progress is a fraction from 0 to 1, rounded to 4 places. For example, 512
                 // finished of 2048 bytes gives 0.25. With a Maximum of 100 that puts the bar at
                 // 25.
-                task.Progress = Math.Round(((double)task.FinishedSize / (double)task.Size), 4);
+                if (task.Size == 0)
+                    task.Progress = 0.0;
+                else
+                    task.Progress = Math.Round(((double)task.FinishedSize / (double)task.Size), 4);
 
                 // The bar value is the fraction scaled to the item's Maximum and truncated to int,
                 // so 0.2567 × 100 gives 25.
