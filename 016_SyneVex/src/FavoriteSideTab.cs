@@ -369,6 +369,8 @@ namespace SyneVex
         private void RefreshTreeView(FavDocument favDoc)
         {
             _tvFavorite.BeginUpdate();
+            try
+            {
             _tvFavorite.Nodes.Clear();
             foreach (FavItem item in favDoc.ChildItems)
             {
@@ -378,7 +380,11 @@ namespace SyneVex
 
             }
 
-            _tvFavorite.EndUpdate();
+            }
+            finally
+            {
+                _tvFavorite.EndUpdate();
+            }
 
             
         }
@@ -416,7 +422,7 @@ namespace SyneVex
                     // parse or no logo is ever found.
                     node.ImageKey = "app";
                     node.SelectedImageKey = "app";
-                    if (null != urlIns)
+                    if (null != urlIns && urlIns.IsAbsoluteUri)
                     {
                         // A cached host icon is reused without asking for the logo again.
                         if (_vtc.SideTabImgList.Images.ContainsKey(urlIns.Host))
@@ -595,6 +601,8 @@ namespace SyneVex
         private void RefreshTreeNodeForDataChange(FavDataChangePkg dataPkg)
         {
             _tvFavorite.BeginUpdate();
+            try
+            {
             string favID = String.Empty;
             
             //新增收藏数据
@@ -607,7 +615,7 @@ namespace SyneVex
             {
                 //이 노드가 다른 노드의 하부 파라메터
                 TreeNode parentNode = _tvFavorite.Nodes.Find(favItem.ParentItem.ID, true)[0];
-                foreach (TreeNode node in parentNode.Nodes.Find(favID, false))
+                foreach (TreeNode node in String.IsNullOrEmpty(favID) ? new TreeNode[0] : parentNode.Nodes.Find(favID, false))
                 {
                     node.Remove();  //원래 노드 삭제
                 }
@@ -621,7 +629,7 @@ namespace SyneVex
             else
             {
                 //이 노드가 최상위 노드
-                foreach (TreeNode node in _tvFavorite.Nodes.Find(favID, true))
+                foreach (TreeNode node in String.IsNullOrEmpty(favID) ? new TreeNode[0] : _tvFavorite.Nodes.Find(favID, true))
                 {
                     node.Remove();  //원래 노드 삭제
                 }
@@ -636,7 +644,11 @@ namespace SyneVex
                 }
             }
 
-            _tvFavorite.EndUpdate();
+            }
+            finally
+            {
+                _tvFavorite.EndUpdate();
+            }
         }
 
         /// <summary>
@@ -647,7 +659,8 @@ namespace SyneVex
         private void RefreshTreeNodeForMove(FavDataChangePkg dataPkg)
         {
             _tvFavorite.BeginUpdate();
-
+            try
+            {
             FavItem favItem = dataPkg.Value as FavItem;
             TreeNode moveNode = _tvFavorite.Nodes.Find(favItem.ID, true)[0];
             //下面的代码移动了节点
@@ -664,7 +677,11 @@ namespace SyneVex
                 destNode.Nodes.Insert(favItem.Index, moveNode); //지정된 색인선상입력
             }
 
-            _tvFavorite.EndUpdate();
+            }
+            finally
+            {
+                _tvFavorite.EndUpdate();
+            }
         }
 
        
@@ -855,8 +872,8 @@ namespace SyneVex
         }
 
         /// <summary>
-        /// Asks for confirmation before reading the menu position. If no node is under it, the
-        /// current SelectedNode is deleted.
+        /// Asks for confirmation before reading the menu position. If no node is under it, or the
+        /// toolbar item was used, the current SelectedNode is deleted.
         /// </summary>
         private void OnToolStripMenuItemDeleteClick(Object sender, EventArgs e)
         {
@@ -870,7 +887,7 @@ namespace SyneVex
                 }
                 Point tempPoint = _tvFavorite.PointToClient(new Point(_ctxMenuFav.Left, _ctxMenuFav.Top));
                 TreeNode selectNode = _tvFavorite.GetNodeAt(tempPoint);
-                if (null != selectNode)
+                if (null != selectNode && !_moreFunc.DropDown.Items.Contains(sender as ToolStripItem))
                 {
                     _tvFavorite.SelectedNode = selectNode;
                 }
@@ -911,7 +928,7 @@ namespace SyneVex
         /// An empty label shows an error and reopens the editor. A null label (edit ended with no
         /// change) falls back to the localized new-folder name. A node with no Name is treated as a
         /// new folder and created under its parent (an empty key means the root); otherwise the
-        /// existing item is renamed. The tree text is not changed here and follows the data-change
+        /// existing item is renamed unless the label is null. The tree text is not changed here and follows the data-change
         /// event.
         /// </summary>
         private void OnTreeViewFavoriteAfterLabelEdit(object sender, NodeLabelEditEventArgs e)
@@ -950,7 +967,7 @@ namespace SyneVex
                 AppCommand command = new AppCommand(this, (uint)FavCommands.AddFavFolder, commandArgs);
                 _clientController.Send(command);
             }
-            else
+            else if (null != e.Label)
             {
                     //修改favitem名称
                 AppCommandArgs commandArgs = new AppCommandArgs();
