@@ -867,6 +867,8 @@ namespace SyneVex
                 // BeginUpdate and EndUpdate stop the tree from repainting while every node is
                 // cleared and re-added.
                 _historyTreeview.BeginUpdate();
+                try
+                {
                 switch (_curHisGroupType)
                 {
                     case HistoryGroupTypes.Date:
@@ -893,7 +895,11 @@ namespace SyneVex
                     _historyTreeview.Nodes.Add("无历史数据");
                 }
 
-                _historyTreeview.EndUpdate();
+                }
+                finally
+                {
+                    _historyTreeview.EndUpdate();
+                }
             }
             catch (Exception ex)
             {
@@ -1287,12 +1293,30 @@ namespace SyneVex
                 {
                     _initialized = false;
                 }
-                InitHistoryList();
+                if (_historyTreeview.InvokeRequired)
+                {
+                    _historyTreeview.BeginInvoke(new InitHisViewDelegate(ReloadHistory), new object[0]);
+                }
+                else
+                {
+                    ReloadHistory();
+                }
             }
             catch (Exception ex)
             {
                 BrinovikTrace.Error(ex.ToString());
             }
+        }
+
+        /// <summary>
+        /// 清空内存中的历史记录并重新加载
+        /// </summary>
+        private void ReloadHistory()
+        {
+            _historyItemList = new List<HistoryItem>();
+            _historyList.Clear();
+            _dicHisNode.Clear();
+            InitHistoryList();
         }
         #endregion        
 

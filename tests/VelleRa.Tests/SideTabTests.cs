@@ -186,6 +186,26 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void ClearedHistoryLeavesTheTreeEmpty()
+        {
+            string store = Path.Combine(Path.Combine(Path.Combine(_folder, "appdata"), "BrowserEngine"), "history.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(store));
+            long ticks = DateTime.Now.Ticks;
+            File.WriteAllText(store, string.Format(CultureInfo.InvariantCulture, "http://a.test/1\tA one\t1\t{0}\t{0}\nhttp://b.test/1\tB one\t2\t{0}\t{0}\n", ticks));
+
+            Control panel = OpenSideBar();
+            _ui.Run(delegate() { _sideBar.ShowHistoryTabPage(); });
+            TreeView tree = Find<TreeView>(panel, "history-tree");
+            string today = Group("History_Group_Today");
+            Assert.True(_ui.WaitFor(() => Tree(tree.Nodes) == today + "(a.test(A one),b.test(B one))"));
+
+            // The menu's clear command reaches the tab on the window bus, off the UI thread.
+            _window.Send(new AppCommand(this, CommandEnum.CmdClearHistory, AppCommandArgs.Empty));
+            Assert.True(_ui.WaitFor(() => Tree(tree.Nodes) == "无历史数据"));
+            Assert.Empty(Factory.CreateHistoryObject().GetAll());
+        }
+
+        [Fact]
         public void DownloadListFollowsATaskPausedAndStartedAgainToItsEnd()
         {
             byte[] file = new byte[768 * 1024];
