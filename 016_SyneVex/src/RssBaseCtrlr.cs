@@ -238,9 +238,10 @@ namespace SyneVex
                 // start a rename. Only Rename and New Folder turn it on.
                 _treeViewRss.LabelEdit = false;
 
-                string title = ResUtil.GetString(ResEnum.Client, "Rss_NewFolder");
-                // If the edit was cancelled, the item is saved under the default new-folder name.
-                // A fresh folder created through the menu still gets sent this way.
+                string title = (e.Node.Tag as RssItem).Name;
+                // If the edit was cancelled, the item keeps its current name. A fresh folder
+                // created through the menu already carries the default new-folder name and still
+                // gets sent this way.
                 if (e.Label != null)
                 {
                     title = e.Label;
@@ -349,7 +350,7 @@ namespace SyneVex
                 Uri.TryCreate(rssItem.Url, UriKind.RelativeOrAbsolute, out uri);
                 subNode.ImageKey = "app";
                 subNode.SelectedImageKey = "app";
-                if (null != uri)
+                if (null != uri && uri.IsAbsoluteUri)
                 {
                     // Logos are cached in the shared image list keyed by host, so feeds from the
                     // same site reuse one image without fetching it again.
@@ -399,7 +400,7 @@ namespace SyneVex
                 Uri.TryCreate(rssItem.Url, UriKind.RelativeOrAbsolute, out uri);
                 node.ImageKey = "app";
                 node.SelectedImageKey = "app";
-                if (null != uri)
+                if (null != uri && uri.IsAbsoluteUri)
                 {
                     if (_vtc.SideTabImgList.Images.ContainsKey(uri.Host))
                     {

@@ -273,5 +273,25 @@ namespace VelleRa.Tests
                 Assert.Equal("http://127.0.0.1/feed.xml", ((RssItem)tree.Nodes[0].Nodes[0].Tag).Url);
             });
         }
+
+        [Fact]
+        public void RssTreeShowsAFeedWhoseAddressHasNoScheme()
+        {
+            Control window = OpenSideBar();
+            _ui.Run(delegate() { _sideBar.ShowTabPage("sidepage-rss"); });
+            TreeView tree = Find<TreeView>(window, "RssSideTab_TreeViewRss");
+
+            string opml = Path.Combine(_folder, "in.opml");
+            File.WriteAllText(opml, "<opml version='1.0'><body>"
+                + "<outline text='Bare' type='rss' xmlUrl='127.0.0.1/bare.xml'/></body></opml>");
+            AppCommandArgs args = new AppCommandArgs();
+            args.AddData("filePath", opml);
+            args.AddData("key", string.Empty);
+            Client.Send(new AppCommand(this, XmlDef.CMD_RssImport, args));
+
+            // The client's subscriptions stay loaded across tests: the feed is the last root node.
+            Assert.True(_ui.WaitFor(() => tree.Nodes.Count > 0 && tree.Nodes[tree.Nodes.Count - 1].Text == "Bare"));
+            _ui.Run(delegate() { Assert.Equal("app", tree.Nodes[tree.Nodes.Count - 1].ImageKey); });
+        }
     }
 }
