@@ -861,6 +861,7 @@ namespace SyneVex
 			_sidePageList.Clear();
 			if (sideBarShowList == null)
 			{
+				_verticalTabHeaderCtrlr.SideTabControl.RemoveAllTabPage();
 				CreateSidePage(allSideBarInfoList);
 				if (_iSideTabPageList.Count > 0)
 				{
