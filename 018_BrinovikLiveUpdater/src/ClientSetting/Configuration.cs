@@ -584,9 +584,16 @@ namespace Brinovik.LiveUpdater.ClientSetting // Configuration:configuration
 					System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read,
 					4096 * 256)
 					);
-				xreader.XmlResolver = null;
-				xreader.MoveToContent();
-				ReadFrom(xreader);
+				try
+					{
+						xreader.XmlResolver = null;
+						xreader.MoveToContent();
+						ReadFrom(xreader);
+					}
+				finally
+					{
+						xreader.Close();
+					}
 			}
 
 		/// <summary>
