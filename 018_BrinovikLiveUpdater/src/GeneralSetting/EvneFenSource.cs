@@ -376,10 +376,16 @@ namespace Brinovik.LiveUpdater.GeneralSetting{
         public virtual void Load(string fileName){
             // FileShare.Read lets other processes read the file while it is being loaded. The
             // buffer size is 1048576 bytes (1 MiB).
-            System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            this.ReadFrom(reader);
+            using (System.IO.FileStream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576)) {
+                System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(stream);
+                try {
+                    reader.XmlResolver = null;
+                    reader.MoveToContent();
+                    this.ReadFrom(reader);
+                } finally {
+                    reader.Close();
+                }
+            }
         }
         
         public virtual void Load(System.IO.TextReader txtReader){
