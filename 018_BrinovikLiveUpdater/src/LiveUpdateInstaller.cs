@@ -400,6 +400,10 @@ namespace Brinovik.LiveUpdater
                             return false;
                         }
                     }
+                    else
+                    {
+                        return false;
+                    }
                 }
                 else
                 {
