@@ -87,7 +87,7 @@ namespace Brinovik.LiveUpdater
         private string CheckLocalHost(string url, UpdateKinds kind)
         {
             //检测目标本地位置
-            string[] s = url.Split('/');
+            string[] s = (url ?? string.Empty).Split('/');
             string realname = s[s.Length - 1];
 
             if (!Directory.Exists(catchPatch + "\\Brinovik\\LiveUpdater\\" + kind.ToString() + "\\"))

@@ -81,5 +81,33 @@ namespace VelleRa.Tests
                     Directory.Delete(installed, true);
             }
         }
+
+        [Fact]
+        public void EntryWithoutUrlDoesNotStopTheFilesAfterIt()
+        {
+            using (PlatformServer.PlatformServer server = PlatformServerTests.StartPlatform())
+            {
+                List<UpdateDownloadInfo> list = new List<UpdateDownloadInfo>();
+                list.Add(new UpdateDownloadInfo("Broken", null, "1 KB", UpdateKinds.Skin, string.Empty, null, false));
+                list.Add(new UpdateDownloadInfo("Classic", server.BaseUrl + "/files/" + SkinId + ".zip", "10 KB",
+                    UpdateKinds.Skin, string.Empty, null, false));
+                ManualResetEvent done = new ManualResetEvent(false);
+                UpdateDownloadCtrler downloader = new UpdateDownloadCtrler();
+                downloader.AllDownloadComplete += delegate { done.Set(); };
+                downloader.StartDownload(list);
+                Assert.True(done.WaitOne(10000));
+                try
+                {
+                    Assert.Equal(0, list[0].HasDownload);
+                    Assert.Equal(1, list[1].HasDownload);
+                    Assert.True(File.Exists(list[1].LocalPath));
+                }
+                finally
+                {
+                    if (list[1].LocalPath != null && File.Exists(list[1].LocalPath))
+                        File.Delete(list[1].LocalPath);
+                }
+            }
+        }
     }
 }
