@@ -229,6 +229,10 @@ namespace Brinovik.LiveUpdater
                 {
                     _fileStream.Close();
                 }
+                if (_response != null)
+                {
+                    _response.Close();
+                }
                 _currentPercent = 100;
                 IsFileComplete = true;
                 SendDownloadPercentChangeMessage();
@@ -245,6 +249,7 @@ namespace Brinovik.LiveUpdater
             }
 
             TotalDownloaded = 0;
+            bool completed = false;
             try
             {
                 byte[] buffer = new byte[_downloadBlockSize];
@@ -254,6 +259,7 @@ namespace Brinovik.LiveUpdater
                     SaveToFile(buffer, count, localPath);
                     TotalDownloaded += count;
                 }
+                completed = true;
             }
             catch (Exception e)
             {
@@ -266,7 +272,7 @@ namespace Brinovik.LiveUpdater
                     _response.Close();
                 }
                 Stream.Close();
-                IsFileComplete = true;
+                IsFileComplete = completed;
             }
         }
 
@@ -286,6 +292,7 @@ namespace Brinovik.LiveUpdater
             catch (Exception e)
             {
                 BrinovikTrace.Error(e.ToString());
+                throw;
             }
             finally
             {
