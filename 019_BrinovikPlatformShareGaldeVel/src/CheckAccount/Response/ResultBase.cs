@@ -219,9 +219,16 @@ namespace Brinovik.Platform.Share.GaldeVel.CheckAccount.Response
 			// 1048576 bytes is a 1 MB read buffer. FileShare.Read lets others read the file
 			// meanwhile.
 			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
