@@ -358,8 +358,15 @@ namespace Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Response
             // The file is opened read-only with FileShare.Read, so others may read but not write
             // while it is open. The buffer is 8192*128 = 1,048,576 bytes.
             XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,8192*128));
-            reader.MoveToContent();
-            ReadFrom(reader);
+            try
+            {
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>
