@@ -230,13 +230,20 @@ namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Request
             XmlTextReader reader = new XmlTextReader(
                 new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576)
                 );
-            reader.XmlResolver = null;
+            try
+            {
+                reader.XmlResolver = null;
 
-            // Start reading the XML
-            reader.MoveToContent();
+                // Start reading the XML
+                reader.MoveToContent();
 
-            // Load from the XmlTextReader
-            this.ReadFrom(reader);
+                // Load from the XmlTextReader
+                this.ReadFrom(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public virtual void Load(TextReader txtReader)
