@@ -210,10 +210,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetInfomations.Request
 		{
 			// Reads with a 1 MiB (1048576-byte) buffer. Others may read the file meanwhile but not
 			// write it.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using ( FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576) )
+			{
+				XmlTextReader reader = new XmlTextReader(stream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
