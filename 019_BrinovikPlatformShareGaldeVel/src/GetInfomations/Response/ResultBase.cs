@@ -230,9 +230,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetInfomations.Response
             // 1024 * 1024 gives a 1 MiB file buffer. FileShare.Read lets other readers keep the
             // file open.
             XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            try
+            {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public virtual void Load(TextReader txtReader)
