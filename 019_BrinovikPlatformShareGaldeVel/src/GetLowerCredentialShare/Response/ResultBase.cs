@@ -217,9 +217,17 @@ namespace Brinovik.Platform.Share.GaldeVel.GetLowerCredentialShare.Response
 			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName,
 				System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read,
 				/*记忆体使用量, 影响读取速度*/ 1024 * 1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				// Close also closes the file stream the reader was built on.
+				reader.Close();
+			}
 		}
 
 		/// <summary>从TextReader装入XML文档节点</summary>
