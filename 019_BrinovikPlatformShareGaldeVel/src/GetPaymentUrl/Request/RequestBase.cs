@@ -327,13 +327,20 @@ namespace Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Request
 		{
 			// 建立一个 XmlTextReader 对象
 			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			reader.XmlResolver = null;
+			try
+			{
+				reader.XmlResolver = null;
 
-			// 防止指向空白
-			reader.MoveToContent();
+				// 防止指向空白
+				reader.MoveToContent();
 
-			// 递归至所有子节点
-			this.ReadFrom(reader);
+				// 递归至所有子节点
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		/// <summary>
