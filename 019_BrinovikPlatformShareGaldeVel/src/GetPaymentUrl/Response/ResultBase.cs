@@ -206,10 +206,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetPaymentUrl.Response
         public virtual void Load(string fileName)
         {
             // Opened with a 1 MiB buffer (0x100000 bytes) and read sharing.
-            XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 0x100000));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 0x100000))
+            {
+                XmlTextReader reader = new XmlTextReader(stream);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
         }
 
         public virtual void Load(TextReader txtReader)
