@@ -274,11 +274,15 @@ namespace Brinovik.Platform.Share.GaldeVel.GetResource.Request
 		{
 			// 1048576 bytes is a 1 MiB read buffer. FileShare.Read lets other readers open the
 			// file at the same time.
-			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
+			using(System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				reader.XmlResolver = null;
 
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+				reader.Close();
+			}
 		}
 		#endregion
 
