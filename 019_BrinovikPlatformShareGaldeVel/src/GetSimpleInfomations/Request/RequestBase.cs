@@ -208,10 +208,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations.Request
 		{
 			// 1048576 bytes is a 1 MiB read buffer. FileShare.Read lets others read the file but
 			// not write it while it is open.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using ( FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576) )
+			{
+				XmlTextReader reader = new XmlTextReader(stream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
