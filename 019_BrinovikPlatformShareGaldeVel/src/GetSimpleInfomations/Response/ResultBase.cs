@@ -258,11 +258,21 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations.Response
 		{
 			// Opens the file read-only with a 1048576-byte (1 MiB) buffer, letting other readers
 			// open it too.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
 
-			ReadFrom(reader);
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
