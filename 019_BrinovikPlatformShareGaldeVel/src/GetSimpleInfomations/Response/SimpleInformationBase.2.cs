@@ -210,6 +210,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSimpleInfomations.Response
 					{
 						continue;
 					}
+					checkReader = true;
 					switch ( reader.Name )
 					{
 						case "id":
