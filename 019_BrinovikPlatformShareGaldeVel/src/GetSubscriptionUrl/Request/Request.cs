@@ -262,9 +262,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSubscriptionUrl.Request
 			// Opened read-only and shared with other readers, with a 1,048,576-byte buffer (1024 ×
 			// 1024, 1 MB).
 			System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(System.IO.TextReader txtReader)
