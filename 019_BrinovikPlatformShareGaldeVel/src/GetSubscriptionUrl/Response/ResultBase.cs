@@ -198,10 +198,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSubscriptionUrl.Response {
 		public virtual void Load(string fileName) {
 			// The buffer is 1024 << 10 = 1,048,576 bytes. FileShare.Read lets others read the file
 			// while it is open.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 << 10)));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using(FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 << 10))) {
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				try {
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				} finally {
+					reader.Close();
+				}
+			}
 		} // End Function Load
 
 		public virtual void Load(TextReader txtReader) {
