@@ -296,9 +296,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Request
 									System.IO.FileAccess.Read, 
 									System.IO.FileShare.Read,
 									1048576 ) );
-				rdr.XmlResolver = null;
-				rdr.MoveToContent();
-				this.ReadFrom( rdr );
+				try
+				{
+					rdr.XmlResolver = null;
+					rdr.MoveToContent();
+					this.ReadFrom( rdr );
+				}
+				finally
+				{
+					rdr.Close();
+				}
 			}
 
 			public virtual void Load( System.IO.TextReader txtReader )
