@@ -214,10 +214,12 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
 		public virtual void Load(string fileName) {
 			// Opens the file read-only with a 1 MiB buffer, letting others read it but not write
 			// it while it is open.
-			XmlTextReader xmlreader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			xmlreader.XmlResolver = null;
-			xmlreader.MoveToContent();
-			ReadFrom(xmlreader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576)) {
+				XmlTextReader xmlreader = new XmlTextReader(fileStream);
+				xmlreader.XmlResolver = null;
+				xmlreader.MoveToContent();
+				ReadFrom(xmlreader);
+			}
 			return;
 		}
 		public virtual void Load(TextReader txtReader) {
