@@ -197,11 +197,12 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 
 		public virtual void Load( string fileName)
 		{
-			Stream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024);
-			XmlTextReader reader = new XmlTextReader( stream);
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom( reader);
+			using (Stream stream = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			using (XmlTextReader reader = new XmlTextReader( stream)) {
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom( reader);
+			}
 		}
 
 		public virtual void Load( TextReader txtReader)
