@@ -327,17 +327,18 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		{
 			// The buffer is 1048576 bytes, which is 1024 × 1024 (1 MiB). FileShare.Read lets
 			// others read the file but not write it while it is open.
-			System.IO.FileStream stream = new System.IO.FileStream(
+			using (System.IO.FileStream stream = new System.IO.FileStream(
 				fileName,
 				System.IO.FileMode.Open,
 				System.IO.FileAccess.Read,
 				System.IO.FileShare.Read,
-				1048576);
-	
-			XmlTextReader reader = new XmlTextReader(stream);
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+				1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(stream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 		
 		/// <summary>
