@@ -254,12 +254,19 @@
                 // Uses a 1048576-byte (1024 × 1024) read buffer. The file is opened read-only and
                 // shared for reading, so other readers can open it at the same time.
                 XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-                // With no resolver, external DTDs and entities named in the input are not fetched.
-                reader.XmlResolver = null;
-                // Moves past the declaration, comments and whitespace to the root element, where
-                // ReadFrom expects to start.
-                reader.MoveToContent();
-                ReadFrom(reader);
+                try
+                {
+                    // With no resolver, external DTDs and entities named in the input are not fetched.
+                    reader.XmlResolver = null;
+                    // Moves past the declaration, comments and whitespace to the root element, where
+                    // ReadFrom expects to start.
+                    reader.MoveToContent();
+                    ReadFrom(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
             }
 
             /// <summary>
