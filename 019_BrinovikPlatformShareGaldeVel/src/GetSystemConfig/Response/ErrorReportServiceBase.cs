@@ -287,9 +287,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 									System.IO.FileAccess.Read, 
 									System.IO.FileShare.Read,
 									1048576 ) );
-				rdr.XmlResolver = null;
-				rdr.MoveToContent();
-				this.ReadFrom( rdr );
+				try
+				{
+					rdr.XmlResolver = null;
+					rdr.MoveToContent();
+					this.ReadFrom( rdr );
+				}
+				finally
+				{
+					rdr.Close();
+				}
 			}
 
 			public virtual void Load( System.IO.TextReader txtReader )
