@@ -243,10 +243,20 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		{
 			// 1048576 bytes is a 1 MiB read buffer; FileShare.Read still lets others open the file
 			// for reading.
-			XmlTextReader xtr = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			xtr.XmlResolver = null;
-			xtr.MoveToContent();
-			this.ReadFrom(xtr);
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader xtr = new XmlTextReader(fs);
+				try
+				{
+					xtr.XmlResolver = null;
+					xtr.MoveToContent();
+					this.ReadFrom(xtr);
+				}
+				finally
+				{
+					xtr.Close();
+				}
+			}
 		}
 
 		public virtual void Load (TextReader txtReader)
