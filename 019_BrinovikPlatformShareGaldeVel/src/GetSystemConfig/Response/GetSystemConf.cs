@@ -321,10 +321,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		public virtual void Load(string fileName)
 		{
 			// 1024*1024 gives a read buffer of 1,048,576 bytes.
-			XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1024*1024));
-			reader.DtdProcessing=DtdProcessing.Ignore;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using(FileStream stream=new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1024*1024))
+			{
+				XmlTextReader reader=new XmlTextReader(stream);
+				reader.DtdProcessing=DtdProcessing.Ignore;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 
 		public virtual void Load(TextReader txtReader)
