@@ -286,10 +286,17 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			// The file opens read-only with a 1024 * 1024 * 1 = 1,048,576-byte buffer.
 			// FileShare.Read lets others read the file, but not write it, while it is open.
 			System.Xml.XmlTextReader xmlReader = new System.Xml.XmlTextReader( new System.IO.FileStream( fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024 * 1024 * 1 ) );
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
+			try
+			{
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
 
-			this.ReadFrom( xmlReader );
+				this.ReadFrom( xmlReader );
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
 
 		/// <summary>
