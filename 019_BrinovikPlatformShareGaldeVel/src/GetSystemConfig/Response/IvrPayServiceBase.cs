@@ -196,10 +196,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 
         public virtual void Load(string fileName)
         {
-            XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+            {
+                XmlTextReader reader = new XmlTextReader(stream);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
         }
 
         public virtual void Load(TextReader txtReader)
