@@ -219,10 +219,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
         {
             // The file is opened read-only and shared with other readers, with a 1048576-byte (1
             // MiB) buffer.
-            XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+            {
+                XmlTextReader reader = new XmlTextReader(fileStream);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
         }
 
         public virtual void Load(TextReader txtReader)
