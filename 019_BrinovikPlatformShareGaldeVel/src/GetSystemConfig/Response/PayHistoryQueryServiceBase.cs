@@ -222,11 +222,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		
 		public virtual void Load(string fileName)
 		{
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
 
-			ReadFrom(reader);
+				ReadFrom(reader);
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
