@@ -294,10 +294,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
         {
             // The file is opened read-only with FileShare.Read, so other readers may open it at
             // the same time; the buffer is 1048576 bytes, i.e. 1 MiB.
-            XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            this.ReadFrom(reader);
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+            {
+                XmlTextReader reader = new XmlTextReader(stream);
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                this.ReadFrom(reader);
+            }
         }
         #endregion
 
