@@ -286,9 +286,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
             // Opened read-only with FileShare.Read, so other readers can open the file at the same
             // time. The buffer is 1048576 bytes (1 MiB).
             XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            this.ReadFrom(reader);
+            try {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                this.ReadFrom(reader);
+            }
+            finally {
+                reader.Close();
+            }
         }
         
         /// <summary>
