@@ -280,9 +280,16 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			// The file is opened read-only with a 1 MiB buffer and shared for reading, so other
 			// readers may open it at the same time.
 			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 	
 		/// <summary>
