@@ -150,9 +150,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
         }
         public virtual void Load(string fileName) {
             XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024*1024));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            try {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
+            finally {
+                reader.Close();
+            }
         }
         public virtual void Load(System.IO.TextReader txtReader) {
             XmlTextReader reader = new XmlTextReader(txtReader);
