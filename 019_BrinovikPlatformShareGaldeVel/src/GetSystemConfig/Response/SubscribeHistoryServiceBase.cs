@@ -184,10 +184,17 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
         public virtual void Load(string fileName) {
             // Uses a 1 MB buffer. FileShare.Read lets other readers open the file at the same
             // time. A missing file throws.
-            XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            this.ReadFrom(reader);
+            using (System.IO.FileStream stream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576)) {
+                XmlTextReader reader = new XmlTextReader(stream);
+                try {
+                    reader.XmlResolver = null;
+                    reader.MoveToContent();
+                    this.ReadFrom(reader);
+                }
+                finally {
+                    reader.Close();
+                }
+            }
         }
         public virtual void Load(TextReader txtReader) {
             XmlTextReader reader = new XmlTextReader(txtReader);
