@@ -296,15 +296,25 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		/// <param name="fileName"></param>
 		public virtual void Load(string fileName)
 		{
-			// 建立一个 XmlTextReader 对象
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			reader.XmlResolver = null;
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			{
+				// 建立一个 XmlTextReader 对象
+				XmlTextReader reader = new XmlTextReader(fs);
+				try
+				{
+					reader.XmlResolver = null;
 
-			// 防止指向空白
-			reader.MoveToContent();
+					// 防止指向空白
+					reader.MoveToContent();
 
-			// 递归至所有子节点
-			this.ReadFrom(reader);
+					// 递归至所有子节点
+					this.ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		/// <summary>
