@@ -227,10 +227,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		{
 			// A 1048576-byte buffer is 1 MiB; FileShare.Read lets other readers open the file at
 			// the same time.
-			XmlTextReader xtr = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			xtr.XmlResolver = null;
-			xtr.MoveToContent();
-			this.ReadFrom(xtr);
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader xtr = new XmlTextReader(fs);
+				xtr.XmlResolver = null;
+				xtr.MoveToContent();
+				this.ReadFrom(xtr);
+				xtr.Close();
+			}
 		}
 
 		public virtual void Load (TextReader txtReader)
