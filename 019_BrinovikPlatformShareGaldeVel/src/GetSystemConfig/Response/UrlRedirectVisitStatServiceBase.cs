@@ -183,9 +183,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
             // 1 MB read buffer. Other readers may open the file concurrently. A missing file
             // throws.
             XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            this.ReadFrom(reader);
+            try {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                this.ReadFrom(reader);
+            }
+            finally {
+                reader.Close();
+            }
         }
         public virtual void Load(TextReader txtReader) {
             XmlTextReader reader = new XmlTextReader(txtReader);
