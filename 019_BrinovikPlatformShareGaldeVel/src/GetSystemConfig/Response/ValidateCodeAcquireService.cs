@@ -208,9 +208,14 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response {
 				// The read buffer is 1048576 bytes, 1024 × 1024, and other readers may open the
 				// file at the same time.
 				System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-				reader.XmlResolver = null;
-				reader.MoveToContent();
-				ReadFrom(reader);
+				try {
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally {
+					reader.Close();
+				}
 			}
 			
 			public virtual void Load(System.IO.TextReader txtReader) {
