@@ -387,10 +387,19 @@ namespace Brinovik.Platform.Share.GaldeVel.IvrPay.Request
 		{
 			// The buffer is 1048576 = 1024 × 1024 bytes. FileShare.Read lets others read the file,
 			// but not write it, while it is open.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576);
+			try
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+				reader.Close();
+			}
+			finally
+			{
+				fs.Close();
+			}
 		}
 
 		/// <summary>
