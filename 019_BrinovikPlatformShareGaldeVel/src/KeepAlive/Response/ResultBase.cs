@@ -275,12 +275,22 @@ namespace Brinovik.Platform.Share.GaldeVel.KeepAlive.Response
 		public virtual void Load(string fileName)
 		{
 			// The buffer is 1024 * 1024 = 1,048,576 bytes.
-			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName,
+			using (System.IO.FileStream fs = new System.IO.FileStream(fileName,
 				System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read,
-				/*记忆体使用量, 影响读取速度*/ 1024 * 1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+				/*记忆体使用量, 影响读取速度*/ 1024 * 1024))
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		/// <summary>从TextReader装入XML文档节点</summary>
