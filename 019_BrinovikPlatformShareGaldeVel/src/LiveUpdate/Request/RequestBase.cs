@@ -287,9 +287,16 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 		{
 			// 1024*1024 gives a read buffer of 1,048,576 bytes.
 			XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1024*1024));
-			reader.DtdProcessing=DtdProcessing.Ignore;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.DtdProcessing=DtdProcessing.Ignore;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(TextReader txtReader)
