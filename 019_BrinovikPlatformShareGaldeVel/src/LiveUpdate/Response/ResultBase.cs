@@ -237,10 +237,20 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Response
 		{
 			// 0x100000 sets a 1,048,576-byte (1 MiB) read buffer. FileShare.Read lets other
 			// readers open the file at the same time.
-			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 0x100000));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using(System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 0x100000))
+			{
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		public virtual void Load(System.IO.TextReader txtReader)
