@@ -230,9 +230,16 @@ namespace Brinovik.Platform.Share.GaldeVel.Logon.Request
         {
 			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName,
 			System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}//end of func Load
 		
 		public virtual void Load(System.IO.TextReader txtReader)
