@@ -335,10 +335,18 @@ namespace Brinovik.Platform.Share.GaldeVel.Logon.Response
 			// Opens an existing file for reading with a 1 MiB buffer and lets others read it at
 			// the same time. A missing file throws.
 			XmlTextReader xtr = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			xtr.XmlResolver = null;
-			xtr.MoveToContent();
+			try
+			{
+				xtr.XmlResolver = null;
+				xtr.MoveToContent();
 
-			ReadFrom(xtr);
+				ReadFrom(xtr);
+			}
+			finally
+			{
+				// Closing the reader also closes the file stream it owns.
+				xtr.Close();
+			}
 
 		} // End Method Load
 
