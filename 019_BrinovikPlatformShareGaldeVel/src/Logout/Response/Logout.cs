@@ -214,10 +214,20 @@ namespace Brinovik.Platform.Share.GaldeVel.Logout.Response
 		{
 			// The buffer is 1,048,576 bytes. Other processes may read the file meanwhile, but not
 			// write it.
-			XmlTextReader reader = new XmlTextReader( new System.IO.FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024 ) );
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom( reader );
+			using (System.IO.FileStream fileStream = new System.IO.FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024 ))
+			{
+				XmlTextReader reader = new XmlTextReader( fileStream );
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					this.ReadFrom( reader );
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		public virtual void Load( TextReader txtReader )
