@@ -223,10 +223,13 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountName.Request
 		public virtual void Load(string fileName)
 		{
 			// 1048576 bytes is a 1 MB read buffer.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
