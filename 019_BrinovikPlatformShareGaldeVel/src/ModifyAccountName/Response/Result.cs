@@ -231,10 +231,13 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountName.Response
 		{
 			// 1024 * 1024 gives a 1,048,576-byte buffer. FileShare.Read lets other readers open
 			// the file meanwhile, but not writers.
-			XmlTextReader reader = new XmlTextReader( new System.IO.FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024 ) );
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom( reader );
+			using (System.IO.FileStream fileStream = new System.IO.FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024 ))
+			{
+				XmlTextReader reader = new XmlTextReader( fileStream );
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom( reader );
+			}
 		}
 
 		public virtual void Load( TextReader txtReader )
