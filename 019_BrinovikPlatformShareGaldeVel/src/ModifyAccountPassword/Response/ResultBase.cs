@@ -329,9 +329,19 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Response
         {
             // The file is opened read-only with FileShare.Read, so others may read it but not
             // write it while it is open. The buffer is 8192*128 = 1,048,576 bytes.
-            XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,8192*128));
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using(FileStream fs=new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,8192*128))
+            {
+                XmlTextReader reader=new XmlTextReader(fs);
+                try
+                {
+                    reader.MoveToContent();
+                    ReadFrom(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
+            }
         }
 
         /// <summary>
