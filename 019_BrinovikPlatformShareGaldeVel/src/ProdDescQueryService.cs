@@ -258,9 +258,16 @@ namespace Brinovik.Platform.Share.GaldeVel
 					// The file is opened read-only with a 1 MiB buffer, and other readers are
 					// allowed.
 					XmlTextReader reader = new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read, FileShare.Read, 1048576));
-					reader.XmlResolver = null;
-					reader.MoveToContent();
-					this.ReadFrom(reader);
+					try
+					{
+						reader.XmlResolver = null;
+						reader.MoveToContent();
+						this.ReadFrom(reader);
+					}
+					finally
+					{
+						reader.Close();
+					}
 				}
 
 				public virtual void Load(TextReader txtReader)
