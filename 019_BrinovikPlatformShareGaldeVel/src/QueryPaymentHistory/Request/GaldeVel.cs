@@ -387,10 +387,13 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Request
 			// The buffer is 1024 * 1024 = 1,048,576 bytes. FileMode.Open throws if the file does
 			// not exist, and FileShare.Read lets other readers open the file but blocks writers
 			// while it is open.
-			XmlTextReader xmlReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 * 1024)));
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
-			this.ReadFrom(xmlReader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 * 1024)))
+			{
+				XmlTextReader xmlReader = new XmlTextReader(fileStream);
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
+				this.ReadFrom(xmlReader);
+			}
         }
         
         /// <summary>
@@ -1386,10 +1389,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
         {
 			// The buffer is 1,048,576 bytes (1024 * 1024). The file must already exist, and other
 			// processes may read it but not write it while it is open.
-			XmlTextReader xmlReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 * 1024)));
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
-			this.ReadFrom(xmlReader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, (1024 * 1024)))
+			{
+				XmlTextReader xmlReader = new XmlTextReader(fileStream);
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
+				this.ReadFrom(xmlReader);
+			}
         }
         
         /// <summary>
