@@ -87,6 +87,7 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Response
 		//node: 需要分析的XmlDocument或XmlNode
 		public virtual void FromXmlNode(XmlNode node)
 		{
+			if (node is XmlDocument) node = ((XmlDocument)node).DocumentElement;
 			if (node == null) throw new ArgumentNullException("node");
 			
 			//Define an context variable to save status
@@ -304,10 +305,13 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryPaymentHistory.Response
 		{
 			// 0x100000 is a 1,048,576-byte (1 MiB) read buffer. FileShare.Read lets others read
 			// the file at the same time, and a missing file throws FileNotFoundException.
-			XmlTextReader objReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 0x100000));
-			objReader.XmlResolver = null;
-			objReader.MoveToContent();
-			ReadFrom(objReader);
+			using (FileStream objStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 0x100000))
+			{
+				XmlTextReader objReader = new XmlTextReader(objStream);
+				objReader.XmlResolver = null;
+				objReader.MoveToContent();
+				ReadFrom(objReader);
+			}
 		}
 		
 		//从TextReader中装载XmlDocument
