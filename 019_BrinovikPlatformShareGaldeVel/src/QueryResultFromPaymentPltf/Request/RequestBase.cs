@@ -337,10 +337,17 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryResultFromPaymentPltf.Request
 			XmlTextReader reader = new XmlTextReader(new FileStream(
 				fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576
 			));
-			reader.XmlResolver = null;
-			
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		/// <summary>
 		///   Load serialized XML content from the specified TextReader.
