@@ -195,10 +195,16 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionHistory.Response {
         }
         public virtual void Load(string fileName) {
             // Read-only with shared reading and a 1,048,576-byte (1*1024*1024) buffer.
-            XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1*1024*1024));
-            reader.XmlResolver=null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using(FileStream stream=new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1*1024*1024)) {
+                XmlTextReader reader=new XmlTextReader(stream);
+                try {
+                    reader.XmlResolver=null;
+                    reader.MoveToContent();
+                    ReadFrom(reader);
+                } finally {
+                    reader.Close();
+                }
+            }
         }
         public virtual void Load(System.IO.TextReader txtReader) {
             XmlTextReader reader=new XmlTextReader(txtReader);
