@@ -267,10 +267,12 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionInfoBySeqNo.Request 
       /// <param name="fileName">包含对象数据的 文件名 对象</param>
       public virtual void Load(string fileName) {
          // Read-only, shared for reading, with a 1048576-byte (1024 × 1024) buffer.
-         XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-         reader.XmlResolver = null;
-         reader.MoveToContent();
-         this.ReadFrom(reader);
+         using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576)) {
+            XmlTextReader reader = new XmlTextReader(stream);
+            reader.XmlResolver = null;
+            reader.MoveToContent();
+            this.ReadFrom(reader);
+         }
       }
 
       /// <summary>
