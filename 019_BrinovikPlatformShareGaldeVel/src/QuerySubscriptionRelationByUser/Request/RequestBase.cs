@@ -287,10 +287,15 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 		/// <remarks>Load object from file, the root element in source must be <c>&lt;request&gt;...&lt;/request&gt;</c>.</remarks>
 		public virtual void Load(string fileName) {
 			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
+			try {
+				reader.XmlResolver = null;
 
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally {
+				reader.Close();
+			}
 		}
 
 		/// <summary>
