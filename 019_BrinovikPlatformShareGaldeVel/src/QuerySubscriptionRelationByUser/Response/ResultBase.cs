@@ -223,10 +223,20 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Respo
 		{
 			// The file opens read-only with a 1024*1024 = 1,048,576-byte buffer. Other readers may
 			// share the file, but writers may not.
-			System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024*1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			using(System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024*1024))
+			{
+				System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(fileStream);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					this.ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		public virtual void Load(System.IO.TextReader txtReader)
