@@ -170,10 +170,16 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Request {
         public virtual void Load(string fileName) {
             // Opened read-only with other readers allowed, and a 1*1024*1024 = 1,048,576-byte
             // buffer.
-            XmlTextReader reader=new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1*1024*1024));
-            reader.XmlResolver=null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using(FileStream stream=new FileStream(fileName,FileMode.Open,FileAccess.Read,FileShare.Read,1*1024*1024)) {
+                XmlTextReader reader=new XmlTextReader(stream);
+                try {
+                    reader.XmlResolver=null;
+                    reader.MoveToContent();
+                    ReadFrom(reader);
+                } finally {
+                    reader.Close();
+                }
+            }
         }
         public virtual void Load(System.IO.TextReader txtReader) {
             XmlTextReader reader=new XmlTextReader(txtReader);
