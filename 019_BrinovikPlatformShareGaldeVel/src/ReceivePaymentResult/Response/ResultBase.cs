@@ -290,11 +290,14 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 		/// <remarks>Load object from file, the root element in source must be <c>&lt;result&gt;...&lt;/result&gt;</c>.</remarks>
 		public virtual void Load(string fileName) {
 			// 1048576 bytes gives a 1 MiB read buffer.
-			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
+			using (System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576)) {
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				reader.XmlResolver = null;
 
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+				reader.Close();
+			}
 		}
 
 		/// <summary>
