@@ -237,10 +237,20 @@ namespace Brinovik.Platform.Share.GaldeVel.RegisterAccount.Request
         {
             // The buffer is 1024 * 1024 = 1,048,576 bytes. FileShare.Read lets others read the
             // file meanwhile but not write it.
-            System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024 * 1024));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            using (System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024 * 1024))
+            {
+                System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(fileStream);
+                try
+                {
+                    reader.XmlResolver = null;
+                    reader.MoveToContent();
+                    ReadFrom(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
+            }
         }
 
         public virtual void Load(System.IO.TextReader txtReader)
