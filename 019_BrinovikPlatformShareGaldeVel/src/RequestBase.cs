@@ -263,10 +263,13 @@ namespace Brinovik.Platform.Share.GaldeVel
 				{
 					// The file is opened read-only with a 1 MiB buffer, and other readers may open
 					// it at the same time.
-					XmlTextReader reader = new XmlTextReader(new FileStream(fileName,FileMode.Open,FileAccess.Read, FileShare.Read, 1048576));
-					reader.XmlResolver = null;
-					reader.MoveToContent();
-					this.ReadFrom(reader);
+					using (FileStream stream = new FileStream(fileName,FileMode.Open,FileAccess.Read, FileShare.Read, 1048576))
+					{
+						XmlTextReader reader = new XmlTextReader(stream);
+						reader.XmlResolver = null;
+						reader.MoveToContent();
+						this.ReadFrom(reader);
+					}
 				}
 
 				public virtual void Load(TextReader txtReader)
