@@ -281,10 +281,20 @@ namespace Brinovik.Platform.Share.GaldeVel.RetrieveAccountPassword.Request
 		public virtual void Load(string fileName)
 		{
 			// Uses a 1 MiB read buffer.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using(FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 		/// <summary>
