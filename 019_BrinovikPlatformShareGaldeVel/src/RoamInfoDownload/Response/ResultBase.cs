@@ -228,9 +228,13 @@ namespace Brinovik.Platform.Share.GaldeVel.RoamInfoDownload.Response {
             // Opens the file read-only with a 1048576-byte (1 MiB) buffer. Other readers may share
             // it.
             XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            try {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            } finally {
+                reader.Close();
+            }
         }
 
         public virtual void Load(System.IO.TextReader txtReader) {
