@@ -342,17 +342,19 @@ namespace Brinovik.Platform.Share.GaldeVel.RoamInfoUpload.Request
 		{
 			// The buffer is 1048576 bytes, which is 1 MiB. FileShare.Read allows other readers but
 			// no writers while the file is open.
-			System.IO.FileStream stream = new System.IO.FileStream(
+			using (System.IO.FileStream stream = new System.IO.FileStream(
 				fileName,
 				System.IO.FileMode.Open,
 				System.IO.FileAccess.Read,
 				System.IO.FileShare.Read,
-				1048576);
+				1048576))
+			{
 	
-			XmlTextReader reader = new XmlTextReader(stream);
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+				XmlTextReader reader = new XmlTextReader(stream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 		
 		/// <summary>
