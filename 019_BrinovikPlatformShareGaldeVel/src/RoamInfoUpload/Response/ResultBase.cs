@@ -275,10 +275,17 @@ namespace Brinovik.Platform.Share.GaldeVel.RoamInfoUpload.Response
 
 			// 1048576 bytes is a 1 MiB read buffer.
 			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, fileMode, fileAccess, fileShare, 1048576));
-			reader.XmlResolver = null;
+			try
+			{
+				reader.XmlResolver = null;
 
-			reader.MoveToContent();
-			ReadFrom(reader);
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(System.IO.TextReader txtReader)
