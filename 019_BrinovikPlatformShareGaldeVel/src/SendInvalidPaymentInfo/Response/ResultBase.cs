@@ -251,10 +251,14 @@ namespace Brinovik.Platform.Share.GaldeVel.SendInvalidPaymentInfo.Response
 		/// <summary>Read from a file.</summary>
 		public virtual void Load(string fileName)
 		{
-			XmlTextReader xmlReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
-			ReadFrom(xmlReader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			{
+				XmlTextReader xmlReader = new XmlTextReader(fileStream);
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
+				ReadFrom(xmlReader);
+				xmlReader.Close();
+			}
 		}
 
 		/// <summary>Read from a file.</summary>
