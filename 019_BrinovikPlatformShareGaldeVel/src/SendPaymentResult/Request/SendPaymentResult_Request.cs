@@ -262,9 +262,13 @@ namespace Brinovik.Platform.Share.GaldeVel.SendPaymentResult.Request {
          // The file is opened read-only with shared read access and a 1048576-byte (1024 × 1024)
          // buffer.
          XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-         reader.XmlResolver = null;
-         reader.MoveToContent();
-         this.ReadFrom(reader);
+         try {
+            reader.XmlResolver = null;
+            reader.MoveToContent();
+            this.ReadFrom(reader);
+         } finally {
+            reader.Close();
+         }
       }
 
       /// <summary>
