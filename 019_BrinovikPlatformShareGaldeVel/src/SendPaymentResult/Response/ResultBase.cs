@@ -273,10 +273,17 @@ namespace Brinovik.Platform.Share.GaldeVel.SendPaymentResult.Response
 			// Opens with a 1 MiB buffer (1048576 bytes) and allows other readers to share the
 			// file.
 			XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
+			try
+			{
+				reader.XmlResolver = null;
 
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		#endregion
 
