@@ -252,10 +252,13 @@ namespace Brinovik.Platform.Share.GaldeVel.SendSubscriptionResult.Request
 		{
 			// The file is read through a 1024 * 1024 = 1,048,576 byte buffer. FileShare.Read lets
 			// other readers open it at the same time.
-			XmlTextReader xmlReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
-			ReadFrom(xmlReader);
+			using (FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			using (XmlTextReader xmlReader = new XmlTextReader(fileStream))
+			{
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
+				ReadFrom(xmlReader);
+			}
 		}
 
 		/// <summary>Read from a file.</summary>
