@@ -224,9 +224,16 @@ namespace Brinovik.Platform.Share.GaldeVel.SendSubscriptionResult.Response
 		{
 			System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open
 				, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024 * 1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(TextReader txtReader)
