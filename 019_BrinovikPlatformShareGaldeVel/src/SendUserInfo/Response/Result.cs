@@ -279,9 +279,16 @@ namespace Brinovik.Platform.Share.GaldeVel.SendUserInfo.Response
             // 1024*1024 gives a 1,048,576-byte buffer. FileShare.Read lets others read the file
             // while it is open but not write to it.
             XmlTextReader reader = new XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024*1024));
-            reader.XmlResolver = null;
-            reader.MoveToContent();
-            ReadFrom(reader);
+            try
+            {
+                reader.XmlResolver = null;
+                reader.MoveToContent();
+                ReadFrom(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
         
         public virtual void Load(System.IO.TextReader txtReader)
