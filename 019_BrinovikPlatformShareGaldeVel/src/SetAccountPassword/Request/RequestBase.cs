@@ -275,11 +275,21 @@ namespace Brinovik.Platform.Share.GaldeVel.SetAccountPassword.Request
 		{
 			// The buffer is 1048576 bytes (1 MiB). FileShare.Read lets other readers open the file
 			// meanwhile.
-			System.Xml.XmlTextReader reader = 
-				new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using (System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1048576))
+			{
+				System.Xml.XmlTextReader reader = 
+					new System.Xml.XmlTextReader(fileStream);
+				try
+				{
+					reader.XmlResolver = null;
+					reader.MoveToContent();
+					ReadFrom(reader);
+				}
+				finally
+				{
+					reader.Close();
+				}
+			}
 		}
 
 
