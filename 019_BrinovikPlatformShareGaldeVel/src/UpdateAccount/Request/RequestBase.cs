@@ -310,10 +310,13 @@ namespace Brinovik.Platform.Share.GaldeVel.UpdateAccount.Request
 		public virtual void Load(string fileName)
 		{
 			// The buffer is 1048576 bytes, which is 1 MiB.
-			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using(FileStream fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576))
+			{
+				XmlTextReader reader = new XmlTextReader(fileStream);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 
 		/// <summary>
