@@ -243,11 +243,13 @@ namespace Brinovik.Platform.Share.GaldeVel.RegisterAccount.Response
 
 		public virtual void Load(string fileName)
 		{
-			FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024);
-			XmlTextReader reader = new XmlTextReader(fs);
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024))
+			{
+				XmlTextReader reader = new XmlTextReader(fs);
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
 		}
 
 
