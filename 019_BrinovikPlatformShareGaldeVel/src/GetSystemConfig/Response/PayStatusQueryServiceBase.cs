@@ -223,10 +223,17 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 		public virtual void Load(string fileName)
 		{
 			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
 
-			ReadFrom(reader);
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		
 		public virtual void Load(TextReader txtReader)
