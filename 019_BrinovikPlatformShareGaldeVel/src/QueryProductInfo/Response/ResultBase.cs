@@ -241,9 +241,16 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryProductInfo.Response
 			// The file opens read-only with a 1024*1024 = 1,048,576-byte buffer. Other readers may
 			// share the file, but writers may not.
 			System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1024*1024));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(System.IO.TextReader txtReader)
