@@ -255,9 +255,16 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionHistory.Request
 			// The file is opened read-only with a 1,048,576 byte buffer (1024 * 1024), and other
 			// readers may share it.
 			XmlTextReader xmlReader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1024 * 1024));
-			xmlReader.XmlResolver = null;
-			xmlReader.MoveToContent();
-			ReadFrom(xmlReader);
+			try
+			{
+				xmlReader.XmlResolver = null;
+				xmlReader.MoveToContent();
+				ReadFrom(xmlReader);
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
 
 		/// <summary>Read from a file.</summary>
