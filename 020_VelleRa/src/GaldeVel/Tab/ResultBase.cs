@@ -235,9 +235,16 @@ namespace VelleRa.GaldeVel.Tab
 			// Read-only with a 1 MB buffer (1048576 = 1024 × 1024); FileShare.Read lets others
 			// read the file meanwhile.
 			XmlTextReader reader = new XmlTextReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1048576));
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			ReadFrom(reader);
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				ReadFrom(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		public virtual void Load(TextReader txtReader)
