@@ -248,9 +248,16 @@ namespace VelleRa.GaldeVel.Channel
 		{
 			// 1 << 20 gives a 1,048,576-byte read buffer.
 			XmlTextReader reader = new XmlTextReader( new System.IO.FileStream( fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read, 1 << 20 ) );
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom( reader );
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom( reader );
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		/// <summary>
 		/// Initializes from a TextReader.
