@@ -258,9 +258,16 @@ namespace VelleRa.InformationReceiver.ResourceData
 		{
 			// 1 << 20 gives a 1,048,576-byte read buffer.
 			XmlTextReader reader = new XmlTextReader( new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read, 1 << 20 ) );
-			reader.XmlResolver = null;
-			reader.MoveToContent();
-			this.ReadFrom( reader );
+			try
+			{
+				reader.XmlResolver = null;
+				reader.MoveToContent();
+				this.ReadFrom( reader );
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		/// <summary>
 		/// Initializes from a TextReader.
