@@ -494,15 +494,14 @@ namespace SolsaVio.DefaultEx
                 // The overflow image is centred using the normal image's size, so all three state
                 // images are expected to share that size.
                 rect = this.GetImageRectangle(rect, this._dropDownImage.Size);
-                // The pressed image is drawn, and then the selected or normal image is drawn over
-                // it, because the second test is a separate if.
+                // Exactly one image is drawn: pressed, else hover, else normal.
                 if (e.Item.Pressed)
                 {
-                    e.Graphics.DrawImage(this._dropDownImageH, rect);
-                }
-                if (e.Item.Selected)
-                {
                     e.Graphics.DrawImage(this._dropDownImageP, rect);
+                }
+                else if (e.Item.Selected)
+                {
+                    e.Graphics.DrawImage(this._dropDownImageH, rect);
                 }
                 else
                 {
