@@ -376,7 +376,7 @@ namespace SolsaVio.DefaultEx {
 				{
 					e.Graphics.DrawImage(this._dropDownImageP, rc);
 				}
-				if (e.Item.Selected)
+				else if (e.Item.Selected)
 				{
 					e.Graphics.DrawImage(this._dropDownImageH, rc);
 				}
