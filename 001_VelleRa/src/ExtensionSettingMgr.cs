@@ -44,8 +44,11 @@ namespace VelleRa
                     value[i].Index = i;
                 }
 
-                _extensionSetting.ProxySetting.Proxys.Clear();
-                _extensionSetting.ProxySetting.Proxys.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.ProxySetting.Proxys))
+                {
+                    _extensionSetting.ProxySetting.Proxys.Clear();
+                    _extensionSetting.ProxySetting.Proxys.AddRange(value);
+                }
             }
         }
 
@@ -57,8 +60,11 @@ namespace VelleRa
             }
             set
             {
-                _extensionSetting.ProxySetting.ExcludeSitess.Clear();
-                _extensionSetting.ProxySetting.ExcludeSitess.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.ProxySetting.ExcludeSitess))
+                {
+                    _extensionSetting.ProxySetting.ExcludeSitess.Clear();
+                    _extensionSetting.ProxySetting.ExcludeSitess.AddRange(value);
+                }
             }
         }
 
@@ -89,8 +95,11 @@ namespace VelleRa
                     value[i].Index = i;
                 }
 
-                _extensionSetting.UrlPake.Pakes.Clear();
-                _extensionSetting.UrlPake.Pakes.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.UrlPake.Pakes))
+                {
+                    _extensionSetting.UrlPake.Pakes.Clear();
+                    _extensionSetting.UrlPake.Pakes.AddRange(value);
+                }
             }
         }
 
@@ -108,8 +117,11 @@ namespace VelleRa
                     value[i].Index = i;
                 }
 
-                _extensionSetting.Tools.OutSideTools.Clear();
-                _extensionSetting.Tools.OutSideTools.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.Tools.OutSideTools))
+                {
+                    _extensionSetting.Tools.OutSideTools.Clear();
+                    _extensionSetting.Tools.OutSideTools.AddRange(value);
+                }
             }
         }
 
@@ -154,8 +166,11 @@ namespace VelleRa
 
             set
             {
-                _extensionSetting.PopupBlocker.AllowUrl.Allows.Clear();
-                _extensionSetting.PopupBlocker.AllowUrl.Allows.AddRange(value);
+                if (!ReferenceEquals(value, _extensionSetting.PopupBlocker.AllowUrl.Allows))
+                {
+                    _extensionSetting.PopupBlocker.AllowUrl.Allows.Clear();
+                    _extensionSetting.PopupBlocker.AllowUrl.Allows.AddRange(value);
+                }
             }
         }
 
