@@ -465,8 +465,11 @@ namespace VelleRa
             {
                 // Copies the given items into the stored collection in place, so references held
                 // elsewhere to that collection stay valid.
-                _customConfig.ToolBarTools.ToolBarHideToolItems.Clear();
-                _customConfig.ToolBarTools.ToolBarHideToolItems.AddRange(value);
+                if (!ReferenceEquals(value, _customConfig.ToolBarTools.ToolBarHideToolItems))
+                {
+                    _customConfig.ToolBarTools.ToolBarHideToolItems.Clear();
+                    _customConfig.ToolBarTools.ToolBarHideToolItems.AddRange(value);
+                }
             }
         }
 
@@ -478,8 +481,11 @@ namespace VelleRa
             }
             set
             {
-                _customConfig.SideBarTools.SideBarHideToolItems.Clear();
-                _customConfig.SideBarTools.SideBarHideToolItems.AddRange(value);
+                if (!ReferenceEquals(value, _customConfig.SideBarTools.SideBarHideToolItems))
+                {
+                    _customConfig.SideBarTools.SideBarHideToolItems.Clear();
+                    _customConfig.SideBarTools.SideBarHideToolItems.AddRange(value);
+                }
             }
         }
 
