@@ -143,7 +143,7 @@ namespace VelleRa
             get { return genernalConfig.Adsls; }
             // The items are copied into the existing collection instead of replacing it, so
             // references obtained earlier see the new items.
-            set { genernalConfig.Adsls.Clear(); genernalConfig.Adsls.AddRange(value); }
+            set { if (!ReferenceEquals(value, genernalConfig.Adsls)) { genernalConfig.Adsls.Clear(); genernalConfig.Adsls.AddRange(value); } }
         }
 
         public string LastAdslDialAccount
@@ -335,8 +335,11 @@ namespace VelleRa
             }
             set
             {
-                genernalConfig.LastPagess[0].Pages.Clear();
-                genernalConfig.LastPagess[0].Pages.AddRange(value);
+                if (!ReferenceEquals(value, genernalConfig.LastPagess[0].Pages))
+                {
+                    genernalConfig.LastPagess[0].Pages.Clear();
+                    genernalConfig.LastPagess[0].Pages.AddRange(value);
+                }
             }
         }
 
@@ -348,8 +351,11 @@ namespace VelleRa
             }
             set
             {
-                genernalConfig.LastPagess[1].Pages.Clear();
-                genernalConfig.LastPagess[1].Pages.AddRange(value);
+                if (!ReferenceEquals(value, genernalConfig.LastPagess[1].Pages))
+                {
+                    genernalConfig.LastPagess[1].Pages.Clear();
+                    genernalConfig.LastPagess[1].Pages.AddRange(value);
+                }
             }
         }
 
