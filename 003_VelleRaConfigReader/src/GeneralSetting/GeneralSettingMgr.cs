@@ -24,8 +24,11 @@ namespace VelleRa.ConfigReader.GeneralSetting
             get { return _generalSetting.Adsls; }
             set
             {
-                _generalSetting.Adsls.Clear();
-                _generalSetting.Adsls.AddRange(value);
+                if (!ReferenceEquals(value, _generalSetting.Adsls))
+                {
+                    _generalSetting.Adsls.Clear();
+                    _generalSetting.Adsls.AddRange(value);
+                }
             }
         }
 
@@ -90,8 +93,11 @@ namespace VelleRa.ConfigReader.GeneralSetting
             get { return _generalSetting.LastPagess[0].Pages; }
             set
             {
-                _generalSetting.LastPagess[0].Pages.Clear();
-                _generalSetting.LastPagess[0].Pages.AddRange(value);
+                if (!ReferenceEquals(value, _generalSetting.LastPagess[0].Pages))
+                {
+                    _generalSetting.LastPagess[0].Pages.Clear();
+                    _generalSetting.LastPagess[0].Pages.AddRange(value);
+                }
             }
         }
 
