@@ -547,6 +547,7 @@ namespace VelleRa
             _lklGetDefault.Click += OnlklGetDefaultClick;
             _lklRemoveItem.Click += OnlklRemoveItemClick;
             #endregion
+            ((System.ComponentModel.ISupportInitialize)(_dgvShortCutKey)).EndInit();
         }
         /// <summary>
         /// Reverse lookup from localized display text to enum name; returns null when no resource
