@@ -263,7 +263,7 @@ namespace SyneVex
 
                 // Searches all levels by node Name, which holds item IDs; if nothing matches, the
                 // root stays selected.
-                TreeNode[] nodes = _tvFavorite.Nodes.Find(searchKey, true);
+                TreeNode[] nodes = searchKey.Length > 0 ? _tvFavorite.Nodes.Find(searchKey, true) : new TreeNode[0];
                 if (nodes.Length > 0)
                 {
                     node = nodes[0];
