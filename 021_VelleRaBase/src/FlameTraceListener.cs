@@ -82,7 +82,7 @@ namespace VelleRa.Base
 			switch (currentLevel)
 			{
 				case TraceEventType.Warning:
-					if (inLevel == TraceEventType.Warning || inLevel == TraceEventType.Error)
+					if (inLevel == TraceEventType.Warning || inLevel == TraceEventType.Error || inLevel == TraceEventType.Critical)
 					{
 						return true;
 					}
@@ -92,7 +92,7 @@ namespace VelleRa.Base
 					}
 
 				case TraceEventType.Error:
-					if (inLevel == TraceEventType.Error)
+					if (inLevel == TraceEventType.Error || inLevel == TraceEventType.Critical)
 					{
 						return true;
 					}
