@@ -210,8 +210,8 @@ namespace VelleRa
                     int index = NetworkMgr.Instance.DialConnectionMgr.FindAdslAccountIndex(conn.Account);
                     if (index != -1)
                     {
-                        // If save-password is cleared, the old stored password stays in the record
-                        // and only the flag is reset.
+                        // If save-password is cleared, the stored password is emptied and the flag
+                        // is reset.
                         if (_chkSavePwd.Checked)
                         {
                             _adslUsersInfo[index].Password = conn.Password;
@@ -220,6 +220,7 @@ namespace VelleRa
                         else
                         {
                             _adslUsersInfo[index].SavePassword = false;
+                            _adslUsersInfo[index].Password = string.Empty;
                         }
 
                         //如果这台拔号设备支持，保存此用户的拔号类型

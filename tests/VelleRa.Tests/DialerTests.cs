@@ -125,6 +125,28 @@ namespace VelleRa.Tests
             Adsl saved = settings.AdslUsersInfo.Find(delegate(Adsl a) { return a.Account == "user1"; });
             Assert.Equal("secret", saved.Password);
             Assert.True(saved.SavePassword);
+
+            // Dialled again with save password cleared, the saved account keeps no password.
+            using (UiThread ui = new UiThread())
+            {
+                ui.Run(delegate()
+                {
+                    Bus.Send(new AppCommand(this, NetDialUIManager.OpenDialForm, AppCommandArgs.Empty));
+                    Form dialog = Application.OpenForms["DailClientDlg"];
+                    dialog.Controls.Find("DailClientDlg_Account", true)[0].Text = "user1";
+                    dialog.Controls.Find("DailClientDlg_UserPwd", true)[0].Text = "secret";
+                    ((CheckBox)dialog.Controls.Find("DailClientDlg_SavePwd", true)[0]).Checked = false;
+                    ((Button)dialog.Controls.Find("DailClientDlg_ButtonDial", true)[0]).PerformClick();
+                    Assert.True(NetworkMgr.Instance.DialConnectionMgr.IsConnected);
+                    ClientConfigrationMgr.Instance.CustomSettingMgr.PromptWhenDisConnected = false;
+                    NetworkMgr.Instance.DialConnectionMgr.Disconnect();
+                });
+            }
+            Thread.Sleep(2000);
+            ClientConfigrationMgr.Instance.Initialize(Bus);
+            saved = ClientConfigrationMgr.Instance.GenernalSettingMgr.AdslUsersInfo.Find(delegate(Adsl a) { return a.Account == "user1"; });
+            Assert.Equal(string.Empty, saved.Password);
+            Assert.False(saved.SavePassword);
         }
     }
 }
