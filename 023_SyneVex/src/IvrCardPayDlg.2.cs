@@ -160,7 +160,7 @@ namespace SyneVex
                 return;
             }
 
-            String payUrl = htRes["url"].ToString();
+            String payUrl = null == htRes["url"] ? null : htRes["url"].ToString();
             if (null == payUrl)
             {
                 return;
