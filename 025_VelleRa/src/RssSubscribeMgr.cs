@@ -658,11 +658,14 @@ namespace VelleRa
                         else
                         {
                             // A name equal to the URL means no real title was given, so the
-                            // channel title is used. This path reads RSS only, so an Atom feed
-                            // throws here.
+                            // channel title is used. Both RSS and Atom titles are looked up.
                             if (newItem.Name == newItem.Url)
                             {
-                                newItem.Name = rssDoc.SelectSingleNode(@"rss/channel/title").InnerText;
+                                XmlNode titleNode = rssDoc.SelectSingleNode(@"rss/channel/title") ?? rssDoc.SelectSingleNode(@"/*[local-name()='feed']/*[local-name()='title']");
+                                if (titleNode != null)
+                                {
+                                    newItem.Name = titleNode.InnerText;
+                                }
                             }
                         }
                     }
@@ -843,9 +846,18 @@ namespace VelleRa
                     {
                         // 获取目的对象
                         RssItem dstItem = _rssDoc.Find(dNodeKey);
-                        // Only folders can be targets. Moving to a feed or an unknown key gives
-                        // "0" and raises nothing.
-                        if (dstItem != null && dstItem.ItemType == RssItemType.Folder)
+                        bool dstInSrc = false;
+                        for (RssItem p = dstItem; p != null; p = p.ParentItem)
+                        {
+                            if (p.Equals(srcItem))
+                            {
+                                dstInSrc = true;
+                                break;
+                            }
+                        }
+                        // Only folders can be targets. Moving to a feed, an unknown key, the item
+                        // itself or one of its own subfolders gives "0" and raises nothing.
+                        if (dstItem != null && dstItem.ItemType == RssItemType.Folder && !dstInSrc)
                         {
                             // 源对象的父对象不存在
                             if (srcItem.ParentItem == null)
@@ -863,8 +875,6 @@ namespace VelleRa
                                 rssDataPkg.OperItem = null;
                             }
 
-                            // The code does not stop a folder from being moved into itself or into
-                            // one of its own descendants.
                             dstItem.AppendChild(srcItem);
                             result = "1";
 

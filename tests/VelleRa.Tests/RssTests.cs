@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Xml;
 
@@ -27,6 +28,8 @@ namespace VelleRa.Tests
         {
             // Mono takes ApplicationData from XDG_CONFIG_HOME.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_folder, "appdata"));
+            // The feed cache folder the client makes at its start, here in the test's own data.
+            Directory.CreateDirectory(ClientStaticDefine.CommonUserDataDirectory + "\\Rss");
             Bus.RegisterCmdSyncHandler(new uint[] { AppCommands.SideBarTabInfomation }, this);
             ClientConfigrationMgr.Instance.Initialize(Bus);
             if (!_started)
@@ -70,6 +73,25 @@ namespace VelleRa.Tests
             back.Load(exported);
             XmlElement outline = (XmlElement)back.SelectSingleNode("opml/body/outline[@text='Tech']/outline");
             Assert.Equal(feedUrl, outline.GetAttribute("xmlUrl"));
+        }
+
+        // A feed added by its address alone is named by its title, an Atom feed's too.
+        [Fact]
+        public void AtomFeedAddedByAddressIsNamedByItsTitle()
+        {
+            using (RangeFileServer server = new RangeFileServer(Encoding.UTF8.GetBytes(
+                "<feed xmlns='http://www.w3.org/2005/Atom'><title>Atom news</title></feed>"), 0))
+            {
+                string url = server.Prefix + "file.bin";
+                Assert.Equal("1", Send(XmlDef.CMD_RssAdd, new AppCommandArgs().ThisAddPair("key", "").ThisAddPair("title", url)
+                    .ThisAddPair("link", url).ThisAddPair("checkRss", true)).GetData("res"));
+                Assert.Contains(Document(), delegate(RssItem item) { return item.Url == url && item.Name == "Atom news"; });
+            }
+        }
+
+        private static RssDocument Document()
+        {
+            return (RssDocument)Send(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
         }
 
         private static AppCommand Send(uint id, AppCommandArgs args)
