@@ -370,7 +370,12 @@ namespace VelleRa
                     if (!CheckIllegalChar(_textBoxPassWord,
                         _labelPrmPswAffirm,
                         _picturePrmPassword,
-                        _succeedPassword)) return;
+                        _succeedPassword))
+                    {
+                        _succeedPassword = false;
+                        CheckRegisterBtnIsEnable();
+                        return;
+                    }
 
                     CheckUserPassword(false);
 
@@ -395,7 +400,12 @@ namespace VelleRa
                 if (!CheckIllegalChar(_textBoxPassWord,
                     _labelPrmPswAffirm,
                     _picturePrmPassword,
-                    _succeedPassword)) return;
+                    _succeedPassword))
+                {
+                    _succeedPassword = false;
+                    CheckRegisterBtnIsEnable();
+                    return;
+                }
 
                 String password = _textBoxPassWord.Text.Trim();
                 String confirm = _textBoxPswAffirm.Text.Trim();
@@ -445,7 +455,12 @@ namespace VelleRa
                     if (!CheckIllegalChar(_textBoxPswAffirm,
                         _labelPrmPswAffirm,
                         _picturePrmPassword,
-                        _succeedPassword)) return;
+                        _succeedPassword))
+                    {
+                        _succeedPassword = false;
+                        CheckRegisterBtnIsEnable();
+                        return;
+                    }
 
                     // The mismatch message is shown only when leaving the confirm box, not the
                     // password box.
@@ -472,7 +487,12 @@ namespace VelleRa
                 if (!CheckIllegalChar(_textBoxPswAffirm,
                     _labelPrmPswAffirm,
                     _picturePrmPassword,
-                    _succeedPassword)) return;
+                    _succeedPassword))
+                {
+                    _succeedPassword = false;
+                    CheckRegisterBtnIsEnable();
+                    return;
+                }
 
                 CheckUserPassword(false);
                 CheckRegisterBtnIsEnable();

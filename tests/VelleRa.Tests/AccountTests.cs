@@ -156,6 +156,26 @@ namespace VelleRa.Tests
             Click(register, "button-cancel");
         }
 
+        // A Chinese character typed into an accepted password turns the Register button off.
+        [Fact]
+        public void RegisterDialogDisablesRegisterForAChineseCharacterInThePassword()
+        {
+            string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Form register = Open(UserMessageBox.RegisterManagement, "compact-win-registerForm");
+            Fill(register, "textbox-name", name);
+            Leave(register, "textbox-name");
+            WaitText(register, "label-prmname", t => t.Length == 0);
+            Fill(register, "textbox-email", name + "@example.com");
+            Leave(register, "textbox-email");
+            Fill(register, "textbox-password", "secret01");
+            Fill(register, "textbox-confirm", "secret01");
+            Control button = Find(register, "button-register");
+            Assert.True(OnUi(() => button.Enabled));
+            Fill(register, "textbox-password", "secret01中");
+            Assert.False(OnUi(() => button.Enabled));
+            Click(register, "button-cancel");
+        }
+
         // A user registered on the platform from the logon dialog logs on with it, is saved once,
         // and becomes the current user of the client and of its per-user settings.
         [Fact]
