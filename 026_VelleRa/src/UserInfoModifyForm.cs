@@ -202,6 +202,7 @@ namespace VelleRa
         _lstAllTopic.Items.Add(item);
         _lstAllTopic.Items[_lstAllTopic.Items.Count - 1].Selected = true;
         _lstAllTopic.Focus();
+        OnControlChanged(sender, e);
       }
       catch (Exception ex)
       {
@@ -223,6 +224,7 @@ namespace VelleRa
         _lstCurrentTopic.Items.Add(item);
         _lstCurrentTopic.Items[_lstCurrentTopic.Items.Count - 1].Selected = true;
         _lstCurrentTopic.Focus();
+        OnControlChanged(sender, e);
       }
       catch (Exception ex)
       {
@@ -966,7 +968,7 @@ namespace VelleRa
     private void UpdateUserInfo()
     {
       // Nothing is sent unless a watched control changed after loading. Moving topics between the
-      // lists does not set this flag by itself.
+      // lists also sets this flag.
       if (!_hasChanged)
       {
         return;

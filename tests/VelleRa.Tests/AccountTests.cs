@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using VelleRa.Base;
 using VelleRa.Common;
 using Xunit;
+using Info = Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Response;
+using Register = Brinovik.Platform.Share.GaldeVel.RegisterAccount.Request;
 
 namespace VelleRa.Tests
 {
@@ -103,6 +105,67 @@ namespace VelleRa.Tests
             string text = null;
             for (int i = 0; i < 100 && !done(text = OnUi(() => c.Text)); i++) Thread.Sleep(100);
             return text;
+        }
+
+        private AppCommand Send(uint id, AppCommandArgs args)
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            AppCommand cmd = new AppCommand(this, id, args);
+            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
+            _client.Bus.Send(cmd);
+            Assert.True(done.WaitOne(10000));
+            return cmd;
+        }
+
+        /// <summary>
+        /// Registers a new account on the platform as another client would, logs on with it from
+        /// the logon dialog, which saves the user without details, and opens its info-modify
+        /// dialog, loaded.
+        /// </summary>
+        private Form OpenInfoModifyOfNewLogon(string name)
+        {
+            Send(AppCommandId.CreateVCode, AppCommandArgs.Empty);
+            Register.Request request = new Register.Request();
+            request.UserAccount = new Register.UserAccount { Name = name, Password = "secret01", PhoneNo = "-", Topic = "生活" };
+            request.ValidateCode = new Register.ValidateCode { Value = _client.Server.LastValidateCode };
+            Assert.Equal("200", Send(AppCommandID.cmdRegisterAccount, new AppCommandArgs().ThisAddPair("request", request)).GetData("code"));
+            Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
+            Fill(logon, "combox-name", name);
+            Fill(logon, "textbox-password", "secret01");
+            Click(logon, "button-logon");
+            for (int i = 0; i < 100 && OnUi(() => Application.OpenForms["compact-win-logform"]) != null; i++) Thread.Sleep(100);
+            // A logon queued by an earlier dialog's cancel may have closed the dialog first.
+            for (int i = 0; i < 100 && UserStatusMgr.Instance.CurrentUserName != name; i++) Thread.Sleep(100);
+            Form modify = Open(UserMessageBox.InfoModifyManagement, "compact-win-modify");
+            Control ok = Find(modify, "button-ok");
+            for (int i = 0; i < 100 && !OnUi(() => ok.Enabled); i++) Thread.Sleep(100);
+            return modify;
+        }
+
+        /// <summary>Applies the dialog's changes and presses the box that tells they were made.</summary>
+        private static void Apply(Form modify)
+        {
+            Click(modify, "button-apply");
+            Form box = null;
+            for (int i = 0; i < 100 && (box = OnUi(() => Application.OpenForms["msgbox1"])) == null; i++) Thread.Sleep(100);
+            Assert.NotNull(box);
+            OnUi(() => box.DialogResult = DialogResult.OK);
+            for (int i = 0; i < 100 && OnUi(() => Application.OpenForms["msgbox1"]) != null; i++) Thread.Sleep(100);
+            Click(modify, "button-cancel");
+        }
+
+        // A topic moved to the followed ones in the info-modify dialog is sent by Apply.
+        [Fact]
+        public void TopicMovedInInfoModifyDialogIsApplied()
+        {
+            Form modify = OpenInfoModifyOfNewLogon("user" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            OnUi(() => { ((RadioButton)Find(modify, "radiobutton-topic")).PerformClick(); return 0; });
+            ListView all = (ListView)Find(modify, "listview-all");
+            string topic = OnUi(() => { all.Items[0].Selected = true; return all.Items[0].Text; });
+            Click(modify, "button-add");
+            Apply(modify);
+            Info.Result info = (Info.Result)Send(AppCommandID.cmdGetAccountInfo, new AppCommandArgs().ThisAddPair("version", "")).GetData("res");
+            Assert.Contains(topic, info.UserAccount.Topic.Split('#'));
         }
 
         // An empty name is refused with the dialog's own message, and the platform's refusal of a
