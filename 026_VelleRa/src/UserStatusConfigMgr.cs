@@ -160,6 +160,10 @@ namespace VelleRa
                         tmpuser.UserBasic.SavePsw = user.UserBasic.SavePsw;
                         if (user.UserDetail != null)
                         {
+                            if (tmpuser.UserDetail == null)
+                            {
+                                tmpuser.UserDetail = new UserDetail();
+                            }
                             tmpuser.UserDetail.Birthday = user.UserDetail.Birthday;
                             tmpuser.UserDetail.EduDegree = user.UserDetail.EduDegree;
                             tmpuser.UserDetail.Gender = user.UserDetail.Gender;

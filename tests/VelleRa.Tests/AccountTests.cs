@@ -168,6 +168,18 @@ namespace VelleRa.Tests
             Assert.Contains(topic, info.UserAccount.Topic.Split('#'));
         }
 
+        // Details applied in the info-modify dialog are saved for a user saved without them.
+        [Fact]
+        public void DetailsAppliedAreSavedForAUserSavedWithoutThem()
+        {
+            string name = "user" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Form modify = OpenInfoModifyOfNewLogon(name);
+            Fill(modify, "textbox-10", "nick-" + name);
+            Apply(modify);
+            string saved = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "Brinovik", "Config", "Default", "UserStatusConfig.date"));
+            Assert.Contains("\"nick-" + name + "\"", saved);
+        }
+
         // An empty name is refused with the dialog's own message, and the platform's refusal of a
         // wrong password is shown in the dialog.
         [Fact]
