@@ -262,38 +262,41 @@ namespace SyneVex
                 // Success returns early so no new check code is requested for a closing dialog.
                 return;
             }
-            else if(code == "426")
+            _ivrPayDlg.BeginInvoke(new MethodInvoker(delegate()
             {
-                msg = "您您输入的验证码不正确！";
-                msgBox = _uiFactory.CreateMessageBox("msgbox1");
-                msgBox.Show("提示", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            }
-            else if (code == "481")
-            {
-                msg = "您支付的金额超过了所需的支付金额，是否继续支付？";
-                msgBox = _uiFactory.CreateMessageBox("msgbox1");
-                if(DialogResult.Yes == msgBox.Show("超额支付确认", msg, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
+                if(code == "426")
                 {
-                    // Resubmits with the same typed codes; the reply comes back through this
-                    // handler again.
-                    IvrPay(true);
+                    msg = "您您输入的验证码不正确！";
+                    msgBox = _uiFactory.CreateMessageBox("msgbox1");
+                    msgBox.Show("提示", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
+                else if (code == "481")
+                {
+                    msg = "您支付的金额超过了所需的支付金额，是否继续支付？";
+                    msgBox = _uiFactory.CreateMessageBox("msgbox1");
+                    if(DialogResult.Yes == msgBox.Show("超额支付确认", msg, MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk))
+                    {
+                        // Resubmits with the same typed codes; the reply comes back through this
+                        // handler again.
+                        IvrPay(true);
+                    }
 
-            }
-            else if(code == "403")
-            {
-                msg = "此功能暂时锁定，请稍后再进行输入。";
-                msgBox = _uiFactory.CreateMessageBox("msgbox1");
-                msgBox.Show("提示", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            }
-            else
-            {
-                msg = ResUtil.GetErrorMessage(result.Code);
-                msgBox = _uiFactory.CreateMessageBox("msgbox1");
-                msgBox.Show("出错了", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-            }
-            // Every non-success path renews the check code, since the old one is treated as used.
-            CreateVCode();
+                }
+                else if(code == "403")
+                {
+                    msg = "此功能暂时锁定，请稍后再进行输入。";
+                    msgBox = _uiFactory.CreateMessageBox("msgbox1");
+                    msgBox.Show("提示", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+                else
+                {
+                    msg = ResUtil.GetErrorMessage(result.Code);
+                    msgBox = _uiFactory.CreateMessageBox("msgbox1");
+                    msgBox.Show("出错了", msg, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+                // Every non-success path renews the check code, since the old one is treated as used.
+                CreateVCode();
+            }));
         }
     }
 }
