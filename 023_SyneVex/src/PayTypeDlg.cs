@@ -327,7 +327,11 @@ namespace SyneVex
             {
                 string msg = ResUtil.GetErrorMessage(responseCode);
                 IMessageBox mb0 = _uiFactory.CreateMessageBox("msgbox1");
-                mb0.Show("出错了", msg, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                TimerInvoke showError = delegate
+                {
+                    mb0.Show("出错了", msg, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                };
+                _payTypeDlg.BeginInvoke(showError);
                 return;
             }
             else
