@@ -107,16 +107,6 @@ namespace VelleRa.Tests
             return text;
         }
 
-        private AppCommand Send(uint id, AppCommandArgs args)
-        {
-            ManualResetEvent done = new ManualResetEvent(false);
-            AppCommand cmd = new AppCommand(this, id, args);
-            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
-            _client.Bus.Send(cmd);
-            Assert.True(done.WaitOne(10000));
-            return cmd;
-        }
-
         /// <summary>
         /// Registers a new account on the platform as another client would, logs on with it from
         /// the logon dialog, which saves the user without details, and opens its info-modify
@@ -124,11 +114,11 @@ namespace VelleRa.Tests
         /// </summary>
         private Form OpenInfoModifyOfNewLogon(string name)
         {
-            Send(AppCommandId.CreateVCode, AppCommandArgs.Empty);
+            _client.Bus.SendAndWait(AppCommandId.CreateVCode, AppCommandArgs.Empty);
             Register.Request request = new Register.Request();
             request.UserAccount = new Register.UserAccount { Name = name, Password = "secret01", PhoneNo = "-", Topic = "生活" };
             request.ValidateCode = new Register.ValidateCode { Value = _client.Server.LastValidateCode };
-            Assert.Equal("200", Send(AppCommandID.cmdRegisterAccount, new AppCommandArgs().ThisAddPair("request", request)).GetData("code"));
+            Assert.Equal("200", _client.Bus.SendAndWait(AppCommandID.cmdRegisterAccount, new AppCommandArgs().ThisAddPair("request", request)).GetData("code"));
             Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
             Fill(logon, "combox-name", name);
             Fill(logon, "textbox-password", "secret01");
@@ -164,7 +154,7 @@ namespace VelleRa.Tests
             string topic = OnUi(() => { all.Items[0].Selected = true; return all.Items[0].Text; });
             Click(modify, "button-add");
             Apply(modify);
-            Info.Result info = (Info.Result)Send(AppCommandID.cmdGetAccountInfo, new AppCommandArgs().ThisAddPair("version", "")).GetData("res");
+            Info.Result info = (Info.Result)_client.Bus.SendAndWait(AppCommandID.cmdGetAccountInfo, new AppCommandArgs().ThisAddPair("version", "")).GetData("res");
             Assert.Contains(topic, info.UserAccount.Topic.Split('#'));
         }
 

@@ -55,23 +55,23 @@ namespace VelleRa.Tests
         {
             DownloadSetting setting = new DownloadSetting();
             setting.PieceSize = 64 * 1024;
-            Send(CommandDefine.SetDownloadSetting, new AppCommandArgs().ThisAddPair("value", setting));
+            Bus.SendAndWait(CommandDefine.SetDownloadSetting, new AppCommandArgs().ThisAddPair("value", setting));
             string guid = Guid.NewGuid().ToString();
             string path = Path.Combine(_folder, "file.bin");
 
             AddTask(guid, _server.Prefix + "file.bin", path);
             Assert.True(SpinWait.SpinUntil(() => _server.RangeBytes >= 64 * 1024, 20000));
-            Send(CommandDefine.PauseDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
+            Bus.SendAndWait(CommandDefine.PauseDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
             Assert.True(WaitFor(guid, TaskState.Paused));
             Thread.Sleep(500);
             long servedWhilePaused = _server.RangeBytes;
             Assert.True(servedWhilePaused < _file.Length);
 
-            Send(CommandDefine.ResumeDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
+            Bus.SendAndWait(CommandDefine.ResumeDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid));
             Assert.True(WaitFor(guid, TaskState.Finished));
             Assert.True(_server.Ranges > 1);
             Assert.Equal(_file, File.ReadAllBytes(path));
-            Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
+            Bus.SendAndWait(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
         }
 
         [Fact]
@@ -81,7 +81,7 @@ namespace VelleRa.Tests
             AddTask(guid, _server.Prefix + "missing.bin", Path.Combine(_folder, "missing.bin"));
             Assert.True(WaitFor(guid, TaskState.Failure));
             Assert.False(File.Exists(Path.Combine(_folder, "missing.bin")));
-            Send(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
+            Bus.SendAndWait(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace VelleRa.Tests
         {
             _server.FilePath = "/Files/Report.bin";
             _server.Disposition = "attachment; filename=\"report 1.bin\"";
-            AppCommand cmd = Send(CommandDefine.GetDownloadTaskInfo, new AppCommandArgs().ThisAddPair("url", _server.Prefix + "Files/Report.bin")
+            AppCommand cmd = Bus.SendAndWait(CommandDefine.GetDownloadTaskInfo, new AppCommandArgs().ThisAddPair("url", _server.Prefix + "Files/Report.bin")
                 .ThisAddPair("guid", Guid.NewGuid().ToString()).ThisAddPair("cookie", string.Empty));
 
             RemoteTaskInfo info = (RemoteTaskInfo)cmd.GetData("value");
@@ -112,16 +112,6 @@ namespace VelleRa.Tests
             args.AddData("autoopen", false);
             args.AddData("cookie", string.Empty);
             Bus.Send(new AppCommand(this, CommandDefine.NewDownloadTask, args));
-        }
-
-        private static AppCommand Send(uint id, AppCommandArgs args)
-        {
-            ManualResetEvent done = new ManualResetEvent(false);
-            AppCommand cmd = new AppCommand(null, id, args);
-            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
-            Bus.Send(cmd);
-            Assert.True(done.WaitOne(10000));
-            return cmd;
         }
 
         private bool WaitFor(string guid, TaskState state)

@@ -51,9 +51,9 @@ namespace VelleRa.Tests
             Bus.Raise(new AppEvent(this, AppEvents.kLogonUserChanged, AppEventArgs.Empty));
             Assert.True(Changed.WaitOne(10000));
 
-            Send(AppCommandID.kFavAdd, new AppCommandArgs().ThisAddPair("key", "").ThisAddPair("favType", "0").ThisAddPair("name", "News"));
+            Bus.SendAndWait(AppCommandID.kFavAdd, new AppCommandArgs().ThisAddPair("key", "").ThisAddPair("favType", "0").ThisAddPair("name", "News"));
             string newsKey = FindByName(Document().ChildItems, "News").ID;
-            Send(AppCommandID.kFavAdd, new AppCommandArgs().ThisAddPair("key", newsKey).ThisAddPair("favType", "1")
+            Bus.SendAndWait(AppCommandID.kFavAdd, new AppCommandArgs().ThisAddPair("key", newsKey).ThisAddPair("favType", "1")
                 .ThisAddPair("name", "Example").ThisAddPair("url", "http://127.0.0.1/example"));
 
             FavDocument saved = new FavDocument();
@@ -63,10 +63,10 @@ namespace VelleRa.Tests
             }
             Assert.Equal("http://127.0.0.1/example", FindByName(saved.Find(newsKey).ChildItems, "Example").Url);
 
-            Send(AppCommandID.kFavExport, new AppCommandArgs().ThisAddPair("srcKey", "").ThisAddPair("destPath", _folder));
+            Bus.SendAndWait(AppCommandID.kFavExport, new AppCommandArgs().ThisAddPair("srcKey", "").ThisAddPair("destPath", _folder));
             Assert.True(File.Exists(Path.Combine(Path.Combine(Path.Combine(_folder, "favorites"), "News"), "Example.url")));
 
-            Send(AppCommandID.kFavImport, new AppCommandArgs().ThisAddPair("impType", "0")
+            Bus.SendAndWait(AppCommandID.kFavImport, new AppCommandArgs().ThisAddPair("impType", "0")
                 .ThisAddPair("filePath", Path.Combine(_folder, "favorites")).ThisAddPair("emptyFav", "1"));
             FavDocument imported = Document();
             Assert.Null(imported.Find(newsKey));
@@ -77,7 +77,7 @@ namespace VelleRa.Tests
 
         private static FavDocument Document()
         {
-            AppCommand cmd = Send(AppCommandID.kFavorGetList, new AppCommandArgs());
+            AppCommand cmd = Bus.SendAndWait(AppCommandID.kFavorGetList, new AppCommandArgs());
             return (FavDocument)cmd.GetData("res");
         }
 
@@ -91,16 +91,6 @@ namespace VelleRa.Tests
                 }
             }
             return null;
-        }
-
-        private static AppCommand Send(uint id, AppCommandArgs args)
-        {
-            ManualResetEvent done = new ManualResetEvent(false);
-            AppCommand cmd = new AppCommand(null, id, args);
-            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
-            Bus.Send(cmd);
-            Assert.True(done.WaitOne(10000));
-            return cmd;
         }
 
         public void Excute(AppCommand appCmd)

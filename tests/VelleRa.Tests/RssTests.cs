@@ -57,18 +57,18 @@ namespace VelleRa.Tests
             File.WriteAllText(opml, "<opml version='1.0'><body><outline text='Tech'>"
                 + "<outline text='Local' type='rss' xmlUrl='" + feedUrl + "'/></outline></body></opml>");
 
-            Assert.Equal("1", Send(XmlDef.CMD_RssImport, new AppCommandArgs().ThisAddPair("filePath", opml).ThisAddPair("key", "")).GetData("res"));
-            RssDocument doc = (RssDocument)Send(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
+            Assert.Equal("1", Bus.SendAndWait(XmlDef.CMD_RssImport, new AppCommandArgs().ThisAddPair("filePath", opml).ThisAddPair("key", "")).GetData("res"));
+            RssDocument doc = (RssDocument)Bus.SendAndWait(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
             RssItem tech = doc.ChildItems.Find(delegate(RssItem item) { return item.Name == "Tech"; });
             Assert.Equal(RssItemType.Folder, tech.ItemType);
             Assert.Equal(feedUrl, tech.ChildItems[0].Url);
 
-            AppCommand preview = Send(XmlDef.CMD_RssPreview, new AppCommandArgs().ThisAddPair("url", feedUrl));
+            AppCommand preview = Bus.SendAndWait(XmlDef.CMD_RssPreview, new AppCommandArgs().ThisAddPair("url", feedUrl));
             Assert.Equal("Local news", preview.GetData("title"));
             Assert.Contains("First story", (string)preview.GetData("rsshtmldoc"));
 
             string exported = Path.Combine(_folder, "out.opml");
-            Assert.Equal("1", Send(XmlDef.CMD_RssExport, new AppCommandArgs().ThisAddPair("dest", exported).ThisAddPair("key", "")).GetData("res"));
+            Assert.Equal("1", Bus.SendAndWait(XmlDef.CMD_RssExport, new AppCommandArgs().ThisAddPair("dest", exported).ThisAddPair("key", "")).GetData("res"));
             XmlDocument back = new XmlDocument();
             back.Load(exported);
             XmlElement outline = (XmlElement)back.SelectSingleNode("opml/body/outline[@text='Tech']/outline");
@@ -83,7 +83,7 @@ namespace VelleRa.Tests
                 "<feed xmlns='http://www.w3.org/2005/Atom'><title>Atom news</title></feed>"), 0))
             {
                 string url = server.Prefix + "file.bin";
-                Assert.Equal("1", Send(XmlDef.CMD_RssAdd, new AppCommandArgs().ThisAddPair("key", "").ThisAddPair("title", url)
+                Assert.Equal("1", Bus.SendAndWait(XmlDef.CMD_RssAdd, new AppCommandArgs().ThisAddPair("key", "").ThisAddPair("title", url)
                     .ThisAddPair("link", url).ThisAddPair("checkRss", true)).GetData("res"));
                 Assert.Contains(Document(), delegate(RssItem item) { return item.Url == url && item.Name == "Atom news"; });
             }
@@ -91,17 +91,7 @@ namespace VelleRa.Tests
 
         private static RssDocument Document()
         {
-            return (RssDocument)Send(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
-        }
-
-        private static AppCommand Send(uint id, AppCommandArgs args)
-        {
-            ManualResetEvent done = new ManualResetEvent(false);
-            AppCommand cmd = new AppCommand(null, id, args);
-            cmd.SetCompleteSyncHandler(delegate { done.Set(); });
-            Bus.Send(cmd);
-            Assert.True(done.WaitOne(10000));
-            return cmd;
+            return (RssDocument)Bus.SendAndWait(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
         }
 
         // The pushed side tabs the settings ask for at their start (none here).
