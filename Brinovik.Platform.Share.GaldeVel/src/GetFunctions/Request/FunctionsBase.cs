@@ -106,7 +106,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Request
 
             foreach (Function function in _functions) node.AppendChild(function.ToXmlNode(doc, "function"));
 
-            return (XmlNode)node;
+            return node;
         }
 
         public virtual void ReadFrom(XmlReader reader)

@@ -105,7 +105,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Request
             if (_client != null) node.AppendChild(_client.ToXmlNode(doc, "client"));
             if (_functions != null) node.AppendChild(_functions.ToXmlNode(doc, "functions"));
 
-            return (XmlNode)node;
+            return node;
         }
 
         public virtual XmlDocument ToXmlDocument()

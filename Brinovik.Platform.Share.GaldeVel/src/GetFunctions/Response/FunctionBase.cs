@@ -115,7 +115,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Response
 
             foreach (Item item in _items) node.AppendChild(item.ToXmlNode(doc, "item"));
 
-            return (XmlNode)node;
+            return node;
         }
 
         public virtual void ReadFrom(XmlReader reader)

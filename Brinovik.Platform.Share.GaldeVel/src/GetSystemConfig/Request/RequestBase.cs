@@ -111,11 +111,11 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Request
                         case "client":
 							// Children get this request's document and have this request as their
 							// parent.
-							_client = new Client( this._document, (IXmlNode)this );
+							_client = new Client( this._document, this );
 							_client.FromXmlNode( child );
 							break;
                         case "system-config":
-							_systemConfig = new SystemConfig( this._document, (IXmlNode)this );
+							_systemConfig = new SystemConfig( this._document, this );
 							_systemConfig.FromXmlNode( child );
 							break;
                         default :
@@ -219,11 +219,11 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Request
 								// canReadNext stays false in these branches, so Read advances past
 								// the node where the child's ReadFrom left the reader.
 								case "client":
-									_client = new Client( this._document, (IXmlNode)this );
+									_client = new Client( this._document, this );
 									_client.ReadFrom( reader );
 									break;
 								case "system-config":
-									_systemConfig = new SystemConfig( this._document, (IXmlNode)this );
+									_systemConfig = new SystemConfig( this._document, this );
 									_systemConfig.ReadFrom( reader );
 									break;
 								default :

@@ -118,7 +118,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 						case "pay-type":
 	                        // Each entry shares this object's document and has this object as its
 	                        // parent.
-	                        PayType fld_payTypes = new PayType( this._document, (IXmlNode)this );
+	                        PayType fld_payTypes = new PayType( this._document, this );
 							fld_payTypes.FromXmlNode( child );
 							// Entries are appended without clearing, so parsing into the same
 							// object twice keeps the earlier entries.
@@ -220,7 +220,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 								// Unlike the hook branch, canReadNext stays false here, so Read
 								// advances past the node where PayType.ReadFrom leaves the reader.
 								case "pay-type":
-									PayType fld_payTypes = new PayType( this._document, (IXmlNode)this );
+									PayType fld_payTypes = new PayType( this._document, this );
 									fld_payTypes.ReadFrom( reader );
 									_payTypes.Add( fld_payTypes );
 

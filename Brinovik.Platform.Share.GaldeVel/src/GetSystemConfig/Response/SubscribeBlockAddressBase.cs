@@ -72,7 +72,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = node.Name;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			foreach(XmlAttribute attr in node.Attributes)
 			{
 				switch(attr.Name)
@@ -80,7 +80,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 				case "url":
 					_url = attr.Value;
 					break;
-				default: OnReadAttribute(attr.Name, attr.Value, (Hashtable)context);
+				default: OnReadAttribute(attr.Name, attr.Value, context);
 					break;
 				}
 			}
@@ -91,12 +91,12 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			{
 				switch(xn.Name)
 				{
-				default: OnReadChildNode(xn, (Hashtable)context);
+				default: OnReadChildNode(xn, context);
 					break;
 				}
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>
@@ -142,7 +142,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = nodeName;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			while(reader.MoveToNextAttribute())
 			{
 				switch(reader.Name)
@@ -150,7 +150,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 				case "url":
 					_url = reader.Value;
 					break;
-				default: OnReadAttribute(reader.Name, reader.Value, (Hashtable)context);
+				default: OnReadAttribute(reader.Name, reader.Value, context);
 					break;
 				}
 			}
@@ -159,7 +159,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			// that follow it.
 			if(isEmpty)
 			{
-				OnAfterParse((Hashtable)context);
+				OnAfterParse(context);
 				return;
 			}
 			
@@ -175,13 +175,13 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 				{
 					switch(reader.Name)
 					{
-					default: OnReadChildNode(reader, (Hashtable)context); bypassRead = true; continue;
+					default: OnReadChildNode(reader, context); bypassRead = true; continue;
 					}
 				}
 				continue;
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>

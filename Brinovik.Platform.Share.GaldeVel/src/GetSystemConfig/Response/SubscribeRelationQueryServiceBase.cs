@@ -170,7 +170,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response
 			if(doc == null)
 			{
 				doc = new XmlDocument();
-				node = (XmlElement) doc.CreateElement(name);
+				node = doc.CreateElement(name);
 				doc.AppendChild(node);
 				
 			}

@@ -209,7 +209,7 @@ namespace Brinovik.Platform.Share.GaldeVel.IvrPay.Request
 			if(doc == null)
 			{
 				doc = new XmlDocument();
-				node = (XmlElement) doc.CreateElement(name);
+				node = doc.CreateElement(name);
 				doc.AppendChild(node);
 				
 			}

@@ -141,7 +141,7 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 			if(doc == null)
 			{
 				doc = new XmlDocument();
-				node = (XmlElement) doc.CreateElement(name);
+				node = doc.CreateElement(name);
 				doc.AppendChild(node);
 				
 			}

@@ -108,12 +108,12 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = node.Name;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			foreach(XmlAttribute attr in node.Attributes)
 			{
 				switch(attr.Name)
 				{
-				default: OnReadAttribute(attr.Name, attr.Value, (Hashtable)context);
+				default: OnReadAttribute(attr.Name, attr.Value, context);
 					break;
 				}
 			}
@@ -147,12 +147,12 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 					break;
 				// Other children, text and whitespace included, go to the hook, which ignores them
 				// by default.
-				default: OnReadChildNode(xn, (Hashtable)context);
+				default: OnReadChildNode(xn, context);
 					break;
 				}
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>
@@ -203,12 +203,12 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = nodeName;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			while(reader.MoveToNextAttribute())
 			{
 				switch(reader.Name)
 				{
-				default: OnReadAttribute(reader.Name, reader.Value, (Hashtable)context);
+				default: OnReadAttribute(reader.Name, reader.Value, context);
 					break;
 				}
 			}
@@ -217,7 +217,7 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 			// nodes that follow it.
 			if(isEmpty)
 			{
-				OnAfterParse((Hashtable)context);
+				OnAfterParse(context);
 				return;
 			}
 			
@@ -257,13 +257,13 @@ namespace Brinovik.Platform.Share.GaldeVel.LiveUpdate.Request
 						_software = new Software(_document, this);
 						_software.ReadFrom(reader);
 						break;
-					default: OnReadChildNode(reader, (Hashtable)context); bypassRead = true; continue;
+					default: OnReadChildNode(reader, context); bypassRead = true; continue;
 					}
 				}
 				continue;
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>

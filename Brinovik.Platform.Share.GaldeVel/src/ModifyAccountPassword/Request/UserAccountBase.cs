@@ -84,7 +84,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = node.Name;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			foreach(XmlAttribute attr in node.Attributes)
 			{
 				switch(attr.Name)
@@ -95,7 +95,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 				case "new-password":
 					_newPassword = attr.Value;
 					break;
-				default: OnReadAttribute(attr.Name, attr.Value, (Hashtable)context);
+				default: OnReadAttribute(attr.Name, attr.Value, context);
 					break;
 				}
 			}
@@ -106,12 +106,12 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 			{
 				switch(xn.Name)
 				{
-				default: OnReadChildNode(xn, (Hashtable)context);
+				default: OnReadChildNode(xn, context);
 					break;
 				}
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>
@@ -158,7 +158,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 			Hashtable context = new Hashtable();
 			context["_NodeName"] = nodeName;
 			
-			OnBeforeParse((Hashtable)context);
+			OnBeforeParse(context);
 			while(reader.MoveToNextAttribute())
 			{
 				switch(reader.Name)
@@ -169,7 +169,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 				case "new-password":
 					_newPassword = reader.Value;
 					break;
-				default: OnReadAttribute(reader.Name, reader.Value, (Hashtable)context);
+				default: OnReadAttribute(reader.Name, reader.Value, context);
 					break;
 				}
 			}
@@ -178,7 +178,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 			// that follow it.
 			if(isEmpty)
 			{
-				OnAfterParse((Hashtable)context);
+				OnAfterParse(context);
 				return;
 			}
 			
@@ -195,13 +195,13 @@ namespace Brinovik.Platform.Share.GaldeVel.ModifyAccountPassword.Request
 				{
 					switch(reader.Name)
 					{
-					default: OnReadChildNode(reader, (Hashtable)context); bypassRead = true; continue;
+					default: OnReadChildNode(reader, context); bypassRead = true; continue;
 					}
 				}
 				continue;
 			}
 			
-			OnAfterParse((Hashtable)context);
+			OnAfterParse(context);
 		}
 		
 		/// <summary>

@@ -72,19 +72,19 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryPaymentResult.Response
 				switch (an)	{
 					case "seq-no":	{
 						// Both branches give attribute.Value, so the text is stored unchanged.
-						_seqNo = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_seqNo = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					case "amount":	{
-						_amount = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_amount = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					case "state":	{
-						_state = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_state = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					case "time":	{
-						_time = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_time = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					default:	{

@@ -63,11 +63,11 @@ namespace Brinovik.Platform.Share.GaldeVel.QueryProductInfo.Request
 				switch (an)	{
 					case "coop-pltf-domain":	{
 						// Both branches give attribute.Value, so the text is stored unchanged.
-						_coopPltfDomain = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_coopPltfDomain = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					case "prod-code":	{
-						_prodCode = attribute.Value != null ? attribute.Value : (string)attribute.Value;
+						_prodCode = attribute.Value != null ? attribute.Value : attribute.Value;
 						break;
 					}
 					default:	{

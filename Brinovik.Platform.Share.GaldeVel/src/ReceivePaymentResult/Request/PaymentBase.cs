@@ -116,7 +116,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Request
 			// earlier value in place, since fields are never reset.
 			foreach (XmlAttribute tmp in node.Attributes)
 			{
-				attrib = (XmlAttribute)tmp;
+				attrib = tmp;
 				name = attrib.Name;
 				switch (name)
 				{
