@@ -99,8 +99,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Request
 			// element.
 			foreach (System.Xml.XmlAttribute attr in node.Attributes)
 			{
-				string _xsiCurVal2734 = (attr.Name);
-				switch (_xsiCurVal2734)
+				switch (attr.Name)
 				{
 					case "version":
 						{
@@ -118,8 +117,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Request
 			}
 			foreach (System.Xml.XmlNode childNode in node.ChildNodes)
 			{
-				string _xsiCurVal6825 = (childNode.Name);
-				switch (_xsiCurVal6825)
+				switch (childNode.Name)
 				{
 					default:
 						{
@@ -183,8 +181,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Request
 			OnBeforeParse(context);
 			while(reader.MoveToNextAttribute())
 			{				
-				string _xsiCurVal16510 = reader.Name;
-				switch (_xsiCurVal16510)
+				switch (reader.Name)
 				{
 					case "version":
 						{
@@ -217,8 +214,7 @@ namespace Brinovik.Platform.Share.GaldeVel.GetAccountInfo.Request
 				// past it.
 				if (reader.NodeType == System.Xml.XmlNodeType.EndElement) break; // End parsing
 				if (reader.NodeType != System.Xml.XmlNodeType.Element) continue; // only element node that will be parsed
-				string _xsiCurVal15620 = reader.Name;
-				switch (_xsiCurVal15620)
+				switch (reader.Name)
 				{
 					default:
 						{
