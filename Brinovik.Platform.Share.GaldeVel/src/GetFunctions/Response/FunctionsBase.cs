@@ -88,9 +88,9 @@ namespace Brinovik.Platform.Share.GaldeVel.GetFunctions.Response
                         // Each function child is appended in order. The collection is not cleared
                         // first, so reading twice into the same object keeps the earlier entries
                         // as well.
-                        Function child2 = new Function(_document, this);
-                        child2.FromXmlNode(child);
-                        _functions.Add(child2);
+                        Function function = new Function(_document, this);
+                        function.FromXmlNode(child);
+                        _functions.Add(function);
                         break;
                     default:
                         OnReadChildNode(child, context);
