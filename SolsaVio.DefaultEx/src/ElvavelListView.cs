@@ -42,8 +42,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
         {
             // The getter returns null when no menu is set, or when the menu does not implement
             // IContextMenu.
-            var contextMenu = base.ContextMenu;
-            return (object)contextMenu as IContextMenu;
+            return (object)base.ContextMenu as IContextMenu;
         }
         set
         {
@@ -61,8 +60,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var contextMenuStrip = base.ContextMenuStrip;
-            return (object)contextMenuStrip as IContextMenuStrip;
+            return (object)base.ContextMenuStrip as IContextMenuStrip;
         }
         set
         {
@@ -79,8 +77,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var parent = base.Parent;
-            return (object)parent as IControl;
+            return (object)base.Parent as IControl;
         }
         set
         {
@@ -97,8 +94,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var topLevelControl = base.TopLevelControl;
-            return (object)topLevelControl as IControl;
+            return (object)base.TopLevelControl as IControl;
         }
     }
 
@@ -110,8 +106,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var controls = base.Controls;
-            return controls;
+            return base.Controls;
         }
     }
 
@@ -236,51 +231,43 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
 
     ListViewItem IListView.FindItemWithText(string text)
     {
-        var result = FindItemWithText(text);
-        return result;
+        return FindItemWithText(text);
     }
 
     ListViewItem IListView.FindItemWithText(string text, bool includeSubItemsInSearch, int startIndex)
     {
-        var result = FindItemWithText(text, includeSubItemsInSearch, startIndex);
-        return result;
+        return FindItemWithText(text, includeSubItemsInSearch, startIndex);
     }
 
     ListViewItem IListView.FindItemWithText(string text, bool includeSubItemsInSearch, int startIndex,
         bool isPrefixSearch)
     {
-        var result = FindItemWithText(text, includeSubItemsInSearch, startIndex, isPrefixSearch);
-        return result;
+        return FindItemWithText(text, includeSubItemsInSearch, startIndex, isPrefixSearch);
     }
 
     ListViewItem IListView.FindNearestItem(SearchDirectionHint dir, Point point)
     {
-        var result = FindNearestItem(dir, point);
-        return result;
+        return FindNearestItem(dir, point);
     }
 
     ListViewItem IListView.FindNearestItem(SearchDirectionHint dir, int x, int y)
     {
-        var result = FindNearestItem(dir, x, y);
-        return result;
+        return FindNearestItem(dir, x, y);
     }
 
     ListViewItem IListView.GetItemAt(int x, int y)
     {
-        var result = GetItemAt(x, y);
-        return result;
+        return GetItemAt(x, y);
     }
 
     Rectangle IListView.GetItemRect(int index)
     {
-        var result = GetItemRect(index);
-        return result;
+        return GetItemRect(index);
     }
 
     ListViewHitTestInfo IListView.HitTest(Point point)
     {
-        var result = HitTest(point);
-        return result;
+        return HitTest(point);
     }
 
     void IListView.RedrawItems(int startIndex, int endIndex, bool invalidateOnly)
@@ -297,8 +284,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var activation = Activation;
-            return activation;
+            return Activation;
         }
         set
         {
@@ -310,8 +296,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var alignment = Alignment;
-            return alignment;
+            return Alignment;
         }
         set
         {
@@ -323,8 +308,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var allowColumnReorder = AllowColumnReorder;
-            return allowColumnReorder;
+            return AllowColumnReorder;
         }
         set
         {
@@ -336,8 +320,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var autoArrange = AutoArrange;
-            return autoArrange;
+            return AutoArrange;
         }
         set
         {
@@ -349,8 +332,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var checkBoxes = CheckBoxes;
-            return checkBoxes;
+            return CheckBoxes;
         }
         set
         {
@@ -362,8 +344,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var checkedIndices = CheckedIndices;
-            return checkedIndices;
+            return CheckedIndices;
         }
     }
 
@@ -371,8 +352,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var selectedItems = SelectedItems;
-            return selectedItems;
+            return SelectedItems;
         }
     }
 
@@ -380,8 +360,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var columns = Columns;
-            return columns;
+            return Columns;
         }
     }
 
@@ -389,8 +368,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var focusedItem = FocusedItem;
-            return focusedItem;
+            return FocusedItem;
         }
         set
         {
@@ -402,8 +380,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var fullRowSelect = FullRowSelect;
-            return fullRowSelect;
+            return FullRowSelect;
         }
         set
         {
@@ -415,8 +392,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var gridLines = GridLines;
-            return gridLines;
+            return GridLines;
         }
         set
         {
@@ -428,8 +404,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var headerStyle = HeaderStyle;
-            return headerStyle;
+            return HeaderStyle;
         }
         set
         {
@@ -441,8 +416,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var hideSelection = HideSelection;
-            return hideSelection;
+            return HideSelection;
         }
         set
         {
@@ -454,8 +428,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var hotTracking = HotTracking;
-            return hotTracking;
+            return HotTracking;
         }
         set
         {
@@ -467,8 +440,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var hoverSelection = HoverSelection;
-            return hoverSelection;
+            return HoverSelection;
         }
         set
         {
@@ -480,8 +452,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var items = Items;
-            return items;
+            return Items;
         }
     }
 
@@ -489,8 +460,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var labelEdit = LabelEdit;
-            return labelEdit;
+            return LabelEdit;
         }
         set
         {
@@ -502,8 +472,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var labelWrap = LabelWrap;
-            return labelWrap;
+            return LabelWrap;
         }
         set
         {
@@ -515,8 +484,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var largeImageList = LargeImageList;
-            return largeImageList;
+            return LargeImageList;
         }
         set
         {
@@ -528,8 +496,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var listViewItemSorter = ListViewItemSorter;
-            return listViewItemSorter;
+            return ListViewItemSorter;
         }
         set
         { 
@@ -541,8 +508,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var multiSelect = MultiSelect;
-            return multiSelect;
+            return MultiSelect;
         }
         set
         {
@@ -554,8 +520,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var scrollable = Scrollable;
-            return scrollable;
+            return Scrollable;
         }
         set
         {
@@ -567,8 +532,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var selectedIndices = SelectedIndices;
-            return selectedIndices;
+            return SelectedIndices;
         }
     }
 
@@ -576,8 +540,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var showItemToolTips = ShowItemToolTips;
-            return showItemToolTips;
+            return ShowItemToolTips;
         }
         set
         {
@@ -589,8 +552,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var smallImageList = SmallImageList;
-            return smallImageList;
+            return SmallImageList;
         }
         set
         {
@@ -602,8 +564,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var stateImageList = StateImageList;
-            return stateImageList;
+            return StateImageList;
         }
         set
         {
@@ -615,8 +576,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var tileSize = TileSize;
-            return tileSize;
+            return TileSize;
         }
         set
         {
@@ -628,8 +588,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var topItem = TopItem;
-            return topItem;
+            return TopItem;
         }
         set
         {
@@ -641,8 +600,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var view = View;
-            return view;
+            return View;
         }
         set
         {
@@ -654,8 +612,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var virtualListSize = VirtualListSize;
-            return virtualListSize;
+            return VirtualListSize;
         }
         set
         {
@@ -667,8 +624,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var virtualMode = VirtualMode;
-            return virtualMode;
+            return VirtualMode;
         }
         set
         {
@@ -973,14 +929,12 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
 
     DragDropEffects IControl.DoDragDrop(object data, DragDropEffects allowedEffects)
     {
-        var result = DoDragDrop(data, allowedEffects);
-        return result;
+        return DoDragDrop(data, allowedEffects);
     }
 
     bool IControl.Focus()
     {
-        var result = Focus();
-        return result;
+        return Focus();
     }
 
     void IControl.Hide()
@@ -1005,26 +959,22 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
 
     Point IControl.PointToClient(Point p)
     {
-        var result = PointToClient(p);
-        return result;
+        return PointToClient(p);
     }
 
     Point IControl.PointToScreen(Point p)
     {
-        var result = PointToScreen(p);
-        return result;
+        return PointToScreen(p);
     }
 
     Rectangle IControl.RectangleToClient(Rectangle r)
     {
-        var result = RectangleToClient(r);
-        return result;
+        return RectangleToClient(r);
     }
 
     Rectangle IControl.RectangleToScreen(Rectangle r)
     {
-        var result = RectangleToScreen(r);
-        return result;
+        return RectangleToScreen(r);
     }
 
     void IControl.Select()
@@ -1056,8 +1006,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var bottom = Bottom;
-            return bottom;
+            return Bottom;
         }
     }
 
@@ -1065,8 +1014,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var canFocus = CanFocus;
-            return canFocus;
+            return CanFocus;
         }
     }
 
@@ -1074,8 +1022,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var causesValidation = CausesValidation;
-            return causesValidation;
+            return CausesValidation;
         }
         set
         {
@@ -1087,8 +1034,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var clientRectangle = ClientRectangle;
-            return clientRectangle;
+            return ClientRectangle;
         }
     }
 
@@ -1096,8 +1042,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var clientSize = ClientSize;
-            return clientSize;
+            return ClientSize;
         }
         set
         {
@@ -1109,8 +1054,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var containsFocus = ContainsFocus;
-            return containsFocus;
+            return ContainsFocus;
         }
     }
 
@@ -1118,8 +1062,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var created = Created;
-            return created;
+            return Created;
         }
     }
 
@@ -1127,8 +1070,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var disposing = Disposing;
-            return disposing;
+            return Disposing;
         }
     }
 
@@ -1136,8 +1078,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var enabled = Enabled;
-            return enabled;
+            return Enabled;
         }
         set
         {
@@ -1149,8 +1090,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var hasChildren = HasChildren;
-            return hasChildren;
+            return HasChildren;
         }
     }
 
@@ -1158,8 +1098,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var height = Height;
-            return height;
+            return Height;
         }
         set
         {
@@ -1171,8 +1110,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var imeMode = ImeMode;
-            return imeMode;
+            return ImeMode;
         }
         set
         {
@@ -1184,8 +1122,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var isDisposed = IsDisposed;
-            return isDisposed;
+            return IsDisposed;
         }
     }
 
@@ -1193,8 +1130,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var left = Left;
-            return left;
+            return Left;
         }
         set
         {
@@ -1206,8 +1142,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var location = Location;
-            return location;
+            return Location;
         }
         set
         {
@@ -1219,8 +1154,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var name = Name;
-            return name;
+            return Name;
         }
         set
         {
@@ -1232,8 +1166,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var right = Right;
-            return right;
+            return Right;
         }
     }
 
@@ -1241,8 +1174,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var size = Size;
-            return size;
+            return Size;
         }
         set
         {
@@ -1254,8 +1186,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var tabIndex = TabIndex;
-            return tabIndex;
+            return TabIndex;
         }
         set
         {
@@ -1267,8 +1198,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var tabStop = TabStop;
-            return tabStop;
+            return TabStop;
         }
         set
         {
@@ -1280,8 +1210,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var tag = Tag;
-            return tag;
+            return Tag;
         }
         set
         {
@@ -1293,8 +1222,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var top = Top;
-            return top;
+            return Top;
         }
         set
         {
@@ -1306,8 +1234,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var useWaitCursor = UseWaitCursor;
-            return useWaitCursor;
+            return UseWaitCursor;
         }
         set
         {
@@ -1319,8 +1246,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var visible = Visible;
-            return visible;
+            return Visible;
         }
         set
         {
@@ -1332,8 +1258,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            var width = Width;
-            return width;
+            return Width;
         }
         set
         {

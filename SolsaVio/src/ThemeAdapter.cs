@@ -275,14 +275,12 @@ namespace SolsaVio
 
             if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out tmp))
             {
-                Color color = _theme.GetColor(tmp);
-                return color;
+                return _theme.GetColor(tmp);
             }
 
             if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
             {
-                Color color = _theme.GetColor(tmp);
-                return color;
+                return _theme.GetColor(tmp);
             }
             return defaultValue;
         }
