@@ -42,7 +42,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
         {
             // The getter returns null when no menu is set, or when the menu does not implement
             // IContextMenu.
-            return (object)base.ContextMenu as IContextMenu;
+            return base.ContextMenu as IContextMenu;
         }
         set
         {
@@ -60,7 +60,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            return (object)base.ContextMenuStrip as IContextMenuStrip;
+            return base.ContextMenuStrip as IContextMenuStrip;
         }
         set
         {
@@ -77,13 +77,13 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            return (object)base.Parent as IControl;
+            return base.Parent as IControl;
         }
         set
         {
             // Assigning an IControl that is not a WinForms Control sets the base parent to null,
             // which detaches this control.
-            base.Parent = (object)value as Control;
+            base.Parent = value as Control;
         }
     }
 
@@ -94,7 +94,7 @@ public class ElvavelListView : ListView, IListView, IControl, IThemedControl
     {
         get
         {
-            return (object)base.TopLevelControl as IControl;
+            return base.TopLevelControl as IControl;
         }
     }
 

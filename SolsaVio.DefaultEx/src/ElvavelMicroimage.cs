@@ -276,23 +276,23 @@ namespace SolsaVio.DefaultEx
         /// same pattern.
         /// </summary>
         public new IContextMenu ContextMenu {
-            get { return (object)base.ContextMenu as IContextMenu; }
-            set { base.ContextMenu = (object)value as System.Windows.Forms.ContextMenu; }
+            get { return base.ContextMenu as IContextMenu; }
+            set { base.ContextMenu = value as System.Windows.Forms.ContextMenu; }
         }
 
         public new IContextMenuStrip ContextMenuStrip {
-            get { return (object)base.ContextMenuStrip as IContextMenuStrip; }
-            set { base.ContextMenuStrip = (object)value as System.Windows.Forms.ContextMenuStrip; }
+            get { return base.ContextMenuStrip as IContextMenuStrip; }
+            set { base.ContextMenuStrip = value as System.Windows.Forms.ContextMenuStrip; }
         }
 
         public new IControl Parent {
-            get { return (object)base.Parent as IControl; }
+            get { return base.Parent as IControl; }
             // A value that is not a Control sets the parent to null, which detaches this control.
-            set { base.Parent = (object)value as Control; }
+            set { base.Parent = value as Control; }
         }
 
         public new IControl TopLevelControl {
-            get { return (object)base.TopLevelControl as IControl; }
+            get { return base.TopLevelControl as IControl; }
         }
 
         /// <summary>

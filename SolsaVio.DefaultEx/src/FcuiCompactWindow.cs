@@ -277,7 +277,7 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         IButton ICompactWindow.AcceptButton
         {
-            get { return (IButton)(object)AcceptButton; }
+            get { return (IButton)AcceptButton; }
             set { AcceptButton = (Button)value; }
         }
 
@@ -286,7 +286,7 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         IButton ICompactWindow.CancelButton
         {
-            get { return (IButton)(object)CancelButton; }
+            get { return (IButton)CancelButton; }
             set { CancelButton = (Button)value; }
         }
 
@@ -298,7 +298,7 @@ namespace SolsaVio.DefaultEx
         {
             get
             {
-                return (IMenuStrip)(object)base.MainMenuStrip;
+                return (IMenuStrip)base.MainMenuStrip;
             }
             set
             {
@@ -313,7 +313,7 @@ namespace SolsaVio.DefaultEx
         {
             get
             {
-                return (IMainMenu)(object)(base.Menu);
+                return (IMainMenu)base.Menu;
             }
             set
             {

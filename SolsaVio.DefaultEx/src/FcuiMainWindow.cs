@@ -232,13 +232,13 @@ namespace SolsaVio.DefaultEx
 
         IMenuStrip IMainWindow.MainMenuStrip
         {
-            get { return (IMenuStrip)(object)base.MainMenuStrip; }
+            get { return (IMenuStrip)base.MainMenuStrip; }
             set { base.MainMenuStrip = (MenuStrip)value; }
         }
 
         IMainMenu IMainWindow.Menu
         {
-            get { return (IMainMenu)(object)base.Menu; }
+            get { return (IMainMenu)base.Menu; }
             set { base.Menu = (MainMenu)value; }
         }
 

@@ -12,19 +12,19 @@ namespace SolsaVio.DefaultEx {
 	public class FcuiTitleBar : UserControl, IThemedControl {
 		private System.ComponentModel.IContainer components;
 
-		private const uint TPM_LEFTBUTTON = (uint)0x0;
-		private const uint TPM_RIGHTBUTTON = (uint)0x2;
-		private const uint TPM_LEFTALIGN = (uint)0x0;
-		private const uint TPM_CENTERALIGN = (uint)0x4;
-		private const uint TPM_RIGHTALIGN = (uint)0x8;
-		private const uint TPM_TOPALIGN = (uint)0x0;
-		private const uint TPM_VCENTERALIGN = (uint)0x10;
-		private const uint TPM_BOTTOMALIGN = (uint)0x20;
-		private const uint TPM_RETURNCMD = (uint)0x100;
+		private const uint TPM_LEFTBUTTON = 0x0;
+		private const uint TPM_RIGHTBUTTON = 0x2;
+		private const uint TPM_LEFTALIGN = 0x0;
+		private const uint TPM_CENTERALIGN = 0x4;
+		private const uint TPM_RIGHTALIGN = 0x8;
+		private const uint TPM_TOPALIGN = 0x0;
+		private const uint TPM_VCENTERALIGN = 0x10;
+		private const uint TPM_BOTTOMALIGN = 0x20;
+		private const uint TPM_RETURNCMD = 0x100;
 		/// <summary>
 		/// 274 is 0x0112.
 		/// </summary>
-		private const uint WM_SYSCOMMAND = (uint)274;
+		private const uint WM_SYSCOMMAND = 274;
 
 		[System.Runtime.InteropServices.DllImport("User32.dll")]
 		private static extern IntPtr GetSystemMenu(IntPtr hWnd, bool bRevert);
