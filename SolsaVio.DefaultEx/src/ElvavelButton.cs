@@ -316,7 +316,7 @@ namespace SolsaVio.DefaultEx
 
 				// Source height is the button height, not the image height. A button taller than
 				// its image reads past the image's rows.
-				g.DrawImage(img, destRect1, 0f, 0f, 5f, (float)this.Height, GraphicsUnit.Pixel);
+				g.DrawImage(img, destRect1, 0f, 0f, 5f, this.Height, GraphicsUnit.Pixel);
 				// The middle takes only source columns 5 and 6 and tiles them across Width-10 px
 				// using _iaX.
 				g.DrawImage(img, destRect2, 5, 0, 2, this.Height, GraphicsUnit.Pixel, _iaX);
@@ -448,8 +448,8 @@ namespace SolsaVio.DefaultEx
 			ButtonTheme objTheme = _theme.ObjElement;
 
 			//背景图片
-			_imageNormal = _theme.GetImage(((LabelTheme)objTheme).BgImage == 0 ? 
-				((LabelTheme)_theme.Element).BgImage : ((LabelTheme)objTheme).BgImage);
+			_imageNormal = _theme.GetImage(objTheme.BgImage == 0 ? 
+				_theme.Element.BgImage : objTheme.BgImage);
 
 			//按钮悬停图片
 			_imageHover = _theme.GetImage(objTheme.BgImageHover == 0 ? 
@@ -460,8 +460,8 @@ namespace SolsaVio.DefaultEx
 				_theme.Element.BgImagePush : objTheme.BgImagePush);
 
 			//按钮内容
-			_showText = ((LabelTheme)objTheme).ShowText ? 
-				((LabelTheme)objTheme).ShowText : ((LabelTheme)_theme.Element).ShowText;
+			_showText = objTheme.ShowText ? 
+				objTheme.ShowText : _theme.Element.ShowText;
 
 			//焦点框颜色
 			_foucsCueColor = _theme.GetColor(objTheme.FocusCueColor == 0 ? 
@@ -469,8 +469,8 @@ namespace SolsaVio.DefaultEx
 
 			// The colour is applied only when it resolves to a real colour. Otherwise the current
 			// ForeColor is kept.
-			Color moveColor = _theme.GetColor(((ThemeElement)objTheme).ForeColor == 0 ?
-				((ThemeElement)_theme.Element).ForeColor : ((ThemeElement)objTheme).ForeColor);
+			Color moveColor = _theme.GetColor(objTheme.ForeColor == 0 ?
+				_theme.Element.ForeColor : objTheme.ForeColor);
 			if (moveColor != System.Drawing.Color.Empty)
 			{
 				ForeColor = moveColor;
@@ -487,13 +487,13 @@ namespace SolsaVio.DefaultEx
 		{
 			// Images come only from the element passed in. Unlike in merge mode, a zero id is not
 			// backed by the shared element.
-			_imageNormal = _theme.GetImage(((LabelTheme)btnTheme).BgImage);
+			_imageNormal = _theme.GetImage(btnTheme.BgImage);
 			_imageHover = _theme.GetImage(btnTheme.BgImageHover);
 			_imagePush = _theme.GetImage(btnTheme.BgImagePush);
 
 			_foucsCueColor = _theme.GetColor(btnTheme.FocusCueColor);
 
-			Color moveColor = _theme.GetColor(((ThemeElement)btnTheme).ForeColor);
+			Color moveColor = _theme.GetColor(btnTheme.ForeColor);
 			if (moveColor != System.Drawing.Color.Empty)
 			{
 				ForeColor = moveColor;

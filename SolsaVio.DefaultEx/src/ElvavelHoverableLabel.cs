@@ -277,19 +277,17 @@ namespace SolsaVio.DefaultEx {
         /// and Visible always come from the object element.
         /// </summary>
         private void UpdateSchemaFromBoth() {
-            _showText = ((LabelTheme)_theme.ObjElement).ShowText;
+            _showText = _theme.ObjElement.ShowText;
 
             HoverableElement elem = null;
 
-            // Both elements are cast to LabelTheme, so a HoverableElement of another type throws
-            // InvalidCastException here.
-            if (((LabelTheme)_theme.ObjElement).BgImage != DecorationImage.None) {
+            if (_theme.ObjElement.BgImage != DecorationImage.None) {
                 elem = _theme.ObjElement;
             } else {
                 elem = _theme.Element;
             }
 
-            _imageNormal = _theme.GetImage(((LabelTheme)elem).BgImage);
+            _imageNormal = _theme.GetImage(elem.BgImage);
             _imageHover = _theme.GetImage(elem.BgImageHover);
             _imagePush = _theme.GetImage(elem.BgImagePush);
 
@@ -318,7 +316,7 @@ namespace SolsaVio.DefaultEx {
         /// Visible unchanged.
         /// </summary>
         private void UpdateSchemaFromTheme(HoverableElement btnTheme) {
-            _imageNormal = _theme.GetImage(((LabelTheme)btnTheme).BgImage);
+            _imageNormal = _theme.GetImage(btnTheme.BgImage);
             _imageHover = _theme.GetImage(btnTheme.BgImageHover);
             _imagePush = _theme.GetImage(btnTheme.BgImagePush);
 

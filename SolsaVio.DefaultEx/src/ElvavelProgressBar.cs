@@ -58,7 +58,7 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         public new IList Controls
             {
-            get { return base.Controls as IList; }
+            get { return base.Controls; }
         }
 
         /// <summary>

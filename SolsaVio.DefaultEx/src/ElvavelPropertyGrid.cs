@@ -122,7 +122,7 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         public new System.Collections.IList Controls
         {
-            get { return base.Controls as System.Collections.IList; }
+            get { return base.Controls; }
         }
 
         /// <summary>
@@ -278,14 +278,14 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// The item must be both a Control and an IControl, or the casts throw
+        /// The item must be a Control, or the cast throws
         /// InvalidCastException. Its width is the panel's width at the moment of adding and does
         /// not follow later resizes.
         /// </summary>
         public void AddPropertyGridItem(IPropertyGridItem Item)
         {
-            ((IControl)Item).Width = this.pnlItemContainer.Width;
-            ((IControl)Item).Location = new Point(0, this.pnlItemContainer.Controls.Count * ((IControl)Item).Height);
+            Item.Width = this.pnlItemContainer.Width;
+            Item.Location = new Point(0, this.pnlItemContainer.Controls.Count * Item.Height);
             
            // Adding puts the row at the end of the panel's child collection, which is the order
            // the integer indexer and PropertiesCount use.

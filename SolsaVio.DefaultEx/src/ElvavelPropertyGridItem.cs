@@ -135,9 +135,9 @@ namespace SolsaVio.DefaultEx {
 
         public System.Collections.IList Controls
         {
-            // ControlCollection implements IList, so this cast cannot fail. Items added through
+            // ControlCollection implements IList, so it needs no cast. Items added through
             // the list still go through the collection's own add rules.
-            get { return (System.Collections.IList)base.Controls; }
+            get { return base.Controls; }
         }
         #endregion
 

@@ -453,27 +453,25 @@ namespace SolsaVio.DefaultEx
         /// </summary>
         private void UpdateSchemaFromBoth()
         {
-            // ObjElement must be a LabelTheme. Otherwise the "as" cast yields null and this line
-            // throws.
-            _showText = (_theme.ObjElement as LabelTheme).ShowText;
+            _showText = _theme.ObjElement.ShowText;
 
             HoverableElement srcElement;
 
             // Each setting is chosen separately: a non-zero value on the control's own element
             // wins, and zero means unset and falls back to the shared element. For example, an
             // ObjElement.BgImage of 0 with Element.BgImage 5 reads image 5.
-            if ((_theme.ObjElement as LabelTheme).BgImage != 0)
+            if (_theme.ObjElement.BgImage != 0)
             {
-                srcElement = _theme.ObjElement as HoverableElement;
+                srcElement = _theme.ObjElement;
             }
             else
             {
-                srcElement = _theme.Element as HoverableElement;
+                srcElement = _theme.Element;
             }
             // The normal, hover and pressed images all come from the one element picked by the
             // BgImage test. A hover or push value of zero on that element is not filled in from
             // the other element.
-            _imageNormal = _theme.GetImage(((LabelTheme)srcElement).BgImage);
+            _imageNormal = _theme.GetImage(srcElement.BgImage);
             _imageHover = _theme.GetImage(srcElement.BgImageHover);
             _imagePush = _theme.GetImage(srcElement.BgImagePush);
 
@@ -485,22 +483,22 @@ namespace SolsaVio.DefaultEx
             // element leaves it to the shared element.
             if (_theme.ObjElement.FocusCueColor != 0)
             {
-                srcElement = _theme.ObjElement as HoverableElement;
+                srcElement = _theme.ObjElement;
             }
             else
             {
-                srcElement = _theme.Element as HoverableElement;
+                srcElement = _theme.Element;
             }
             _foucsCueColor = _theme.GetColor(srcElement.FocusCueColor);
 
             // Same fallback rule for the background colour.
             if (_theme.ObjElement.BgColor != 0)
             {
-                srcElement = _theme.ObjElement as HoverableElement;
+                srcElement = _theme.ObjElement;
             }
             else
             {
-                srcElement = _theme.Element as HoverableElement;
+                srcElement = _theme.Element;
             }
 
             this.BackColor = _theme.GetColor(srcElement.BgColor);

@@ -153,9 +153,9 @@ namespace SolsaVio.DefaultEx
 
             // Update the transparent colour
             Color transparent =
-                _theme.GetColor(((ThemeElement) _theme.ObjElement).BgColor == 0
-                ? ((ThemeElement) _theme.Element).BgColor
-                : ((ThemeElement) _theme.ObjElement).BgColor);
+                _theme.GetColor(_theme.ObjElement.BgColor == 0
+                ? _theme.Element.BgColor
+                : _theme.ObjElement.BgColor);
                 
             // An empty colour from the theme leaves the current BackColor unchanged, rather than
             // clearing it.

@@ -324,7 +324,7 @@ namespace SolsaVio.DefaultEx
 		{
 			get
 			{
-				return base.ContextMenu as IContextMenu;
+				return base.ContextMenu;
 			}
 			set
 			{
@@ -336,7 +336,7 @@ namespace SolsaVio.DefaultEx
 		{
 			get
 			{
-				return base.ContextMenuStrip as IContextMenuStrip;
+				return base.ContextMenuStrip;
 			}
 			set
 			{
@@ -351,7 +351,7 @@ namespace SolsaVio.DefaultEx
 		{
 			get
 			{
-				return base.Parent as IControl;
+				return base.Parent;
 			}
 			set
 			{
@@ -363,7 +363,7 @@ namespace SolsaVio.DefaultEx
 		{
 			get
 			{
-				return base.TopLevelControl as IControl;
+				return base.TopLevelControl;
 			}
 		}
 

@@ -154,7 +154,7 @@ namespace SolsaVio.DefaultEx
         {
             get
             {
-                return (ToolStripItem)this;
+                return this;
             }
         }
 

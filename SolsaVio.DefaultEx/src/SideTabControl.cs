@@ -1248,7 +1248,7 @@ namespace SolsaVio.DefaultEx {
         }
 
         private void UpdateSchemaFromBoth() {
-            SideTabTheme objElement = (SideTabTheme)_theme.ObjElement;
+            SideTabTheme objElement = _theme.ObjElement;
             SideTabTheme element = _theme.Element;
 
             //关闭按钮

@@ -32,7 +32,7 @@ namespace SolsaVio
             // "item-rate" is a whole-number percentage, e.g. 75 gives 0.75f; division by 100.0f
             // keeps the fraction.
             int rate = ThemeElement.ParseInt(e["item-rate"]);
-            this._item_rate = (float)(rate / 100.0f);
+            this._item_rate = rate / 100.0f;
 
             this._closeBtnImg = st.Translate(e["close-btn-img"]);
             this._closeBtnImgH = st.Translate(e["close-btn-img-h"]);

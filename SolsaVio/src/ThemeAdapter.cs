@@ -130,7 +130,7 @@ namespace SolsaVio
             if (ShouldMergeTheme)
             {
                 ThemeElement tmp1 = _object.Theme;
-                ThemeElement tmp2 = _element as ThemeElement;
+                ThemeElement tmp2 = _element;
 
                 // An id of 0 means "not set" on the object, so the type default's id is used, e.g.
                 // object Font 0 with type Font 7 gives font 7.
@@ -150,7 +150,7 @@ namespace SolsaVio
             }
             else
             {
-                ThemeElement tmp = AvailableElement as ThemeElement;
+                ThemeElement tmp = AvailableElement;
                 c.Font = _theme.GetFont(tmp.Font);
                 _colorTmp = _theme.GetColor(tmp.BgColor);
                 if (_colorTmp != Color.Empty || !(c is Label))
@@ -289,7 +289,7 @@ namespace SolsaVio
         private void MergeTheme(Control c, bool updateTheme)
         {
             ThemeElement tmp = _object.Theme;
-            ThemeElement ele = _element as ThemeElement;
+            ThemeElement ele = _element;
 
             // Rectangle.Empty on the object means "inherit", so the whole rectangle comes from the
             // type default; location and size are never mixed from the two sources.
@@ -335,7 +335,7 @@ namespace SolsaVio
         /// </summary>
         private void UpdateTheme(Control c)
         {
-            ThemeElement e = AvailableElement as ThemeElement;
+            ThemeElement e = AvailableElement;
             c.Location = e.Rect.Location;
             c.Size = e.Rect.Size;
             if (!(c is Form))
