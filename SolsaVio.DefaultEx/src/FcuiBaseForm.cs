@@ -13,8 +13,8 @@ namespace SolsaVio.DefaultEx
     /// </summary>
     public class FcuiBaseForm : Form
     {
-        private const int WM_SYSCOMMAND = 0x0112;
-        private const int SC_CLOSE = 0xF060;
+        protected const int WM_SYSCOMMAND = 0x0112;
+        protected const int SC_CLOSE = 0xF060;
         private const int ResizeGrip = 6;
 
         protected IThemeManager _themeMgr;

@@ -238,7 +238,7 @@ namespace SolsaVio.DefaultEx
             // WM_SYSCOMMAND SC_CLOSE goes straight to this window's WndProc (what a SendMessage to
             // the own handle does; user32's SendMessage is a no-op under Mono), so it is fully
             // processed before Close is called.
-            Message m = Message.Create(Handle, 0x0112, (IntPtr)0xF060, IntPtr.Zero);
+            Message m = Message.Create(Handle, WM_SYSCOMMAND, (IntPtr)SC_CLOSE, IntPtr.Zero);
             WndProc(ref m);
             
             this.Close();
