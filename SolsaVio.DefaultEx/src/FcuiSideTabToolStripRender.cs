@@ -155,7 +155,7 @@ namespace SolsaVio.DefaultEx
 
         private Rectangle GetCheckBoxRectangle(Rectangle imageRectangle, Size size)
         {
-            Rectangle rectangle1 = Rectangle.Empty;
+            Rectangle result = Rectangle.Empty;
             int x, y, offsetY, offsetX;
             x = imageRectangle.Location.X;
             y = imageRectangle.Location.Y;
@@ -168,9 +168,9 @@ namespace SolsaVio.DefaultEx
                 offsetY = (imageRectangle.Height - size.Height) / 2;
             if (imageRectangle.Width > size.Width)
                 offsetX = (imageRectangle.Width - size.Width) / 2;
-            rectangle1.Location = new Point(x + offsetX, y + offsetY);
-            rectangle1.Size = new Size(Math.Min(size.Width, imageRectangle.Width), Math.Min(size.Height, imageRectangle.Height));
-            return rectangle1;
+            result.Location = new Point(x + offsetX, y + offsetY);
+            result.Size = new Size(Math.Min(size.Width, imageRectangle.Width), Math.Min(size.Height, imageRectangle.Height));
+            return result;
         }
 
         protected override void OnRenderItemImage(ToolStripItemImageRenderEventArgs e)
@@ -402,7 +402,7 @@ namespace SolsaVio.DefaultEx
 
         private Rectangle GetImageRectangle(Rectangle imageRectangle, Size size)
         {
-            Rectangle rectangle1 = Rectangle.Empty;
+            Rectangle result = Rectangle.Empty;
             int x, y, offsetY, offsetX;
             x = imageRectangle.Location.X;
             y = imageRectangle.Location.Y;
@@ -412,9 +412,9 @@ namespace SolsaVio.DefaultEx
                 offsetY = (imageRectangle.Height - size.Height) / 2;
             if (imageRectangle.Width > size.Width)
                 offsetX = (imageRectangle.Width - size.Width) / 2;
-            rectangle1.Location = new Point(x + offsetX, y + offsetY);
-            rectangle1.Size = new Size(Math.Min(size.Width, imageRectangle.Width), Math.Min(size.Height, imageRectangle.Height));
-            return rectangle1;
+            result.Location = new Point(x + offsetX, y + offsetY);
+            result.Size = new Size(Math.Min(size.Width, imageRectangle.Width), Math.Min(size.Height, imageRectangle.Height));
+            return result;
         }
 
         #region schema
@@ -603,7 +603,7 @@ namespace SolsaVio.DefaultEx
 
         Rectangle GetArrowImageRectangle(Rectangle imageRectangle, Size size)
         {
-            Rectangle rectangle1 = Rectangle.Empty;
+            Rectangle result = Rectangle.Empty;
             int x, y, offsetY, offsetX;
             x = imageRectangle.Location.X;
             y = imageRectangle.Location.Y;
@@ -615,9 +615,9 @@ namespace SolsaVio.DefaultEx
             // clamped. A 16-wide arrow in a 10-wide rectangle gets offset -3 and spills 3 pixels
             // past each side.
             offsetX = (imageRectangle.Width - size.Width) / 2;
-            rectangle1.Location = new Point(x + offsetX, y + offsetY);
-            rectangle1.Size = new Size(size.Width, Math.Min(size.Height, imageRectangle.Height));
-            return rectangle1;
+            result.Location = new Point(x + offsetX, y + offsetY);
+            result.Size = new Size(size.Width, Math.Min(size.Height, imageRectangle.Height));
+            return result;
         }
     }
 }

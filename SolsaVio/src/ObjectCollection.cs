@@ -84,16 +84,16 @@ namespace SolsaVio
         /// <returns>目标对象的索引</returns>
         public int IndexOf(object value)
         {
-            int num1 = -1;
+            int index = -1;
             for (int i = 0; i < this.Count; i++)
             {
                 if (this.m_Contents[i] == value)
                 {
-                    num1 = i;
+                    index = i;
                     break;
                 }
             }
-            return num1;
+            return index;
         }
 
         /// <summary>

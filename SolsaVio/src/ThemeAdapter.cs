@@ -129,20 +129,20 @@ namespace SolsaVio
         {
             if (ShouldMergeTheme)
             {
-                ThemeElement tmp1 = _object.Theme;
-                ThemeElement tmp2 = _element;
+                ThemeElement objTheme = _object.Theme;
+                ThemeElement ele = _element;
 
                 // An id of 0 means "not set" on the object, so the type default's id is used, e.g.
                 // object Font 0 with type Font 7 gives font 7.
-                c.Font = _theme.GetFont(tmp1.Font > 0 ? tmp1.Font : tmp2.Font);
-                _colorTmp = _theme.GetColor(tmp1.BgColor > 0 ? tmp1.BgColor : tmp2.BgColor);
+                c.Font = _theme.GetFont(objTheme.Font > 0 ? objTheme.Font : ele.Font);
+                _colorTmp = _theme.GetColor(objTheme.BgColor > 0 ? objTheme.BgColor : ele.BgColor);
                 // Labels keep their current colour when the id resolves to Color.Empty; any other
                 // control has Color.Empty assigned as is.
                 if (_colorTmp != Color.Empty || !(c is Label))
                 {
                     c.BackColor = _colorTmp;
                 }
-                _colorTmp = _theme.GetColor(tmp1.ForeColor > 0 ? tmp1.ForeColor : tmp2.ForeColor);
+                _colorTmp = _theme.GetColor(objTheme.ForeColor > 0 ? objTheme.ForeColor : ele.ForeColor);
                 if (_colorTmp != Color.Empty || !(c is Label))
                 {
                     c.ForeColor = _colorTmp;
@@ -150,14 +150,14 @@ namespace SolsaVio
             }
             else
             {
-                ThemeElement tmp = AvailableElement;
-                c.Font = _theme.GetFont(tmp.Font);
-                _colorTmp = _theme.GetColor(tmp.BgColor);
+                ThemeElement available = AvailableElement;
+                c.Font = _theme.GetFont(available.Font);
+                _colorTmp = _theme.GetColor(available.BgColor);
                 if (_colorTmp != Color.Empty || !(c is Label))
                 {
                     c.BackColor = _colorTmp;
                 }
-                _colorTmp = _theme.GetColor(tmp.ForeColor);
+                _colorTmp = _theme.GetColor(available.ForeColor);
                 if (_colorTmp != Color.Empty || !(c is Label))
                 {
                     c.ForeColor = _colorTmp;
@@ -191,11 +191,11 @@ namespace SolsaVio
         /// </summary>
         public Image GetAppImage(String name, Image defaultValue)
         {
-            UInt16 tmp = 0;
+            UInt16 vid = 0;
 
-            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out tmp))
+            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out vid))
             {
-                Image image = _theme.GetImage(tmp);
+                Image image = _theme.GetImage(vid);
                 if (image != null)
                 {
                     return image;
@@ -203,9 +203,9 @@ namespace SolsaVio
             }
 
             // This path is skipped when there is no type default for this adapter's type.
-            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out vid))
             {
-                Image image = _theme.GetImage(tmp);
+                Image image = _theme.GetImage(vid);
                 if (image != null)
                 {
                     return image;
@@ -217,20 +217,20 @@ namespace SolsaVio
 
         public Icon GetAppIcon(String name, Icon defaultValue)
         {
-            UInt16 tmp = 0;
+            UInt16 vid = 0;
 
-            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out tmp))
+            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out vid))
             {
-                Icon icon = _theme.GetIcon(tmp);
+                Icon icon = _theme.GetIcon(vid);
                 if (icon != null)
                 {
                     return icon;
                 }
             }
 
-            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out vid))
             {
-                Icon icon = _theme.GetIcon(tmp);
+                Icon icon = _theme.GetIcon(vid);
                 if (icon != null)
                 {
                     return icon;
@@ -242,20 +242,20 @@ namespace SolsaVio
 
         public Font GetAppFont(String name, Font defaultValue)
         {
-            UInt16 tmp = 0;
+            UInt16 vid = 0;
 
-            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out tmp))
+            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out vid))
             {
-                Font font = _theme.GetFont(tmp);
+                Font font = _theme.GetFont(vid);
                 if (font != null)
                 {
                     return font;
                 }
             }
 
-            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out vid))
             {
-                Font font = _theme.GetFont(tmp);
+                Font font = _theme.GetFont(vid);
                 if (font != null)
                 {
                     return font;
@@ -271,16 +271,16 @@ namespace SolsaVio
         /// </summary>
         public Color GetAppColor(String name, Color defaultValue)
         {
-            UInt16 tmp = 0;
+            UInt16 vid = 0;
 
-            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out tmp))
+            if (_object != null && _object.Theme != null && _object.Theme.AppResources != null && _object.Theme.AppResources.TryGetValue(name, out vid))
             {
-                return _theme.GetColor(tmp);
+                return _theme.GetColor(vid);
             }
 
-            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out tmp))
+            if (_element != null && _element.AppResources != null && _element.AppResources.TryGetValue(name, out vid))
             {
-                return _theme.GetColor(tmp);
+                return _theme.GetColor(vid);
             }
             return defaultValue;
         }
@@ -288,12 +288,12 @@ namespace SolsaVio
         private Color _colorTmp;
         private void MergeTheme(Control c, bool updateTheme)
         {
-            ThemeElement tmp = _object.Theme;
+            ThemeElement objTheme = _object.Theme;
             ThemeElement ele = _element;
 
             // Rectangle.Empty on the object means "inherit", so the whole rectangle comes from the
             // type default; location and size are never mixed from the two sources.
-            Rectangle rect = tmp.Rect != Rectangle.Empty ? tmp.Rect : ele.Rect;
+            Rectangle rect = objTheme.Rect != Rectangle.Empty ? objTheme.Rect : ele.Rect;
             if (!updateTheme)
             {
                 c.Location = rect.Location;
@@ -302,31 +302,31 @@ namespace SolsaVio
             // Forms skip anchor, dock and tab index.
             if (!(c is Form))
             {
-                c.Anchor = tmp.Anchor != AnchorStyles.None ? tmp.Anchor : ele.Anchor;
+                c.Anchor = objTheme.Anchor != AnchorStyles.None ? objTheme.Anchor : ele.Anchor;
                 // When neither source sets an anchor, Left|Top is used so the control still has an
                 // anchor.
                 if (c.Anchor == AnchorStyles.None)
                 {
                     c.Anchor = AnchorStyles.Left | AnchorStyles.Top;
                 }
-                c.Dock = tmp.Dock != DockStyle.None ? tmp.Dock : ele.Dock;
+                c.Dock = objTheme.Dock != DockStyle.None ? objTheme.Dock : ele.Dock;
                 // A TabIndex of 0 counts as unset, so an object cannot override a nonzero type
                 // default back to 0.
-                c.TabIndex = tmp.TabIndex != 0 ? tmp.TabIndex : ele.TabIndex;
+                c.TabIndex = objTheme.TabIndex != 0 ? objTheme.TabIndex : ele.TabIndex;
             }
-            c.Font = _theme.GetFont(tmp.Font > 0 ? tmp.Font : ele.Font);
-            Color color = _theme.GetColor(tmp.BgColor > 0 ? tmp.BgColor : ele.BgColor);
+            c.Font = _theme.GetFont(objTheme.Font > 0 ? objTheme.Font : ele.Font);
+            Color color = _theme.GetColor(objTheme.BgColor > 0 ? objTheme.BgColor : ele.BgColor);
             // In a merge, an empty colour leaves the control's current colour unchanged for every
             // control type.
             if (color != Color.Empty)
                 c.BackColor = color;
-            color = _theme.GetColor(tmp.ForeColor > 0 ? tmp.ForeColor : ele.ForeColor);
+            color = _theme.GetColor(objTheme.ForeColor > 0 ? objTheme.ForeColor : ele.ForeColor);
             if (color != Color.Empty)
                 c.ForeColor = color;
 
             // Layouts are taken whole from one source, never combined.
-            _layoutPath = String.IsNullOrEmpty(tmp.LayoutPath) ? ele.LayoutPath : tmp.LayoutPath;
-            _layouts = tmp.Layouts != null ? tmp.Layouts : ele.Layouts;
+            _layoutPath = String.IsNullOrEmpty(objTheme.LayoutPath) ? ele.LayoutPath : objTheme.LayoutPath;
+            _layouts = objTheme.Layouts != null ? objTheme.Layouts : ele.Layouts;
         }
 
         /// <summary>
