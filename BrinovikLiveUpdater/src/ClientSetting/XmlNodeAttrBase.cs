@@ -1,58 +1,29 @@
-namespace Brinovik.LiveUpdater.ClientSetting // Configuration:configuration
+namespace Brinovik.LiveUpdater.ClientSetting
 {
-	/// <summary>
-	/// A helper class which defines a set of constants for sets of text.
-	/// </summary>
-	/// <remarks>
-	/// This class can be used instead of typesafe-enum because constructor, property, indexer, method, single field and its contents are same at that.
-	/// For example, this class can be used for <c>AppSettingsReader.GetValue(string value, Type type)</c> parameters.
-	/// </remarks>
-	public abstract class XmlNodeAttrBase
-	{
-		#region Constructors
-
-		/// <summary>
-		/// Creates a new instance of <c>Brinovik.LiveUpdater.ClientSetting.XmlNodeAttrBase</c> class.
-		/// </summary>
-		protected XmlNodeAttrBase()
-			{ }
-		#endregion
-
-		#region Fields
-		/// <summary>
-		/// Holds a value "is-use".
-		/// </summary>
-		public const string IsUse = "is-use";
-
-		/// <summary>
-		/// Holds a value "last-page".
-		/// </summary>
-		public const string LastPage = "last-page";
-
-		/// <summary>
-		/// Holds a value "name".
-		/// </summary>
+    /// <summary>
+    /// Attribute names used in the client settings XML; a change makes existing saved attributes
+    /// unrecognised.
+    /// </summary>
+    public abstract class XmlNodeAttrBase
+    {
+        public const string PortalUrl = "portal-url";
+		public const string InstallPathRegKey = "install-path-reg-key";
+		public const string InstallPathRegValue = "install-path-reg-value";
+		public const string HelpFileName = "help-file-name";
+		public const string DefaultSideAd = "default-side-ad";
+		public const string SendReport = "send-report";
+		public const string NetBusiness = "net-business";
+		public const string OnlineHelp = "online-help";
+		
+		public const string ConfigServer = "config-server";
+		public const string ProvinceCode = "province-code";
+		public const string Version = "version";
+		public const string EditionType = "edition-type";
+		
 		public const string Name = "name";
-
-		/// <summary>
-		/// Holds a value "type".
-		/// </summary>
-		public const string Type = "type";
-
-		/// <summary>
-		/// Holds a value "url".
-		/// </summary>
 		public const string Url = "url";
-
-		/// <summary>
-		/// Holds a value "url-format".
-		/// </summary>
-		public const string UrlFormat = "url-format";
-
-		/// <summary>
-		/// Holds a value "id".
-		/// </summary>
+		public const string Type = "type";
 		public const string Id = "id";
-		#endregion
-	}
+        public const string LiveupdateWebAddress = "liveupdate-web-address";
+    }
 }
