@@ -51,7 +51,7 @@ namespace Brinovik.LiveUpdater
                 InitForm();
                 _iconContext = SynchronizationContext.Current;
                 _iconThread = Thread.CurrentThread;
-                _trayIcon.Icon = (Icon)ResUtil.GetIcon(ResEnum.ClientMgr, "update");
+                _trayIcon.Icon = ResUtil.GetIcon(ResEnum.ClientMgr, "update");
                 _trayIcon.Visible = true;
             }
         }

@@ -148,8 +148,8 @@ namespace Brinovik.LiveUpdater
             _pnlPatchUpdate = _uiFactory.CreateSettingDlgPanel("panel-patch-live-update");
             _lblPatchDownloadInfo = _uiFactory.CreateLabel("label-download-patch-info");
 
-            _pnlPatchUpdate.AddChild((IControl)_lsvUpdateShower);
-            _pnlPatchUpdate.AddChild((IControl)_lblPrepertyShower);
+            _pnlPatchUpdate.AddChild(_lsvUpdateShower);
+            _pnlPatchUpdate.AddChild(_lblPrepertyShower);
             _pnlPatchUpdate.AddChild(_lblPatchDownloadInfo);
 
             _lblPatchDownloadInfo.Text = "客户端补丁升级";
