@@ -344,8 +344,7 @@ namespace Brinovik.LiveUpdater
             {
                 // Assumes a "200" reply always carries BaseService and UpdateService; if either is
                 // absent this throws to the caller.
-                string updateServer = item.SystemConfig.BaseService.UpdateService.Url;
-                return updateServer;
+                return item.SystemConfig.BaseService.UpdateService.Url;
             }
             return null;
         }

@@ -54,8 +54,7 @@ namespace Brinovik.LiveUpdater
         /// </summary>
         public static int Find(string windowName) 
         {
-            int Num = FindWindow(null,windowName);
-            return Num;
+            return FindWindow(null,windowName);
         }
 
     }
