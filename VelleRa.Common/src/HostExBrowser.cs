@@ -9,13 +9,13 @@ namespace VelleRa.Common
         /// <summary>
         /// Command codes the controller dispatches on. Changing a value sends a different command.
         /// </summary>
-        private const uint EC_WEBBROWSER_NAVIGATE_IN_NEWTAB = 7003;
-        private const uint EC_WEBBRWOSER_GO = 7005;
-        private const uint EC_WEBBROWSER_BACK = 7027;
-        private const uint EC_WEBBROWSER_FORWARD = 7028;
-        private const uint EC_WEBBROWSER_REFRESH = 7029;
-        private const uint EC_WEBBROWSER_STOP = 7031;
-        private const uint EC_WEBBROWSER_HOME = 7053;
+        private const uint EC_WEBBROWSER_NAVIGATE_IN_NEWTAB = ClientCommandIDs.CmdNewPage;
+        private const uint EC_WEBBRWOSER_GO = ClientCommandIDs.CmdOpenFile;
+        private const uint EC_WEBBROWSER_BACK = ClientCommandIDs.CmdGoBack;
+        private const uint EC_WEBBROWSER_FORWARD = ClientCommandIDs.CmdGoForward;
+        private const uint EC_WEBBROWSER_REFRESH = ClientCommandIDs.CmdRefreshCurrentPage;
+        private const uint EC_WEBBROWSER_STOP = ClientCommandIDs.CmdStop;
+        private const uint EC_WEBBROWSER_HOME = ClientCommandIDs.CmdGoHomePage;
         private const uint EC_WEBBROWSER_FULLSCREEN = 2100;
 
         private IPrimaryController _expolrerController=null;
