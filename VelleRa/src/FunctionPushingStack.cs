@@ -22,7 +22,7 @@ using GetFunctions = Brinovik.Platform.Share.GaldeVel.GetFunctions;
             try
             {
                 uint commandid = appCmd.CommandID;
-                if (commandid == 12011)
+                if (commandid == AppCmdID.CMD_GET_FUNCTIONS)
                 {
                     GetFunctions(appCmd);
                 }
@@ -43,7 +43,7 @@ using GetFunctions = Brinovik.Platform.Share.GaldeVel.GetFunctions;
         private void RegisterCmd()
         {
             // Registered as async, so the HTTP call does not block the command's sender.
-            this._ctrller.RegisterCmdAsyncHandler(new uint[] { 12011 }, this);
+            this._ctrller.RegisterCmdAsyncHandler(new uint[] { AppCmdID.CMD_GET_FUNCTIONS }, this);
         }
 
         /// <summary>

@@ -29,10 +29,10 @@ using GetSimpleInfomations = Brinovik.Platform.Share.GaldeVel.GetSimpleInfomatio
                 {
                     // Command IDs must match those passed to RegisterCmdAsyncHandler in
                     // RegisterCmd, or the command is routed here but falls through the switch.
-                    case 12012:
+                    case CommandID.GetInformations:
                         GetInfomations(appCmd);
                         break;
-                    case 12013:
+                    case EnumCommand.CommonCmd.E_GETSIMPLEINFOBEGIN:
                         this.GetSimpleInfomation(appCmd);
                         break;
                 }
@@ -55,7 +55,7 @@ using GetSimpleInfomations = Brinovik.Platform.Share.GaldeVel.GetSimpleInfomatio
         {
             // Both IDs are registered as async, so the HTTP round trip runs through the
             // controller's async path rather than blocking the caller.
-            _ctrller.RegisterCmdAsyncHandler(new uint[] { 12012, 12013 }, this);
+            _ctrller.RegisterCmdAsyncHandler(new uint[] { CommandID.GetInformations, EnumCommand.CommonCmd.E_GETSIMPLEINFOBEGIN }, this);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ using Brinovik.Platform.Share.GaldeVel.KeepAlive.Response;
             try
             {
                 uint commandid = appCmd.CommandID;
-                if (commandid == 12026)
+                if (commandid == Network.DataReq)
                 {
                     SendKeepAlive(appCmd);
                 }
@@ -40,7 +40,7 @@ using Brinovik.Platform.Share.GaldeVel.KeepAlive.Response;
         {
             // This is the only handler here registered as sync rather than async, so the
             // keep-alive runs through the controller's sync path.
-            this._ctrller.RegisterCmdSyncHandler(new uint[] { 12026 }, this);
+            this._ctrller.RegisterCmdSyncHandler(new uint[] { Network.DataReq }, this);
         }
 
         private void SendKeepAlive(AppCommand cmd)

@@ -20,7 +20,7 @@ using GetCredentialShare = Brinovik.Platform.Share.GaldeVel.GetCredentialShare;
             try
             {
                 uint commandid = cmd.CommandID;
-                if (commandid == 12021)
+                if (commandid == CommandIDEnum.ID_CONDITION_QUERY_SUBSCRIBEINFO)
                 {
                     GetShareCredential(cmd);
                 }
@@ -40,7 +40,7 @@ using GetCredentialShare = Brinovik.Platform.Share.GaldeVel.GetCredentialShare;
 
         private void RegisterCmd()
         {
-            this._ctrller.RegisterCmdAsyncHandler(new uint[] { 12021 }, this);
+            this._ctrller.RegisterCmdAsyncHandler(new uint[] { CommandIDEnum.ID_CONDITION_QUERY_SUBSCRIBEINFO }, this);
         }
 
         private void GetShareCredential(AppCommand cmd)

@@ -18,7 +18,7 @@ using VelleRa.Common;
             try
             { 
                 uint commandid = appCmd.CommandID;
-                if (commandid == 12019)
+                if (commandid == AppCommandId.CreateVCode)
                 {
                     this.GetValidateCode(appCmd);
                 }
@@ -38,7 +38,7 @@ using VelleRa.Common;
 
         private void RegisterCmd()
         {
-            this._ctrller.RegisterCmdAsyncHandler(new uint[] { 12019 }, this);
+            this._ctrller.RegisterCmdAsyncHandler(new uint[] { AppCommandId.CreateVCode }, this);
         }
 
 

@@ -176,7 +176,7 @@ namespace VelleRa
                 case 1009:
                     GenerateIndirectUrl(appCmd);
                     break;
-                case 1010:
+                case ActiveUser.ActiveUtilzation:
                     appCmd.AddData("value", GetVisitCount());
                     break;
                 case 1011:
@@ -199,11 +199,11 @@ namespace VelleRa
         {
             switch (appEvent.EventID)
             {
-                case 9001:
+                case AppStaticDefine.EVENT_REFRESH_CLIENTSERVICEURL:
                     // Event 9001 reloads the domain list from the current system config.
                     InitDomainList();
                     break;
-                case 4001:
+                case TopBar.LogoutUpdate:
                     lock (_syncRoot)
                     {
                         _visitCount = 0;
