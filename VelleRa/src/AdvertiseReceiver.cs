@@ -122,7 +122,7 @@ namespace VelleRa
         appCmdArgs.AddData("statusBarInfoVersion", statusBarInfoVersion);
         appCmdArgs.AddData("iconTrayInfoVersion", iconTrayInfoVersion);
 
-        AppCommand appCmd = new AppCommand(this, (uint)CommandID.GetInformations, appCmdArgs);
+        AppCommand appCmd = new AppCommand(this, CommandID.GetInformations, appCmdArgs);
 
         // The reply is handled in GetInfomationsComplete. Exceptions there are logged and not
         // passed back to the sender.
@@ -249,7 +249,7 @@ namespace VelleRa
 
           appEvtArgs.AddData("sidetabadlist", this.GetSideWindowADInfoList());
 
-          AppEvent appEvt = new AppEvent(this, (uint)EventID.SideWindowInformationChange, appEvtArgs);
+          AppEvent appEvt = new AppEvent(this, EventID.SideWindowInformationChange, appEvtArgs);
 
           this._clientCtrlr.Raise(appEvt);
         }
@@ -261,7 +261,7 @@ namespace VelleRa
 
           appEvtArgs.AddData("statusbarlist", this.GetStatusBarAdInfoList());
 
-          AppEvent appEvt = new AppEvent(this, (uint)EventID.StatusBarInformationChange, appEvtArgs);
+          AppEvent appEvt = new AppEvent(this, EventID.StatusBarInformationChange, appEvtArgs);
 
           this._clientCtrlr.Raise(appEvt);
         }
@@ -273,7 +273,7 @@ namespace VelleRa
 
           appEvtArgs.AddData("msgwndadlist", this.GetMsgWndAdList());
 
-          AppEvent appEvt = new AppEvent(this, (uint)EventID.IconTrayInformationChange, appEvtArgs);
+          AppEvent appEvt = new AppEvent(this, EventID.IconTrayInformationChange, appEvtArgs);
 
           this._clientCtrlr.Raise(appEvt);
         }
@@ -726,7 +726,7 @@ namespace VelleRa
     /// </summary>
     private void RegisterCmd()
     {
-      uint[] cmdIDList = new uint[] { (uint)CommandID.GetSideWindowInformation, (uint)CommandID.GetStatusBarInformation, (uint)CommandID.GetIconTrayInformation };
+      uint[] cmdIDList = new uint[] { CommandID.GetSideWindowInformation, CommandID.GetStatusBarInformation, CommandID.GetIconTrayInformation };
 
       this._clientCtrlr.RegisterCmdSyncHandler(cmdIDList, this);
     }
@@ -741,12 +741,12 @@ namespace VelleRa
       {
         switch (appCmd.CommandID)
         {
-          case (uint)CommandID.GetIconTrayInformation:
+          case CommandID.GetIconTrayInformation:
 
             appCmd.AddData("msgwndadlist", this.GetMsgWndAdList());
 
             break;
-          case (uint)CommandID.GetSideWindowInformation:
+          case CommandID.GetSideWindowInformation:
 
             appCmd.AddData("sidetabadlist", this.GetSideWindowADInfoList());
             // The side-panel query returns both the current list and the bundled defaults under
@@ -754,12 +754,12 @@ namespace VelleRa
             appCmd.AddData("defaultsidetabadlist", this.GetDefaultSideWindowADInfoList());
 
             break;
-          case (uint)CommandID.GetStatusBarInformation:
+          case CommandID.GetStatusBarInformation:
 
             appCmd.AddData("statusbarlist", this.GetStatusBarAdInfoList());
 
             break;
-          case (uint)CommandID.GetDefaultSideWindowAdList:
+          case CommandID.GetDefaultSideWindowAdList:
 
             appCmd.AddData("defaultsidetabadlist", this.GetDefaultSideWindowADInfoList());
 

@@ -119,9 +119,9 @@ namespace VelleRa
         /// </summary>
         private void RegisterCmd()
         {
-            uint[] lst = { (uint)HandlerCommandIDs.BJSendKeepAlive, 
-                           (uint)HandlerCommandIDs.BJSendLogoff,
-                           (uint)HandlerCommandIDs.BJVisitCount};
+            uint[] lst = { HandlerCommandIDs.BJSendKeepAlive, 
+                           HandlerCommandIDs.BJSendLogoff,
+                           HandlerCommandIDs.BJVisitCount};
             // Handlers run asynchronously, so ReceiveCallback can update _ip and _port while a
             // send is being built.
             _ctrller.RegisterCmdAsyncHandler(lst, this);
@@ -284,7 +284,7 @@ namespace VelleRa
 
                         AppCommandArgs cmdargs = new AppCommandArgs();
                         cmdargs.AddData("value", intervalSec);
-                        AppCommand cmd = new AppCommand(this, (uint)HandlerCommandIDs.BJSetKeepAliveInterval, cmdargs);
+                        AppCommand cmd = new AppCommand(this, HandlerCommandIDs.BJSetKeepAliveInterval, cmdargs);
                         // Forwards the new interval in seconds under "value" so the heartbeat
                         // timer can be reset.
                         _ctrller.Send(cmd);
@@ -349,7 +349,7 @@ namespace VelleRa
 
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)GatherCommandIDs.GetIPAddr, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, GatherCommandIDs.GetIPAddr, AppCommandArgs.Empty);
                 _ctrller.Send(cmd);
                 object result = cmd.GetData("ip");
                 if (result != null)
@@ -361,7 +361,7 @@ namespace VelleRa
                 // string.
                 if (string.IsNullOrEmpty(ipAddr))
                 {
-                    AppCommand cmdphysical = new AppCommand(this, (uint)GatherCommandIDs.GetPhysicalNetCard, AppCommandArgs.Empty);
+                    AppCommand cmdphysical = new AppCommand(this, GatherCommandIDs.GetPhysicalNetCard, AppCommandArgs.Empty);
                     _ctrller.Send(cmdphysical);
                     object resultPhysical = cmdphysical.GetData("localip");
                     if (resultPhysical != null)
@@ -577,15 +577,15 @@ namespace VelleRa
                 AppCommand cmd = appCmd;
                 switch (cmd.CommandID)
                 {
-                    case (uint)HandlerCommandIDs.BJSendKeepAlive:
+                    case HandlerCommandIDs.BJSendKeepAlive:
                         SendKeepAlive(cmd);
                         break;
 
-                    case (uint)HandlerCommandIDs.BJSendLogoff:
+                    case HandlerCommandIDs.BJSendLogoff:
                         SendLogoff(cmd);
                         break;
 
-                    case (uint)HandlerCommandIDs.BJVisitCount:
+                    case HandlerCommandIDs.BJVisitCount:
                         SendVisitCount(appCmd);
                         break;
                 }

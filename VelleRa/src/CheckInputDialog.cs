@@ -219,7 +219,7 @@ namespace VelleRa
         private bool CheckShortCutKeyIsValid(KeyEventArgs args)
         {
             //eg:if user press the key:F1 
-            if ((int)args.KeyCode >= (int)System.Windows.Forms.Keys.F1 && (int)args.KeyCode <= (int)System.Windows.Forms.Keys.F24)
+            if (args.KeyCode >= System.Windows.Forms.Keys.F1 && args.KeyCode <= System.Windows.Forms.Keys.F24)
             {
                 // Function keys F1 to F24 are allowed with or without modifiers.
                 return true;
@@ -234,7 +234,7 @@ namespace VelleRa
                 // With Shift alone, codes from D0 (48) through Z (90) are rejected because they
                 // only type characters; e.g. Shift+A is refused, while Shift+F5 was already
                 // accepted above.
-                if ((int)args.KeyCode < (int)System.Windows.Forms.Keys.D0 || (int)args.KeyCode > (int)System.Windows.Forms.Keys.Z)
+                if (args.KeyCode < System.Windows.Forms.Keys.D0 || args.KeyCode > System.Windows.Forms.Keys.Z)
                 {
                     return true;
                 }

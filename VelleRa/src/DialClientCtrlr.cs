@@ -146,7 +146,7 @@ namespace VelleRa
                 // Success
                 NetworkMgr.Instance.DialConnectionMgr.DialSuccessTime = DateTime.Now;
 
-                NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, (uint)ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
+                NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
                 NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, TopBar.VariableChanged, AppEventArgs.Empty ) );
             }
             else
@@ -249,7 +249,7 @@ namespace VelleRa
                     // account list.
                     InitTxt();
 
-                    NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, (uint)ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
+                    NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, ClientControlEvtDef.GLOBAL_DLG_SHOW, AppEventArgs.Empty ) );
                     NetworkMgr.Instance.PrimaryCtrlr.Raise( new AppEvent( ClientStaticDefine.UiControl, TopBar.VariableChanged, AppEventArgs.Empty ) );
 
                     // Close fires Closing, which disposes the dialog and sets the field to null.
@@ -275,7 +275,7 @@ namespace VelleRa
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData( "page", ConfigSettingDialogPage.Network );
-                AppCommand cmd = new AppCommand( null, (uint)ClientControlCmdDef.CONFIG_USER_SETTING, args );
+                AppCommand cmd = new AppCommand( null, ClientControlCmdDef.CONFIG_USER_SETTING, args );
                 NetworkMgr.Instance.PrimaryCtrlr.Send(cmd);
             }
             catch (Exception ex)

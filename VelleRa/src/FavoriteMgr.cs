@@ -66,14 +66,14 @@ namespace VelleRa
 			_ctrller.RegisterCmdAsyncHandler(
 				new uint[]
 				{
-					(uint)AppCommandID.kFavorGetList,
-					(uint)AppCommandID.kFavFileOpen,
-					(uint)AppCommandID.kFavImport,
-					(uint)AppCommandID.kFavExport,
-					(uint)AppCommandID.kFavAdd,
-					(uint)AppCommandID.kFavEdit,
-					(uint)AppCommandID.kFavDelete,
-				    (uint)AppCommandID.kFavMove,
+					AppCommandID.kFavorGetList,
+					AppCommandID.kFavFileOpen,
+					AppCommandID.kFavImport,
+					AppCommandID.kFavExport,
+					AppCommandID.kFavAdd,
+					AppCommandID.kFavEdit,
+					AppCommandID.kFavDelete,
+				    AppCommandID.kFavMove,
 				},
 				this);
 
@@ -81,7 +81,7 @@ namespace VelleRa
 			_ctrller.RegisterCmdSyncHandler(
 				new uint[]
 				{
-					(uint)AppCommandID.kFavGetData,
+					AppCommandID.kFavGetData,
 				},
 				this);
 		}
@@ -342,7 +342,7 @@ namespace VelleRa
 
         private void LogonUserChanged()
         {
-            AppCommand cmd = new AppCommand(this, (uint)AppCommandID.kGetLogonUser, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, AppCommandID.kGetLogonUser, AppCommandArgs.Empty);
             _ctrller.Send(cmd);
             // kGetLogonUser is read right after Send, so it relies on Send filling "name" before
             // it returns.
@@ -405,15 +405,15 @@ namespace VelleRa
 			{
 				switch( appCmd.CommandID)
 				{
-					case (uint)AppCommandID.kFavorGetList: GetFavDataList( appCmd); break;
-					case (uint)AppCommandID.kFavGetData: GetFavData( appCmd); break;
-					case (uint)AppCommandID.kFavFileOpen: OpenFavData( appCmd); break;
-					case (uint)AppCommandID.kFavImport: FavImport( appCmd); break;
-					case (uint)AppCommandID.kFavExport: FavExport( appCmd); break;
-					case (uint)AppCommandID.kFavAdd: AddFavData( appCmd); break;
-					case (uint)AppCommandID.kFavEdit: EditFavData( appCmd); break;
-					case (uint)AppCommandID.kFavDelete: DeleteFavData( appCmd); break;
-					case (uint)AppCommandID.kFavMove: MoveFavData( appCmd); break;
+					case AppCommandID.kFavorGetList: GetFavDataList( appCmd); break;
+					case AppCommandID.kFavGetData: GetFavData( appCmd); break;
+					case AppCommandID.kFavFileOpen: OpenFavData( appCmd); break;
+					case AppCommandID.kFavImport: FavImport( appCmd); break;
+					case AppCommandID.kFavExport: FavExport( appCmd); break;
+					case AppCommandID.kFavAdd: AddFavData( appCmd); break;
+					case AppCommandID.kFavEdit: EditFavData( appCmd); break;
+					case AppCommandID.kFavDelete: DeleteFavData( appCmd); break;
+					case AppCommandID.kFavMove: MoveFavData( appCmd); break;
 				}
 				// Complete is skipped if a handler throws. The exception is only logged.
 				appCmd.Complete();

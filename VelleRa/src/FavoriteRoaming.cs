@@ -66,7 +66,7 @@ namespace VelleRa
                 args.AddData("argList", argList);
                 // Tag "2" asks for the version only. Value is null because no data is sent.
                 args.AddData("tag", "2");
-                AppCommand cmd = new AppCommand(this, (uint)AppCommandID.kDataCopyReport, args);
+                AppCommand cmd = new AppCommand(this, AppCommandID.kDataCopyReport, args);
                 cmd.SetCompleteAsyncHandler(RssRoamingInfoGetVersionCompleted);
                 _clientCtrlr.Send(cmd);
             }
@@ -89,7 +89,7 @@ namespace VelleRa
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("argList", argList);
             args.AddData("tag", "1");
-            AppCommand cmd = new AppCommand(this, (uint)AppCommandID.kDataCopyReport, args);
+            AppCommand cmd = new AppCommand(this, AppCommandID.kDataCopyReport, args);
             cmd.SetCompleteAsyncHandler(FavRoamingInfoUploadCompleted);
             _clientCtrlr.Send(cmd);
         }
@@ -109,7 +109,7 @@ namespace VelleRa
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("syncResyltList", syncResyltList);
             args.AddData("tag", "0");
-            AppCommand cmd = new AppCommand(this, (uint)AppCommandID.kDataCopySyncRetValue, args);
+            AppCommand cmd = new AppCommand(this, AppCommandID.kDataCopySyncRetValue, args);
             cmd.SetCompleteAsyncHandler(FavRoamingInfoDownloadCompleted);
             _clientCtrlr.Send(cmd);
         }

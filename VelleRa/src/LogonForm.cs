@@ -216,7 +216,7 @@ namespace VelleRa
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)MainCommands.MoreSetting, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, MainCommands.MoreSetting, AppCommandArgs.Empty);
                 this._clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -229,7 +229,7 @@ namespace VelleRa
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)NetDialUIManager.OpenDialForm, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, NetDialUIManager.OpenDialForm, AppCommandArgs.Empty);
                 this._clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -253,7 +253,7 @@ namespace VelleRa
                     {
                         e1.AddData("value", true);
                     }
-                    AppEvent et = new AppEvent(this, (uint)DataEvent.NotToDo, e1);
+                    AppEvent et = new AppEvent(this, DataEvent.NotToDo, e1);
                     _clientController.Raise(et);
                 }
             }

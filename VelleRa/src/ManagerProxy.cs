@@ -47,15 +47,15 @@ namespace VelleRa
 			//注册异步消息
 			_clientCtrl.RegisterCmdAsyncHandler (
 						new uint[] {
-							(uint)CommandDefine.NewDownloadTask , //创建、添加新任务
-							(uint)CommandDefine.PauseDownloadTask,//暂停下载
-							(uint)CommandDefine.RemoveDownloadTask,//删除下载
-                            (uint)CommandDefine.RenameDownloadTask,//重命名
-							(uint)CommandDefine.ResumeDownloadTask,//恢复暂停
-							(uint)CommandDefine.StartDownloadTask,//开始
-                            (uint)CommandDefine.GetDownloadTaskInfo,
-                            (uint)CommandDefine.SetDownloadSetting,
-                            (uint)CommandDefine.SaveTaskList
+							CommandDefine.NewDownloadTask , //创建、添加新任务
+							CommandDefine.PauseDownloadTask,//暂停下载
+							CommandDefine.RemoveDownloadTask,//删除下载
+                            CommandDefine.RenameDownloadTask,//重命名
+							CommandDefine.ResumeDownloadTask,//恢复暂停
+							CommandDefine.StartDownloadTask,//开始
+                            CommandDefine.GetDownloadTaskInfo,
+                            CommandDefine.SetDownloadSetting,
+                            CommandDefine.SaveTaskList
 						},
 						this
 			);
@@ -64,8 +64,8 @@ namespace VelleRa
             // the async registration above.
             _clientCtrl.RegisterCmdSyncHandler(
                         new uint[] {
-                            (uint)CommandDefine.GetDownloadTaskList ,
-                            (uint)CommandDefine.GetDownloadSetting
+                            CommandDefine.GetDownloadTaskList ,
+                            CommandDefine.GetDownloadSetting
                         },
                         this
             );
@@ -120,7 +120,7 @@ namespace VelleRa
                 // The new-task notice carries an empty path. The completion notice passes the
                 // local file path instead.
                 arg.AddData("path", string.Empty);
-                AppCommand nCmd = new AppCommand(this, (uint)CommandDefine.MsgBubbleWindowMsg, arg);
+                AppCommand nCmd = new AppCommand(this, CommandDefine.MsgBubbleWindowMsg, arg);
                 _clientCtrl.Send(nCmd);
 				DownloadManager.Instance.StartTask( guidStr );
 			}
@@ -340,7 +340,7 @@ namespace VelleRa
                 AppEventArgs arg = new AppEventArgs();
                 arg.AddData("task", info);
 
-                AppEvent nEvent = new AppEvent(this, (uint)CommandDefine.NotifyDownloadStatusChanged, arg);
+                AppEvent nEvent = new AppEvent(this, CommandDefine.NotifyDownloadStatusChanged, arg);
                 _clientCtrl.Raise(nEvent);
                 if( task.State == TaskState.COMPLETE)
                 {
@@ -348,7 +348,7 @@ namespace VelleRa
                     AppCommandArgs commandarg = new AppCommandArgs();
                     commandarg.AddData("msg", "任务" + info.Name + "下载完成");
                     commandarg.AddData("path", task.LocalPath);
-                    AppCommand nCmd = new AppCommand(this, (uint)CommandDefine.MsgBubbleWindowMsg, commandarg);
+                    AppCommand nCmd = new AppCommand(this, CommandDefine.MsgBubbleWindowMsg, commandarg);
                     _clientCtrl.Send(nCmd);
 
                     if(task.AutoOpen)
@@ -404,7 +404,7 @@ namespace VelleRa
                 AppEventArgs arg = new AppEventArgs();
                 arg.AddData("list", dic);
 
-                AppEvent nEvent = new AppEvent(this, (uint)CommandDefine.NotifyDownloadListChanged, arg);
+                AppEvent nEvent = new AppEvent(this, CommandDefine.NotifyDownloadListChanged, arg);
                 _clientCtrl.Raise(nEvent);
             }
             catch(Exception exp)
@@ -420,7 +420,7 @@ namespace VelleRa
                 AppEventArgs arg = new AppEventArgs();
                 arg.AddData("dic", dic);
 
-                AppEvent nEvent = new AppEvent(this, (uint)CommandDefine.NotifyDownloadProgressChanged, arg);
+                AppEvent nEvent = new AppEvent(this, CommandDefine.NotifyDownloadProgressChanged, arg);
                 _clientCtrl.Raise(nEvent);
             }
             catch(Exception exp)
@@ -519,37 +519,37 @@ namespace VelleRa
             {
                 switch (appCmd.CommandID)
                 {
-                    case (uint)CommandDefine.NewDownloadTask:
+                    case CommandDefine.NewDownloadTask:
                         this.AddDownloadTask(appCmd);
                         break;
-                    case (uint)CommandDefine.PauseDownloadTask:
+                    case CommandDefine.PauseDownloadTask:
                         this.PauseDownload(appCmd);
                         break;
-                    case (uint)CommandDefine.RemoveDownloadTask:
+                    case CommandDefine.RemoveDownloadTask:
                         this.RemoveDownload(appCmd);
                         break;
-                    case (uint)CommandDefine.RenameDownloadTask:
+                    case CommandDefine.RenameDownloadTask:
                         this.RenameDownloadTask(appCmd);
                         break;
-                    case (uint)CommandDefine.ResumeDownloadTask:
+                    case CommandDefine.ResumeDownloadTask:
                         this.ResumeDownload(appCmd);
                         break;
-                    case (uint)CommandDefine.StartDownloadTask:
+                    case CommandDefine.StartDownloadTask:
                         this.StartDownload(appCmd);
                         break;
-                    case (uint)CommandDefine.GetDownloadTaskInfo:
+                    case CommandDefine.GetDownloadTaskInfo:
                         this.GetDownloadTaskInfo(appCmd);
                         break;
-                    case (uint)CommandDefine.SetDownloadSetting:
+                    case CommandDefine.SetDownloadSetting:
                         this.SetDownloadSetting(appCmd);
                         break;
-                    case (uint)CommandDefine.GetDownloadSetting:
+                    case CommandDefine.GetDownloadSetting:
                         this.GetDownloadSetting(appCmd);
                         break;
-                    case (uint)CommandDefine.SaveTaskList:
+                    case CommandDefine.SaveTaskList:
                          this.SaveTaskList();
                         break;
-                    case (uint)CommandDefine.GetDownloadTaskList:
+                    case CommandDefine.GetDownloadTaskList:
                         this.GetTaskList(appCmd);
                         break;
                 }

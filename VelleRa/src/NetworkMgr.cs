@@ -119,20 +119,20 @@ namespace VelleRa
         {
             //同步命令处理
             _primaryCtrlr.RegisterCmdSyncHandler(new uint[] 
-            { (uint)BWCC1000_Cmd.CmdInitializeNetworkType, 
-              (uint)BWCC1000_Cmd.CmdUninitializeNetworkType,
-              (uint)BWCC1000_Cmd.CmdAutoP2PConnectType,
-              (uint)BWCC1000_Cmd.CmdLoginDHCPPlusType,
-              (uint)BWCC1000_Cmd.CmdLogoutDHCPPlusType,
-              (uint)BWCC1000_Cmd.CmdStartDialType,
-              (uint)BWCC1000_Cmd.CmdHangUpType,
-              (uint)BWCC1000_Cmd.CmdGetNetworkStateType,
-              (uint)BWCC1000_Cmd.CmdDialStateType,
-              (uint)BWCC1000_Cmd.CmdGetMinTimeServerType,
-              (uint)BWCC1000_Cmd.CmdGetNetSpeedType,
-              (uint)BWCC1000_Cmd.CmdGetNetCardListType,
-              (uint)BWCC1000_Cmd.CmdSetP2PServerType,
-              (uint)BWCC1000_Cmd.CmdGetP2PServerType,
+            { BWCC1000_Cmd.CmdInitializeNetworkType, 
+              BWCC1000_Cmd.CmdUninitializeNetworkType,
+              BWCC1000_Cmd.CmdAutoP2PConnectType,
+              BWCC1000_Cmd.CmdLoginDHCPPlusType,
+              BWCC1000_Cmd.CmdLogoutDHCPPlusType,
+              BWCC1000_Cmd.CmdStartDialType,
+              BWCC1000_Cmd.CmdHangUpType,
+              BWCC1000_Cmd.CmdGetNetworkStateType,
+              BWCC1000_Cmd.CmdDialStateType,
+              BWCC1000_Cmd.CmdGetMinTimeServerType,
+              BWCC1000_Cmd.CmdGetNetSpeedType,
+              BWCC1000_Cmd.CmdGetNetCardListType,
+              BWCC1000_Cmd.CmdSetP2PServerType,
+              BWCC1000_Cmd.CmdGetP2PServerType,
               CommandIDS.DIALER_CLOSE_SILENCED,
               ClientCommandIDs.GetOnlineTime,
               Management.BanbanMgt,
@@ -142,7 +142,7 @@ namespace VelleRa
 
             _primaryCtrlr.RegisterCmdAsyncHandler(new uint[] 
             {
-                (uint)BWCC1000_Cmd.CmdCompactAllP2PConnType
+                BWCC1000_Cmd.CmdCompactAllP2PConnType
             }, _netWorkMgrHandler);
 
             
@@ -150,7 +150,7 @@ namespace VelleRa
             //界面异步及 UI处理
             _primaryCtrlr.RegisterCmdUIHandler(new uint[] 
             {
-                (uint)BWCC1000_Cmd.CmdFlushP2PAddrType,
+                BWCC1000_Cmd.CmdFlushP2PAddrType,
                 BrinovikCommand.OpenCtrlNotifyInNetWnd,
                 NetDialUIManager.OpenDialForm
             }, 

@@ -111,13 +111,13 @@ namespace VelleRa
                     if (_firstTimeNetworkStatusChecked)
                     {
                         //客户端启动加载类库进度条
-                        AppEvent appEvent2 = new AppEvent(this, (uint)BWCC1000_Event.EvtCheckNetStateOk, AppEventArgs.Empty);
+                        AppEvent appEvent2 = new AppEvent(this, BWCC1000_Event.EvtCheckNetStateOk, AppEventArgs.Empty);
                         NetworkMgr.Instance.PrimaryCtrlr.Raise(appEvent2);
 
                         _firstTimeNetworkStatusChecked = false;
                         if (!_isNetworkConnected)
                         {
-                            AppCommand appCommand = new AppCommand(this, (uint)BWCC1000_Cmd.CmdDialStateType, AppCommandArgs.Empty);
+                            AppCommand appCommand = new AppCommand(this, BWCC1000_Cmd.CmdDialStateType, AppCommandArgs.Empty);
                             NetworkMgr.Instance.PrimaryCtrlr.Send(appCommand);
                         }
                     }
@@ -139,7 +139,7 @@ namespace VelleRa
         {
             AppEventArgs args = new AppEventArgs();
             args.AddData("isconnected", isConnected);
-            AppEvent appEvent = new AppEvent(this, (uint)BWCC1000_Event.EvtNetStateChangeType, args);
+            AppEvent appEvent = new AppEvent(this, BWCC1000_Event.EvtNetStateChangeType, args);
             NetworkMgr.Instance.PrimaryCtrlr.Raise(appEvent);
 
         }

@@ -46,18 +46,18 @@ namespace VelleRa
             // These commands are registered as asynchronous. Logon and logout are registered
             // separately below as synchronous.
             _ctrller.RegisterCmdAsyncHandler(new uint[] {
-                     (uint)AppCommandID.cmdRegisterAccount,
-                     (uint)AppCommandID.cmdCheckAccount,
-                     (uint)AppCommandID.cmdModifyAccountName,
-                     (uint)AppCommandID.cmdModifyAccountPassword,
-                     (uint)AppCommandID.cmdRetrieveAccountPassword,
-                     (uint)AppCommandID.cmdSetAccountPassword,
-                     (uint)AppCommandID.cmdGetAccountInfo}, this);
+                     AppCommandID.cmdRegisterAccount,
+                     AppCommandID.cmdCheckAccount,
+                     AppCommandID.cmdModifyAccountName,
+                     AppCommandID.cmdModifyAccountPassword,
+                     AppCommandID.cmdRetrieveAccountPassword,
+                     AppCommandID.cmdSetAccountPassword,
+                     AppCommandID.cmdGetAccountInfo}, this);
             // Logon replaces the shared cookie that later calls depend on, so it and logout are
             // registered on the synchronous path.
             _ctrller.RegisterCmdSyncHandler(new uint[]{
-                (uint)AppCommandID.cmdLogon,
-                (uint)AppCommandID.cmdLogout},this);
+                AppCommandID.cmdLogon,
+                AppCommandID.cmdLogout},this);
         }
 
         /// <summary>
@@ -327,39 +327,39 @@ namespace VelleRa
             {
                 switch (cmd.CommandID)
                 {
-                    case (uint)AppCommandID.cmdRegisterAccount:
+                    case AppCommandID.cmdRegisterAccount:
                         RegisterAccount(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdCheckAccount:
+                    case AppCommandID.cmdCheckAccount:
                         CheckAccount(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdLogon:
+                    case AppCommandID.cmdLogon:
                         Logon(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdLogout:
+                    case AppCommandID.cmdLogout:
                         Logout(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdModifyAccountName:
+                    case AppCommandID.cmdModifyAccountName:
                         ModifyAccountName(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdModifyAccountPassword:
+                    case AppCommandID.cmdModifyAccountPassword:
                         ModifyAccountPassword(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdRetrieveAccountPassword:
+                    case AppCommandID.cmdRetrieveAccountPassword:
                         RetrieveAccountPassword(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdSetAccountPassword:
+                    case AppCommandID.cmdSetAccountPassword:
                         SetAccountPassword(cmd);
                         break;
 
-                    case (uint)AppCommandID.cmdGetAccountInfo:
+                    case AppCommandID.cmdGetAccountInfo:
                         GetAccountInfo(cmd);
                         break;
                 }

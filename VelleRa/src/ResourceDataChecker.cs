@@ -63,7 +63,7 @@ namespace VelleRa
 
         private void RegCmd()
         {
-            _clientCtrlr.RegisterCmdSyncHandler(new uint[]{(uint)AppCommandID.CheckLocalResource}, this);
+            _clientCtrlr.RegisterCmdSyncHandler(new uint[]{AppCommandID.CheckLocalResource}, this);
         }
 		
         private void GetAllUri()
@@ -172,21 +172,21 @@ namespace VelleRa
             if (bTool == true)
             {
                 AppEventArgs appEventArg = new AppEventArgs();
-                AppEvent appEvent = new AppEvent(this, (uint)AppEventId.ToolLocalResourceExist, appEventArg);
+                AppEvent appEvent = new AppEvent(this, AppEventId.ToolLocalResourceExist, appEventArg);
                 _clientCtrlr.Raise(appEvent);
             }
 
             if (bTab == true)
             {
                 AppEventArgs appEventArg = new AppEventArgs();
-                AppEvent appEvent = new AppEvent(this, (uint)AppEventId.TabLocalResourceExist, appEventArg);
+                AppEvent appEvent = new AppEvent(this, AppEventId.TabLocalResourceExist, appEventArg);
                 _clientCtrlr.Raise(appEvent);
             }
 
             if (bChannel == true)
             {
                 AppEventArgs appEventArg = new AppEventArgs();
-                AppEvent appEvent = new AppEvent(this, (uint)AppEventId.ChannelLocalResourceExist, appEventArg);
+                AppEvent appEvent = new AppEvent(this, AppEventId.ChannelLocalResourceExist, appEventArg);
                 _clientCtrlr.Raise(appEvent);
             }
         }
@@ -233,7 +233,7 @@ namespace VelleRa
             {
                 uint cmd = appCmd.CommandID;
 
-                if (cmd == (uint)AppCommandID.CheckLocalResource)
+                if (cmd == AppCommandID.CheckLocalResource)
                 {                    
                     // The check runs on a pool thread, so the command is completed right away,
                     // before the check finishes.

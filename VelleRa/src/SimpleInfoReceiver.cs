@@ -98,7 +98,7 @@ namespace VelleRa
             objData.AddData("simpleInfomationsVersion", simpleInfomationsVersion);
 
             // The reply arrives in GetSimpleInfoComplete.
-            AppCommand objCmd = new AppCommand(this, (uint)EnumCommand.CommonCmd.E_GETSIMPLEINFOBEGIN, objData);
+            AppCommand objCmd = new AppCommand(this, EnumCommand.CommonCmd.E_GETSIMPLEINFOBEGIN, objData);
             objCmd.SetCompleteSyncHandler(new AppCommandCompleteDelegate(GetSimpleInfoComplete));
 
             _clientCtrlr.Send(objCmd);
@@ -113,11 +113,11 @@ namespace VelleRa
             _clientCtrlr.RegisterCmdSyncHandler(
                 new uint[]
                 {
-                    (uint)EnumCommand.CommonCmd.E_GETGOLDENLISTBEGIN,
-                    (uint)EnumCommand.CommonCmd.E_GETCONTACTMAIL,
-                    (uint)EnumCommand.CommonCmd.E_GETCONTACTMAN,
-                    (uint)EnumCommand.CommonCmd.E_GETCONTACTTEL,
-                    (uint)EnumCommand.CommonCmd.E_FORCEDHOMEPAGELIST
+                    EnumCommand.CommonCmd.E_GETGOLDENLISTBEGIN,
+                    EnumCommand.CommonCmd.E_GETCONTACTMAIL,
+                    EnumCommand.CommonCmd.E_GETCONTACTMAN,
+                    EnumCommand.CommonCmd.E_GETCONTACTTEL,
+                    EnumCommand.CommonCmd.E_FORCEDHOMEPAGELIST
                 },
                 this);
         }
@@ -132,7 +132,7 @@ namespace VelleRa
                 {
                     // The indexer returns null for a missing "code" key, so ToString throws and
                     // the catch below logs it instead of crashing the callback.
-                    string strResCode = (string)htRes["code"].ToString();
+                    string strResCode = htRes["code"].ToString();
                     if (strResCode == "200")
                     {
                         // Only a "200" code is trusted to carry a Response.Result under "res";
@@ -165,7 +165,7 @@ namespace VelleRa
                             objData.AddData("contacttel", GetSimpleInformationByName(ConstContactTel).Data);
                             objData.AddData("forcedhomepagelist", GetForcedHomepageList());
 
-                            AppEvent objCmd = new AppEvent(this, (uint)EnumCommand.CommonCmd.E_GETSIMPLEINFOEND,objData);
+                            AppEvent objCmd = new AppEvent(this, EnumCommand.CommonCmd.E_GETSIMPLEINFOEND,objData);
                             _clientCtrlr.Raise(objCmd);
                             
                         }
@@ -229,19 +229,19 @@ namespace VelleRa
             {
                 switch (appCmd.CommandID)
                 {
-                    case (uint)EnumCommand.CommonCmd.E_GETGOLDENLISTBEGIN:
+                    case EnumCommand.CommonCmd.E_GETGOLDENLISTBEGIN:
                         appCmd.AddData("goldenlist", GetSimpleInformationByName(ConstAuyunGloden).Data);
                         break;
-                    case (uint)EnumCommand.CommonCmd.E_GETCONTACTMAIL:
+                    case EnumCommand.CommonCmd.E_GETCONTACTMAIL:
                         appCmd.AddData("contactmail", GetSimpleInformationByName(ConstContactMail).Data);
                         break;
-                    case (uint)EnumCommand.CommonCmd.E_GETCONTACTMAN:
+                    case EnumCommand.CommonCmd.E_GETCONTACTMAN:
                         appCmd.AddData("contactman", GetSimpleInformationByName(ConstContactMan).Data);
                         break;
-                    case (uint)EnumCommand.CommonCmd.E_GETCONTACTTEL:
+                    case EnumCommand.CommonCmd.E_GETCONTACTTEL:
                         appCmd.AddData("contacttel", GetSimpleInformationByName(ConstContactTel).Data);
                         break;
-                    case (uint)EnumCommand.CommonCmd.E_FORCEDHOMEPAGELIST:
+                    case EnumCommand.CommonCmd.E_FORCEDHOMEPAGELIST:
                         appCmd.AddData("forcedhomepagelist", GetForcedHomepageList());
                         break;
                 }

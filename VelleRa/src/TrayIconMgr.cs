@@ -734,15 +734,15 @@ namespace VelleRa
             // window of the thread that shows it.
             _clientController.RegisterEventUIHandler(
                 new uint[] {
-                (uint)BrinovikEvent.NetworkConnect,
-                (uint)BrinovikEvent.NetworkDisconnect,
-                (uint)BrinovikEvent.ClientConfigSettingOverTime },
+                BrinovikEvent.NetworkConnect,
+                BrinovikEvent.NetworkDisconnect,
+                BrinovikEvent.ClientConfigSettingOverTime },
                 this,
                 ClientStaticDefine.UiControl);
 
             // Ad-list updates arrive through the UI control so that message windows are created on
             // the UI thread.
-            _clientController.RegisterEventUIHandler(new uint[] { (uint)BrinovikEvent.MessageWindowADListUpdate },
+            _clientController.RegisterEventUIHandler(new uint[] { BrinovikEvent.MessageWindowADListUpdate },
                 this,
                 ClientStaticDefine.UiControl);
         }
@@ -762,13 +762,13 @@ namespace VelleRa
             {
                 switch (appEvent.EventID)
                 {
-                    case (uint)BrinovikEvent.NetworkConnect:
+                    case BrinovikEvent.NetworkConnect:
                         OnNetStatusChanged();
                         break;
-                    case (uint)BrinovikEvent.NetworkDisconnect:
+                    case BrinovikEvent.NetworkDisconnect:
                         OnNetStatusChanged();
                         break;
-                    case (uint)BrinovikEvent.MessageWindowADListUpdate:
+                    case BrinovikEvent.MessageWindowADListUpdate:
                         {
 
                             // The cast is unchecked; a null list is passed through to the
@@ -778,7 +778,7 @@ namespace VelleRa
                             OnMessageWndShow(list);
                         }
                         break;
-                    case (uint)BrinovikEvent.ClientConfigSettingOverTime:
+                    case BrinovikEvent.ClientConfigSettingOverTime:
                         OnOverTimeAlertChanged();
                         break;
                 }
@@ -802,7 +802,7 @@ namespace VelleRa
             {
                 switch (appCmd.CommandID)
                 {
-                   case (uint)BrinovikCommand.ShowUserMessage:
+                   case BrinovikCommand.ShowUserMessage:
                         ShowMessage(appCmd);
 
                         break;

@@ -34,9 +34,9 @@ namespace VelleRa
         {
          // Only these three command IDs are routed to this handler. A new command needs both an
          // entry here and a case in Excute.
-         this._ctrller.RegisterCmdAsyncHandler(new uint[]{(uint)AppCommandID.UpdateAccount,
-                                                             (uint)AppCommandID.RoamingInfoUploadRequest,
-                                                             (uint)AppCommandID.RoamingInfoDownloadRequest}, this);
+         this._ctrller.RegisterCmdAsyncHandler(new uint[]{AppCommandID.UpdateAccount,
+                                                             AppCommandID.RoamingInfoUploadRequest,
+                                                             AppCommandID.RoamingInfoDownloadRequest}, this);
         }
 
         private void UpdateAccount(AppCommand cmd)
@@ -233,13 +233,13 @@ namespace VelleRa
             {
                 switch (cmd.CommandID)
                 {
-                    case (uint)AppCommandID.UpdateAccount:
+                    case AppCommandID.UpdateAccount:
                         this.UpdateAccount(cmd);
                         break;
-                    case (uint)AppCommandID.RoamingInfoUploadRequest:
+                    case AppCommandID.RoamingInfoUploadRequest:
                         this.RoamInfoUpload(cmd);
                         break;
-                    case (uint)AppCommandID.RoamingInfoDownloadRequest:
+                    case AppCommandID.RoamingInfoDownloadRequest:
                         this.RoamInfoDownload(cmd);
                         break;
                 }

@@ -469,7 +469,7 @@ namespace VelleRa
                 // Shows a Yes/No confirmation over the given main window; any other answer leaves
                 // the session as it is.
                 IMessageBox iMsg = _iUIFactory.CreateMessageBox("msgbox1");
-                iMsg.Parent = (IControl)mainwindow;
+                iMsg.Parent = mainwindow;
 
                 DialogResult result = iMsg.Show("注销用户",
                                                 "确认要注销当前用户吗？",

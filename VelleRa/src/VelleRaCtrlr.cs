@@ -63,17 +63,17 @@ namespace VelleRa
             {
                 try
                 {
-                    AppCommand appcmdForDialerStatus = new AppCommand(this, (uint)CommandIDS.DIAL_STATUS, AppCommandArgs.Empty);
+                    AppCommand appcmdForDialerStatus = new AppCommand(this, CommandIDS.DIAL_STATUS, AppCommandArgs.Empty);
                     _clientController.Send(appcmdForDialerStatus);
                     DialConnectionState retval = (DialConnectionState)appcmdForDialerStatus.GetData("dialconnectionstate");
                     if (retval == DialConnectionState.WanConnected || retval == DialConnectionState.PPPoEConnected)
                     {
-                        AppCommand appcmdForCloseDialer = new AppCommand(this, (uint)CommandIDS.DIALER_CLOSE_SILENCED, AppCommandArgs.Empty);
+                        AppCommand appcmdForCloseDialer = new AppCommand(this, CommandIDS.DIALER_CLOSE_SILENCED, AppCommandArgs.Empty);
                         _clientController.Send(appcmdForCloseDialer);
                     }
                     else
                     {
-                        AppCommand appcmdForConnectNetwork = new AppCommand(this, (uint)CommandIDS.DIALUP_TOQUIET, AppCommandArgs.Empty);
+                        AppCommand appcmdForConnectNetwork = new AppCommand(this, CommandIDS.DIALUP_TOQUIET, AppCommandArgs.Empty);
                         _clientController.Send(appcmdForConnectNetwork);
                     }
                 }
@@ -109,7 +109,7 @@ namespace VelleRa
 
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", url);
-                AppCommand appCmd = new AppCommand(this, (uint)CommandIDS.EXPLORER_OPEN_MAINWINDOW, args);
+                AppCommand appCmd = new AppCommand(this, CommandIDS.EXPLORER_OPEN_MAINWINDOW, args);
                 _clientController.Send(appCmd);
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace VelleRa
                 }
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", url);
-                AppCommand appCmd = new AppCommand(this, (uint)CommandIDS.EXPLORER_CREATE_MAINWINDOW, args);
+                AppCommand appCmd = new AppCommand(this, CommandIDS.EXPLORER_CREATE_MAINWINDOW, args);
                 _clientController.Send(appCmd);
             }
             catch (Exception ex)
@@ -165,7 +165,7 @@ namespace VelleRa
         {
             try
             {
-                AppCommand appcmdForCheckNetwork = new AppCommand(this, (uint)CommandIDS.NETWORK_CONNECTIONSTATUS_IS_NETWORKCONNECTED, AppCommandArgs.Empty);
+                AppCommand appcmdForCheckNetwork = new AppCommand(this, CommandIDS.NETWORK_CONNECTIONSTATUS_IS_NETWORKCONNECTED, AppCommandArgs.Empty);
                 _clientController.Send(appcmdForCheckNetwork);
                 bool result = (bool)appcmdForCheckNetwork.GetData("isnetworkconnected");
                 if (!result)
@@ -187,7 +187,7 @@ namespace VelleRa
         {
             try
             {
-                AppCommand appcmdForCheckNetwork = new AppCommand(this, (uint)CommandIDS.NETWORK_CONNECTIONSTATUS_IS_NETWORKCONNECTED, AppCommandArgs.Empty);
+                AppCommand appcmdForCheckNetwork = new AppCommand(this, CommandIDS.NETWORK_CONNECTIONSTATUS_IS_NETWORKCONNECTED, AppCommandArgs.Empty);
                 _clientController.Send(appcmdForCheckNetwork);
                 bool result = (bool)appcmdForCheckNetwork.GetData("isnetworkconnected");
                 if (result)
@@ -389,11 +389,11 @@ namespace VelleRa
         {
             try
             {
-                AppCommand queryInstallMode = new AppCommand(this, (uint)CommandIDS.VER_UPDATE_MODE, AppCommandArgs.Empty);
+                AppCommand queryInstallMode = new AppCommand(this, CommandIDS.VER_UPDATE_MODE, AppCommandArgs.Empty);
                 _clientController.Send(queryInstallMode);
                 if (_hasCheckFroce)
                     return;
-                AppCommand appcmd = new AppCommand(this, (uint)CommandIDS.VER_FORCE_INSTALL_PROMPT, AppCommandArgs.Empty);         //检查是否需要强制更新
+                AppCommand appcmd = new AppCommand(this, CommandIDS.VER_FORCE_INSTALL_PROMPT, AppCommandArgs.Empty);         //检查是否需要强制更新
                 base.Send(appcmd);
                 appcmd.SetCompleteSyncHandler(new AppCommandCompleteDelegate(ForceUpdateDelegate));
                 _hasCheckFroce = true;
@@ -436,7 +436,7 @@ namespace VelleRa
                         isFound = ProcessCommunication.CustomizedFindWindow("SyneVexWindow6F1A5029436B");
                     } while (!isFound);
 
-                    AppCommand appCommand = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED, urlArgs);
+                    AppCommand appCommand = new AppCommand(this, CommandIDS.BLOGGERACCESSED, urlArgs);
                     _clientController.Send(appCommand);
                     break;
                 case "-k":  //（保Tab位置）
@@ -447,7 +447,7 @@ namespace VelleRa
                         isFound = ProcessCommunication.CustomizedFindWindow("SyneVexWindow6F1A5029436B");
                     } while (!isFound);
 
-                    AppCommand appCommand1 = new AppCommand(this, (uint)CommandIDS.BLOGGERACCESSED_KEEP_INDEX, urlArgs);
+                    AppCommand appCommand1 = new AppCommand(this, CommandIDS.BLOGGERACCESSED_KEEP_INDEX, urlArgs);
                     _clientController.Send(appCommand1);
                     break;
 
@@ -499,12 +499,12 @@ namespace VelleRa
 
         private void OpenLogonDlg()
         {
-            AppCommand appCmdForIsAutoLogin = new AppCommand(this, (uint)CommandIDS.ISAUTOLOGIN, AppCommandArgs.Empty);
+            AppCommand appCmdForIsAutoLogin = new AppCommand(this, CommandIDS.ISAUTOLOGIN, AppCommandArgs.Empty);
             _clientController.Send(appCmdForIsAutoLogin);
             bool retval = (bool)appCmdForIsAutoLogin.GetData("value");
             if (retval)
             {
-                AppCommand appCmdForAutoLogin = new AppCommand(this, (uint)CommandIDS.CLIENTSTARTUP_WITHOUT_LOGINFORM, AppCommandArgs.Empty);
+                AppCommand appCmdForAutoLogin = new AppCommand(this, CommandIDS.CLIENTSTARTUP_WITHOUT_LOGINFORM, AppCommandArgs.Empty);
                 _clientController.Send(appCmdForAutoLogin);
             }
             else
@@ -512,12 +512,12 @@ namespace VelleRa
                 string region = ClientConfigrationMgr.Instance.ClientSettingMgr.Region;
                 if (region.Equals("BJ", StringComparison.OrdinalIgnoreCase))
                 {
-                    AppCommand appCmdForBJ = new AppCommand(this, (uint)CommandIDS.LOGINDLG_FORBALDUR, AppCommandArgs.Empty);
+                    AppCommand appCmdForBJ = new AppCommand(this, CommandIDS.LOGINDLG_FORBALDUR, AppCommandArgs.Empty);
                     _clientController.Send(appCmdForBJ);
                 }
                 else
                 {
-                    AppCommand appCmdForCommon = new AppCommand(this, (uint)CommandIDS.LOGINCLASS, AppCommandArgs.Empty);
+                    AppCommand appCmdForCommon = new AppCommand(this, CommandIDS.LOGINCLASS, AppCommandArgs.Empty);
                     _clientController.Send(appCmdForCommon);
                 }
             }
@@ -527,7 +527,7 @@ namespace VelleRa
         {
             if (ClientConfigrationMgr.Instance.GenernalSettingMgr.AutoDialUpAtStart)
             {
-                AppCommand appCmd = new AppCommand(this, (uint)CommandIDS.DIALUP_TOQUIET, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, CommandIDS.DIALUP_TOQUIET, AppCommandArgs.Empty);
                 _clientController.Send(appCmd);
             }
         }
@@ -587,7 +587,7 @@ namespace VelleRa
                     return true;
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", isPrompt);
-                AppCommand appCmd = new AppCommand(this, (uint)CommandIDS.EXIT_EXPLORER, args);
+                AppCommand appCmd = new AppCommand(this, CommandIDS.EXIT_EXPLORER, args);
                 _clientController.Send(appCmd);
                 object obj = appCmd.GetData("succeed");
                 if (obj == null)
@@ -628,54 +628,54 @@ namespace VelleRa
         }
         private void RegisterCmd()
         {
-            _clientController.RegisterCmdAsyncHandler(new uint[] { (uint)CommandIDS.EXIT_APP,
-                                                            (uint)CommandIDS.OPEN_MAINWINDOW,
-                                                            (uint)CommandIDS.CREATE_MAINWINDOW,
-                                                            (uint)CommandIDS.RUN_LIVEUPDATE_APP},
+            _clientController.RegisterCmdAsyncHandler(new uint[] { CommandIDS.EXIT_APP,
+                                                            CommandIDS.OPEN_MAINWINDOW,
+                                                            CommandIDS.CREATE_MAINWINDOW,
+                                                            CommandIDS.RUN_LIVEUPDATE_APP},
                                                       this);
-            _clientController.RegisterCmdSyncHandler(new uint[] { (uint)CommandIDS.UNSET_DEFAULTEXPLORER,
-                                                           (uint)CommandIDS.ISOPENPAGES,
-                                                           (uint)CommandIDS.SET_DEFAULTEXPLORER,
-                                                           (uint)CommandIDS.OPEN_PAGES},
+            _clientController.RegisterCmdSyncHandler(new uint[] { CommandIDS.UNSET_DEFAULTEXPLORER,
+                                                           CommandIDS.ISOPENPAGES,
+                                                           CommandIDS.SET_DEFAULTEXPLORER,
+                                                           CommandIDS.OPEN_PAGES},
                                                this);
-            _clientController.RegisterCmdUIHandler(new uint[] { (uint)CommandIDS.UI_CHANGETHEME }, this, _uiControl);
+            _clientController.RegisterCmdUIHandler(new uint[] { CommandIDS.UI_CHANGETHEME }, this, _uiControl);
         }
         private void RegisterEvn()
         {
-            _clientController.RegisterEventSyncHandler(new uint[] { (uint)EventIDS.SYSTEM_NETWORKCOMPLETE,
-            (uint)EventIDS.USERSTATUS_LOGINCOMPLETE, (uint)EventIDS.NETWORKSTATUSCHANGED }, this);
+            _clientController.RegisterEventSyncHandler(new uint[] { EventIDS.SYSTEM_NETWORKCOMPLETE,
+            EventIDS.USERSTATUS_LOGINCOMPLETE, EventIDS.NETWORKSTATUSCHANGED }, this);
         }
 
         public void Excute(AppCommand appCmd)
         {
             switch (appCmd.CommandID)
             {
-                case (uint)CommandIDS.EXIT_APP:
+                case CommandIDS.EXIT_APP:
                     ExitApp(true);
                     break;
-                case (uint)CommandIDS.OPEN_MAINWINDOW:
+                case CommandIDS.OPEN_MAINWINDOW:
                     OpenMainWindow("");
                     break;
-                case (uint)CommandIDS.CREATE_MAINWINDOW:
+                case CommandIDS.CREATE_MAINWINDOW:
                     CreateMainWindow("");
                     break;
-                case (uint)CommandIDS.RUN_LIVEUPDATE_APP:
+                case CommandIDS.RUN_LIVEUPDATE_APP:
                     RunLiveUpdate();
                     break;
-                case (uint)CommandIDS.UNSET_DEFAULTEXPLORER:
+                case CommandIDS.UNSET_DEFAULTEXPLORER:
                     appCmd.AddData("value", _hasCheckDefaultExplorer);
                     break;
-                case (uint)CommandIDS.ISOPENPAGES:
+                case CommandIDS.ISOPENPAGES:
                     appCmd.AddData("value", _hasOpenPages);
                     break;
-                case (uint)CommandIDS.SET_DEFAULTEXPLORER:
+                case CommandIDS.SET_DEFAULTEXPLORER:
                     _hasCheckDefaultExplorer = (bool)appCmd.Arguments.GetData("value");
                     break;
-                case (uint)CommandIDS.OPEN_PAGES:
+                case CommandIDS.OPEN_PAGES:
                     _hasOpenPages = (bool)appCmd.Arguments.GetData("value");
                     break;
 
-                case (uint)CommandIDS.UI_CHANGETHEME:
+                case CommandIDS.UI_CHANGETHEME:
                     ChangeTheme(appCmd);
                     break;
             }
@@ -700,10 +700,10 @@ namespace VelleRa
         {
             switch (appEvent.EventID)
             {
-                case (uint)EventIDS.NETWORKSTATUSCHANGED:
+                case EventIDS.NETWORKSTATUSCHANGED:
                     OnNetWorkCheckComplete();
                     break;
-                case (uint)EventIDS.SYSTEM_NETWORKCOMPLETE:
+                case EventIDS.SYSTEM_NETWORKCOMPLETE:
                     OnFirstNetworkCheckComplete();
                     break;
             }
