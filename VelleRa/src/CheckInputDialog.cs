@@ -133,9 +133,9 @@ namespace VelleRa
                 {
                     text = text + "Shift" + " + ";
                 }
-                // Codes 17, 18 and 16 are Ctrl, Alt and Shift; pressing a modifier alone shows
+                // ControlKey, Menu and ShiftKey are Ctrl, Alt and Shift; pressing a modifier alone shows
                 // only the modifier prefix.
-                if (((int)e.KeyCode != 17) && ((int)e.KeyCode != 18) && ((int)e.KeyCode != 16))
+                if ((e.KeyCode != Keys.ControlKey) && (e.KeyCode != Keys.Menu) && (e.KeyCode != Keys.ShiftKey))
                 {
                     text = text + GetShortCutKeyName((int)e.KeyCode);
                 }
@@ -158,7 +158,7 @@ namespace VelleRa
                 }
                 // A lone modifier passes validation when Ctrl or Alt is held but is never
                 // accepted, since it names no key.
-                if ((((int)e.KeyCode == 17) || ((int)e.KeyCode == 18)) || ((int)e.KeyCode == 16))
+                if (((e.KeyCode == Keys.ControlKey) || (e.KeyCode == Keys.Menu)) || (e.KeyCode == Keys.ShiftKey))
                 {
                     _btnOk.Enabled = false;
                     return;
