@@ -55,8 +55,7 @@ namespace VelleRa
                 Type t0 = a.GetType("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
                 Object o0 = a.CreateInstance("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
                 MethodInfo mi = t0.GetMethod("process_user_name");
-                string name = (string)mi.Invoke(o0, new Object[] { preName });
-                return name;
+                return (string)mi.Invoke(o0, new Object[] { preName });
             }
             catch (Exception e)
             {
@@ -85,8 +84,7 @@ namespace VelleRa
                 short r = (short)mi1.Invoke(o0, null);
                 MethodInfo mi = t0.GetMethod("ccn_nm_enforce_user");
                 Object[] o1 = new Object[] { preName };
-                string name = (string)mi.Invoke(o0, o1);
-                return name;
+                return (string)mi.Invoke(o0, o1);
             }
             catch (Exception e)
             {

@@ -326,8 +326,7 @@ namespace VelleRa
         private string[] ConvertProcessMessageStringToArgs(string msg)
         {
             string pattern = @"(((?<=^\w+)\s+)|((?<=-\w+)\s+))";
-            string[] ssArr = Regex.Split(msg, pattern, RegexOptions.ExplicitCapture);
-            return ssArr;
+            return Regex.Split(msg, pattern, RegexOptions.ExplicitCapture);
         }
 
         private void ProcessCommandLineMessage(string paraments)
