@@ -1264,7 +1264,7 @@ namespace VelleRa
             try
             {
                 // Event 4001 is handled in Handle and means the logged-in user changed.
-                _clientCtrller.RegisterEventAsyncHandler(new uint[] { 4001u }, this);
+                _clientCtrller.RegisterEventAsyncHandler(new uint[] { TopBar.LogoutUpdate }, this);
             }
             catch (System.Exception ex)
             {
@@ -1282,7 +1282,7 @@ namespace VelleRa
             {
                 switch (appEvent.EventID)
                 {
-                    case 4001u:
+                    case TopBar.LogoutUpdate:
                         CurrentUserChange();
                         break;
                     default:

@@ -294,7 +294,7 @@ namespace VelleRa
             NetworkMgr.Instance.NetworkStatusMgr.AsyncCheckNetStatus();
             ClientStaticDefine.UserConnected = (false);
             NetworkMgr.Instance.DialConnectionMgr.DialSuccessTime = DateTime.MinValue;
-            NetworkMgr.Instance.PrimaryCtrlr.Raise(new AppEvent(ClientStaticDefine.UiControl, 5003u, AppEventArgs.Empty));
+            NetworkMgr.Instance.PrimaryCtrlr.Raise(new AppEvent(ClientStaticDefine.UiControl, BrinovikEvent.NetworkDisconnect, AppEventArgs.Empty));
             NetworkMgr.Instance.PrimaryCtrlr.Raise(new AppEvent(ClientStaticDefine.UiControl, TopBar.VariableChanged, AppEventArgs.Empty));
         }
         public void Refresh()

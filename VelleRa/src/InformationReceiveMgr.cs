@@ -111,7 +111,7 @@ namespace VelleRa
                 if (KeepAliveRestult == null) return;
 
                 AppCommand appCmdGetSystemConfig = new AppCommand(this,
-                        12022u, AppCommandArgs.Empty);
+                        ClientCommandID.GET_CLIENTCONFIGDATE, AppCommandArgs.Empty);
                 _clientCtrlr.Send(appCmdGetSystemConfig);
                 // The local config is read back from the same command object after Send.
                 global::Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response.SystemConfig sys = (global::Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response.SystemConfig)appCmdGetSystemConfig.GetData("systemconfig");
@@ -128,7 +128,7 @@ namespace VelleRa
                 {
 
                     AppCommand sysConfigAppCommand_up = new AppCommand(this,
-                                12030u, AppCommandArgs.Empty);
+                                ClientCommandID.SYNC_SYSTEM_CONFIG, AppCommandArgs.Empty);
                     _clientCtrlr.Send(sysConfigAppCommand_up);
                 }
 
@@ -152,7 +152,7 @@ namespace VelleRa
                     // The flag is set before Send, so a Send that throws is not retried on later
                     // keep-alives.
                     _sendCheckResource = true;
-                    AppCommand appCmdCheaconp = new AppCommand(this, 4020u, AppCommandArgs.Empty);
+                    AppCommand appCmdCheaconp = new AppCommand(this, AppCommandID.CheckLocalResource, AppCommandArgs.Empty);
                     _clientCtrlr.Send(appCmdCheaconp);
                 }
             }
