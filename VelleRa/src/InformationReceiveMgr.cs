@@ -152,8 +152,8 @@ namespace VelleRa
                     // The flag is set before Send, so a Send that throws is not retried on later
                     // keep-alives.
                     _sendCheckResource = true;
-                    AppCommand appCmdCheaconp = new AppCommand(this, AppCommandID.CheckLocalResource, AppCommandArgs.Empty);
-                    _clientCtrlr.Send(appCmdCheaconp);
+                    AppCommand appCmdCheckLocalResource = new AppCommand(this, AppCommandID.CheckLocalResource, AppCommandArgs.Empty);
+                    _clientCtrlr.Send(appCmdCheckLocalResource);
                 }
             }
             catch (Exception exp)
