@@ -72,7 +72,7 @@ namespace VelleRa
                 modifyArgs.AddData("oldPassword", oldPsw);
                 modifyArgs.AddData("newPassword", newPsw);
 
-                AppCommand modifyCmd = new AppCommand(this, 12007u, modifyArgs);
+                AppCommand modifyCmd = new AppCommand(this, AppCommandID.cmdModifyAccountPassword, modifyArgs);
 
                 _clientController.Send(modifyCmd);
                 modifyCmd.SetCompleteSyncHandler(OnGetValidateWorkerDoWork);

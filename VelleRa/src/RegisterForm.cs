@@ -703,7 +703,7 @@ namespace VelleRa
             {
                 // This sends the same command as InitializeUI, and its handler reads a "RoamImage"
                 // entry to show a new verification image.
-                AppCommand cmd = new AppCommand(this, 12019u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, AppCommandId.CreateVCode, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
 
                 cmd.SetCompleteSyncHandler(OnGetValidateWorkerDoWork);
@@ -1041,7 +1041,7 @@ namespace VelleRa
             AppCommandArgs cmdArgs = new AppCommandArgs();
             cmdArgs.AddData("request", request);
 
-            AppCommand cmd = new AppCommand(this, 12002u, cmdArgs);
+            AppCommand cmd = new AppCommand(this, AppCommandID.cmdRegisterAccount, cmdArgs);
             // Completion goes to OnRegisterWorkerDoWork, which moves RegisterComplete onto the UI
             // thread.
             cmd.SetCompleteAsyncHandler(OnRegisterWorkerDoWork);
@@ -1056,7 +1056,7 @@ namespace VelleRa
             AppCommandArgs cmdArgs = new AppCommandArgs();
             cmdArgs.AddData("userAccount", userAccount);
 
-            AppCommand cmd = new AppCommand(this, 12003u, cmdArgs);
+            AppCommand cmd = new AppCommand(this, AppCommandID.cmdCheckAccount, cmdArgs);
             // The reply goes to OnCheckWorkerDoWork, which hands CheckCompleted to the UI thread.
             cmd.SetCompleteAsyncHandler(OnCheckWorkerDoWork);
             _clientController.Send(cmd);
@@ -1400,7 +1400,7 @@ namespace VelleRa
         /// </summary>
         private void InitializeUI()
         {
-            AppCommand cmd = new AppCommand(this, 12019u, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, AppCommandId.CreateVCode, AppCommandArgs.Empty);
             _clientController.Send(cmd);
 
             cmd.SetCompleteSyncHandler(OnGetValidateWorkerDoWork);
@@ -1800,7 +1800,7 @@ namespace VelleRa
 
                 // After a failure, a new verification image is requested, so the user enters the
                 // code again for the next attempt.
-                AppCommand cmd = new AppCommand(this, 12019u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, AppCommandId.CreateVCode, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
 
                 cmd.SetCompleteSyncHandler(OnGetValidateWorkerDoWork);

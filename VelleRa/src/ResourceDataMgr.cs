@@ -61,7 +61,7 @@ namespace VelleRa
 
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("urilist", newUris);
-            AppCommand cmd = new AppCommand(this, 12020u, args);
+            AppCommand cmd = new AppCommand(this, CommandID.GetResource, args);
             _primaryCtrlr.Send(cmd);
             // The response body is read from the same command object after Send returns. A null
             // body saves nothing.

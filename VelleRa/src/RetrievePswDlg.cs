@@ -109,7 +109,7 @@ namespace VelleRa
                 // text rather than a saved question.
                 args.AddData("passwordQuestion", this._cmbQuestion.Text);
                 args.AddData("passwordAnswer", this._txtAnswer.Text);
-                AppCommand command = new AppCommand(this, 12008u, args);
+                AppCommand command = new AppCommand(this, AppCommandID.cmdRetrieveAccountPassword, args);
                 this._clientController.Send(command);
                 // The completion handler is attached only after Send returns, so a reply that
                 // arrives before this line may find no handler registered.

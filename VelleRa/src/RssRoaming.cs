@@ -57,7 +57,7 @@ namespace VelleRa
                 cmdArgs.AddData("argList", listUp);
                 cmdArgs.AddData("tag", "2");
 
-                AppCommand cmd = new AppCommand(this, 12024u, cmdArgs);
+                AppCommand cmd = new AppCommand(this, AppCommandID.RoamingInfoUploadRequest, cmdArgs);
                 cmd.SetCompleteAsyncHandler(this.RssRoamingInfoGetVersionCompleted);
                 _clientCtrlr.Send(cmd);
             }
@@ -84,7 +84,7 @@ namespace VelleRa
 
             cmdArgs.AddData("tag", "1");
 
-            AppCommand cmd = new AppCommand(this, 12024u, cmdArgs);
+            AppCommand cmd = new AppCommand(this, AppCommandID.RoamingInfoUploadRequest, cmdArgs);
             cmd.SetCompleteAsyncHandler(this.RssRoamingInfoUploadCompleted);
             _clientCtrlr.Send(cmd);
         }
@@ -113,7 +113,7 @@ namespace VelleRa
 
             cmdArgs.AddData("tag", "0");
 
-            AppCommand cmd = new AppCommand(this, 12025u, cmdArgs);
+            AppCommand cmd = new AppCommand(this, AppCommandID.RoamingInfoDownloadRequest, cmdArgs);
             cmd.SetCompleteAsyncHandler(this.RssRoamingInfoDownloadCompleted);
             _clientCtrlr.Send(cmd);
         }
@@ -210,7 +210,7 @@ namespace VelleRa
             {
                 if (_started) return;
 
-                _clientCtrlr.RegisterEventAsyncHandler(new uint[] { 8001u }, this);
+                _clientCtrlr.RegisterEventAsyncHandler(new uint[] { XmlDef.EVT_RssDataChanged }, this);
                 TimerCallback tc = new TimerCallback(GetRoamingRssInfoVersion);
                 // Due time 0 makes the first version check run at once, then every _interval
                 // milliseconds.
@@ -248,7 +248,7 @@ namespace VelleRa
         {
             switch (appEvent.EventID)
             {
-                case 8001u:
+                case XmlDef.EVT_RssDataChanged:
                     if (_started && ClientConfigrationMgr.Instance.CustomSettingMgr.UseDataRoam && ClientConfigrationMgr.Instance.CustomSettingMgr.IsRssRoam)
                     {
                         RssDataChangePkg pkg = appEvent.EventArgs.GetData("res") as RssDataChangePkg;

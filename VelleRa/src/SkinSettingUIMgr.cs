@@ -199,7 +199,7 @@ namespace VelleRa
                     AppCommandArgs args = new AppCommandArgs();
                     args.AddData("themeid", _genernalSettingMgr.ThemeID);
                     args.AddData("schemaid", _genernalSettingMgr.SchemaID);
-                    AppCommand cmd = new AppCommand(null, 1013u, args);
+                    AppCommand cmd = new AppCommand(null, CommandIDS.UI_CHANGETHEME, args);
                     _genernalSettingMgr.Ctrller.Send(cmd);
                 }
             }

@@ -782,7 +782,7 @@ namespace VelleRa
       //----------------------------------------------
       AppCommandArgs hash = new AppCommandArgs();
       hash.AddData("version", productVersion);
-      AppCommand cmd = new AppCommand(this, 12010u, hash);
+      AppCommand cmd = new AppCommand(this, AppCommandID.cmdGetAccountInfo, hash);
       _clientController.Send(cmd);
 
       // The reply for command 12010 is handled by OnGetWorkerDoWork, which moves the work onto the
@@ -1013,7 +1013,7 @@ namespace VelleRa
 
       AppCommandArgs args = new AppCommandArgs();
       args.AddData("request", req);
-      AppCommand cmdUpdateInfo = new AppCommand(this, 12023u, args);
+      AppCommand cmdUpdateInfo = new AppCommand(this, AppCommandID.UpdateAccount, args);
       // The result handler is set before Send, so the reply always finds it.
       cmdUpdateInfo.SetCompleteAsyncHandler(OnUpdateWorkerDoWork);
       _clientController.Send(cmdUpdateInfo);

@@ -35,7 +35,7 @@ namespace VelleRa
             try
             {
                 // Command 12022 returns the system config. The stat domain string is split on ';'.
-                AppCommand appCmd = new AppCommand(this, 12022u, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, ClientCommandID.GET_CLIENTCONFIGDATE, AppCommandArgs.Empty);
                 _clientController.Send(appCmd);
                 SystemConfig info = (SystemConfig)appCmd.GetData("systemconfig");
                 if (info == null || info.BaseService.PlatformStat == null || info.BaseService.PlatformStat.StatDomain == null)
@@ -56,13 +56,13 @@ namespace VelleRa
 
         private void RegisterCmd()
         {
-            _clientController.RegisterCmdSyncHandler(new uint[] { 1009u, 1010u }, this);
+            _clientController.RegisterCmdSyncHandler(new uint[] { 1009u, ActiveUser.ActiveUtilzation }, this);
             _clientController.RegisterCmdAsyncHandler(new uint[] { 1011u }, this);
         }
 
         private void RegisterEvn()
         {
-            _clientController.RegisterEventAsyncHandler(new uint[] { 9001u, 4001u }, this);
+            _clientController.RegisterEventAsyncHandler(new uint[] { AppStaticDefine.EVENT_REFRESH_CLIENTSERVICEURL, TopBar.LogoutUpdate }, this);
         }
     
         private void AddVisitCount()
@@ -98,7 +98,7 @@ namespace VelleRa
 
             string name = string.Empty;
             string adsl = string.Empty;
-            AppCommand appCmd = new AppCommand(this, 5003u, AppCommandArgs.Empty);
+            AppCommand appCmd = new AppCommand(this, Management.GetName, AppCommandArgs.Empty);
             _clientController.Send(appCmd);
             name = (string)appCmd.GetData("name");
             adsl = NetworkMgr.Instance.DialConnectionMgr.AdslUser;
@@ -108,7 +108,7 @@ namespace VelleRa
 
         private ClientServiceUrl GetClientServiceUrl()
         {
-            AppCommand appCmd = new AppCommand(this, 12028u,
+            AppCommand appCmd = new AppCommand(this, ClientCommandID.GETCLIENTSERVICEURL,
                 AppCommandArgs.Empty);
             _clientController.Send(appCmd);
             return (ClientServiceUrl)appCmd.GetData("ClientServiceUrl");
