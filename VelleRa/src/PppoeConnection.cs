@@ -233,12 +233,12 @@ namespace VelleRa
         public int SetEntry()
         {
             int ret = 0;
-            // Versions at or below the threshold use the FAA entry layout and all others use FAB.
+            // Versions at or below the threshold use the WinRasEntry500 layout and all others use WinRasEntry501.
             // Both get the same type, protocol, framing, encryption, phone number and options.
             if (RasConnection.OSVersion <= 500)
             {
                 //Windows2000及NT以下
-                WinRasEntryFAA entry = new WinRasEntryFAA();
+                WinRasEntry500 entry = new WinRasEntry500();
                 entry.dwType = EntryType.RASET_Broadband;
                 entry.dwfNetProtocols = RasPppNetType.RASNP_Ip;
                 entry.dwFramingProtocol = FramingProtocol.RASFP_Ppp;
@@ -251,7 +251,7 @@ namespace VelleRa
             else
             {
                 //Windows XP
-                WinRasEntryFAB entry = new WinRasEntryFAB();
+                WinRasEntry501 entry = new WinRasEntry501();
                 entry.dwType = EntryType.RASET_Broadband;
                 entry.dwfNetProtocols = RasPppNetType.RASNP_Ip;
                 entry.dwFramingProtocol = FramingProtocol.RASFP_Ppp;

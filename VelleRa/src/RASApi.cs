@@ -21,7 +21,7 @@ namespace VelleRa
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern int RasDial(int lpRasDialExtensions, string lpszPhonebook,
-            [In] WinRasDialParamsEAB lpRasDialParams, uint dwNotifierType, RasDialCallback lpvNotifier, ref IntPtr lphRasConn);
+            [In] WinRasDialParams401 lpRasDialParams, uint dwNotifierType, RasDialCallback lpvNotifier, ref IntPtr lphRasConn);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasHangUp(IntPtr hrasconn);
@@ -32,16 +32,16 @@ namespace VelleRa
         public static extern int RasEnumConnections([In, Out] WinRasConn[] lprasconn, ref int lpcb, ref int lpcConnections);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
-        public static extern int RasEnumConnections([In, Out] WinRasConnEAA[] lprasconn, ref int lpcb, ref int lpcConnections);
+        public static extern int RasEnumConnections([In, Out] WinRasConn400[] lprasconn, ref int lpcb, ref int lpcConnections);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
-        public static extern int RasEnumConnections([In, Out] WinRasConnEAB[] lprasconn, ref int lpcb, ref int lpcConnections);
+        public static extern int RasEnumConnections([In, Out] WinRasConn401[] lprasconn, ref int lpcb, ref int lpcConnections);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
-        public static extern int RasEnumConnections([In, Out] WinRasConnFAA[] lprasconn, ref int lpcb, ref int lpcConnections);
+        public static extern int RasEnumConnections([In, Out] WinRasConn500[] lprasconn, ref int lpcb, ref int lpcConnections);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
-        public static extern int RasEnumConnections([In, Out] WinRasConnFAB[] lprasconn, ref int lpcb, ref int lpcConnections);
+        public static extern int RasEnumConnections([In, Out] WinRasConn501[] lprasconn, ref int lpcb, ref int lpcConnections);
         #endregion
 
         #region Phone book entries
@@ -51,7 +51,7 @@ namespace VelleRa
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasEnumEntries(string reserved, string lpszPhonebook,
-            [In, Out] WinRasEntryNameFAA[] lprasentryname, ref int lpcb, out int lpcEntries);
+            [In, Out] WinRasEntryName500[] lprasentryname, ref int lpcb, out int lpcEntries);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
@@ -59,15 +59,15 @@ namespace VelleRa
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
-            [In, Out] WinRasEntryEAB lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+            [In, Out] WinRasEntry401 lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
-            [In, Out] WinRasEntryFAA lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+            [In, Out] WinRasEntry500 lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
 
         [DllImport(RasApi32, CharSet = CharSet.Auto)]
         public static extern uint RasGetEntryProperties(string lpszPhonebook, string lpszEntry,
-            [In, Out] WinRasEntryFAB lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
+            [In, Out] WinRasEntry501 lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize);
 
         /// <summary>
         /// lpRasEntry points at a RASENTRY followed by its alternate phone numbers.

@@ -190,7 +190,7 @@ namespace VelleRa
 		/// <summary>
 		/// 2.RAS-DLL.dll调用（4.0-环境）
 		/// </summary>
-		private bool CheckConnectionEAA()
+		private bool CheckConnection400()
 		{
 			if( _rasHandle != IntPtr.Zero )
 				return true;
@@ -205,9 +205,9 @@ namespace VelleRa
 			//预留一个
 			++connCount;
 
-			int connSize = Marshal.SizeOf( typeof( WinRasConnEAA ) );
+			int connSize = Marshal.SizeOf( typeof( WinRasConn400 ) );
 
-			WinRasConnEAA[] arrActConnections = new WinRasConnEAA[connCount];
+			WinRasConn400[] arrActConnections = new WinRasConn400[connCount];
 			for( int i = 0; i < connCount; i++ )
 				arrActConnections[i].dwSize = connSize;
 
@@ -231,7 +231,7 @@ namespace VelleRa
 		/// <summary>
 		/// 3.RAS-DLL.dll调用（4.1-环境）
 		/// </summary>
-		private bool CheckConnectionEAB()
+		private bool CheckConnection401()
 		{
 			if( _rasHandle != IntPtr.Zero )
 				return true;
@@ -246,9 +246,9 @@ namespace VelleRa
 			//预留一个
 			++connCount;
 
-			int connSize = Marshal.SizeOf( typeof( WinRasConnEAB ) );
+			int connSize = Marshal.SizeOf( typeof( WinRasConn401 ) );
 
-			WinRasConnEAB[] arrActConnections = new WinRasConnEAB[connCount];
+			WinRasConn401[] arrActConnections = new WinRasConn401[connCount];
 			for( int i = 0; i < connCount; i++ )
 				arrActConnections[i].dwSize = connSize;
 
@@ -272,7 +272,7 @@ namespace VelleRa
 		/// <summary>
 		/// 4.RAS-DLL.dll调用（5.0-环境）
 		/// </summary>
-		private bool CheckConnectionFAA()
+		private bool CheckConnection500()
 		{
 			if( _rasHandle != IntPtr.Zero )
 				return true;
@@ -287,9 +287,9 @@ namespace VelleRa
 			//预留一个
 			++connCount;
 
-			int connSize = Marshal.SizeOf( typeof( WinRasConnFAA ) );
+			int connSize = Marshal.SizeOf( typeof( WinRasConn500 ) );
 
-			WinRasConnFAA[] arrActConnections = new WinRasConnFAA[connCount];
+			WinRasConn500[] arrActConnections = new WinRasConn500[connCount];
 			for( int i = 0; i < connCount; i++ )
 				arrActConnections[i].dwSize = connSize;
 
@@ -313,7 +313,7 @@ namespace VelleRa
 		/// <summary>
 		/// 5.RAS-DLL.dll调用（5.1-环境）
 		/// </summary>
-		private bool CheckConnectionFAB()
+		private bool CheckConnection501()
 		{
 			if( _rasHandle != IntPtr.Zero )
 				return true;
@@ -327,9 +327,9 @@ namespace VelleRa
 			//预留一个
 			++connCount;
 
-			int connSize = Marshal.SizeOf( typeof( WinRasConnFAB ) );
+			int connSize = Marshal.SizeOf( typeof( WinRasConn501 ) );
 
-			WinRasConnFAB[] arrActConnections = new WinRasConnFAB[connCount];
+			WinRasConn501[] arrActConnections = new WinRasConn501[connCount];
 			for( int i = 0; i < connCount; i++ )
 				arrActConnections[i].dwSize = connSize;
 
@@ -370,12 +370,12 @@ namespace VelleRa
 		/// <summary>
 		/// 2.RAS-DLL.dll调用（4.0-环境）
 		/// </summary>
-		private int GetActiveConnectionCountEAA()
+		private int GetActiveConnectionCount400()
 		{
 			int connCount = 0;
-			int connSize = Marshal.SizeOf( typeof( WinRasConnEAA ) );
+			int connSize = Marshal.SizeOf( typeof( WinRasConn400 ) );
 
-			WinRasConnEAA[] arrActConnections = new WinRasConnEAA[1];
+			WinRasConn400[] arrActConnections = new WinRasConn400[1];
 			arrActConnections[0].dwSize = connSize;
 
 			RasApi.RasEnumConnections( arrActConnections, ref connSize, ref connCount );
@@ -407,11 +407,11 @@ namespace VelleRa
 		/// <summary>
 		/// 2.RAS-DLL.dll调用（4.1-环境）
 		/// </summary>
-		private int ConnectEAB( string phoneNumber, string user, string password )
+		private int Connect401( string phoneNumber, string user, string password )
 		{
 			this.HangUp();
 			int ret = 0;
-			WinRasDialParamsEAB dialInfo = new WinRasDialParamsEAB();
+			WinRasDialParams401 dialInfo = new WinRasDialParams401();
 			dialInfo.szEntryName = this._entryName + "\0";
 			dialInfo.szPhoneNumber = phoneNumber + "\0";
 			dialInfo.szUserName = user + "\0";
@@ -468,23 +468,23 @@ namespace VelleRa
 		/// <summary>
 		/// 4.RAS-DLL.dll调用（5.0-环境）
 		/// </summary>
-		private static string[] GetAllEntryNamesFAA()
+		private static string[] GetAllEntryNames500()
 		{
 			string[] arrEntryNames = new string[0];
 
 
-			int size = Marshal.SizeOf( typeof( WinRasEntryNameFAA ) );
+			int size = Marshal.SizeOf( typeof( WinRasEntryName500 ) );
 			int num = 1;
 
 			try
 			{
 				// Loop as long as we don't have enough space in the allocated array
-				WinRasEntryNameFAA[] arrRasEntryName;
+				WinRasEntryName500[] arrRasEntryName;
 				int bufSize;
 				uint retval;
 				do
 				{
-					arrRasEntryName = new WinRasEntryNameFAA[num];
+					arrRasEntryName = new WinRasEntryName500[num];
 					arrRasEntryName[0].dwSize = size;
 					bufSize = size * num;
 
@@ -526,10 +526,10 @@ namespace VelleRa
 		/// <summary>
 		/// 3.RAS-DLL.dll调用（4.1-环境）
 		/// </summary>
-		private WinRasEntryEAB GetEntryEAB()
+		private WinRasEntry401 GetEntry401()
 		{
-			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntryEAB ) );
-			WinRasEntryEAB oldEntiry = new WinRasEntryEAB();
+			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntry401 ) );
+			WinRasEntry401 oldEntiry = new WinRasEntry401();
 			oldEntiry.dwSize = sizeEntiry;
 			uint retval = RasApi.RasGetEntryProperties( null, this._entryName, oldEntiry, ref sizeEntiry, 0, 0 );
 			if( 0 != retval )
@@ -540,10 +540,10 @@ namespace VelleRa
 		/// <summary>
 		/// 4.RAS-DLL.dll调用（5.0-环境）
 		/// </summary>
-		private WinRasEntryFAA GetEntryFAA()
+		private WinRasEntry500 GetEntry500()
 		{
-			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntryFAA ) );
-			WinRasEntryFAA oldEntiry = new WinRasEntryFAA();
+			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntry500 ) );
+			WinRasEntry500 oldEntiry = new WinRasEntry500();
 			oldEntiry.dwSize = sizeEntiry;
 			uint retval = RasApi.RasGetEntryProperties( null, this._entryName, oldEntiry, ref sizeEntiry, 0, 0 );
 			if( 0 != retval )
@@ -554,10 +554,10 @@ namespace VelleRa
 		/// <summary>
 		/// 5.RAS-DLL.dll调用（5.1-环境）
 		/// </summary>
-		private WinRasEntryFAB GetEntryFAB()
+		private WinRasEntry501 GetEntry501()
 		{
-			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntryFAB ) );
-			WinRasEntryFAB oldEntiry = new WinRasEntryFAB();
+			int sizeEntiry = Marshal.SizeOf( typeof( WinRasEntry501 ) );
+			WinRasEntry501 oldEntiry = new WinRasEntry501();
 			oldEntiry.dwSize = sizeEntiry;
 			uint retval = RasApi.RasGetEntryProperties( null, this._entryName, oldEntiry, ref sizeEntiry, 0, 0 );
 			if( 0 != retval )
@@ -638,13 +638,13 @@ namespace VelleRa
 		/// <summary>
 		/// 3（废弃）.RAS-DLL.dll调用（4.1-环境）
 		/// </summary>
-		internal int SetEntry( WinRasEntryEAB entity )
+		internal int SetEntry( WinRasEntry401 entity )
 		{
 			// Below version 4.1 this overload does nothing and returns 623.
 			if( _iVersion < 401 )
 				return 623;//无效的RAS连接:623
 
-			int size = Marshal.SizeOf( typeof( WinRasEntryEAB ) );
+			int size = Marshal.SizeOf( typeof( WinRasEntry401 ) );
 			entity.dwSize = size;
 			entity.szDeviceType = _deviceType;
 			entity.szDeviceName = _deviceName;
@@ -685,7 +685,7 @@ namespace VelleRa
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
-				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntryEAB ) );
+				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntry401 ) );
 			}
 			catch( Exception e )
 			{
@@ -702,12 +702,12 @@ namespace VelleRa
 		/// <summary>
 		/// 4（废弃）.RAS-DLL.dll调用（5.0-环境）
 		/// </summary>
-		internal int SetEntry( WinRasEntryFAA entity )
+		internal int SetEntry( WinRasEntry500 entity )
 		{
 			if( _iVersion < 500 )
 				return 623;//无效的RAS连接:623
 
-			int size = Marshal.SizeOf( typeof( WinRasEntryFAA ) );
+			int size = Marshal.SizeOf( typeof( WinRasEntry500 ) );
 			entity.dwSize = size;
 			// This overload ignores the device type given to the constructor. It picks the type
 			// from the OS version instead.
@@ -753,7 +753,7 @@ namespace VelleRa
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
-				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntryFAA ) );
+				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntry500 ) );
 			}
 			catch( Exception e )
 			{
@@ -770,12 +770,12 @@ namespace VelleRa
 		/// <summary>
 		/// 5（废弃）.RAS-DLL.dll调用（5.1-环境）
 		/// </summary>
-		internal int SetEntry( WinRasEntryFAB entity )
+		internal int SetEntry( WinRasEntry501 entity )
 		{
 			if( _iVersion < 501 )
 				return 623;//无效的RAS连接:623
 
-			int size = Marshal.SizeOf( typeof( WinRasEntryFAB ) );
+			int size = Marshal.SizeOf( typeof( WinRasEntry501 ) );
 			entity.dwSize = size;
 			entity.szDeviceType = _deviceType;
 			entity.szDeviceName = _deviceName;
@@ -816,7 +816,7 @@ namespace VelleRa
 
 				retval = RasApi.RasSetEntryProperties( null, this._entryName, buffer, tmpBufferSize, 0, 0 );
 
-				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntryFAB ) );
+				Marshal.DestroyStructure( tmpBuffer, typeof( WinRasEntry501 ) );
 			}
 			catch( Exception e )
 			{
@@ -851,7 +851,7 @@ namespace VelleRa
 				if( _iVersion >= 401 )
 				{
 					//4.1-环境
-					ret = ConnectEAB( phoneNumber, user, password );
+					ret = Connect401( phoneNumber, user, password );
 				}
 				else
 				{
@@ -900,22 +900,22 @@ namespace VelleRa
 			if( _iVersion >= 501 )
 			{
 				//5.1-环境
-				ret = this.CheckConnectionFAB();
+				ret = this.CheckConnection501();
 			}
 			else if( _iVersion >= 500 )
 			{
 				//5.0-环境
-				ret = this.CheckConnectionFAA();
+				ret = this.CheckConnection500();
 			}
 			else if( _iVersion >= 401 )
 			{
 				//4.1-环境
-				ret = this.CheckConnectionEAB();
+				ret = this.CheckConnection401();
 			}
 			else if( _iVersion >= 400 )
 			{
 				//4.0-环境
-				ret = this.CheckConnectionEAA();
+				ret = this.CheckConnection400();
 			}
 			else
 			{
@@ -948,7 +948,7 @@ namespace VelleRa
 			if( _iVersion >= 500 )
 			{
 				//5.0-环境
-				return GetAllEntryNamesFAA();
+				return GetAllEntryNames500();
 			}
 			else
 			{
@@ -1054,7 +1054,7 @@ namespace VelleRa
 			if( _iVersion >= 400 )
 			{
 				//4.0-环境
-				count = GetActiveConnectionCountEAA();
+				count = GetActiveConnectionCount400();
 			}
 			else
 			{

@@ -76,7 +76,7 @@ namespace VelleRa
 	/// RASENTRYNAME of Windows 5.0: adds the flags (REN_User / REN_AllUsers) and the phone book path.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct WinRasEntryNameFAA
+	public struct WinRasEntryName500
 	{
 		public int dwSize;
 		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = RasDefaults.RAS_MaxEntryName + 1)]
@@ -116,7 +116,7 @@ namespace VelleRa
 	/// RASDIALPARAMS of Windows 4.1: adds the subentry and the callback id.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public class WinRasDialParamsEAB : WinRasDialParams
+	public class WinRasDialParams401 : WinRasDialParams
 	{
 		public int dwSubEntry;
 		public IntPtr dwCallbackId;
@@ -211,7 +211,7 @@ namespace VelleRa
 	/// RASENTRY of Windows 4.1: adds multilink and idle settings.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public class WinRasEntryEAB : WinRasEntry
+	public class WinRasEntry401 : WinRasEntry
 	{
 		public int dwSubEntries;
 		public int dwDialMode;
@@ -226,7 +226,7 @@ namespace VelleRa
 	/// RASENTRY of Windows 5.0: adds the entry type, encryption and custom dial settings.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public class WinRasEntryFAA : WinRasEntryEAB
+	public class WinRasEntry500 : WinRasEntry401
 	{
 		public EntryType dwType;
 		public EncryptionType dwEncryptionType;
@@ -241,7 +241,7 @@ namespace VelleRa
 	/// RASENTRY of Windows 5.1: adds the second options, DNS suffix, prerequisite entry and redial.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public class WinRasEntryFAB : WinRasEntryFAA
+	public class WinRasEntry501 : WinRasEntry500
 	{
 		public RasEntryOptions2 dwfOptions2;
 		public int dwfOptions3;

@@ -14,7 +14,7 @@ namespace VelleRa
 	/// <see cref="LanManager.GetProjectionInfo"/> could return a value different than 1. Such applications will break.</para>
 	/// </remarks>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct WinRasConnFAA
+	public struct WinRasConn501
 	{
 		/// <summary>
 		/// The size, in bytes, of the RASCONN structure. This member is used for version control.
@@ -51,6 +51,14 @@ namespace VelleRa
 		/// <summary>
 		/// The GUID for the phone book entry (the same entry as specified by szEntryName and szPhonebook.
 		/// </summary>
-		public GUID guidEntry;
+		public GUID guidEntry; 
+		/// <remarks>
+		/// <para><b>Note:</b> This field is currently not used.</para>
+		/// </remarks>
+		private int dwFlags;
+		/// <summary>
+		/// The locally unique identifier (LUID) for the connection. A value of 0xffff.ffff.ffff.ffff indicates that the LUID is unavailable.
+		/// </summary>
+		public WinLUID luid;
 	}
 }

@@ -14,10 +14,10 @@ namespace VelleRa
 	/// <see cref="LanManager.GetProjectionInfo"/> could return a value different than 1. Such applications will break.</para>
 	/// </remarks>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct WinRasConnEAA
+	public struct WinRasConn400
 	{
 		/// <summary>
-		/// The size, in bytes, of the WinRasConnEAA structure. Used for version control. 
+		/// The size, in bytes, of the WinRasConn400 structure. Used for version control. 
 		/// </summary>
 		public int dwSize;
 		/// <summary>

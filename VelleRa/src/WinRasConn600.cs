@@ -14,10 +14,10 @@ namespace VelleRa
 	/// <see cref="LanManager.GetProjectionInfo"/> could return a value different than 1. Such applications will break.</para>
 	/// </remarks>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct WinRasConnFAB
+	public struct WinRasConn600
 	{
 		/// <summary>
-		/// The size, in bytes, of the RASCONNFAA structure. This member is used for version control.
+		/// The size, in bytes, of the RASCONN structure. This member is used for version control.
 		/// </summary>
 		public int dwSize;
 		/// <summary>
@@ -52,13 +52,21 @@ namespace VelleRa
 		/// The GUID for the phone book entry (the same entry as specified by szEntryName and szPhonebook.
 		/// </summary>
 		public GUID guidEntry; 
-		/// <remarks>
-		/// <para><b>Note:</b> This field is currently not used.</para>
-		/// </remarks>
+		/// <summary>
+		/// Although private and never read here, this field must stay in place: with sequential
+		/// layout it fills the slot between guidEntry and luid, so removing or moving it would
+		/// shift luid and every later field away from the offsets the native record uses.
+		/// </summary>
 		private int dwFlags;
 		/// <summary>
 		/// The locally unique identifier (LUID) for the connection. A value of 0xffff.ffff.ffff.ffff indicates that the LUID is unavailable.
 		/// </summary>
-		public WinLUID luid;
+		public WinLUID luid; 
+		/// <summary>
+		/// This private trailing field is never read here, but it still counts toward the marshaled
+		/// size of the structure. Dropping it would make the managed layout shorter than the record
+		/// the system fills in, so fields are added or removed only at their native positions.
+		/// </summary>
+		private GUID guidCorrelationId; 
 	}
 }

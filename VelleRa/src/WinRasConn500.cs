@@ -14,7 +14,7 @@ namespace VelleRa
 	/// <see cref="LanManager.GetProjectionInfo"/> could return a value different than 1. Such applications will break.</para>
 	/// </remarks>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct WinRasConnGAA
+	public struct WinRasConn500
 	{
 		/// <summary>
 		/// The size, in bytes, of the RASCONN structure. This member is used for version control.
@@ -51,22 +51,6 @@ namespace VelleRa
 		/// <summary>
 		/// The GUID for the phone book entry (the same entry as specified by szEntryName and szPhonebook.
 		/// </summary>
-		public GUID guidEntry; 
-		/// <summary>
-		/// Although private and never read here, this field must stay in place: with sequential
-		/// layout it fills the slot between guidEntry and luid, so removing or moving it would
-		/// shift luid and every later field away from the offsets the native record uses.
-		/// </summary>
-		private int dwFlags;
-		/// <summary>
-		/// The locally unique identifier (LUID) for the connection. A value of 0xffff.ffff.ffff.ffff indicates that the LUID is unavailable.
-		/// </summary>
-		public WinLUID luid; 
-		/// <summary>
-		/// This private trailing field is never read here, but it still counts toward the marshaled
-		/// size of the structure. Dropping it would make the managed layout shorter than the record
-		/// the system fills in, so fields are added or removed only at their native positions.
-		/// </summary>
-		private GUID guidCorrelationId; 
+		public GUID guidEntry;
 	}
 }
