@@ -51,11 +51,11 @@ namespace VelleRa
             try
             {
                 // The assembly is loaded again on every call.
-                Assembly a = Assembly.LoadFile(path);
-                Type t0 = a.GetType("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
-                Object o0 = a.CreateInstance("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
-                MethodInfo mi = t0.GetMethod("process_user_name");
-                return (string)mi.Invoke(o0, new Object[] { preName });
+                Assembly assembly = Assembly.LoadFile(path);
+                Type pluginType = assembly.GetType("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
+                Object plugin = assembly.CreateInstance("Enforce_JL.ccn_racerpc_jl_old_enforcedClass");
+                MethodInfo mi = pluginType.GetMethod("process_user_name");
+                return (string)mi.Invoke(plugin, new Object[] { preName });
             }
             catch (Exception e)
             {
@@ -76,15 +76,15 @@ namespace VelleRa
             string path = ClientStaticDefine.GetExeDirectory() + @"\" + _comName;
             try
             {
-                Assembly a = Assembly.LoadFile(path);
-                Type t0 = a.GetType("Enforce_NM.ccnnmcryptClass");
-                Object o0 = a.CreateInstance("Enforce_NM.ccnnmcryptClass");
+                Assembly assembly = Assembly.LoadFile(path);
+                Type pluginType = assembly.GetType("Enforce_NM.ccnnmcryptClass");
+                Object plugin = assembly.CreateInstance("Enforce_NM.ccnnmcryptClass");
                 // This plug-in's zero call is made before its user call on the same instance.
-                MethodInfo mi1 = t0.GetMethod("ccn_nm_enforce_zero");
-                short r = (short)mi1.Invoke(o0, null);
-                MethodInfo mi = t0.GetMethod("ccn_nm_enforce_user");
-                Object[] o1 = new Object[] { preName };
-                return (string)mi.Invoke(o0, o1);
+                MethodInfo mi1 = pluginType.GetMethod("ccn_nm_enforce_zero");
+                short r = (short)mi1.Invoke(plugin, null);
+                MethodInfo mi = pluginType.GetMethod("ccn_nm_enforce_user");
+                Object[] args = new Object[] { preName };
+                return (string)mi.Invoke(plugin, args);
             }
             catch (Exception e)
             {
