@@ -140,7 +140,7 @@ namespace VelleRa
         {
             try
             {
-                _hideTime = DateTime.Now.AddSeconds((double)_info.LastTime);
+                _hideTime = DateTime.Now.AddSeconds(_info.LastTime);
             }
             catch(Exception ex)
             {
@@ -319,7 +319,7 @@ namespace VelleRa
             _messageWnd.Show();
             _messageWnd.BringToFront();
             _messageWnd.Location = new Point(screenPt.X, workingRect.Bottom);
-            _hideTime = DateTime.Now.AddSeconds((double)_info.LastTime);
+            _hideTime = DateTime.Now.AddSeconds(_info.LastTime);
             _timerShow = new System.Timers.Timer();
             _timerShow.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerShowElapsed);
             // A 5 ms tick that moves the window one pixel per tick, so 202 pixels take roughly 200

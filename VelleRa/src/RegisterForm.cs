@@ -1830,7 +1830,7 @@ namespace VelleRa
                 _tip.AutoPopDelay = 10000;
 
                 string str = "密码长度位于6-32位，为了保证您的信息安全，请尽量加长您的密码位数\n并尽可能使密码包含数字，小写字母，大写字母，符号（仅限@ . _)的组合\n并建议您每三个月修改一次密码";
-                _tip.SetToolTip((Control)(object)_textBoxPassWord, str);
+                _tip.SetToolTip((Control)_textBoxPassWord, str);
             }
         }
         #endregion

@@ -714,7 +714,7 @@ namespace VelleRa
                 // Seconds to milliseconds: an OverTime of 30 minutes gives 1800 s and an Interval
                 // of 1,800,000 ms. Zero seconds makes Interval throw, and the error is logged with
                 // no timer set.
-                _overTimeInvoke.Interval = (Double)(1000 * _lastSecond);
+                _overTimeInvoke.Interval = 1000 * _lastSecond;
 
                 // AutoReset stays at its default of true; one-shot behavior comes from
                 // OnOverTimeElapsed disposing the timer.
