@@ -342,8 +342,8 @@ namespace VelleRa
                 // Only the first entry is used. Its value is Base64 of UTF-8 text laid out as
                 // custom settings, separator, apply settings, which is the reverse of
                 // OnUploadTimerElapsed.
-                string version = (string)(DownloadDataList[0]).Version;
-                string valueOrigin = (string) (DownloadDataList[0]).Value;
+                string version = DownloadDataList[0].Version;
+                string valueOrigin = DownloadDataList[0].Value;
 
                 byte[] b = System.Convert.FromBase64String(valueOrigin);
                 string setting = System.Text.Encoding.UTF8.GetString(b);

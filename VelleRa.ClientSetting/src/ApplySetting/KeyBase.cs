@@ -183,11 +183,11 @@ namespace VelleRa.ApplySetting
             }
 
 
-            DomHelper.AddAttribute(tSelf, "name", (String)TypeConvert.ToString(_name));
+            DomHelper.AddAttribute(tSelf, "name", TypeConvert.ToString(_name));
 
-            DomHelper.AddAttribute(tSelf, "value", (String)TypeConvert.ToString(_value));
+            DomHelper.AddAttribute(tSelf, "value", TypeConvert.ToString(_value));
 
-            DomHelper.AddAttribute(tSelf, "index", (String)TypeConvert.ToString(_index));
+            DomHelper.AddAttribute(tSelf, "index", TypeConvert.ToString(_index));
 
 
 
@@ -322,13 +322,13 @@ namespace VelleRa.ApplySetting
 
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "name", (String)TypeConvert.ToString(_name));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "name", TypeConvert.ToString(_name));
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "value", (String)TypeConvert.ToString(_value));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "value", TypeConvert.ToString(_value));
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "index", (String)TypeConvert.ToString(_index));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "index", TypeConvert.ToString(_index));
 
 
 

@@ -188,11 +188,11 @@ namespace VelleRa.ConfigReader.ExtensionSetting
             }
 
 
-            DomHelper.AddAttribute(tSelf, "name", (String)TypeConvert.ToString(_name));
+            DomHelper.AddAttribute(tSelf, "name", TypeConvert.ToString(_name));
 
-            DomHelper.AddAttribute(tSelf, "value", (String)TypeConvert.ToString(_value));
+            DomHelper.AddAttribute(tSelf, "value", TypeConvert.ToString(_value));
 
-            DomHelper.AddAttribute(tSelf, "index", (String)TypeConvert.ToString(_index));
+            DomHelper.AddAttribute(tSelf, "index", TypeConvert.ToString(_index));
 
 
 
@@ -329,13 +329,13 @@ namespace VelleRa.ConfigReader.ExtensionSetting
 
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "name", (String)TypeConvert.ToString(_name));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "name", TypeConvert.ToString(_name));
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "value", (String)TypeConvert.ToString(_value));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "value", TypeConvert.ToString(_value));
 
 
-            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "index", (String)TypeConvert.ToString(_index));
+            Kumaraji.Xml.Stxd.XmlWriterHelper.AddAttribute(writer, "index", TypeConvert.ToString(_index));
 
 
 
