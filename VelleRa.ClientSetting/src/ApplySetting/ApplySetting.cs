@@ -144,9 +144,9 @@ namespace VelleRa.ApplySetting
                     // Must match the name written by ToXmlNode and WriteTo, spelling included, or
                     // saved entries are not read back.
                     case "search-histroy":
-                        SearchHistroy vSearchHistroy_1282 = new SearchHistroy(_document, this);
-                        vSearchHistroy_1282.FromXmlNode(child);
-                        _searchHistroys.Add(vSearchHistroy_1282);
+                        SearchHistroy searchHistroy = new SearchHistroy(_document, this);
+                        searchHistroy.FromXmlNode(child);
+                        _searchHistroys.Add(searchHistroy);
                         break;
                     default:
                         OnReadChildNode(child, context);
@@ -165,23 +165,23 @@ namespace VelleRa.ApplySetting
         {
             if (name == null || name.Length < 1)
                 name = "search-bar";
-            XmlElement Element_1283;
+            XmlElement element;
             if (doc == null)
             {
                 doc = new XmlDocument();
-                Element_1283 = (XmlElement)doc.CreateElement(name);
-                doc.AppendChild(Element_1283);
+                element = (XmlElement)doc.CreateElement(name);
+                doc.AppendChild(element);
             }
             else
             {
-                Element_1283 = (XmlElement)doc.CreateElement(name);
+                element = (XmlElement)doc.CreateElement(name);
             }
             // Entries are created with the same doc, so they can be appended to this element.
-            foreach (SearchHistroy item_1290 in _searchHistroys)
+            foreach (SearchHistroy item in _searchHistroys)
             {
-                Element_1283.AppendChild(item_1290.ToXmlNode(doc, "search-histroy"));
+                element.AppendChild(item.ToXmlNode(doc, "search-histroy"));
             }
-            return (XmlNode)Element_1283;
+            return (XmlNode)element;
         }
 
         public virtual void ReadFrom(XmlReader reader)
@@ -190,10 +190,10 @@ namespace VelleRa.ApplySetting
                 throw new ArgumentNullException("reader");
             // IsEmptyElement and Name are captured before moving to the attributes, because they
             // describe the element only while the reader is on it.
-            bool isEmpty_1317 = reader.IsEmptyElement;
-            string nodeName_1282 = reader.Name;
+            bool isEmpty = reader.IsEmptyElement;
+            string nodeName = reader.Name;
             Hashtable context = new Hashtable();
-            context["_NodeName"] = nodeName_1282;
+            context["_NodeName"] = nodeName;
             OnBeforeParse(context);
             while (reader.MoveToNextAttribute())
             {
@@ -202,7 +202,7 @@ namespace VelleRa.ApplySetting
             }
             // A self-closing element has no end tag, so reading on would consume the parent's
             // content.
-            if (isEmpty_1317)
+            if (isEmpty)
             {
                 OnAfterParse(context);
                 return;
@@ -222,9 +222,9 @@ namespace VelleRa.ApplySetting
                         // reader left on the entry's end tag, which is where the ReadFrom methods
                         // shown here stop.
                         case "search-histroy":
-                            SearchHistroy vSearchHistroy_1319 = new SearchHistroy(_document, this);
-                            vSearchHistroy_1319.ReadFrom(reader);
-                            _searchHistroys.Add(vSearchHistroy_1319);
+                            SearchHistroy searchHistroy = new SearchHistroy(_document, this);
+                            searchHistroy.ReadFrom(reader);
+                            _searchHistroys.Add(searchHistroy);
                             break;
                         default:
                             OnReadChildNode(reader, context);
@@ -250,9 +250,9 @@ namespace VelleRa.ApplySetting
                 name = "search-bar";
             writer.WriteStartElement(name);
             OnAppendAttributes(writer);
-            foreach (SearchHistroy item_1348 in _searchHistroys)
+            foreach (SearchHistroy item in _searchHistroys)
             {
-                item_1348.WriteTo(writer, "search-histroy");
+                item.WriteTo(writer, "search-histroy");
             }
             OnAppendChildNodes(writer);
             writer.WriteEndElement();

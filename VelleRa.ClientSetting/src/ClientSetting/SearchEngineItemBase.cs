@@ -77,8 +77,8 @@ namespace VelleRa.ClientSetting
             // they are in.
             context["_NodeName"] = node.Name;
             OnBeforeParse(context);
-            bool name_1090Exist = false;
-            bool url_1090Exist = false;
+            bool nameExist = false;
+            bool urlExist = false;
             foreach (XmlAttribute attr in node.Attributes)
             {
                 string attrName = attr.Name;
@@ -86,11 +86,11 @@ namespace VelleRa.ClientSetting
                 {
                     case "name":
                         this._name = attr.Value;
-                        name_1090Exist = true;
+                        nameExist = true;
                         break;
                     case "url":
                         this._url = attr.Value;
-                        url_1090Exist = true;
+                        urlExist = true;
                         break;
                     default:
                         OnReadAttribute(attr.Name, attr.Value, context);
@@ -99,9 +99,9 @@ namespace VelleRa.ClientSetting
             }
             // Checked only after every attribute has been read and the hooks called. When this
             // throws, the object may already hold the other value.
-            if (!name_1090Exist)
+            if (!nameExist)
                 throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(node.Name, "name");
-            if (!url_1090Exist)
+            if (!urlExist)
                 throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(node.Name, "url");
             foreach (XmlNode child in node.ChildNodes)
             {
@@ -120,20 +120,20 @@ namespace VelleRa.ClientSetting
         {
             if (name == null || name.Length < 1)
                 name = "search-engine-item";
-            XmlElement Element_1091;
+            XmlElement element;
             if (doc == null)
             {
                 doc = new XmlDocument();
-                Element_1091 = (XmlElement) doc.CreateElement(name);
-                doc.AppendChild(Element_1091);
+                element = (XmlElement) doc.CreateElement(name);
+                doc.AppendChild(element);
             }
             else
             {
-                Element_1091 = (XmlElement) doc.CreateElement(name);
+                element = (XmlElement) doc.CreateElement(name);
             }
-            Kumaraji.Xml.Stxd.DomHelper.AddAttribute(Element_1091, "name", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._name));
-            Kumaraji.Xml.Stxd.DomHelper.AddAttribute(Element_1091, "url", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._url));
-            return (XmlNode) Element_1091;
+            Kumaraji.Xml.Stxd.DomHelper.AddAttribute(element, "name", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._name));
+            Kumaraji.Xml.Stxd.DomHelper.AddAttribute(element, "url", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._url));
+            return (XmlNode) element;
         }
         
         /// <summary>
@@ -145,13 +145,13 @@ namespace VelleRa.ClientSetting
         {
             if (reader == null)
                 throw new ArgumentNullException("reader");
-            bool isEmpty_1101 = reader.IsEmptyElement;
-            string nodeName_1090 = reader.Name;
+            bool isEmpty = reader.IsEmptyElement;
+            string nodeName = reader.Name;
             Hashtable context = new Hashtable();
-            context["_NodeName"] = nodeName_1090;
+            context["_NodeName"] = nodeName;
             OnBeforeParse(context);
-            bool name_1090Exist = false;
-            bool url_1090Exist = false;
+            bool nameExist = false;
+            bool urlExist = false;
             while (reader.MoveToNextAttribute())
             {
                 string attrName = reader.Name;
@@ -159,24 +159,24 @@ namespace VelleRa.ClientSetting
                 {
                     case "name":
                         this._name = reader.Value;
-                        name_1090Exist = true;
+                        nameExist = true;
                         break;
                     case "url":
                         this._url = reader.Value;
-                        url_1090Exist = true;
+                        urlExist = true;
                         break;
                     default:
                         OnReadAttribute(reader.Name, reader.Value, context);
                         break;
                 }
             }
-            if (!name_1090Exist)
-                throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(nodeName_1090, "name");
-            if (!url_1090Exist)
-                throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(nodeName_1090, "url");
+            if (!nameExist)
+                throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(nodeName, "name");
+            if (!urlExist)
+                throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(nodeName, "url");
             // A self-closing element has no end tag, so reading on would consume the parent's
             // content.
-            if (isEmpty_1101)
+            if (isEmpty)
             {
                 OnAfterParse(context);
                 return;
