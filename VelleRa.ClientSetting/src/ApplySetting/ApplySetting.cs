@@ -169,19 +169,19 @@ namespace VelleRa.ApplySetting
             if (doc == null)
             {
                 doc = new XmlDocument();
-                element = (XmlElement)doc.CreateElement(name);
+                element = doc.CreateElement(name);
                 doc.AppendChild(element);
             }
             else
             {
-                element = (XmlElement)doc.CreateElement(name);
+                element = doc.CreateElement(name);
             }
             // Entries are created with the same doc, so they can be appended to this element.
             foreach (SearchHistroy item in _searchHistroys)
             {
                 element.AppendChild(item.ToXmlNode(doc, "search-histroy"));
             }
-            return (XmlNode)element;
+            return element;
         }
 
         public virtual void ReadFrom(XmlReader reader)

@@ -124,16 +124,16 @@ namespace VelleRa.ClientSetting
             if (doc == null)
             {
                 doc = new XmlDocument();
-                element = (XmlElement) doc.CreateElement(name);
+                element = doc.CreateElement(name);
                 doc.AppendChild(element);
             }
             else
             {
-                element = (XmlElement) doc.CreateElement(name);
+                element = doc.CreateElement(name);
             }
             Kumaraji.Xml.Stxd.DomHelper.AddAttribute(element, "name", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._name));
             Kumaraji.Xml.Stxd.DomHelper.AddAttribute(element, "url", Kumaraji.Xml.Stxd.TypeConvert.ToString(this._url));
-            return (XmlNode) element;
+            return element;
         }
         
         /// <summary>

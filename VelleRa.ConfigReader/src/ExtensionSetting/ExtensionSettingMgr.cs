@@ -60,7 +60,7 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
             set {
                 // Same renumbering as ProxyList: Index follows list position.
                 for (int index = 0; index < value.Count; index++) {
-                    ((Pake)value[index]).Index = index;
+                    value[index].Index = index;
                 }
 
                 if (!ReferenceEquals(value, _extensionSetting.UrlPake.Pakes)) {
