@@ -133,7 +133,6 @@ namespace VelleRa.ApplySetting
             OnBeforeParse(context);
             foreach (XmlAttribute attr in node.Attributes)
             {
-                string attrName = attr.Name;
                 OnReadAttribute(attr.Name, attr.Value, context);
             }
             foreach (XmlNode child in node.ChildNodes)
@@ -197,7 +196,6 @@ namespace VelleRa.ApplySetting
             OnBeforeParse(context);
             while (reader.MoveToNextAttribute())
             {
-                string name = reader.Name;
                 OnReadAttribute(reader.Name, reader.Value, context);
             }
             // A self-closing element has no end tag, so reading on would consume the parent's

@@ -105,7 +105,6 @@ namespace VelleRa.ClientSetting
                 throw Kumaraji.Xml.Stxd.StxdParsingException.CreateAbsenceOfAttribute(node.Name, "url");
             foreach (XmlNode child in node.ChildNodes)
             {
-                string childName = child.Name;
                 OnReadChildNode(child, context);
             }
             OnAfterParse(context);
@@ -194,7 +193,6 @@ namespace VelleRa.ClientSetting
                     break;
                 if (reader.NodeType == XmlNodeType.Element)
                 {
-                    string childName = reader.Name;
                     OnReadChildNode(reader, context);
                     bStopBlindRead = true;
                 }

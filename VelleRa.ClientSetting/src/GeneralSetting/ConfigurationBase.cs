@@ -323,7 +323,6 @@ namespace VelleRa.GeneralSetting
 
 				while (reader.MoveToNextAttribute())
 				{
-					string local_name_string=reader.Name;
 
 					{
 						OnReadAttribute(reader.Name,reader.Value,context);

@@ -167,7 +167,6 @@ namespace VelleRa.ConfigReader.UserStatusManager.Config {
 				}
 				else {
 					if ((reader.NodeType == XmlNodeType.Element)) {
-						string childName = reader.Name;
 						this.OnReadChildNode(reader, context);
 						read = true;
 					}
