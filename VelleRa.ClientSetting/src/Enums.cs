@@ -66,11 +66,11 @@ namespace VelleRa{
         /// 当前标签.
         /// </summary>
         CurrentTab,
-        // the names the settings dialog's general page (002) reads
+        // the names the settings dialog's general page (VelleRa) reads
         OpenLinkAtNewWindow = NewWindow,
         OpenLinkAtNewTab = CurrentWindowNewTab,
         OpenLinkAtCurrentTab = CurrentTab,
-        // the names the browser's popup code (013) reads
+        // the names the browser's popup code (SyneVex) reads
         Tab = CurrentWindowNewTab,
         Window = NewWindow
     }
@@ -90,12 +90,12 @@ namespace VelleRa{
         /// 中 
         /// </summary>
         MidLevel,
-        Middle = MidLevel,    // the name the status bar's popup button (017) reads
+        Middle = MidLevel,    // the name the status bar's popup button (SyneVex) reads
         /// <summary>
         /// 高 
         /// </summary>
         HighLevel,
-        // the names the browser's popup code (013) reads
+        // the names the browser's popup code (SyneVex) reads
         Low = LowLevel,
         Normal = MidLevel,
         High = HighLevel
@@ -122,11 +122,11 @@ namespace VelleRa{
         /// 网页内页.
         /// </summary>
         InternetOptionTab,
-        // the names the settings dialog's start-up page (002) reads
+        // the names the settings dialog's start-up page (VelleRa) reads
         NoTabsOnStartup = BlankTab,
         LastTabsOnStartup = LastOpenTab,
         HomeTabOnStartup = InternetOptionTab,
-        // the names the browser's start (010 SyneVexCtrlr.OpenPages) reads
+        // the names the browser's start (SyneVex SyneVexCtrlr.OpenPages) reads
         NotStartPage = BlankTab,
         PrePage = LastOpenTab,
         HomePage = InternetOptionTab
@@ -185,7 +185,7 @@ namespace VelleRa{
         /// DHCP
         /// </summary>
         DHCP,
-        // The dialer's (022) and the settings dialog's ADSL account dialog's (002) names of the same two types.
+        // The dialer's (VelleRa) and the settings dialog's ADSL account dialog's (VelleRa) names of the same two types.
         Pppoe = PPPoE,
         ADSL = PPPoE,
         DhcpPlus = DHCP,
@@ -241,17 +241,17 @@ namespace VelleRa{
         /// F2 显示图片列表
         /// </summary>
         MicroImage,
-        ShowMicroImage = MicroImage,    // the name the menus (015) read
+        ShowMicroImage = MicroImage,    // the name the menus (SyneVex) read
         /// <summary>
         /// F3 分割屏幕.
         /// </summary>
         SplitScreen,
-        ViewSplitScreen = SplitScreen,    // the name the menus (015) read
+        ViewSplitScreen = SplitScreen,    // the name the menus (SyneVex) read
         /// <summary>
         /// F11 全屏
         /// </summary>
         SwitchFullScreen,
-        ViewFullScreen = SwitchFullScreen,    // the name the menus (015) read
+        ViewFullScreen = SwitchFullScreen,    // the name the menus (SyneVex) read
         /// <summary>
         /// Ctrl + F11 关于我们
         /// </summary>
@@ -272,7 +272,7 @@ namespace VelleRa{
         /// Ctrl + S 另存为...
         /// </summary>
         SaveAs,
-        Save = SaveAs,    // the name the menus (015) read
+        Save = SaveAs,    // the name the menus (SyneVex) read
         /// <summary>
         /// Alt + Right 向前跳转.
         /// </summary>
@@ -305,7 +305,7 @@ namespace VelleRa{
         /// Ctrl + N 新建窗口.
         /// </summary>
         CreateNewExplorer,
-        NewWindow = CreateNewExplorer,    // the name the menus (015) read
+        NewWindow = CreateNewExplorer,    // the name the menus (SyneVex) read
         /// <summary>
         /// Ctrl + F6 保存表格数据.
         /// </summary>
@@ -318,7 +318,7 @@ namespace VelleRa{
         /// Ctrl + Delete 跳转首页.
         /// </summary>
         GoHomePage,
-        HomePage = GoHomePage,    // the name the menus (015) read
+        HomePage = GoHomePage,    // the name the menus (SyneVex) read
         /// <summary>
         /// Alt + A 选择地址栏所有文本.
         /// </summary>
@@ -359,7 +359,7 @@ namespace VelleRa{
         /// Ctrl + D 添加到收藏夹.
         /// </summary>
         AddToFavourite,
-        AddToFavorite = AddToFavourite,    // the name the menus (015) read
+        AddToFavorite = AddToFavourite,    // the name the menus (SyneVex) read
         /// <summary>
         /// Ctrl + K 搜索栏获取焦点.
         /// </summary>
@@ -368,12 +368,12 @@ namespace VelleRa{
         /// Ctrl + T 新建空白标签页.
         /// </summary>
         CreateBlankTab,
-        NewBlank = CreateBlankTab,    // the name the menus (015) read
+        NewBlank = CreateBlankTab,    // the name the menus (SyneVex) read
         /// <summary>
         /// Ctrl + Shift + T 新建剪贴板导航页.
         /// </summary>
         CreateNewClipboardTab,
-        NewPasteBoard = CreateNewClipboardTab,    // the name the menus (015) read
+        NewPasteBoard = CreateNewClipboardTab,    // the name the menus (SyneVex) read
         /// <summary>
         /// Ctrl + O 打开控制台.
         /// </summary>
@@ -390,12 +390,12 @@ namespace VelleRa{
         /// ALT + Shift + "+" 缩放增加10％.
         /// </summary>
         ZoomAddTenPercent,
-        ZoomUp = ZoomAddTenPercent,    // the name the menus (015) read
+        ZoomUp = ZoomAddTenPercent,    // the name the menus (SyneVex) read
         /// <summary>
         /// ALT + Shift + "-" 缩放减少10％.
         /// </summary>
         ZoomReduceTenPercent,
-        ZoomDown = ZoomReduceTenPercent,    // the name the menus (015) read
+        ZoomDown = ZoomReduceTenPercent,    // the name the menus (SyneVex) read
         /// <summary>
         /// Shift + F4 切换到前一个标签.
         /// </summary>
@@ -437,7 +437,7 @@ namespace VelleRa{
         /// Ctrl + F8 实时升级.
         /// </summary>
         LiveUpdate,
-        // The names the browser window's shortcut handler (010 MainWindowCtrlr.ExcuteCommand)
+        // The names the browser window's shortcut handler (SyneVex MainWindowCtrlr.ExcuteCommand)
         // reads: the same functions under that code's names, then the ones the list above lacks.
         BrowserFileNew = CreateNewExplorer,
         OnClickAddTab = CreateBlankTab,
@@ -476,7 +476,7 @@ namespace VelleRa{
         OnCtrlR,
         PreventBlankPage,
         None,
-        // File > New > Home page (015 FileMenu); no key is set for it by default
+        // File > New > Home page (SyneVex FileMenu); no key is set for it by default
         NewHome
     }
 
