@@ -932,7 +932,7 @@ namespace VelleRa
                 sItem.ForceSeq = false;
                 sItem.Id = cTool.Id;
                 sItem.Name = cTool.Text;
-                sItem.Type = 0;
+                sItem.Type = StatusbarToolItemType.ClientTool;
 
                 forceList.Add(sItem);
             }
@@ -976,7 +976,7 @@ namespace VelleRa
                 tItem.ForceSeq = false;
                 tItem.Id = cTool.Id;
                 tItem.Name = cTool.Text;
-                tItem.Type = 0;
+                tItem.Type = (int)ToolbarToolType.ClientTools;
 
                 forceList.Add(tItem);
             }
@@ -993,7 +993,7 @@ namespace VelleRa
                 foreach (BaseToolInfo info in toolInfos)
                 {
                     ToolbarToolItem item = new ToolbarToolItem();
-                    item.Type = 1;
+                    item.Type = (int)ToolbarToolType.Pushing;
                     item.Id = info.Id;
                     item.Name = info.Text;
                     item.ForceDisplay = info.ForceDisplay;
@@ -1028,7 +1028,7 @@ namespace VelleRa
                 tItem.ForceSeq = false;
                 tItem.Id = cTool.Id;
                 tItem.Name = cTool.Text;
-                tItem.Type = 0;
+                tItem.Type = (int)ToolbarToolType.ClientTools;
 
                 forceList.Add(tItem);
             }
@@ -1482,7 +1482,7 @@ namespace VelleRa
             // removed, while built-in (type 0) and added (type 2) items are kept.
             foreach (ToolbarToolItem item in resultList)
             {
-                if (item.Type == 1 && !ToolBarIsContains(toollist, item.Id))
+                if (item.Type == (int)ToolbarToolType.Pushing && !ToolBarIsContains(toollist, item.Id))
                 {
                     aa.Add(item);
                 }
@@ -1546,7 +1546,7 @@ namespace VelleRa
                 }
 
                 ToolbarToolItem tItem = new ToolbarToolItem();
-                tItem.Type = 1;
+                tItem.Type = (int)ToolbarToolType.Pushing;
                 tItem.Id = c.Id;
                 tItem.Name = c.Text;
                 tItem.ForceDisplay = c.ForceDisplay;
@@ -1657,7 +1657,7 @@ namespace VelleRa
                 ToolbarToolItem item = new ToolbarToolItem();
                 item.Id = id;
                 item.Name = toolName;
-                item.Type = 2;
+                item.Type = (int)ToolbarToolType.OutSideTool;
                 item.ForceDisplay = false;
                 item.ForceSeq = false;
                 List<ToolbarToolItem> list = new List<ToolbarToolItem>();

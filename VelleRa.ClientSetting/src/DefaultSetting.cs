@@ -341,7 +341,7 @@ namespace VelleRa
 					item1.ForceSeq = false;
 					item1.Id = ct.Id;
 					item1.Name = ct.Text;
-					item1.Type = 0;
+					item1.Type = StatusbarToolItemType.ClientTool;
 					tsi.Add(item1);
 				}
 				return tsi;
@@ -382,7 +382,7 @@ namespace VelleRa
 					item1.ForceSeq = false;
 					item1.Id = ct.Id;
 					item1.Name = ct.Text;
-					item1.Type = 0;
+					item1.Type = (int)ToolbarToolType.ClientTools;
 					tsi.Add(item1);
 				}
 				return tsi;
