@@ -1477,25 +1477,25 @@ namespace VelleRa
             #endregion
 
             #region -- 対象がないItemを削除 ↓ ----------
-            List<ToolbarToolItem> aa = new List<ToolbarToolItem>();
+            List<ToolbarToolItem> staleItems = new List<ToolbarToolItem>();
             // Type 1 items are the controller-supplied tools. One that is no longer reported is
             // removed, while built-in (type 0) and added (type 2) items are kept.
             foreach (ToolbarToolItem item in resultList)
             {
                 if (item.Type == (int)ToolbarToolType.Pushing && !ToolBarIsContains(toollist, item.Id))
                 {
-                    aa.Add(item);
+                    staleItems.Add(item);
                 }
             }
 
-            foreach (ToolbarToolItem item in aa)
+            foreach (ToolbarToolItem item in staleItems)
             {
                 resultList.Remove(item);
             }
             #endregion
 
             #region -- HideされたItemについての処理 ↓ ----------
-            List<BaseToolInfo> bb =
+            List<BaseToolInfo> hiddenTools =
                 new List<BaseToolInfo>();
             foreach (BaseToolInfo info in toollist)
             {
@@ -1512,13 +1512,13 @@ namespace VelleRa
                 {
                     if (definedList.Contains(info.Id))
                     {
-                        bb.Add(info);
+                        hiddenTools.Add(info);
                     }
                 }
 
             }
 
-            foreach (BaseToolInfo info in bb)
+            foreach (BaseToolInfo info in hiddenTools)
             {
                 toollist.Remove(info);
             }

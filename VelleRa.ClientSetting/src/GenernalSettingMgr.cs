@@ -422,11 +422,11 @@ namespace VelleRa
                         ManagementObjectCollection adapters = searcher.Get();
                         foreach (ManagementObject adapter in adapters)
                         {
-                            string str1 = (string)adapter.GetPropertyValue("AdapterType");
-                            string str2 = (string)adapter.GetPropertyValue("NetConnectionID");
+                            string adapterType = (string)adapter.GetPropertyValue("AdapterType");
+                            string netConnectionId = (string)adapter.GetPropertyValue("NetConnectionID");
 
-                            if (str1 == "Ethernet 802.3"
-                                && str2 != null)
+                            if (adapterType == "Ethernet 802.3"
+                                && netConnectionId != null)
                             {
                                 name = (string)adapter.GetPropertyValue("Name");
                                 _networkAdapters.Add(i, name);
