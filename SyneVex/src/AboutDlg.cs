@@ -87,7 +87,7 @@ namespace SyneVex
             string email;
             // Send is expected to fill the command synchronously, because its data is read right
             // after. If the reply carries no value, the configured fallback is used.
-            appCmd = new AppCommand(this, 4016u, AppCommandArgs.Empty);
+            appCmd = new AppCommand(this, EnumCommand.CommonCmd.E_GETCONTACTMAIL, AppCommandArgs.Empty);
             _clientController.Send(appCmd);
             email = (string)appCmd.GetData("contactmail");
             if (string.IsNullOrEmpty(email))
@@ -95,7 +95,7 @@ namespace SyneVex
                 email = _configMgr.ClientSettingMgr.SendReportAddress;
             }
             // Same pattern as above: the configured number is used if no phone number comes back.
-            appCmd = new AppCommand(this, 4014u, AppCommandArgs.Empty);
+            appCmd = new AppCommand(this, EnumCommand.CommonCmd.E_GETCONTACTTEL, AppCommandArgs.Empty);
             _clientController.Send(appCmd);
             string tel = (string)appCmd.GetData("contacttel");
             if (string.IsNullOrEmpty(tel))

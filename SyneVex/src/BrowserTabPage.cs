@@ -524,7 +524,7 @@ namespace SyneVex
 
                     AppCommandArgs cmdArgs = new AppCommandArgs();
                     cmdArgs.AddData("url", string.Format("{0}?{1}",MainTabControlMgr.SpecialUrlList.IvrUrl, split[1]));
-                    AppCommand cmd = new AppCommand(this, 17002, cmdArgs);
+                    AppCommand cmd = new AppCommand(this, UourExplorer.OpenIvrpayUrl, cmdArgs);
                     _mainWindowCtrlr.Send(cmd);
                 }
             }
@@ -536,7 +536,7 @@ namespace SyneVex
 
                     AppCommandArgs cmdArgs = new AppCommandArgs();
                     cmdArgs.AddData("url", string.Format("{0}?{1}", MainTabControlMgr.SpecialUrlList.PayCardUrl, split[1]));
-                    AppCommand cmd = new AppCommand(this, 17004, cmdArgs);
+                    AppCommand cmd = new AppCommand(this, UourExplorer.OpenIvrcardpayUrl, cmdArgs);
                     _mainWindowCtrlr.Send(cmd);
                 }
             }
@@ -567,7 +567,7 @@ namespace SyneVex
                 
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", turl);
-                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, 9010, args);
+                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, XmlDef.CMD_RssPreview, args);
                 cmd.SetCompleteUIHandler(completeHandle, ClientStaticDefine.UiControl);
                 _clientCtrlr.Send(cmd);
             }
@@ -942,7 +942,7 @@ namespace SyneVex
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", e.DowloadUri);
                 args.AddData("cookie", e.Cookie);
-                AppCommand appCmd = new AppCommand(this, 12, args);
+                AppCommand appCmd = new AppCommand(this, VelleRaCommand.UICommandIds.CMD_DOWNLOAD_GET_DOWNLOAD_INFORMATION, args);
                 _mainWindowCtrlr.Send(appCmd);
                 // The result is read right after Send, so the main window's handler must fill
                 // "value" before Send returns. The browser's own download is cancelled only when

@@ -175,7 +175,7 @@ namespace SyneVex
             VelleRa.Common.AppCommandArgs args = new VelleRa.Common.AppCommandArgs();
             args.AddData("key", _key);
 
-            VelleRa.Common.AppCommand ac = new VelleRa.Common.AppCommand(this, 10002u, args);
+            VelleRa.Common.AppCommand ac = new VelleRa.Common.AppCommand(this, AppCommandID.kFavGetData, args);
             _clientController.Send(ac);
 
             VelleRa.Common.FavItem item = (VelleRa.Common.FavItem)ac.GetData("res");
@@ -205,7 +205,7 @@ namespace SyneVex
             // Loads the folders asynchronously; the tree is rebuilt in OnGetFavDataComplete on the
             // UI side, so right after this call the tree may still be empty.
             VelleRa.Common.AppCommand ac = new VelleRa.Common.AppCommand(VelleRa.Common.ClientStaticDefine.UiControl
-                , 10001u, VelleRa.Common.AppCommandArgs.Empty);
+                , AppCommandID.kFavorGetList, VelleRa.Common.AppCommandArgs.Empty);
             ac.SetCompleteUIHandler(new VelleRa.Common.AppCommandCompleteDelegate(this.OnGetFavDataComplete), ClientStaticDefine.UiControl);
             _clientController.Send(ac);
         }
@@ -474,7 +474,7 @@ namespace SyneVex
                         return;
                     }
 
-                    AppCommand ac = new AppCommand(this, 10006u, args);
+                    AppCommand ac = new AppCommand(this, AppCommandID.kFavAdd, args);
                     _clientController.Send(ac);
                 }
                 else
@@ -487,7 +487,7 @@ namespace SyneVex
 
                     // The edit sends the old key together with the new parent, so one command can
                     // both rename and move the item.
-                    AppCommand ac = new AppCommand(this, 10007u, args);
+                    AppCommand ac = new AppCommand(this, AppCommandID.kFavEdit, args);
                     _clientController.Send(ac);
                 }
                 _addEditFavDlg.Close();
@@ -572,7 +572,7 @@ namespace SyneVex
                 args.AddData("key", node.Parent == null ? string.Empty : node.Parent.Name);
                 args.AddData("favType", "0");
                 args.AddData("name", label);
-                AppCommand ac = new AppCommand(ClientStaticDefine.UiControl, 10006u, args);
+                AppCommand ac = new AppCommand(ClientStaticDefine.UiControl, AppCommandID.kFavAdd, args);
                 ac.SetCompleteUIHandler(new AppCommandCompleteDelegate(this.OnAddFolderComplete), ClientStaticDefine.UiControl);
                 
                 _clientController.Send(ac);

@@ -68,7 +68,7 @@ namespace SyneVex
         private void BindTreeView()
         {
             AppCommandArgs argsGetFavDoc = AppCommandArgs.Empty;
-            AppCommand cmdGetFavDoc = new AppCommand(ClientStaticDefine.UiControl, 10001u, argsGetFavDoc);
+            AppCommand cmdGetFavDoc = new AppCommand(ClientStaticDefine.UiControl, AppCommandID.kFavorGetList, argsGetFavDoc);
             cmdGetFavDoc.SetCompleteUIHandler(new AppCommandCompleteDelegate(OnGetFavDataComplete), ClientStaticDefine.UiControl);
             this._clientController.Send(cmdGetFavDoc);
         }
@@ -424,7 +424,7 @@ namespace SyneVex
             argsImport.AddData("impType", "0"); //0为从ie中导入
             argsImport.AddData("filePath", this._txtIEFolder.Text);
             argsImport.AddData("emptyFav", this._cbEmptyFavFolderOnImp.Checked == true ? "1" : "0");
-            AppCommand cmdImp = new AppCommand(this, 10004u, argsImport);
+            AppCommand cmdImp = new AppCommand(this, AppCommandID.kFavImport, argsImport);
             this._clientController.Send(cmdImp);
 
             // The dialog closes right after the command is sent. The import result is not awaited
@@ -448,7 +448,7 @@ namespace SyneVex
             argsImport.AddData("containSubFolder", this._cbContainSubFolder.Checked);
             argsImport.AddData("filePath", this._txtSpecificFolder.Text);
             argsImport.AddData("emptyFav", this._cbEmptyFavFolderOnImp.Checked == true ? "1" : "0");
-            AppCommand cmdImp = new AppCommand(this, 10004u, argsImport);
+            AppCommand cmdImp = new AppCommand(this, AppCommandID.kFavImport, argsImport);
             this._clientController.Send(cmdImp);
 
             this._importFavoriteDlg.Close();
@@ -472,7 +472,7 @@ namespace SyneVex
             argsImport.AddData("impType", "1");
             argsImport.AddData("filePath", this._txtUrlFile.Text);
             argsImport.AddData("emptyFav", this._cbEmptyFavFolderOnImp.Checked == true ? "1" : "0");
-            AppCommand cmdImp = new AppCommand(this, 10004u, argsImport);
+            AppCommand cmdImp = new AppCommand(this, AppCommandID.kFavImport, argsImport);
             this._clientController.Send(cmdImp);
 
             this._importFavoriteDlg.Close();
@@ -503,7 +503,7 @@ namespace SyneVex
                 if (this._expIEType.Checked)
                 {
                     argsExp.AddData("destPath", this._txtIEFolder.Text);
-                    AppCommand cmdExp = new AppCommand(this, 10005u, argsExp);
+                    AppCommand cmdExp = new AppCommand(this, AppCommandID.kFavExport, argsExp);
                     this._clientController.Send(cmdExp);
                 }
                 else
@@ -517,7 +517,7 @@ namespace SyneVex
                     }
 
                     argsExp.AddData("destPath", this._txtSpecificFolder.Text);
-                    AppCommand cmdExp = new AppCommand(this, 10005u, argsExp);
+                    AppCommand cmdExp = new AppCommand(this, AppCommandID.kFavExport, argsExp);
                     this._clientController.Send(cmdExp);
                 }
 

@@ -56,10 +56,10 @@ namespace SyneVex
             // switch is silently ignored.
             _mainWindowCtrlr.RegisterCmdUIHandler(new uint[]
             {
-                2204u,
-                2205u,
-                2206u,
-                2208u
+                MainWindowCommands.FavShowEditDlg,
+                MainWindowCommands.FavShowImportDlg,
+                MainWindowCommands.FavShowExportDlg,
+                MainWindowCommands.FavShowPropertyDlg
             },this, ClientStaticDefine.UiControl);
         }
 
@@ -71,7 +71,7 @@ namespace SyneVex
         {
             switch (appCmd.CommandID)
             {
-                case 2204u:
+                case MainWindowCommands.FavShowEditDlg:
                     {
                         // Command 2204 serves both actions. When the arguments carry a "key", an
                         // existing bookmark is edited; otherwise a new one is added.
@@ -86,7 +86,7 @@ namespace SyneVex
                     }
                     break;
 
-                case 2205u:
+                case MainWindowCommands.FavShowImportDlg:
                     {                     
                         FavoriteImpExpCtrlr  _favoriteImpExpCtrlr = new FavoriteImpExpCtrlr(_clientController, 
                                                                                             _mainWindowCtrlr, 
@@ -95,7 +95,7 @@ namespace SyneVex
                     }
                     break;
 
-                case 2206u:
+                case MainWindowCommands.FavShowExportDlg:
                     {            
                         FavoriteImpExpCtrlr  _favoriteImpExpCtrlr = new FavoriteImpExpCtrlr(_clientController, 
                                                                                             _mainWindowCtrlr, 
@@ -104,7 +104,7 @@ namespace SyneVex
                     }
                     break;
 
-                case 2208u:
+                case MainWindowCommands.FavShowPropertyDlg:
                     {
                         FavoriteCommonCtrlr ctrlr = new FavoriteCommonCtrlr(_clientController, 
                                                                             _mainWindowCtrlr, 
@@ -155,7 +155,7 @@ namespace SyneVex
 
             AppCommandArgs _getArg = new AppCommandArgs();
             _getArg.AddData("key", key);
-            AppCommand _getCmd = new AppCommand(this, 10002u, _getArg);
+            AppCommand _getCmd = new AppCommand(this, AppCommandID.kFavGetData, _getArg);
 
             // Send fills "res" on the same command object, so the result is read back from _getCmd
             // afterwards.

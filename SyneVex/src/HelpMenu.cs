@@ -116,7 +116,7 @@ namespace SyneVex
 			{
 				// About, feedback report and online help go to the main window controller. The
 				// manual goes to the client controller.
-				AppCommand appCommand = new AppCommand(this, 2201, AppCommandArgs.Empty);
+				AppCommand appCommand = new AppCommand(this, Commands.ShowAbout, AppCommandArgs.Empty);
                 this._explorerController.Send(appCommand);
 			}
 			catch(Exception ex)
@@ -134,7 +134,7 @@ namespace SyneVex
 		{
 			try
 			{
-				AppCommand appCommand = new AppCommand(this, 2112, AppCommandArgs.Empty);
+				AppCommand appCommand = new AppCommand(this, Commands.OnFeedback, AppCommandArgs.Empty);
 				this._explorerController.Send(appCommand);
 			}
 			catch(Exception ex)
@@ -152,7 +152,7 @@ namespace SyneVex
 		{
 			try
 			{
-				AppCommand appCommand = new AppCommand(this, 2005, AppCommandArgs.Empty);
+				AppCommand appCommand = new AppCommand(this, CommandIds.OpenHelpFile, AppCommandArgs.Empty);
                 this._clientController.Send(appCommand);
 			}
 			catch(Exception ex)
@@ -174,7 +174,7 @@ namespace SyneVex
                 // The help URL comes from client settings and is read on each click.
                 args.AddData("url", this._clientConfigrationMgr.ClientSettingMgr.OnlineHelp);
                 // Uses the same URL-opening command as the Tools menu's page links.
-                AppCommand appCommand = new AppCommand(this, 7003, args);
+                AppCommand appCommand = new AppCommand(this, ClientCommandIDs.CmdNewPage, args);
                 this._explorerController.Send(appCommand);
             }
             catch (Exception ex)

@@ -67,7 +67,7 @@ namespace SyneVex
             // Registered here so configuration reloads rebuild the shortcut table through Handle.
             RegisterEvn();
 
-            AppCommand command = new AppCommand(this, 14001, new AppCommandArgs());
+            AppCommand command = new AppCommand(this, CommandIds.GetConfigrationManager, new AppCommandArgs());
             _clientController.Send(command);
 
             // The configuration manager is replaced by the one returned for this command, and the

@@ -118,7 +118,7 @@ namespace SyneVex
 
                 // The command is sent before DialogResult is set; if Send throws, the catch logs
                 // it and the dialog stays open with Address already updated.
-                AppCommand ac = new AppCommand(this, 7003u, ac_args);
+                AppCommand ac = new AppCommand(this, ClientCommandIDs.CmdNewPage, ac_args);
                 _explorerController.Send(ac);
 
                 this._openDlg.DialogResult = DialogResult.OK;

@@ -19,7 +19,7 @@ namespace SyneVex
             {
                 switch (appEvent.EventID)
                 {
-                    case 3006:
+                    case VelleRa.Common.EventID.SideWindowInformationChange:
                         {
                             // Stored before the refresh so SideTabAdUpdate reads the new list; a
                             // wrong data type throws here and is only logged.
@@ -27,7 +27,7 @@ namespace SyneVex
                             _manager.SideTabAdUpdate();
                             break;
                         }
-                    case 5001:
+                    case VelleRa.Common.BWCC1000_Event.EvtNetStateChangeType:
                         {
                             object connected = appEvent.EventArgs.GetData("isconnected");
                             // A missing flag skips loading; an unreadable value throws and is

@@ -238,7 +238,7 @@ namespace SyneVex
 						}
 						AppCommandArgs appCommandArgs = new AppCommandArgs();
 						appCommandArgs.AddData("url", value);
-						AppCommand appCommand = new AppCommand(this, 2002u, appCommandArgs);
+						AppCommand appCommand = new AppCommand(this, CommandIds.CreateMainWindow, appCommandArgs);
 						this._clientCtrlr.Send(appCommand);
 						break;
 					}

@@ -120,7 +120,7 @@ namespace SyneVex
         {
             // The folder list arrives later through OnGetRssScribeListComplete, so the tree is
             // still empty when the dialog first opens.
-            AppCommand appCmd = new AppCommand(this, 9001u, AppCommandArgs.Empty);
+            AppCommand appCmd = new AppCommand(this, XmlDef.CMD_RssGetDocument, AppCommandArgs.Empty);
             appCmd.SetCompleteSyncHandler(new AppCommandCompleteDelegate(OnGetRssScribeListComplete));
             _clientController.Send(appCmd);
         }
@@ -333,7 +333,7 @@ namespace SyneVex
                     // Discovered feeds skip the feed check.
                     args.AddData("checkRss", !_discover);
 
-                    AppCommand appCmd = new AppCommand(VelleRa.Common.ClientStaticDefine.UiControl, 9006u, args);
+                    AppCommand appCmd = new AppCommand(VelleRa.Common.ClientStaticDefine.UiControl, XmlDef.CMD_RssAdd, args);
                     appCmd.SetCompleteUIHandler(new AppCommandCompleteDelegate(OnAddRssScribeListComplete), VelleRa.Common.ClientStaticDefine.UiControl);
                     _clientController.Send(appCmd);
                 }
@@ -347,7 +347,7 @@ namespace SyneVex
                     // original.
                     args.AddData("checkRss", _txtUrl.Text.Trim()!=_rssUrl);
 
-                    AppCommand appCmd = new AppCommand(VelleRa.Common.ClientStaticDefine.UiControl, 9007u, args);
+                    AppCommand appCmd = new AppCommand(VelleRa.Common.ClientStaticDefine.UiControl, XmlDef.CMD_RssEdit, args);
                     appCmd.SetCompleteUIHandler(new AppCommandCompleteDelegate(OnAddRssScribeListComplete), VelleRa.Common.ClientStaticDefine.UiControl);
                     _clientController.Send(appCmd);
                 }
@@ -423,7 +423,7 @@ namespace SyneVex
                 args.AddData("item", rssItem);
                 // Uses the same command ID as subscribing, but with an "item" argument. No
                 // completion handler is set, so the tree is not refreshed from the reply.
-                AppCommand appCmd = new AppCommand(this, 9006u, args);
+                AppCommand appCmd = new AppCommand(this, XmlDef.CMD_RssAdd, args);
                 _clientController.Send(appCmd);
                 e.Node.EndEdit(true);
             }

@@ -132,7 +132,7 @@ namespace SyneVex
                 // Sends command 6007 each time the menu opens and reads the "dialconnectionstate"
                 // value the command carries back. The dial caption therefore shows the current
                 // state rather than a cached one.
-                AppCommand appCommand = new AppCommand(this, 6007, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, BWCC1000_Cmd.CmdDialStateType, AppCommandArgs.Empty);
                 this._clientController.Send(appCommand);
                 // A missing or wrongly typed value fails here and goes to the catch. The dial
                 // caption then keeps its previous text.
@@ -169,7 +169,7 @@ namespace SyneVex
             {
                 // Queries the state again on click instead of trusting the caption, because the
                 // state may have changed since the menu opened.
-                AppCommand appCommand = new AppCommand(this, 6007, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, BWCC1000_Cmd.CmdDialStateType, AppCommandArgs.Empty);
                 this._clientController.Send(appCommand);
                 DialConnectionState state = (DialConnectionState)appCommand.GetData("dialconnectionstate");
 
@@ -178,13 +178,13 @@ namespace SyneVex
                 if (state == DialConnectionState.Dialing)
                 {
                     //处理取消
-                    AppCommand command1 = new AppCommand(this, 6014, AppCommandArgs.Empty);
+                    AppCommand command1 = new AppCommand(this, BWCC1000_Cmd.CmdHangUpType, AppCommandArgs.Empty);
                     this._clientController.Send(command1);
                 }
                 else
                 {
                     //处理连接
-                    AppCommand command2 = new AppCommand(this, 6001, AppCommandArgs.Empty);
+                    AppCommand command2 = new AppCommand(this, BWCC1000_Cmd.CmdStartDialType, AppCommandArgs.Empty);
                     this._clientController.Send(command2);
                 }
             }
@@ -209,7 +209,7 @@ namespace SyneVex
                 args.AddData("url", _clientConfigrationMgr.ClientSettingMgr.NetBusiness);
                 // 7003 is the same command used for Windows Update and online help. Each sends it
                 // to the main window controller with a "url" argument.
-                AppCommand appCommand = new AppCommand(this, 7003, args);
+                AppCommand appCommand = new AppCommand(this, ClientCommandIDs.CmdNewPage, args);
                 this._mainWindowController.Send(appCommand);
             }
             catch (Exception ex)
@@ -233,7 +233,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCommand = new AppCommand(this, 1003, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, CommandIDS.RUN_LIVEUPDATE_APP, AppCommandArgs.Empty);
                 this._clientController.Send(appCommand);
             }
             catch (Exception ex)
@@ -335,7 +335,7 @@ namespace SyneVex
                 AppCommandArgs args = new AppCommandArgs();
                 // Fixed address, unlike the business and help URLs, which come from settings.
                 args.AddData("url", "http://windowsupdate.microsoft.com/");
-                AppCommand appCommand = new AppCommand(this, 7003, args);
+                AppCommand appCommand = new AppCommand(this, ClientCommandIDs.CmdNewPage, args);
                 this._mainWindowController.Send(appCommand);
             }
             catch (Exception ex)
@@ -355,7 +355,7 @@ namespace SyneVex
             {
                 // Client options go through the client controller, while Internet options go
                 // through the main window controller.
-                AppCommand appCommand = new AppCommand(this, 13001, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, Commands.ShowSetting, AppCommandArgs.Empty);
                 this._clientController.Send(appCommand);
             }
             catch (Exception ex)
@@ -373,7 +373,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCommand = new AppCommand(this, 7050, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, ClientCommandIDs.CmdShowInternetOption, AppCommandArgs.Empty);
                 this._mainWindowController.Send(appCommand);
             }
             catch (Exception ex)

@@ -103,7 +103,7 @@ namespace SyneVex
             {
                 // Event 9001 carries a fresh ClientServiceUrl under "clientserviceurl"; if that
                 // entry is missing, the current addresses are kept unchanged.
-                case 9001u:
+                case AppStaticDefine.EVENT_REFRESH_CLIENTSERVICEURL:
                     object obj0 = appEvent.EventArgs.GetData("clientserviceurl");
                     if (obj0 != null)
                     {
@@ -168,7 +168,7 @@ namespace SyneVex
 
         ClientServiceUrl GetClientServiceUrl()
         {
-            AppCommand getServiceUrl = new AppCommand(this, 12028u, AppCommandArgs.Empty);
+            AppCommand getServiceUrl = new AppCommand(this, ClientCommandID.GETCLIENTSERVICEURL, AppCommandArgs.Empty);
             _clientCtrlr.Send(getServiceUrl);
             // The result is cast directly. A missing or null entry makes SyncUrlData throw a null
             // reference inside the constructor.
@@ -183,7 +183,7 @@ namespace SyneVex
             _clientCtrlr.RegisterEventAsyncHandler(
                 new uint[]
                 {
-                    9001u,
+                    AppStaticDefine.EVENT_REFRESH_CLIENTSERVICEURL,
                 },
                 this);
         }

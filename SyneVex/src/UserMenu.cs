@@ -57,7 +57,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, 5102u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, UserMessageBox.InfoModifyManagement, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -75,7 +75,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, 5101u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, UserMessageBox.RegisterManagement, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -93,7 +93,7 @@ namespace SyneVex
             {
                 // Switching user sends the same command as logging on (5100); this item is only
                 // enabled while logged on.
-                AppCommand cmd = new AppCommand(this, 5100u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, UserMessageBox.LogonManagement, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -113,12 +113,12 @@ namespace SyneVex
                 // the logon command 5100.
                 if (!_isLogon)
                 {
-                    AppCommand cmd = new AppCommand(this, 5100u, AppCommandArgs.Empty);
+                    AppCommand cmd = new AppCommand(this, UserMessageBox.LogonManagement, AppCommandArgs.Empty);
                     _clientController.Send(cmd);
                 }
                 else
                 {
-                    AppCommand cmd = new AppCommand(this, 5103u, AppCommandArgs.Empty);
+                    AppCommand cmd = new AppCommand(this, Management.LogoutAsync, AppCommandArgs.Empty);
                     _clientController.Send(cmd);
                 }
             }
@@ -138,7 +138,7 @@ namespace SyneVex
                 // Send is expected to fill the command's "value" entry synchronously; if it is
                 // missing or not a bool the cast throws, the catch logs it, and the labels and
                 // _isLogon keep their previous state.
-                AppCommand cmd = new AppCommand(this, 5001u, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, Management.IsLogin, AppCommandArgs.Empty);
                 _clientController.Send(cmd);
 
                 // 更新相应的菜单文本
