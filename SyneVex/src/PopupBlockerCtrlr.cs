@@ -22,9 +22,9 @@ namespace SyneVex
 
 	public class PopupBlockerCtrlr
 	{
-		private static readonly string Str1 = "*.";
+		private static readonly string WildcardPrefix = "*.";
 
-		private static readonly string Str2 = "www.";
+		private static readonly string WwwPrefix = "www.";
 
 		private PrimaryController _mainWindowCtrlr;
 
@@ -318,9 +318,9 @@ namespace SyneVex
 		{
 			if (isAllow.Contains(str))
 			{
-				int num = isAllow.IndexOf(str);
+				int index = isAllow.IndexOf(str);
 				int length = str.Length;
-				string value = isAllow.Substring(num + length, isAllow.Length - num - length);
+				string value = isAllow.Substring(index + length, isAllow.Length - index - length);
 				if (uri.Host.Contains(value))
 				{
 					popup = true;
@@ -370,12 +370,12 @@ namespace SyneVex
 			BlockType blockType = BlockType.None;
 			foreach (string current in this.AllowCollectionToStringList(this.AllowUrl))
 			{
-				blockType = this.CheckChars(PopupBlockerCtrlr.Str1, current, uri, popup, newTab);
+				blockType = this.CheckChars(PopupBlockerCtrlr.WildcardPrefix, current, uri, popup, newTab);
 				if (blockType != BlockType.None)
 				{
 					return blockType;
 				}
-				blockType = this.CheckChars(PopupBlockerCtrlr.Str2, current, uri, popup, newTab);
+				blockType = this.CheckChars(PopupBlockerCtrlr.WwwPrefix, current, uri, popup, newTab);
 				if (blockType != BlockType.None)
 				{
 					return blockType;
@@ -503,27 +503,27 @@ namespace SyneVex
 		/// </summary>
 		private BlockType IsBlock3(BlockParameter parameter)
 		{
-			bool flag = this.IsPopupBlock;
+			bool isPopupBlock = this.IsPopupBlock;
 			Uri uri = CommonMethodsDefine.TryCreateUri(parameter.WebBrowser.Url, UriKind.RelativeOrAbsolute);
-			// flag2 holds when there are no flags at all, or when both the 4 and 2 bits are set.
+			// isInTab holds when there are no flags at all, or when both the 4 and 2 bits are set.
 			// It then selects tab placement over a compact window.
-			bool flag2 = parameter.Flag == 0uL || (((long)parameter.Flag & 4L) == 4L && ((long)parameter.Flag & 2L) == 2L);
+			bool isInTab = parameter.Flag == 0uL || (((long)parameter.Flag & 4L) == 4L && ((long)parameter.Flag & 2L) == 2L);
 			// Compares the whole flag value, so this holds only for that exact combination and not
 			// for any superset of its bits.
-			bool flag3 = parameter.Flag == 262150uL;
+			bool isInCompact = parameter.Flag == 262150uL;
 			// The 8 bit starts popup as true, so the temp-popup and block-level checks below are
 			// skipped and the request goes straight to placement.
-			bool flag4 = ((long)parameter.Flag & 8L) == 8L;
+			bool popup = ((long)parameter.Flag & 8L) == 8L;
 			BlockType result;
-			if (!flag)
+			if (!isPopupBlock)
 			{
-				if (flag3)
+				if (isInCompact)
 				{
 					result = BlockType.Compact;
 				}
 				else
 				{
-					if (flag2)
+					if (isInTab)
 					{
 						result = BlockType.InTab;
 					}
@@ -535,21 +535,21 @@ namespace SyneVex
 			}
 			else
 			{
-				BlockType blockType = (uri != null && uri.IsAbsoluteUri) ? this.CheckString(flag2, ref flag4, uri) : BlockType.None;
+				BlockType blockType = (uri != null && uri.IsAbsoluteUri) ? this.CheckString(isInTab, ref popup, uri) : BlockType.None;
 				if (blockType != BlockType.None)
 				{
 					result = blockType;
 				}
 				else
 				{
-					blockType = this.CheckTempPopup(flag2, flag3);
+					blockType = this.CheckTempPopup(isInTab, isInCompact);
 					if (blockType != BlockType.None)
 					{
 						result = blockType;
 					}
 					else
 					{
-						if (!flag4)
+						if (!popup)
 						{
 							switch (this.PopupLevel)
 							{
@@ -557,15 +557,15 @@ namespace SyneVex
 								// a page of a secure site (a plain page is Insecure)
 								if (parameter.WebBrowser.EncryptionLevel != BrowserEncryption.Insecure)
 								{
-									flag4 = true;
+									popup = true;
 								}
-								else if (flag2)
+								else if (isInTab)
 								{
-									flag4 = true;
+									popup = true;
 								}
 								else
 								{
-									if (flag3)
+									if (isInCompact)
 									{
 										return BlockType.Compact;
 									}
@@ -573,13 +573,13 @@ namespace SyneVex
 								}
 								break;
 							case PopupBlockLevel.Normal:
-								if (flag3)
+								if (isInCompact)
 								{
 									return BlockType.Compact;
 								}
-								if (flag2)
+								if (isInTab)
 								{
-									flag4 = true;
+									popup = true;
 								}
 								else
 								{
@@ -587,19 +587,19 @@ namespace SyneVex
 								}
 								break;
 							case PopupBlockLevel.Low:
-								if (flag2)
+								if (isInTab)
 								{
 									return BlockType.BlockInTab;
 								}
 								return BlockType.BlockCompact;
 							}
 						}
-						if (flag4)
+						if (popup)
 						{
 							// Any request without the 32 bit goes to a tab. Only requests with
-							// that bit that are not tab-style (flag2 false, or the exact flag3
+							// that bit that are not tab-style (isInTab false, or the exact isInCompact
 							// value) open compact.
-							if ((flag2 && !flag3) || ((long)parameter.Flag & 32L) != 32L)
+							if ((isInTab && !isInCompact) || ((long)parameter.Flag & 32L) != 32L)
 							{
 								result = BlockType.InTab;
 							}
