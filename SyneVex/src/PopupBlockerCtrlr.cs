@@ -507,13 +507,13 @@ namespace SyneVex
 			Uri uri = CommonMethodsDefine.TryCreateUri(parameter.WebBrowser.Url, UriKind.RelativeOrAbsolute);
 			// isInTab holds when there are no flags at all, or when both the 4 and 2 bits are set.
 			// It then selects tab placement over a compact window.
-			bool isInTab = parameter.Flag == 0uL || (((long)parameter.Flag & 4L) == 4L && ((long)parameter.Flag & 2L) == 2L);
+			bool isInTab = parameter.Flag == 0uL || (((NewWindowFlag)parameter.Flag & NewWindowFlag.UserFirstInited) == NewWindowFlag.UserFirstInited && ((NewWindowFlag)parameter.Flag & NewWindowFlag.UserInited) == NewWindowFlag.UserInited);
 			// Compares the whole flag value, so this holds only for that exact combination and not
 			// for any superset of its bits.
 			bool isInCompact = parameter.Flag == 262150uL;
 			// The 8 bit starts popup as true, so the temp-popup and block-level checks below are
 			// skipped and the request goes straight to placement.
-			bool popup = ((long)parameter.Flag & 8L) == 8L;
+			bool popup = ((NewWindowFlag)parameter.Flag & NewWindowFlag.OverrideKey) == NewWindowFlag.OverrideKey;
 			BlockType result;
 			if (!isPopupBlock)
 			{
@@ -599,7 +599,7 @@ namespace SyneVex
 							// Any request without the 32 bit goes to a tab. Only requests with
 							// that bit that are not tab-style (isInTab false, or the exact isInCompact
 							// value) open compact.
-							if ((isInTab && !isInCompact) || ((long)parameter.Flag & 32L) != 32L)
+							if ((isInTab && !isInCompact) || ((NewWindowFlag)parameter.Flag & NewWindowFlag.HtmlDialog) != NewWindowFlag.HtmlDialog)
 							{
 								result = BlockType.InTab;
 							}

@@ -3,8 +3,8 @@ using System;
 namespace SyneVex
 {
     /// <summary>
-    /// Bit values matching the flags tested numerically in IsBlock3, where 2, 4, 8 and 32 are
-    /// UserInited, UserFirstInited, OverrideKey and HtmlDialog.
+    /// Bits of a new-window request's flags. IsBlock3 tests UserInited, UserFirstInited,
+    /// OverrideKey and HtmlDialog.
     /// </summary>
     [Flags]
     public enum NewWindowFlag : int
