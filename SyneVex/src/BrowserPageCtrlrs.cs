@@ -377,7 +377,7 @@ namespace SyneVex
             argsSubscribe.AddData("clientIp", _urlResolver.QueryString["_cip"]);
             
             //订阅信息查询消息
-            AppCommand cmd = new AppCommand(this, (uint)CommandIDEnum.ID_CONDITION_QUERY_SUBSCRIBEINFO, argsSubscribe);
+            AppCommand cmd = new AppCommand(this, CommandIDEnum.ID_CONDITION_QUERY_SUBSCRIBEINFO, argsSubscribe);
             // The handler receives the result of the query. The full decoded address rides along
             // as "url".
             cmd.SetCompleteSyncHandler(completHandler);
@@ -560,7 +560,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)CommandIDEnum.ID_EVENT_SHOWSETTINGDLG, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, CommandIDEnum.ID_EVENT_SHOWSETTINGDLG, AppCommandArgs.Empty);
                 _mainWindowCtrlr.Send(cmd);
             }
             catch (Exception exception)
@@ -896,7 +896,7 @@ namespace SyneVex
             // The payment dialog is always opened with type "0" from here.
             args.AddData("type", "0");
 
-            AppCommand command = new AppCommand(this, (uint)CommandIDEnum.ID_EVENT_OPENPAYTYPEDLG, args);
+            AppCommand command = new AppCommand(this, CommandIDEnum.ID_EVENT_OPENPAYTYPEDLG, args);
 
             this._mainWindowCtrlr.Send(command);
         }
@@ -913,7 +913,7 @@ namespace SyneVex
 
             // Only the address is passed. Deciding whether a dialog is needed is left to whoever
             // handles the command.
-            AppCommand command = new AppCommand(this, (uint)CommandIDEnum.ID_EVENT_QUERY_SUBSCRIBE, args);
+            AppCommand command = new AppCommand(this, CommandIDEnum.ID_EVENT_QUERY_SUBSCRIBE, args);
 
             this._mainWindowCtrlr.Send(command);
         }

@@ -497,7 +497,7 @@ namespace SyneVex
 
                     // An empty pay command ends the flow a page of this window was left with (its
                     // pay type or subscribe dialog closed unpaid), so that this payment opens its page here only.
-                    _mainWindowCtrlr.Send(new AppCommand(this, (uint)ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
+                    _mainWindowCtrlr.Send(new AppCommand(this, ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
                     _payProcessCtrlr = new PayProcessCtrlr(_mainWindowCtrlr, this);
                     _payProcessCtrlr.ShowPayTypeDlg(string.Format("{0}?{1}",
                         MainTabControlMgr.SpecialUrlList.PayUrl, split[1]));
@@ -510,7 +510,7 @@ namespace SyneVex
                     rt = true;
 
                     // As for a pay address above.
-                    _mainWindowCtrlr.Send(new AppCommand(this, (uint)ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
+                    _mainWindowCtrlr.Send(new AppCommand(this, ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs()));
                     _payProcessCtrlr = new PayProcessCtrlr(_mainWindowCtrlr, this);
                     _payProcessCtrlr.ShowSubscribeDlg(string.Format("{0}?{1}",
                         MainTabControlMgr.SpecialUrlList.SubscribeUrl, split[1]));
@@ -986,7 +986,7 @@ namespace SyneVex
 
         private void RegisterCmd()
         {
-            uint[] cmds = new uint[] { (uint)ClientCmdID.ClientCmd_ProcessPay };
+            uint[] cmds = new uint[] { ClientCmdID.ClientCmd_ProcessPay };
             _mainWindowCtrlr.RegisterCmdSyncHandler(cmds, this);
         }
         private void RegisterEvent()
@@ -1116,7 +1116,7 @@ namespace SyneVex
             try
             {
                 uint cmdId = appCmd.CommandID;
-                if (cmdId == (uint)ClientCmdID.ClientCmd_ProcessPay)
+                if (cmdId == ClientCmdID.ClientCmd_ProcessPay)
                 {
                     string url = (string)appCmd.Arguments.GetData("url");
                     PaySubRedirectPage(url);

@@ -20,18 +20,18 @@ namespace SyneVex
         {
             switch (appCmd.CommandID)
             {                
-                case (uint)CommandIds.ExitExplorerCommand:
+                case CommandIds.ExitExplorerCommand:
                     {
                         bool value = (bool)appCmd.Arguments.GetData("value");
                         appCmd.AddData("succeed", InvokeOnUi(delegate() { return _ctrlr.ExitExplorer(value); }));
                         break;
                     }
-                case (uint)CommandIds.CreateMainWindow:
+                case CommandIds.CreateMainWindow:
                     {
                         CreateMainWindowBefore(appCmd);
                         break;
                     }
-                case (uint)CommandIds.OpenMainWindow:
+                case CommandIds.OpenMainWindow:
                 case CommandIDS.BLOGGERACCESSED:
                     {
                         string url = (string)appCmd.Arguments.GetData("url");
@@ -43,22 +43,22 @@ namespace SyneVex
                         _ctrlr.OpenMainWindow((string)appCmd.Arguments.GetData("url"), ClientCommandIDs.CmdOpenFile);
                         break;
                     }
-                case (uint)CommandIds.MaxMainWindow:
+                case CommandIds.MaxMainWindow:
                     {
                         _ctrlr.MaxMainWindow();
                         break;
                     }
-                case (uint)CommandIds.OpenHelpFile:
+                case CommandIds.OpenHelpFile:
                     {
                         _ctrlr.OpenHelpFile();
                         break;
                     }
-                case (uint)CommandIds.ChangeTheme:
+                case CommandIds.ChangeTheme:
                     {
                         ChangeTheme(appCmd);
                         break;
                     }
-                case (uint)CommandIds.ShowLogoutPrompt:
+                case CommandIds.ShowLogoutPrompt:
                     {
                         // The client reads the answer in its completion handler.
                         appCmd.AddData("result", InvokeOnUi(delegate() { return _ctrlr.ShowLogoutPrompt(); }));

@@ -196,7 +196,7 @@ namespace SyneVex
                 {
                     AppCommandArgs args = new AppCommandArgs();
                     args.AddData("url", _clientConfigrationMgr.ClientSettingMgr.CncImDefaultPage);
-                    AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.SendNavigate, args);
+                    AppCommand appCommand = new AppCommand(this, KnownAppCommand.SendNavigate, args);
                     _mainWindowController.Send(appCommand);
                 }
             }
@@ -220,7 +220,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", _clientConfigrationMgr.ClientSettingMgr.NetBusiness);
-                AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.SendNavigate, args);
+                AppCommand appCommand = new AppCommand(this, KnownAppCommand.SendNavigate, args);
                 _mainWindowController.Send(appCommand);
             }
             catch (Exception ex)
@@ -243,7 +243,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", _clientConfigrationMgr.ClientSettingMgr.OnlineHelp);
-                AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.SendNavigate, args);
+                AppCommand appCommand = new AppCommand(this, KnownAppCommand.SendNavigate, args);
                 _mainWindowController.Send(appCommand);
             }
             catch (Exception ex)
@@ -301,7 +301,7 @@ namespace SyneVex
                 {
                     AppCommandArgs args = new AppCommandArgs();
                     args.AddData("url", web);
-                    AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.SendNavigate, args);
+                    AppCommand appCommand = new AppCommand(this, KnownAppCommand.SendNavigate, args);
                     _mainWindowController.Send(appCommand);
                 }
             }

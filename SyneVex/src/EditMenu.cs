@@ -86,7 +86,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorCutMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorCutMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -99,7 +99,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorCopyMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorCopyMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -112,7 +112,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorPasteMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorPasteMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -125,7 +125,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorSelectAllMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorSelectAllMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -138,7 +138,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorFindMatchesMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorFindMatchesMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -154,7 +154,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(this, (uint)UICommand.UIUpdateExplorFindMatchesMenu, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(this, UICommand.UIUpdateExplorFindMatchesMenu, AppCommandArgs.Empty);
                 _explorerController.Send(appCmd);
             }
             catch (Exception ex)
@@ -231,24 +231,24 @@ namespace SyneVex
         /// </summary>
         void UpdateEditMenuUI()
         {
-            AppCommand appcmd = new AppCommand(this, (uint)UICommand.UIGetExploCutMenuStatu, AppCommandArgs.Empty);
+            AppCommand appcmd = new AppCommand(this, UICommand.UIGetExploCutMenuStatu, AppCommandArgs.Empty);
             _explorerController.Send(appcmd);
             _menuItemCut.Enabled = (bool)appcmd.GetData("status");
 
-            appcmd = new AppCommand(this, (uint)UICommand.UIGetExploCopyMenuStatu, AppCommandArgs.Empty);
+            appcmd = new AppCommand(this, UICommand.UIGetExploCopyMenuStatu, AppCommandArgs.Empty);
             _explorerController.Send(appcmd);
             _menuItemCopy.Enabled = (bool)appcmd.GetData("status");
 
-            appcmd = new AppCommand(this, (uint)UICommand.UIGetExploPasteMenuStatu, AppCommandArgs.Empty);
+            appcmd = new AppCommand(this, UICommand.UIGetExploPasteMenuStatu, AppCommandArgs.Empty);
             _explorerController.Send(appcmd);
             _menuItemPaste.Enabled = (bool)appcmd.GetData("status");
 
-            appcmd = new AppCommand(this, (uint)UICommand.UIGetExploSelectAllMenuStatu, AppCommandArgs.Empty);
+            appcmd = new AppCommand(this, UICommand.UIGetExploSelectAllMenuStatu, AppCommandArgs.Empty);
             _explorerController.Send(appcmd);
             _menuItemSelectAll.Enabled = (bool)appcmd.GetData("status");
 
             // One status drives only the Find item.
-            appcmd = new AppCommand(this, (uint)UICommand.UIGetExploFindMatchesMenuStatu, AppCommandArgs.Empty);
+            appcmd = new AppCommand(this, UICommand.UIGetExploFindMatchesMenuStatu, AppCommandArgs.Empty);
             _explorerController.Send(appcmd);
             _menuItemFind.Enabled = (bool)appcmd.GetData("status");
         }

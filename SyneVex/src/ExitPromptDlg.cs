@@ -101,7 +101,7 @@ namespace SyneVex
                     {
                         // The dial-up state is read back from the command right after Send, so
                         // this relies on Send completing synchronously.
-                        AppCommand cmd = new AppCommand(this, (uint)AppCommandList.Connection_GetDialConnectionState, AppCommandArgs.Empty);
+                        AppCommand cmd = new AppCommand(this, AppCommandList.Connection_GetDialConnectionState, AppCommandArgs.Empty);
                         _clientController.Send(cmd);
                         DialConnectionState dialstate = (DialConnectionState)cmd.GetData("dialconnectionstate");
                         if (dialstate == DialConnectionState.Connected)

@@ -102,9 +102,9 @@ namespace SyneVex
         {
             AppCommandArgs param = new AppCommandArgs();
             param.AddData("url", url);
-            AppCommand cmdNavigateToUrl = new AppCommand(this, (uint)AppCommandEnum.NavigateToUrl, param);
+            AppCommand cmdNavigateToUrl = new AppCommand(this, AppCommandEnum.NavigateToUrl, param);
             _mainWindowController.Send(cmdNavigateToUrl);
-            cmdNavigateToUrl = new AppCommand(this, (uint)AppCommandEnum.EventsReply_CreateNewPage, param);
+            cmdNavigateToUrl = new AppCommand(this, AppCommandEnum.EventsReply_CreateNewPage, param);
             _clientController.Send(cmdNavigateToUrl);
         }
 
@@ -115,7 +115,7 @@ namespace SyneVex
             // on the main window controller filling it in synchronously.
             AppCommand cmdGetPageInfo = new AppCommand(
                 this,
-                (uint)AppCommandEnum.GetPageInformation,
+                AppCommandEnum.GetPageInformation,
                 AppCommandArgs.Empty);
             _mainWindowController.Send(cmdGetPageInfo);
             PageInformation pageInfo = (PageInformation)cmdGetPageInfo.GetData("pageinfo");
@@ -127,7 +127,7 @@ namespace SyneVex
 
             cmdGetPageInfo = new AppCommand(
                     ClientStaticDefine.UiControl,
-                    (uint)AppCommandEnum.OpenAddFav,
+                    AppCommandEnum.OpenAddFav,
                     param);
             _mainWindowController.Send(cmdGetPageInfo);
         }
@@ -172,7 +172,7 @@ namespace SyneVex
         {
             AppCommand cmdQueryFav = new AppCommand(
                 ClientStaticDefine.UiControl,
-                (uint)AppCommandEnum.GetFavProperty,
+                AppCommandEnum.GetFavProperty,
                 AppCommandArgs.Empty);
             cmdQueryFav.SetCompleteUIHandler(
                 new AppCommandCompleteDelegate(OnGetFavDataComplete),
@@ -631,7 +631,7 @@ namespace SyneVex
                 param.AddData("key", item.ID);
                 AppCommand select = new AppCommand(
                         ClientStaticDefine.UiControl,
-                        (uint)AppCommandEnum.OpenAddFav,
+                        AppCommandEnum.OpenAddFav,
                         param);
                 _mainWindowController.Send(select);
             }
@@ -664,7 +664,7 @@ namespace SyneVex
                 param.AddData("key", item.ID);
                 AppCommand del = new AppCommand(
                         ClientStaticDefine.UiControl,
-                        (uint)AppCommandEnum.DeleteFav,
+                        AppCommandEnum.DeleteFav,
                         param);
                 _clientController.Send(del);
             }
@@ -688,7 +688,7 @@ namespace SyneVex
                 param.AddData("key", item.ID);
                 AppCommand sel = new AppCommand(
                         ClientStaticDefine.UiControl,
-                        (uint)AppCommandEnum.OpenFavProperty,
+                        AppCommandEnum.OpenFavProperty,
                         param);
                 _mainWindowController.Send(sel);
             }

@@ -79,7 +79,7 @@ namespace SyneVex
             // removes the subscription.
             _clientController.RegisterEventUIHandler
                 (
-                 new uint[]{(uint)UICommand.UINotifyRefreshFavTree},
+                 new uint[]{UICommand.UINotifyRefreshFavTree},
                  this,
                  ClientStaticDefine.UiControl
                 );
@@ -128,9 +128,9 @@ namespace SyneVex
         {
             AppCommandArgs cmdArgs = new AppCommandArgs();
             cmdArgs.AddData("url", url);
-            AppCommand appCmd = new AppCommand(this, (uint)UICommand.ShowNewWindow, cmdArgs);
+            AppCommand appCmd = new AppCommand(this, UICommand.ShowNewWindow, cmdArgs);
             _mainWindowController.Send(appCmd);
-            appCmd = new AppCommand(this, (uint)UICommand.ToolBarOpenUrl, cmdArgs);
+            appCmd = new AppCommand(this, UICommand.ToolBarOpenUrl, cmdArgs);
             _clientController.Send(appCmd);
         }
         #endregion
@@ -141,7 +141,7 @@ namespace SyneVex
         /// </summary>
         private void BindToolStripMenuItem()
         {
-            AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, (uint)UICommand.GetFavData, AppCommandArgs.Empty);
+            AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, UICommand.GetFavData, AppCommandArgs.Empty);
             appCmd.SetCompleteUIHandler(OnGetFavDataComplete, ClientStaticDefine.UiControl);
             _clientController.Send(appCmd);
         }
@@ -309,14 +309,14 @@ namespace SyneVex
         /// <param name="favKey">收藏文件夹标识</param>
         private void AddCurrentPageToFav(string favKey)
         {
-            AppCommand appCmd = new AppCommand(this, (uint)UICommand.GetCurrentpageInfo, AppCommandArgs.Empty);
+            AppCommand appCmd = new AppCommand(this, UICommand.GetCurrentpageInfo, AppCommandArgs.Empty);
             _mainWindowController.Send(appCmd);
             PageInformation pageInfo = (PageInformation)appCmd.GetData("pageinfo");
             AppCommandArgs cmdArgs = new AppCommandArgs();
             cmdArgs.AddData("name", pageInfo.PageTitle);
             cmdArgs.AddData("url", pageInfo.PageUrl);
             cmdArgs.AddData("selKey", favKey);
-            appCmd = new AppCommand(ClientStaticDefine.UiControl, (uint)UICommand.AddFavorite, cmdArgs);
+            appCmd = new AppCommand(ClientStaticDefine.UiControl, UICommand.AddFavorite, cmdArgs);
             _mainWindowController.Send(appCmd);
         }
         #endregion
@@ -342,7 +342,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, (uint)UICommand.ImportFavorite, AppCommandArgs.Empty);
+                AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, UICommand.ImportFavorite, AppCommandArgs.Empty);
                 _mainWindowController.Send(appCmd);
             }
             catch (Exception ex)
@@ -355,7 +355,7 @@ namespace SyneVex
             try
             {
                 AppCommandArgs cmdArgs = new AppCommandArgs();
-                AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, (uint)UICommand.ExportFavorite, cmdArgs);
+                AppCommand appCmd = new AppCommand(ClientStaticDefine.UiControl, UICommand.ExportFavorite, cmdArgs);
                 _mainWindowController.Send(appCmd);
             }
             catch (Exception ex)
@@ -395,7 +395,7 @@ namespace SyneVex
                 uint eventId = appEvent.EventID;
                 switch (eventId)
                 {
-                    case (uint)UICommand.UINotifyRefreshFavTree:
+                    case UICommand.UINotifyRefreshFavTree:
                         _hasChange = true;
                         break;
                 }

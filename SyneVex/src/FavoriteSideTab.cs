@@ -356,7 +356,7 @@ namespace SyneVex
         /// </summary>
         private void BindTreeView()
         {
-            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)FavCommands.GetFavDocument, AppCommandArgs.Empty);
+            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, FavCommands.GetFavDocument, AppCommandArgs.Empty);
             command.SetCompleteUIHandler(OnGetFavDataComplete, ClientStaticDefine.UiControl);
             _clientController.Send(command);
         }
@@ -463,7 +463,7 @@ namespace SyneVex
             AppCommandArgs commandArgs = new AppCommandArgs();
             commandArgs.AddData("url", (string)(node.Tag));
 
-            AppCommand command = new AppCommand(this, (uint)MainWindowCommands.FavToTab, commandArgs);
+            AppCommand command = new AppCommand(this, MainWindowCommands.FavToTab, commandArgs);
             _mainWindowController.Send(command);
 
             command = new AppCommand(this, (uint)TabScreenCommands.CreateNewTemporaryPage, commandArgs);
@@ -484,7 +484,7 @@ namespace SyneVex
         /// </summary>
         private void ShowAddFavDlg()
         {
-            AppCommand command = new AppCommand(this, (uint)MainWindowCommands.GetCurrentWebPageInfo, AppCommandArgs.Empty);
+            AppCommand command = new AppCommand(this, MainWindowCommands.GetCurrentWebPageInfo, AppCommandArgs.Empty);
             _mainWindowController.Send(command);
 
             PageInformation pageInfo = (PageInformation)command.GetData("pageinfo");
@@ -493,7 +493,7 @@ namespace SyneVex
             commandArgs.AddData("name", (string)(pageInfo.PageTitle));
             commandArgs.AddData("url", (string)(pageInfo.PageUrl));
             commandArgs.AddData("selKey", _tvFavorite.SelectedNode == null ? String.Empty : _tvFavorite.SelectedNode.Name);
-            command = new AppCommand(ClientStaticDefine.UiControl, (uint)MainWindowCommands.FavShowEditDlg, commandArgs);
+            command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowEditDlg, commandArgs);
             _mainWindowController.Send(command);
         }
 
@@ -505,7 +505,7 @@ namespace SyneVex
             string key = _tvFavorite.SelectedNode.Name;
             AppCommandArgs commandArgs = new AppCommandArgs();
             commandArgs.AddData("key", key);
-            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)MainWindowCommands.FavShowEditDlg, commandArgs);
+            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowEditDlg, commandArgs);
             _mainWindowController.Send(command);
         }
 
@@ -518,7 +518,7 @@ namespace SyneVex
 
             AppCommandArgs commandArgs = new AppCommandArgs();
             commandArgs.AddData("key", _tvFavorite.SelectedNode.Name);
-            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)FavCommands.DeleteFavItem, commandArgs);
+            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, FavCommands.DeleteFavItem, commandArgs);
             _clientController.Send(command);
         }
 
@@ -563,7 +563,7 @@ namespace SyneVex
             string key = _tvFavorite.SelectedNode.Name;
             AppCommandArgs commandArgs = new AppCommandArgs();
             commandArgs.AddData("key", key);
-            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)MainWindowCommands.FavShowPropertyDlg, commandArgs);
+            AppCommand command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowPropertyDlg, commandArgs);
             _mainWindowController.Send(command);
         }
 
@@ -964,7 +964,7 @@ namespace SyneVex
                     commandArgs.AddData("favType", "0");
                 commandArgs.AddData("name", name);
 
-                AppCommand command = new AppCommand(this, (uint)FavCommands.AddFavFolder, commandArgs);
+                AppCommand command = new AppCommand(this, FavCommands.AddFavFolder, commandArgs);
                 _clientController.Send(command);
             }
             else if (null != e.Label)
@@ -974,7 +974,7 @@ namespace SyneVex
                     commandArgs.AddData("srcKey", srcKey);
                 commandArgs.AddData("name", name);
 
-                AppCommand command = new AppCommand(this, (uint)FavCommands.EditFavItemName, commandArgs);
+                AppCommand command = new AppCommand(this, FavCommands.EditFavItemName, commandArgs);
                 _clientController.Send(command);
             }
                 e.Node.EndEdit(true);
@@ -1104,7 +1104,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)MainWindowCommands.FavShowImportDlg, AppCommandArgs.Empty);
+                AppCommand command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowImportDlg, AppCommandArgs.Empty);
                 _mainWindowController.Send(command);
             }
             catch (Exception ex)
@@ -1119,7 +1119,7 @@ namespace SyneVex
             {
                 AppCommandArgs commandArgs = new AppCommandArgs();
                 
-                AppCommand command = new AppCommand(ClientStaticDefine.UiControl, (uint)MainWindowCommands.FavShowExportDlg, commandArgs);
+                AppCommand command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowExportDlg, commandArgs);
                 _mainWindowController.Send(command);
             }
             catch (Exception ex)
@@ -1299,7 +1299,7 @@ namespace SyneVex
                         commandArgs.AddData("destKey", destNode.Name);
                     }
                 }
-                AppCommand command = new AppCommand(this, (uint)FavCommands.MoveFavItem, commandArgs);
+                AppCommand command = new AppCommand(this, FavCommands.MoveFavItem, commandArgs);
                 _clientController.Send(command);
             }
             catch (Exception ex)

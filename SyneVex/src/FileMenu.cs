@@ -147,7 +147,7 @@ namespace SyneVex
         /// </summary>
         private void OnNewWindowClick(object sender, EventArgs e)
         {
-            AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_NEW_WINDOW, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_NEW_WINDOW, AppCommandArgs.Empty);
             _explorerController.Send(cmd);
         }
 
@@ -162,7 +162,7 @@ namespace SyneVex
                 // "forcecreate" is set to true, so the controller is asked for a new blank tab
                 // under every condition.
                 args.AddData("forcecreate", true);
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_NEW_BLANKPAGE, args);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_NEW_BLANKPAGE, args);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -178,7 +178,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_NEW_HOMEPAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_NEW_HOMEPAGE, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -194,7 +194,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_NEW_PASTEBOARDPAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_NEW_PASTEBOARDPAGE, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -210,7 +210,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_OPEN_PAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_OPEN_PAGE, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -226,7 +226,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_SAVE_PAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_SAVE_PAGE, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -242,7 +242,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_PAGE_SETUP, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_PAGE_SETUP, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_PAGE_PRINT, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_PAGE_PRINT, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -274,7 +274,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_PAGE_PRINT_PREVIEW, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_PAGE_PRINT_PREVIEW, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -290,7 +290,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_SEND_MAIL_URL, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_SEND_MAIL_URL, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -306,7 +306,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_SEND_URL_TO_DESKTOP, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_SEND_URL_TO_DESKTOP, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -322,7 +322,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_SHOW_WEB_PROPERTIES, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_SHOW_WEB_PROPERTIES, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -343,14 +343,14 @@ namespace SyneVex
                 // flipped here. It is reread by UpdateMenuStatus the next time the File menu
                 // opens.
                 cmdArgs.AddData("status", !_status);
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_SET_WORKOFFLINE, cmdArgs);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_SET_WORKOFFLINE, cmdArgs);
                 _explorerController.Send(cmd);
                 // The check mark is set directly so it shows the requested state right away,
                 // before any reread.
                 _menuItemWorkOffline.Checked = !_status;
                 // Sent after the offline command so the web window controller refreshes using the
                 // new offline setting.
-                AppCommand cmd2 = new AppCommand(this, (uint)EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER, AppCommandArgs.Empty);
+                AppCommand cmd2 = new AppCommand(this, EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER, AppCommandArgs.Empty);
                 _explorerController.Send(cmd2);
             }
             catch (Exception ex)
@@ -366,7 +366,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_CLOSE_ALL_TABPAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_CLOSE_ALL_TABPAGE, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -382,7 +382,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_EXIT_EXPLORER, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_EXIT_EXPLORER, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -398,7 +398,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_EXPORT_RSS, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_EXPORT_RSS, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -414,7 +414,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)EVENT_DEF.CLIENT_IMPORT_RSS, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, EVENT_DEF.CLIENT_IMPORT_RSS, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -433,7 +433,7 @@ namespace SyneVex
                 // Unlike the other handlers, this one names ClientStaticDefine.UiControl as the
                 // sender and uses a UI_ event id rather than a CLIENT_ one. Keep these together if
                 // either is changed.
-                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, (uint)EVENT_DEF.UI_EXPORT_FAV, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, EVENT_DEF.UI_EXPORT_FAV, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -450,7 +450,7 @@ namespace SyneVex
             try
             {
                 // Same sender and UI_ event id pairing as the export handler above.
-                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, (uint)EVENT_DEF.UI_IMPORT_FAV, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(ClientStaticDefine.UiControl, EVENT_DEF.UI_IMPORT_FAV, AppCommandArgs.Empty);
                 _explorerController.Send(cmd);
             }
             catch (Exception ex)
@@ -626,7 +626,7 @@ namespace SyneVex
         /// </summary>
         private void UpdateMenuStatus()
         {
-            AppCommand cmdGetData = new AppCommand(this, (uint)EVENT_DEF.CLIENT_MENU_WORKOFFLINE_GETDATA, AppCommandArgs.Empty);
+            AppCommand cmdGetData = new AppCommand(this, EVENT_DEF.CLIENT_MENU_WORKOFFLINE_GETDATA, AppCommandArgs.Empty);
 
             this._explorerController.Send(cmdGetData);
             // The cast throws if "status" is missing or not a bool. OnFileDropDownOpening catches

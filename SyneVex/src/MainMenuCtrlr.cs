@@ -255,7 +255,7 @@ namespace SyneVex
 
         private void RegisterEvn()
         {
-            _mainWindowController.RegisterEventSyncHandler(new uint[] { (uint)MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG }, this);
+            _mainWindowController.RegisterEventSyncHandler(new uint[] { MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG }, this);
         }
 
         public void Dispose()
@@ -272,7 +272,7 @@ namespace SyneVex
             {
                 // On a private configuration reload only the shortcut table is rebuilt; keys
                 // already applied to menu items are not updated here.
-                case (uint)MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG:
+                case MainUIEvent.MAIN_EVENT_RELOAD_PRIVATE_CONFIG:
                     {
                         InitShortCutKey();
                         break;

@@ -71,7 +71,7 @@ namespace SyneVex
         /// </summary>
         private void GetTools()
         {
-            AppCommand c = new AppCommand(this, (uint)KnownAppCommand.GetToolList, AppCommandArgs.Empty);
+            AppCommand c = new AppCommand(this, KnownAppCommand.GetToolList, AppCommandArgs.Empty);
             _clientController.Send(c);
 
             // Null when the client returns no list. CreateMainToolBar then retries, and the
@@ -84,7 +84,7 @@ namespace SyneVex
         /// </summary>
         private void GetChannels()
         {
-            AppCommand c = new AppCommand(this, (uint)KnownAppCommand.GetChannelList, AppCommandArgs.Empty);
+            AppCommand c = new AppCommand(this, KnownAppCommand.GetChannelList, AppCommandArgs.Empty);
             _clientController.Send(c);
 
             _channelInfoList = (List<BaseChannelInfo>)c.GetData("channellist");
@@ -196,7 +196,7 @@ namespace SyneVex
             try
             {
                 //检查用户是否已登录,修改登录按钮状态
-                AppCommand c = new AppCommand(this, (uint)KnownAppCommand.CheckIsLogon, AppCommandArgs.Empty);
+                AppCommand c = new AppCommand(this, KnownAppCommand.CheckIsLogon, AppCommandArgs.Empty);
                 //先阻塞地检查登录状态
                 _clientController.Send(c);
                 // A false "value" shows the logout button with the tooltip "登录"; true shows the
@@ -213,7 +213,7 @@ namespace SyneVex
                     _buttonClientLogon.Visible = true;
                     _buttonClientLogout.Visible = false;
                     //获取账号
-                    c = new AppCommand(this, (uint)KnownAppCommand.GetLoginID, AppCommandArgs.Empty);
+                    c = new AppCommand(this, KnownAppCommand.GetLoginID, AppCommandArgs.Empty);
                     _clientController.Send(c);
                     _buttonClientLogon.ToolTipText = (string)c.GetData("name");
                 }
@@ -278,19 +278,19 @@ namespace SyneVex
         {
             try
             {
-                AppCommand c = new AppCommand(this, (uint)KnownAppCommand.GetDialConnectionState, AppCommandArgs.Empty);
+                AppCommand c = new AppCommand(this, KnownAppCommand.GetDialConnectionState, AppCommandArgs.Empty);
                 _clientController.Send(c);
                 DialConnectionState state = (DialConnectionState)c.GetData("dialconnectionstate");
 
                 // Any state other than Connected is treated as not connected and starts a dial.
                 if (state == DialConnectionState.Connected)
                 {
-                    c = new AppCommand(this, (uint)KnownAppCommand.TimerQuickHangUp, AppCommandArgs.Empty);
+                    c = new AppCommand(this, KnownAppCommand.TimerQuickHangUp, AppCommandArgs.Empty);
                     _clientController.Send(c);
                 }
                 else
                 {
-                    c = new AppCommand(this, (uint)KnownAppCommand.TimerQuickDial, AppCommandArgs.Empty);
+                    c = new AppCommand(this, KnownAppCommand.TimerQuickDial, AppCommandArgs.Empty);
                     _clientController.Send(c);
                 }
             }
@@ -306,7 +306,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand c = new AppCommand(this, (uint)KnownAppCommand.ShowSettingWindow, AppCommandArgs.Empty);
+                AppCommand c = new AppCommand(this, KnownAppCommand.ShowSettingWindow, AppCommandArgs.Empty);
                 _clientController.Send(c);
             }
             catch (Exception ex)
@@ -321,7 +321,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand c = new AppCommand(this, (uint)KnownAppCommand.ShowUserWindow, AppCommandArgs.Empty);
+                AppCommand c = new AppCommand(this, KnownAppCommand.ShowUserWindow, AppCommandArgs.Empty);
                 _clientController.Send(c);
             }
             catch (Exception ex)
@@ -346,7 +346,7 @@ namespace SyneVex
 
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("url", url);
-                AppCommand c = new AppCommand(this, (uint)KnownAppCommand.GetChannelNavigateUrl, args);
+                AppCommand c = new AppCommand(this, KnownAppCommand.GetChannelNavigateUrl, args);
                 _clientController.Send(c);
                 object result = c.GetData("url");
                 // The client's rewritten URL replaces the raw one only when it is non-empty;
@@ -357,7 +357,7 @@ namespace SyneVex
                 //导航
                 AppCommandArgs args2 = new AppCommandArgs();
                 args2.AddData("url", url);
-                AppCommand c2 = new AppCommand(this, (uint)KnownAppCommand.SendNavigate, args2);
+                AppCommand c2 = new AppCommand(this, KnownAppCommand.SendNavigate, args2);
                 // Navigation goes through the main window controller, not the client controller
                 // that resolved the URL.
                 _mainWindowController.Send(c2);
@@ -440,7 +440,7 @@ namespace SyneVex
 
         private ClientServiceUrl GetClientServiceUrl()
         {
-            AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.GetClientServiceUrl, AppCommandArgs.Empty);
+            AppCommand appCommand = new AppCommand(this, KnownAppCommand.GetClientServiceUrl, AppCommandArgs.Empty);
             _clientController.Send(appCommand);
             return (ClientServiceUrl)appCommand.GetData("ClientServiceUrl");
         }
@@ -451,7 +451,7 @@ namespace SyneVex
             // null, and it is not fetched again.
             if (_userID == string.Empty)
             {
-                AppCommand appCommand = new AppCommand(this, (uint)KnownAppCommand.GetLoginID, AppCommandArgs.Empty);
+                AppCommand appCommand = new AppCommand(this, KnownAppCommand.GetLoginID, AppCommandArgs.Empty);
                 _clientController.Send(appCommand);
                 this._userID = (string)appCommand.GetData("name");
             }

@@ -1341,7 +1341,7 @@ namespace SyneVex
                 string url = _bsckl[key];
                 // The URL stored for the key is sent with the BrowserShortCutKey command; a
                 // missing key returns false so the normal shortcut handling runs.
-                SendCommand((uint)Commands.BrowserShortCutKey, "url", url);
+                SendCommand(Commands.BrowserShortCutKey, "url", url);
                 return true;
 
             }
@@ -1666,22 +1666,22 @@ namespace SyneVex
             switch (key)
             {
                 case "0+0+0+116": //F5 //实时刷新
-                    SendCommand((uint)Commands.OnRefresh, "refreshtype", RefreshType.RealRefresh);
+                    SendCommand(Commands.OnRefresh, "refreshtype", RefreshType.RealRefresh);
                     break;
                 case "1+0+0+80": //Ctrl+P//设置
-                    SendCommand((uint)Commands.ShowSettingMenu);
+                    SendCommand(Commands.ShowSettingMenu);
                     break;
                 case "1+0+0+116": //Ctrl+F5 //频道刷新
-                    SendCommand((uint)Commands.OnRefresh);
+                    SendCommand(Commands.OnRefresh);
                     break;
                 case "1+0+0+70": //Ctrl+F //文件
-                    SendCommand((uint)Commands.DropFileMenu);
+                    SendCommand(Commands.DropFileMenu);
                     break;
                 case "0+1+0+37": //Alt+左 //后退
-                    SendCommand((uint)Commands.OnGoback);
+                    SendCommand(Commands.OnGoback);
                     break;
                 case "0+1+0+39": //Alt+右 //前进
-                    SendCommand((uint)Commands.OnGoforward);
+                    SendCommand(Commands.OnGoforward);
                     break;
             }
 
@@ -1719,103 +1719,103 @@ namespace SyneVex
             switch (_function[key])
             {
                 case ShortCutKeyFunction.BrowserFileNew: //ALT + Q
-                    SendCommand((uint)Commands.OnFileNew);
+                    SendCommand(Commands.OnFileNew);
                     break;
                 case ShortCutKeyFunction.OnClickAddTab: //ALT +T
-                    SendCommand((uint)Commands.OnClickAddTab);
+                    SendCommand(Commands.OnClickAddTab);
                     break;
                 case ShortCutKeyFunction.OnClickReload: //CRTL +Enter
-                    SendCommand((uint)Commands.BrowserReLoad);
+                    SendCommand(Commands.BrowserReLoad);
                     break;
                 case ShortCutKeyFunction.CloseAllPages://Ctrl+Shift+F
-                    SendCommand((uint)Commands.CloseAllPages);
+                    SendCommand(Commands.CloseAllPages);
                     break;
                 case ShortCutKeyFunction.CloseCurrentTabPage: //Ctrl +W
-                    SendCommand((uint)Commands.CloseCurrentTabPage);
+                    SendCommand(Commands.CloseCurrentTabPage);
                     break;
                 case ShortCutKeyFunction.BrowserStop: //ESC
-                    SendCommand((uint)Commands.BrowserStop);
+                    SendCommand(Commands.BrowserStop);
                     break;
                 case ShortCutKeyFunction.OnGoforward: //Ctrl + 右
-                    SendCommand((uint)Commands.OnGoforward);
+                    SendCommand(Commands.OnGoforward);
                     break;
                 case ShortCutKeyFunction.OnGoback: //Ctrl + 左
-                    SendCommand((uint)Commands.OnGoback);
+                    SendCommand(Commands.OnGoback);
                     break;
 
                 case ShortCutKeyFunction.OnClickToPrint://Ctrl+P
-                    SendCommand((uint)Commands.OnClickToPrint);
+                    SendCommand(Commands.OnClickToPrint);
                     break;
 
                 case ShortCutKeyFunction.OnClickToSetting://Ctrl+Q
-                    SendCommand((uint)Commands.OnClickToSetting);
+                    SendCommand(Commands.OnClickToSetting);
                     break;
 
                 case ShortCutKeyFunction.ShowOpenDlg: //Ctrl +O  or ALT+Down
-                    SendCommand((uint)Commands.ShowOpenDlg);
+                    SendCommand(Commands.ShowOpenDlg);
                     break;
 
                 case ShortCutKeyFunction.CurrentMainWindowFullScreen://F11
-                    SendCommand((uint)Commands.CurrentMainWindowFullScreen);
+                    SendCommand(Commands.CurrentMainWindowFullScreen);
                     break;
                 case ShortCutKeyFunction.OpenDownload://Ctrl+J
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-download", "autohide", true);
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-download", "autohide", true);
                     break;
                 case ShortCutKeyFunction.OpenFavorite://Ctrl+B
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-fav", "autohide", true);
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-fav", "autohide", true);
                     break;
                 case ShortCutKeyFunction.OpenHistory://Ctrl+H
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-his", "autohide", true);
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-his", "autohide", true);
                     break;
                 case ShortCutKeyFunction.OpenRss://Ctrl+R
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-rss", "autohide", true);
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-rss", "autohide", true);
                     break;
                 case ShortCutKeyFunction.FindInPage: //Ctrl F //查找
-                    AppCommand appCmdCtrlFind = new AppCommand(this, (uint)Commands.OnCtrlFind, AppCommandArgs.Empty);
+                    AppCommand appCmdCtrlFind = new AppCommand(this, Commands.OnCtrlFind, AppCommandArgs.Empty);
                     _clientController.Send(appCmdCtrlFind);
                     break;
                 case ShortCutKeyFunction.OpenHelpMenu: //ALT + F11 //帮助
                     SyneVexCtrlr.Instance.OpenHelpFile();
                     break;
                 case ShortCutKeyFunction.CurrentPageViewsource://Ctrl+U
-                    SendCommand((uint)Commands.OnCtrlV);
+                    SendCommand(Commands.OnCtrlV);
                     break;
                 case ShortCutKeyFunction.BrowserSelectAll://Ctrl+A 
-                    SendCommand((uint)Commands.OnCtrlA);
+                    SendCommand(Commands.OnCtrlA);
                     break;
                 case ShortCutKeyFunction.OnAbout://Ctrl+F1
                     ShowAboutDlg();
                     break;
                 case ShortCutKeyFunction.BrowserCopy://Ctrl+C
-                    SendCommand((uint)Commands.BrowserCopy);
+                    SendCommand(Commands.BrowserCopy);
                     break;
 
                 case ShortCutKeyFunction.ADSL://Ctrl+F8
-                    AppCommand appCmdGetAppUrl = new AppCommand(this, (uint)Commands.GetUrl, AppCommandArgs.Empty);
+                    AppCommand appCmdGetAppUrl = new AppCommand(this, Commands.GetUrl, AppCommandArgs.Empty);
                     _clientController.Send(appCmdGetAppUrl);
                     break;
                 case ShortCutKeyFunction.SwitchDownload://Ctrl+F3
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-download");
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-download");
                     break;
                 case ShortCutKeyFunction.SwitchFavorite://Ctrl+F4
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-fav");
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-fav");
                     break;
                 case ShortCutKeyFunction.SwitchHistory://Ctrl+F2
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-his");
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-his");
                     break;
                 case ShortCutKeyFunction.SwitchRss:
-                    SendCommand((uint)Commands.SwitchSideTabItemPosition, "name", "sidepage-rss");
+                    SendCommand(Commands.SwitchSideTabItemPosition, "name", "sidepage-rss");
                     break;
 
                 case ShortCutKeyFunction.OpenGlobalSetting://Ctrl+F5
-                    AppCommand appCmdShowSetting = new AppCommand(this, (uint)Commands.ShowSetting, AppCommandArgs.Empty);
+                    AppCommand appCmdShowSetting = new AppCommand(this, Commands.ShowSetting, AppCommandArgs.Empty);
                     _clientController.Send(appCmdShowSetting);
                     break;
                 case ShortCutKeyFunction.ShowMenuBar://Ctrl+F6
                     ShowAllBars();
                     break;
                 case ShortCutKeyFunction.OpenSkipPage://Ctrl+F9
-                    AppCommand appCmdSkipPage = new AppCommand(this, (uint)Commands.OnClickSkipPageFromToolBar, AppCommandArgs.Empty);
+                    AppCommand appCmdSkipPage = new AppCommand(this, Commands.OnClickSkipPageFromToolBar, AppCommandArgs.Empty);
                     _clientController.Send(appCmdSkipPage);
                     break;
                 case ShortCutKeyFunction.OnCtrlBrowser:
@@ -1825,27 +1825,27 @@ namespace SyneVex
                     // BrowserBack sends index 0 and BrowserForward sends index -1 to
                     // BrowserGoToIndex; how those indexes are read is decided by the handler of
                     // that command.
-                    SendCommand((uint)Commands.BrowserGoToIndex, "index", 0);
+                    SendCommand(Commands.BrowserGoToIndex, "index", 0);
                     break;
                 case ShortCutKeyFunction.BrowserForward:
-                    SendCommand((uint)Commands.BrowserGoToIndex, "index", -1);
+                    SendCommand(Commands.BrowserGoToIndex, "index", -1);
                     break;
                 case ShortCutKeyFunction.OnCtrlR:
-                    SendCommand((uint)Commands.DisplaySourceInExplorer);
+                    SendCommand(Commands.DisplaySourceInExplorer);
                     break;
                 case ShortCutKeyFunction.ReOpenClosedPage:
-                    SendCommand((uint)Commands.ReOpenClosedPage);
+                    SendCommand(Commands.ReOpenClosedPage);
                     break;
                 case ShortCutKeyFunction.PreventBlankPage:
-                    SendCommand((uint)Commands.PreventBlankPage, "value", 1);
+                    SendCommand(Commands.PreventBlankPage, "value", 1);
                     break;
                 // ShortCutKeyFunction.None is handled like any other function here: a key the
                 // settings map to None sends UnloadAllBCOs.
                 case ShortCutKeyFunction.None:
-                    SendCommand((uint)Commands.UnloadAllBCOs);
+                    SendCommand(Commands.UnloadAllBCOs);
                     break;
                 case ShortCutKeyFunction.GoHomePage:
-                    SendCommand((uint)Commands.GoHomePage);
+                    SendCommand(Commands.GoHomePage);
                     break;
                 case ShortCutKeyFunction.AddressBarGetFocus: //Ctrl+L
                     SendCommand((uint)ClientCommandCode.GET_ADDRESS_BOX_FOCUS);
@@ -1915,51 +1915,51 @@ namespace SyneVex
             //菜单和工具条的Command Handler 需要异步修改UI...Command
             RegisterCmdUIHandler(new uint[]{
                 //文件
-                (uint)Commands.OnFrontPage,
-                (uint)Commands.OnZoomIn,
-                (uint)Commands.OnZoomOut,
+                Commands.OnFrontPage,
+                Commands.OnZoomIn,
+                Commands.OnZoomOut,
                     
               //工具
-                (uint)Commands.OnClickReload,            
-                (uint)Commands.OnMainWindowFullScreen,  
-                (uint)Commands.OnCtrlJ,                        
-                (uint)Commands.OnCtrlB,
-                (uint)Commands.OnCtrlH,
-                (uint)Commands.OnCtrlR,                        
-                (uint)AppCommandID.Erp_ShowWindow,
-                (uint)AppCommandID.TabToggleSideBarTab,
-                (uint)AppCommandID.Mainwindow_ActiveToHide,
-                (uint)EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER,
+                Commands.OnClickReload,            
+                Commands.OnMainWindowFullScreen,  
+                Commands.OnCtrlJ,                        
+                Commands.OnCtrlB,
+                Commands.OnCtrlH,
+                Commands.OnCtrlR,                        
+                AppCommandID.Erp_ShowWindow,
+                AppCommandID.TabToggleSideBarTab,
+                AppCommandID.Mainwindow_ActiveToHide,
+                EVENT_DEF.CLIENT_UI_UPDATE_WEB_WINDOWCONTROLLER,
 
                 //skin
-                (uint)Commands.ShowSkinSelectDlgFromMenu,
+                Commands.ShowSkinSelectDlgFromMenu,
         
                 //help
-                (uint)Commands.OnHelp,
-                (uint)Commands.ShowAbout,
-                (uint)Commands.OnFeedback,
+                Commands.OnHelp,
+                Commands.ShowAbout,
+                Commands.OnFeedback,
 
                 //sent by the menus and the shortcut keys, handled by this window
-                (uint)Commands.OnFileNew,
-                (uint)Commands.ShowOpenDlg,
-                (uint)Commands.OnClickToSetting,
-                (uint)Commands.BrowserShortCutKey,
-                (uint)CommandEnum.CMD_MAXIMIZE_OR_RESTORE,
+                Commands.OnFileNew,
+                Commands.ShowOpenDlg,
+                Commands.OnClickToSetting,
+                Commands.BrowserShortCutKey,
+                CommandEnum.CMD_MAXIMIZE_OR_RESTORE,
                 2203u //弹窗阻止设置
 			}, _cmdHandler, ClientStaticDefine.UiControl);
 
             // The exit prompt is handled asynchronously, so the sender does not wait for the
             // dialog to close.
             RegisterCmdAsyncHandler(new uint[]{
-                (uint)Commands.ShowExitPromptDlg//退出
+                Commands.ShowExitPromptDlg//退出
 			},
             _cmdHandler);
 
             // These two queries are synchronous because callers such as DropDownMenus read the
             // reply right after Send.
             RegisterCmdSyncHandler(new uint[]{
-                (uint)Commands.GetIsBrowserFocused,
-                (uint)Commands.GetIsFullScreen  
+                Commands.GetIsBrowserFocused,
+                Commands.GetIsFullScreen  
 			},
             _cmdHandler);
         }
@@ -1976,13 +1976,13 @@ namespace SyneVex
             _clientController.RegisterEventUIHandler(
             #region UI Event
              new uint[]{
-                (uint)Commands.BrowserDocumentCompletedEvent,
-                (uint)Commands.BrowserDocumentComplete,
-                (uint)Commands.BrowserStatusChangedEvent,
-                (uint)Commands.BeforeBreakDie,
+                Commands.BrowserDocumentCompletedEvent,
+                Commands.BrowserDocumentComplete,
+                Commands.BrowserStatusChangedEvent,
+                Commands.BeforeBreakDie,
 
                 //炫舞外链
-                (uint)Commands.LodEnterMenu,
+                Commands.LodEnterMenu,
 
                 // the tools of the main toolbar and the status bar changed in the settings
                 AppEvents.MainTooBarChanged,
@@ -1997,8 +1997,8 @@ namespace SyneVex
             RegisterEventUIHandler(
             #region UI Event 通知主窗体界面状态更新
             new uint[]{
-                (uint)Commands.MainWindowStatusChangedEvent,
-                (uint)Commands.BrowserTitleChangedEvent
+                Commands.MainWindowStatusChangedEvent,
+                Commands.BrowserTitleChangedEvent
             },
             #endregion
             _evtHandler, ClientStaticDefine.UiControl);
@@ -2006,8 +2006,8 @@ namespace SyneVex
             // Navigation and default-zoom events are handled synchronously, so the raiser waits
             // for this window's handler to finish.
             RegisterEventSyncHandler(new uint[]{
-                (uint)Commands.BrowserBeforeNavigate2Event,
-                (uint)Commands.OnZoomDefault
+                Commands.BrowserBeforeNavigate2Event,
+                Commands.OnZoomDefault
 			}, _evtHandler);
         }
         #endregion

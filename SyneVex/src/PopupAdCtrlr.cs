@@ -119,7 +119,7 @@ namespace SyneVex
                     args.AddData("url", e.Url);
                 }
 
-                AppCommand command = new AppCommand(this, (uint)AppCommandID.TabOpenUrl, args);
+                AppCommand command = new AppCommand(this, AppCommandID.TabOpenUrl, args);
                 _mainWindowCtrlr.Send(command);
             }
             catch (Exception ex)

@@ -255,7 +255,7 @@ namespace SyneVex
                 // knows where the folder belongs.
                 args.AddData("key", e.Node.Parent == null ? string.Empty : e.Node.Parent.Name);
                 args.AddData("item", item);
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.RssSideBarChange, args);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.RssSideBarChange, args);
                 _clientController.Send(cmd);
                 e.Node.EndEdit(true);
             }
@@ -305,7 +305,7 @@ namespace SyneVex
         {
             // The tree is requested asynchronously. OnGetRssScribeListComplete receives the
             // document under "res" and rebuilds the view.
-            AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.EvtChkFavoitesTreeExisted, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, ClientAppCommandDef.EvtChkFavoitesTreeExisted, AppCommandArgs.Empty);
             cmd.SetCompleteSyncHandler(OnGetRssScribeListComplete);
             _clientController.Send(cmd);
         }
@@ -476,7 +476,7 @@ namespace SyneVex
             string navUrl = "feed" + url.Substring(url.IndexOf(':'));
             args.AddData("title", title);
             args.AddData("url", navUrl);
-            AppCommand cmdNav = new AppCommand(this, (uint)ClientAppCommandDef.MainWindowNavigate, args);
+            AppCommand cmdNav = new AppCommand(this, ClientAppCommandDef.MainWindowNavigate, args);
             _mainWindowController.Send(cmdNav);
         }
 
@@ -597,7 +597,7 @@ namespace SyneVex
             {
                 // This command is sent synchronously to read the current page. Its "pageinfo"
                 // result is filled in by the time Send returns.
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.MainWindowGetRssInfo, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.MainWindowGetRssInfo, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
 
                 PageInformation info = (PageInformation)cmd.GetData("pageinfo");
@@ -620,7 +620,7 @@ namespace SyneVex
                 // false for an existing one. "key" holds the selected node's ID, or is empty when
                 // nothing is selected.
                 args.AddData("flag", true);
-                AppCommand cmd2 = new AppCommand(this, (uint)ClientAppCommandDef.EditRssItem, args);
+                AppCommand cmd2 = new AppCommand(this, ClientAppCommandDef.EditRssItem, args);
                 _mainWindowController.Send(cmd2);
             }
             catch (Exception ex)
@@ -633,7 +633,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.ImportRss, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.ImportRss, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -646,7 +646,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.ExportRss, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.ExportRss, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -661,7 +661,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("page", ConfigSettingDialogPage.RssPage);
-                AppCommand cmd2 = new AppCommand(this, (uint)ClientAppCommandDef.ConfigSetting, args);
+                AppCommand cmd2 = new AppCommand(this, ClientAppCommandDef.ConfigSetting, args);
                 _clientController.Send(cmd2);
             }
             catch (Exception ex)
@@ -897,7 +897,7 @@ namespace SyneVex
                 args.AddData("url", ((RssItem)_treeViewRss.SelectedNode.Tag).Url);
                 args.AddData("key", key);
                 args.AddData("flag", false);
-                AppCommand cmd2 = new AppCommand(this, (uint)ClientAppCommandDef.EditRssItem, args);
+                AppCommand cmd2 = new AppCommand(this, ClientAppCommandDef.EditRssItem, args);
                 _mainWindowController.Send(cmd2);
             }
             catch (Exception ex)
@@ -925,7 +925,7 @@ namespace SyneVex
                 }
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("key", node.Name);
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.DelRssItem, args);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.DelRssItem, args);
                 _clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -957,7 +957,7 @@ namespace SyneVex
                 {
                     cmdArgs.AddData("link", item.Url);
                 }
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.FavoriteProperty, cmdArgs);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.FavoriteProperty, cmdArgs);
                 _mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -1076,7 +1076,7 @@ namespace SyneVex
                 // An empty "dest" tells the receiver that the target is the root of the tree.
                 args.AddData("dest", destinationNode==null?string.Empty:destinationNode.Name);
 
-                AppCommand cmd = new AppCommand(this, (uint)ClientAppCommandDef.MoveRssItem, args);
+                AppCommand cmd = new AppCommand(this, ClientAppCommandDef.MoveRssItem, args);
                 _clientController.Send(cmd);
             }
             catch (Exception ex)

@@ -262,7 +262,7 @@ namespace SyneVex
         /// </summary>
         private void BindTreeView()
         {
-            AppCommand appCmd = new AppCommand(this, (uint)AppCommandList.RssOper_RefreshRssScribeTree, AppCommandArgs.Empty);
+            AppCommand appCmd = new AppCommand(this, AppCommandList.RssOper_RefreshRssScribeTree, AppCommandArgs.Empty);
             appCmd.SetCompleteSyncHandler(OnGetRssScribeListComplete);
 
             _clientController.Send(appCmd);
@@ -402,7 +402,7 @@ namespace SyneVex
                 AppCommandArgs appCmdArgs = new AppCommandArgs();
                 appCmdArgs.AddData("filePath", _txtOPMLFolder.Text);
                 appCmdArgs.AddData("key", _comboboxTreeRss.SelectedValue);
-                AppCommand appCmd = new AppCommand(this, (uint)AppCommandList.RssOper_ImportRssData, appCmdArgs);
+                AppCommand appCmd = new AppCommand(this, AppCommandList.RssOper_ImportRssData, appCmdArgs);
                 appCmd.SetCompleteSyncHandler(ImportRssDataComplete);
 
                 _clientController.Send(appCmd);
@@ -434,7 +434,7 @@ namespace SyneVex
                 AppCommandArgs appCmdArgs = new AppCommandArgs();
                 appCmdArgs.AddData("dest", _txtOPMLFolder.Text);
                 appCmdArgs.AddData("key", _comboboxTreeRss.SelectedValue);
-                AppCommand appCmd = new AppCommand(this, (uint)AppCommandList.RssOper_ExportRssData, appCmdArgs);
+                AppCommand appCmd = new AppCommand(this, AppCommandList.RssOper_ExportRssData, appCmdArgs);
                 appCmd.SetCompleteSyncHandler(ExportRssDataComplete);
 
                 _clientController.Send(appCmd);

@@ -95,15 +95,15 @@ namespace SyneVex
         {
             switch (appCmd.CommandID)
             {
-                case (uint)AppCommandID.TabSwitchTab:
+                case AppCommandID.TabSwitchTab:
                     SwitchTab(appCmd);
                     break;
 
-                case (uint)AppCommandID.TabGetTabList:
+                case AppCommandID.TabGetTabList:
                     appCmd.AddData("tablist", _verticalTabCtrlr.SideBarTabList);
                     break;
 
-                case (uint)SideTabCmdID.ShowHistoryTab:
+                case SideTabCmdID.ShowHistoryTab:
                     ShowHistoryTabPage();
                     break;
             }
@@ -118,7 +118,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand command = new AppCommand(this, (uint)AppCommandID.TabToggleSideBarTab, AppCommandArgs.Empty);
+                AppCommand command = new AppCommand(this, AppCommandID.TabToggleSideBarTab, AppCommandArgs.Empty);
                 _mainWindowCtrlr.Send(command);
             }
             catch (Exception ex)
@@ -129,10 +129,10 @@ namespace SyneVex
 
         private void RegisterCmd()
         {
-            _mainWindowCtrlr.RegisterCmdSyncHandler(new uint[] { (uint)AppCommandID.TabSwitchTab, 
-                                                                 (uint)AppCommandID.TabGetTabList,
-                                                                 (uint)SideTabCmdID.ShowHistoryTab,
-                                                                 (uint)SideTabCmdID.AdTimerEnab}, this);
+            _mainWindowCtrlr.RegisterCmdSyncHandler(new uint[] { AppCommandID.TabSwitchTab, 
+                                                                 AppCommandID.TabGetTabList,
+                                                                 SideTabCmdID.ShowHistoryTab,
+                                                                 SideTabCmdID.AdTimerEnab}, this);
         }
 
         /// <summary>

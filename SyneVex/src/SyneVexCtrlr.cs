@@ -409,7 +409,7 @@ namespace SyneVex
             AppCommandArgs args = new AppCommandArgs();
             args.AddData("url", url);
 
-            AppCommand cmd = new AppCommand(this, (uint)CommandIds.NewTabAndNavigateBrowser, args);
+            AppCommand cmd = new AppCommand(this, CommandIds.NewTabAndNavigateBrowser, args);
             if (null != _currentMainWindowCtrlr)
             {
                 _currentMainWindowCtrlr.Send(cmd);
@@ -500,7 +500,7 @@ namespace SyneVex
         /// </summary>
         private void Initialize()
         {
-            AppCommand cmd = new AppCommand(this, (uint)CommandIds.GetConfigrationManager, new AppCommandArgs());
+            AppCommand cmd = new AppCommand(this, CommandIds.GetConfigrationManager, new AppCommandArgs());
             _clientController.Send(cmd);
             _clientConfigrationMgr = cmd.GetData("cfgmgr") as ClientConfigrationMgr;
             _iUiFactory = GetUIFactory();
@@ -584,7 +584,7 @@ namespace SyneVex
         /// </summary>
         private void CheckDefaultExplorer()
         {
-            AppCommand cmd1 = new AppCommand(this, (uint)CommandIds.GetCommonData, AppCommandArgs.Empty);
+            AppCommand cmd1 = new AppCommand(this, CommandIds.GetCommonData, AppCommandArgs.Empty);
             _clientController.Send(cmd1);
             bool isNotPromptAgain = false;
             if (cmd1.TestData("value"))
@@ -618,7 +618,7 @@ namespace SyneVex
 
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", true);
-                AppCommand cmd = new AppCommand(this, (uint)CommandIds.SetCommonData, args);
+                AppCommand cmd = new AppCommand(this, CommandIds.SetCommonData, args);
                 _clientController.Send(cmd);
             }
         }
@@ -768,7 +768,7 @@ namespace SyneVex
             switch (_clientConfigrationMgr.GenernalSettingMgr.StartUpPage)
             {
                 case StartupTabsTypes.HomePage:
-                    AppCommand cmd1 = new AppCommand(this, (uint)CommandIds.OpenHomePage, AppCommandArgs.Empty);
+                    AppCommand cmd1 = new AppCommand(this, CommandIds.OpenHomePage, AppCommandArgs.Empty);
                     _currentMainWindowCtrlr.Send(cmd1);
                     break;
                 case StartupTabsTypes.PrePage:   
@@ -796,7 +796,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand appCmd3 = new AppCommand(this, (uint)CommandIds.FetchForcedHomePage, AppCommandArgs.Empty);
+                AppCommand appCmd3 = new AppCommand(this, CommandIds.FetchForcedHomePage, AppCommandArgs.Empty);
                 _clientController.Send(appCmd3);
                 object dataList = appCmd3.GetData("forcedhomepagelist");
 
@@ -819,7 +819,7 @@ namespace SyneVex
                             AppCommandArgs appCmdArg = new AppCommandArgs();
                             appCmdArg.AddData("url", strUrl);
 
-                            AppCommand appCmd = new AppCommand(this, (uint)CommandIds.NewTabAndNavigateBrowser, appCmdArg);
+                            AppCommand appCmd = new AppCommand(this, CommandIds.NewTabAndNavigateBrowser, appCmdArg);
                             _currentMainWindowCtrlr.Send(appCmd);
                         }
                     }
@@ -898,18 +898,18 @@ namespace SyneVex
         {
             _cHandler = new ClientCommand(this, _iUiFactory);
             _clientController.RegisterCmdUIHandler(new uint[]{
-                (uint)CommandIds.CreateMainWindow,
-                (uint)CommandIds.OpenMainWindow,
+                CommandIds.CreateMainWindow,
+                CommandIds.OpenMainWindow,
                 CommandIDS.BLOGGERACCESSED,
                 CommandIDS.BLOGGERACCESSED_KEEP_INDEX,
-                (uint)CommandIds.MaxMainWindow,
-                (uint)CommandIds.ChangeTheme},_cHandler, ClientStaticDefine.UiControl);
+                CommandIds.MaxMainWindow,
+                CommandIds.ChangeTheme},_cHandler, ClientStaticDefine.UiControl);
             _clientController.RegisterCmdAsyncHandler(new uint[]{
-                (uint)CommandIds.OpenHelpFile
+                CommandIds.OpenHelpFile
             }, _cHandler);
             _clientController.RegisterCmdSyncHandler(new uint[]{
-                (uint)CommandIds.ShowLogoutPrompt,
-                (uint)CommandIds.ExitExplorerCommand }, _cHandler);
+                CommandIds.ShowLogoutPrompt,
+                CommandIds.ExitExplorerCommand }, _cHandler);
         }
 
 

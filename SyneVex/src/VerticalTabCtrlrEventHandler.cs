@@ -32,14 +32,14 @@ namespace SyneVex
 			{
 				switch (appEvent.EventID)
 				{
-					case (uint)AppEventID.ConfigurationChanged:
+					case AppEventID.ConfigurationChanged:
 						// 配置信息已经发生变更，下发更新后的配置内容
 						if (SideBarToolsChanged != null)
 						{
 							SideBarToolsChanged(this, EventArgs.Empty);
 						}
 						break;
-					case (uint)AppEventID.Network_NetStateChanged:
+					case AppEventID.Network_NetStateChanged:
 						// 更新网页
 						_verticalTabCtrlr.NetConnectChanged(appEvent);
 						break;
@@ -56,8 +56,8 @@ namespace SyneVex
 			// Registration happens in the constructor, so the controller must be usable as soon as
 			// the handler is built.
 			_clientCtrlr.RegisterEventAsyncHandler(new uint[] { 
-                (uint)AppEventID.ConfigurationChanged, 
-				(uint)AppEventID.Network_NetStateChanged},
+                AppEventID.ConfigurationChanged, 
+				AppEventID.Network_NetStateChanged},
 				this);
 		}
 		public void Dispose()

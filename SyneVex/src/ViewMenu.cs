@@ -250,7 +250,7 @@ namespace SyneVex
                 // placeholder added in Initialize.
                 this._menuItemSideTab.DropDownItems.Clear();
 
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_SIDETAB_LIST, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_SIDETAB_LIST, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
                 // The reply is cast straight to List<SideTabInfo>. A missing or wrong-typed
                 // "tablist" entry throws and is logged, and the submenu is then left empty.
@@ -285,7 +285,7 @@ namespace SyneVex
                 // Passes the boxed Tag as is, so the controller gets whatever type
                 // SideTabInfo.Index has.
                 args.AddData("index", ((IToolStripMenuItem)sender).Tag);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_SIDETAB, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_SIDETAB, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -301,7 +301,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SPLIT_SCREEN_VIEW, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SPLIT_SCREEN_VIEW, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -349,7 +349,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("fontsize", AxWebBrowserTextSize.largest);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_FONTSIZE, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_FONTSIZE, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -367,7 +367,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("fontsize", AxWebBrowserTextSize.large);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_FONTSIZE, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_FONTSIZE, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -385,7 +385,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("fontsize", AxWebBrowserTextSize.medium);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_FONTSIZE, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_FONTSIZE, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -403,7 +403,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("fontsize", AxWebBrowserTextSize.small);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_FONTSIZE, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_FONTSIZE, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -421,7 +421,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("fontsize", AxWebBrowserTextSize.smallest);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_FONTSIZE, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_FONTSIZE, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -444,7 +444,7 @@ namespace SyneVex
                 string encoding = item.Tag.ToString();
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("encoding", encoding);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ENCODING, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ENCODING, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -503,7 +503,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GOBACK, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GOBACK, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -519,7 +519,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GOFORWARD, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GOFORWARD, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -551,7 +551,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_STOP, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_STOP, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -567,7 +567,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_REFRESH, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_REFRESH, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -583,7 +583,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_STOP_ALL, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_STOP_ALL, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -599,7 +599,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)CommandEnum.CMD_MAXIMIZE_OR_RESTORE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, CommandEnum.CMD_MAXIMIZE_OR_RESTORE, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -615,7 +615,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_REFRESH_ALL, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_REFRESH_ALL, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -632,7 +632,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_VIEW_SOURCE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_VIEW_SOURCE, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -648,7 +648,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)CommandEnum.CMD_FULLSCREEN, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, CommandEnum.CMD_FULLSCREEN, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -688,7 +688,7 @@ namespace SyneVex
                 // Zoom is sent as a factor, where 1 means 100%. The presets box an int for whole
                 // factors and a double for fractions, so the receiver has to accept both types.
                 args.AddData("value", 5);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -706,7 +706,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 4);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -724,7 +724,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 3);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -742,7 +742,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 2);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -760,7 +760,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 1.5);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -778,7 +778,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 1.25);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -796,7 +796,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 1);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -814,7 +814,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 0.75);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -832,7 +832,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 0.5);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -850,7 +850,7 @@ namespace SyneVex
             {
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("value", 0.25);
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -866,7 +866,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
                 // CMD_GET_ZOOM must return a boxed float; any other boxed type makes this unboxing
                 // cast throw.
@@ -895,7 +895,7 @@ namespace SyneVex
                 AppCommandArgs args = new AppCommandArgs();
 
                 args.AddData("value", value);
-                AppCommand cmd2 = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd2 = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 _mainWindowController.Send(cmd2);
             }
             catch (Exception ex)
@@ -911,14 +911,14 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
                 float value = (float)cmd.GetData("value");
                 AppCommandArgs args = new AppCommandArgs();
                 // float minus the double literal yields a double, so the step is boxed as a
                 // double, for example 1.0 → 0.9. No lower bound is applied here.
                 args.AddData("value", value - 0.1);
-                AppCommand cmd2 = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd2 = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 _mainWindowController.Send(cmd2);
             }
             catch (Exception ex)
@@ -934,14 +934,14 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
                 _mainWindowController.Send(cmd);
                 float value = (float)cmd.GetData("value");
                 AppCommandArgs args = new AppCommandArgs();
                 // Same step as zoom down in the other direction, for example 1.0 → 1.1, boxed as a
                 // double with no upper bound applied here.
                 args.AddData("value", value + 0.1);
-                AppCommand cmd2 = new AppCommand(this, (uint)ViewCommandEnum.CMD_SET_ZOOM, args);
+                AppCommand cmd2 = new AppCommand(this, ViewCommandEnum.CMD_SET_ZOOM, args);
                 _mainWindowController.Send(cmd2);
             }
             catch (Exception ex)
@@ -1195,7 +1195,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_TRANSINFO_IMAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_TRANSINFO_IMAGE, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
@@ -1215,7 +1215,7 @@ namespace SyneVex
             this._menuItemLarger.Checked = false;
             this._menuItemLargest.Checked = false;
 
-            AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_FONTSIZE, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_FONTSIZE, AppCommandArgs.Empty);
             this._mainWindowController.Send(cmd);
             // The reply must be a boxed AxWebBrowserTextSize, otherwise the cast throws and no
             // size stays checked, since all five checks were cleared above.
@@ -1308,7 +1308,7 @@ namespace SyneVex
                 AppCommandArgs args = new AppCommandArgs();
                 args.AddData("themeid", tag[0]);
                 args.AddData("schemaid", tag[1]);
-                AppCommand cmd = new AppCommand(null, (uint)CommandEnum.CMD_CHANGETHEME, args);
+                AppCommand cmd = new AppCommand(null, CommandEnum.CMD_CHANGETHEME, args);
                 this._clientController.Send(cmd);
             }
             catch (Exception ex)
@@ -1348,7 +1348,7 @@ namespace SyneVex
                 this._menuItemEncoding.DropDownItems.RemoveAt(0);
             }
 
-             AppCommand cmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_ENCODING, AppCommandArgs.Empty);
+             AppCommand cmd = new AppCommand(this, ViewCommandEnum.CMD_GET_ENCODING, AppCommandArgs.Empty);
             this._mainWindowController.Send(cmd);
             string encoding = (string)cmd.GetData("encoding");
         }
@@ -1434,13 +1434,13 @@ namespace SyneVex
         /// </summary>
         private void UpdateGoToItems()
         {
-            AppCommand goforword = new AppCommand(this, (uint)ViewCommandEnum.CMD_GO_FORWORD_STATUS, AppCommandArgs.Empty);
+            AppCommand goforword = new AppCommand(this, ViewCommandEnum.CMD_GO_FORWORD_STATUS, AppCommandArgs.Empty);
             this._mainWindowController.Send(goforword);
             // Forward and back are enabled from the controller's history status every time the Go
             // To submenu opens. A reply that is not a boxed bool throws and is logged.
             this._menuItemForward.Enabled = (bool)goforword.GetData("status");
 
-            AppCommand goback = new AppCommand(this, (uint)ViewCommandEnum.CMD_GO_BACK_STATUS, AppCommandArgs.Empty);
+            AppCommand goback = new AppCommand(this, ViewCommandEnum.CMD_GO_BACK_STATUS, AppCommandArgs.Empty);
             this._mainWindowController.Send(goback);
             this._menuItemGoBack.Enabled = (bool)goback.GetData("status");
         }
@@ -1448,17 +1448,17 @@ namespace SyneVex
         private void UpdateMenuItems()
         {
             //全屏浏览
-            AppCommand cmd = new AppCommand(this, (uint)CommandEnum.CMD_GET_FULLSCREEN_STATUS, AppCommandArgs.Empty);
+            AppCommand cmd = new AppCommand(this, CommandEnum.CMD_GET_FULLSCREEN_STATUS, AppCommandArgs.Empty);
             this._mainWindowController.Send(cmd);
             this._menuItemFullScreenView.Checked = (bool)cmd.GetData("value");
 
             //分屏浏览
-            AppCommand cmdSplitScreen = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_SPLIT_SCREEN_STATUS, AppCommandArgs.Empty);
+            AppCommand cmdSplitScreen = new AppCommand(this, ViewCommandEnum.CMD_GET_SPLIT_SCREEN_STATUS, AppCommandArgs.Empty);
             this._mainWindowController.Send(cmdSplitScreen);
             this._menuItemSplitScreenView.Checked = (bool)cmdSplitScreen.GetData("status");
 
             // 缩放菜单
-            AppCommand getCmd = new AppCommand(this, (uint)ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
+            AppCommand getCmd = new AppCommand(this, ViewCommandEnum.CMD_GET_ZOOM, AppCommandArgs.Empty);
             this._mainWindowController.Send(getCmd);
             // The zoom factor is scaled and truncated to a whole percent, for example 0.75 gives
             // 75 and the label becomes "Zoom  75%".
