@@ -968,7 +968,7 @@ namespace SyneVex
             {
                 // After Close the field is null, so a Closing event raised during the dispose does
                 // not start another close sequence.
-                if ((object)_mainWindow != null)
+                if (_mainWindow != null)
                     CloseMainWindow(true);
             }
             catch (Exception ex)
@@ -1455,7 +1455,7 @@ namespace SyneVex
                 // A second Close after the window was already disposed returns at once, but the
                 // finally block still runs, so the unregister calls and the MainWindowClosing
                 // event happen again.
-                if ((object)_mainWindow == null)
+                if (_mainWindow == null)
                 {
                     return;
                 }
@@ -1508,7 +1508,7 @@ namespace SyneVex
             catch (Exception ex)
             {
                 BrinovikTrace.Error(ex.ToString());
-                if ((object)_mainWindow != null)
+                if (_mainWindow != null)
                 {
                     UnRegClientCtrlerEve();
                     _mainWindow.Dispose();
