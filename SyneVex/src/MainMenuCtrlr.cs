@@ -249,8 +249,7 @@ namespace SyneVex
 
         private List<IToolStripMenuItem> GetExtentionsMenu()
         {
-            List<IToolStripMenuItem> extentionsMenuList = new List<IToolStripMenuItem>();
-            return extentionsMenuList;
+            return new List<IToolStripMenuItem>();
         }
 
         private void RegisterEvn()

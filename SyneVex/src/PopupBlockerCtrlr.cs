@@ -167,8 +167,7 @@ namespace SyneVex
 				{
 					IMainTabPage newPage = this._tabControlMgr.CreateNewPage();
 					((BrowserTabPage)newPage).Title = ResUtil.GetString(ResEnum.KeyValueList, "BrowserTabPage_Linking");
-					IExtWebBrowser bodyControl = newPage.BodyControl;
-					e.ppDisp = bodyControl.Application;
+					e.ppDisp = newPage.BodyControl.Application;
 					break;
 				}
 				case BlockType.BlockInTab:
@@ -218,8 +217,7 @@ namespace SyneVex
 			case BlockType.InTab:
 				try
 				{
-					OpenNewLink openNewLink = this._cfgMgr.CustomSettingMgr.OpenLinkPosition;
-					switch (openNewLink)
+					switch (this._cfgMgr.CustomSettingMgr.OpenLinkPosition)
 					{
 					case OpenNewLink.Tab:
 					case OpenNewLink.CurrentTab:
@@ -260,8 +258,7 @@ namespace SyneVex
 					return;
 				}
 				this._instancePopup = true;
-				CompactWindowCtrlr compactWindowCtrlr = this.NewCompactWindow3(e);
-				ICompactWindow compatWindow = compactWindowCtrlr.CompatWindow;
+				this.NewCompactWindow3(e);
 				break;
 			}
 			case BlockType.BlockInTab:
@@ -472,8 +469,7 @@ namespace SyneVex
 			case BlockType.None:
 			case BlockType.Compact:
 			{
-				PopupBlockLevel popupLevel = this.PopupLevel;
-				if (popupLevel != PopupBlockLevel.Low)
+				if (this.PopupLevel != PopupBlockLevel.Low)
 				{
 					// At any level other than Low, a popup raised while the page is still loading
 					// is blocked, and one raised after loading completes opens in a tab.
