@@ -247,7 +247,7 @@ namespace SyneVex
                 string searchKey = _key;
                 // In edit mode a bookmark selects its parent folder, and a folder selects itself
                 // with the address box disabled, since folders have no URL.
-                if (!this._flag)
+                if (!this._isAdd)
                 {
                     FavItem favItem = favDoc.Find(_key);
                     if (favItem.ItemType == FavItemType.Url)
@@ -345,18 +345,18 @@ namespace SyneVex
         /// True for add and false for edit; it chooses the command sent by OnOkClick and the
         /// selection rule in RefreshTreeView.
         /// </summary>
-        private bool _flag = false;
+        private bool _isAdd = false;
         /// <summary>
         /// 显示添加编辑收藏夹窗口
         /// </summary>
-        public void ShowAddEditFavDlg(string name, string url, bool flag)
+        public void ShowAddEditFavDlg(string name, string url, bool isAdd)
         {
             // A new window and new controls are built on each call, so handlers from an earlier
             // call stay on the old controls only.
-            this._flag = flag;
+            this._isAdd = isAdd;
 
             _addEditFavDlg = _uIFactory.CreateCompactWindow("MainWindow_AddEditFavDlg");
-            if (flag)
+            if (isAdd)
             {
                 _addEditFavDlg.Text = "添加收藏";
             }
@@ -446,7 +446,7 @@ namespace SyneVex
                     node = _tvFavorite.Nodes[0];
                 }
 
-                if (_flag)
+                if (_isAdd)
                 {
                     AppCommandArgs args = new AppCommandArgs();
                     args.AddData("key", node.Name);

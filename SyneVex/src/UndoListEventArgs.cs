@@ -17,11 +17,11 @@ namespace SyneVex
 		}
 
 		/// <summary>
-		/// The flag says whether an undo entry exists.
+		/// haveUndoItem says whether an undo entry exists.
 		/// </summary>
-		public UndoListEventArgs(bool flag)
+		public UndoListEventArgs(bool haveUndoItem)
 		{
-			_haveUndoItem = flag;
+			_haveUndoItem = haveUndoItem;
 		}
 	}
 }

@@ -104,10 +104,10 @@ namespace SyneVex
                 // Event 9001 carries a fresh ClientServiceUrl under "clientserviceurl"; if that
                 // entry is missing, the current addresses are kept unchanged.
                 case AppStaticDefine.EVENT_REFRESH_CLIENTSERVICEURL:
-                    object obj0 = appEvent.EventArgs.GetData("clientserviceurl");
-                    if (obj0 != null)
+                    object clientServiceUrl = appEvent.EventArgs.GetData("clientserviceurl");
+                    if (clientServiceUrl != null)
                     {
-                        SyncUrlData2((ClientServiceUrl)obj0);
+                        SyncUrlData2((ClientServiceUrl)clientServiceUrl);
                     }
                     break;
             }
