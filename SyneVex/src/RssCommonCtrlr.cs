@@ -33,12 +33,12 @@ namespace SyneVex
         public string RssTitle { get { return _rssTitle; } set { _rssTitle = value; } }
         public string RssUrl { get { return _rssUrl; } set { _rssUrl = value; } }
         public string RssKey { get { return _rssKey; } set { _rssKey = value; } }
-        public bool Flag { get { return _flag; } set { _flag = value; } }
+        public bool IsAdd { get { return _isAdd; } set { _isAdd = value; } }
         public bool Discover { get { return _discover; } set { _discover = value; } }
         private string _rssKey = string.Empty;
         private string _rssTitle = string.Empty;
         private string _rssUrl = string.Empty;
-        private bool _flag = true;
+        private bool _isAdd = true;
         private ImageList _rssImgList = new ImageList();
 
         public RssCommonCtrlr(IPrimaryController clientController, PrimaryController primaryController, IUIFactory factory)
@@ -55,9 +55,9 @@ namespace SyneVex
         private void InitializeComponentForAddEditRssScribe()
         {
             _addEditRssDlg = _uIFactory.CreateCompactWindow("MainWindow_AddEditRssDlg");
-            // _flag is read once while the window is built, so changing Flag afterwards leaves the
+            // _isAdd is read once while the window is built, so changing IsAdd afterwards leaves the
             // title unchanged.
-            if (_flag)
+            if (_isAdd)
                 _addEditRssDlg.Text = "添加Rss订阅";
             else
                 _addEditRssDlg.Text = "编辑Rss订阅";
@@ -168,7 +168,7 @@ namespace SyneVex
                     _treeViewRss.SelectedNode = selectedNode;
                     // In edit mode the feed cannot be moved: the tree and the create-folder button
                     // are disabled. The URL box is disabled only when the key matched a node.
-                    if (!_flag)
+                    if (!_isAdd)
                     {
                         _txtUrl.Enabled = false;
                         _createFolder.Enabled = false;
@@ -180,7 +180,7 @@ namespace SyneVex
                     // No node matched _rssKey, so the root is shown as the selection. The URL
                     // stays editable in this case.
                     _treeViewRss.SelectedNode = rootNode;
-                    if (!_flag)
+                    if (!_isAdd)
                     {
                         _createFolder.Enabled = false;
                         _treeViewRss.Enabled = false;
@@ -311,7 +311,7 @@ namespace SyneVex
                 _ok.Enabled = false;
                 _lblResult.Text = "正在验证RSS feed...";
 
-                if (_flag)
+                if (_isAdd)
                 {
                     Uri uriResult;
                     // Only absolute URIs pass; a value like "example.com/feed" is rejected before

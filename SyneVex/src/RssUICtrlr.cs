@@ -52,7 +52,7 @@ namespace SyneVex
                         ctrlr.RssTitle = (string)appCmd.Arguments.GetData("title");
                         ctrlr.RssUrl = (string)appCmd.Arguments.GetData("url");
                         ctrlr.RssKey = (string)appCmd.Arguments.GetData("key");
-                        ctrlr.Flag = (bool)appCmd.Arguments.GetData("flag");
+                        ctrlr.IsAdd = (bool)appCmd.Arguments.GetData("flag");
                         ctrlr.Discover = appCmd.TestArgumentsData("discover");
                         ctrlr.ShowAddEditRssDlg();
                     }
