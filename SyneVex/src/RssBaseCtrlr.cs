@@ -516,8 +516,7 @@ namespace SyneVex
         {
             // A drop point outside the visible client area is refused, which also covers drags
             // that leave the control.
-            bool flag = _treeViewRss.ClientRectangle.Contains(pt);
-            if (!flag)
+            if (!_treeViewRss.ClientRectangle.Contains(pt))
             {
                 return false;
             }

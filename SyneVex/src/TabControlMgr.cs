@@ -724,8 +724,7 @@ namespace SyneVex
 
                     // The reply must hold a bool under "value". If it does not, the cast throws
                     // into the catch below and AxNavigateComplete2 is not passed on.
-                    bool f = (bool)command.GetData("value");
-                    if (f)
+                    if ((bool)command.GetData("value"))
                     {
                         SetFocus();
                     }
