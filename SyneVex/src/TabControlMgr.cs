@@ -64,7 +64,7 @@ namespace SyneVex
         private bool _lostFocusDispose = true;
 
         // 拆分容器命令
-        private const uint DividSplitContainerCommand = 2100u;
+        private const uint DividSplitContainerCommand = ClientCommandIDs.CmdSplitScreen;
 
         // 地址栏激活命令
         private const uint AddressBarActivationCommand = 3001u;
