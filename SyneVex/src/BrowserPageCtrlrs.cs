@@ -217,7 +217,7 @@ namespace SyneVex
                 commandargs.AddData("url", e.DowloadUri);
                 // The command is sent synchronously, so its reply data is read right after Send
                 // returns.
-                AppCommand command = new AppCommand(this, (uint)NavigatorCommandIDEnum.ID_CONDITION_DOWNLOADNOTIFY, commandargs);
+                AppCommand command = new AppCommand(this, NavigatorCommandIDEnum.ID_CONDITION_DOWNLOADNOTIFY, commandargs);
                 _mainWindowController.Send(command);
 
                 object obj = command.GetData("value");
@@ -314,7 +314,7 @@ namespace SyneVex
             //. 拿到认证URL携带的业务URL。
             AppCommand cmd = null;
             string _aru = _urlResolver.QueryString["_aru"];
-            cmd = new AppCommand(this, (uint)BasiceCommandIDEnum.ID_CONDITION_GET_IS_LOGIN, AppCommandArgs.Empty);
+            cmd = new AppCommand(this, BasiceCommandIDEnum.ID_CONDITION_GET_IS_LOGIN, AppCommandArgs.Empty);
             _clientCtrlr.Send(cmd);
 
             // The login-state query is synchronous, and its "value" reply is expected to be a

@@ -991,7 +991,7 @@ namespace SyneVex
         }
         private void RegisterEvent()
         {
-            uint[] eventIds = new uint[] { (uint)ClientEvtID.ClientEvt_SsoLogon };
+            uint[] eventIds = new uint[] { ClientEvtID.ClientEvt_SsoLogon };
             _clientCtrlr.RegisterEventUIHandler(eventIds, this, ClientStaticDefine.UiControl);
         }
         private void GetSitLogoCallBack(string host, System.Drawing.Image image)
@@ -1139,7 +1139,7 @@ namespace SyneVex
             try
             {
                 uint eventId = appEvent.EventID;
-                if (eventId == (uint)ClientEvtID.ClientEvt_SsoLogon)
+                if (eventId == ClientEvtID.ClientEvt_SsoLogon)
                 {
                     // Sign-on events reach every registered page; only the page that started a
                     // logon flow acts on one.

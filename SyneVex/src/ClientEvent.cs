@@ -17,7 +17,7 @@ namespace SyneVex
 
             switch (eID)
             {
-                case (uint)EventIds.NetworkStatusChanged:
+                case EventIds.NetworkStatusChanged:
                     _ctrlr.OnNetworkStatusChanged();
                     break;
                 default:

@@ -54,7 +54,7 @@ namespace SyneVex
         public void Initialize()
         {
 
-            AppCommand GetSericeUrlCmd = new AppCommand(this, (uint)CommonCommand.GetClientServiceUrl, AppCommandArgs.Empty);
+            AppCommand GetSericeUrlCmd = new AppCommand(this, CommonCommand.GetClientServiceUrl, AppCommandArgs.Empty);
             _clientController.Send(GetSericeUrlCmd);
             // The host fills the command's data during Send, so it is read only after Send
             // returns.

@@ -89,7 +89,7 @@ namespace SyneVex
         private void RegisterEvent()
         {
             _clientController.RegisterEventUIHandler(
-                    new uint[] { (uint)AppEventEnum.CfgFavChanged },
+                    new uint[] { AppEventEnum.CfgFavChanged },
                     this,
                     ClientStaticDefine.UiControl);
         }
@@ -768,7 +768,7 @@ namespace SyneVex
                 uint eventId = appEvent.EventID;
                 switch (eventId)
                 {
-                    case (uint)AppEventEnum.CfgFavChanged:
+                    case AppEventEnum.CfgFavChanged:
                         this.BindToolStrip();
                         break;
                     default:

@@ -68,7 +68,7 @@ namespace SyneVex
         private void RegisterEvent()
         {
             _clientController.RegisterEventUIHandler(new uint[]{
-                    (uint)AppEvents.FavoriteDataChanged,
+                    AppEvents.FavoriteDataChanged,
                 }, this,
                 ClientStaticDefine.UiControl);
         }
@@ -466,12 +466,12 @@ namespace SyneVex
             AppCommand command = new AppCommand(this, MainWindowCommands.FavToTab, commandArgs);
             _mainWindowController.Send(command);
 
-            command = new AppCommand(this, (uint)TabScreenCommands.CreateNewTemporaryPage, commandArgs);
+            command = new AppCommand(this, TabScreenCommands.CreateNewTemporaryPage, commandArgs);
             _clientController.Send(command);
 
             if (_cfgMgr.GenernalSettingMgr.ActiveToHide)
             {
-                AppCommand ac = new AppCommand(this, (UInt32)MainWindowCommands.MinToTray, AppCommandArgs.Empty);
+                AppCommand ac = new AppCommand(this, MainWindowCommands.MinToTray, AppCommandArgs.Empty);
                 _mainWindowController.Send(ac);
             }
 
@@ -490,8 +490,8 @@ namespace SyneVex
             PageInformation pageInfo = (PageInformation)command.GetData("pageinfo");
 
             AppCommandArgs commandArgs = new AppCommandArgs();
-            commandArgs.AddData("name", (string)(pageInfo.PageTitle));
-            commandArgs.AddData("url", (string)(pageInfo.PageUrl));
+            commandArgs.AddData("name", pageInfo.PageTitle);
+            commandArgs.AddData("url", pageInfo.PageUrl);
             commandArgs.AddData("selKey", _tvFavorite.SelectedNode == null ? String.Empty : _tvFavorite.SelectedNode.Name);
             command = new AppCommand(ClientStaticDefine.UiControl, MainWindowCommands.FavShowEditDlg, commandArgs);
             _mainWindowController.Send(command);
@@ -1376,7 +1376,7 @@ namespace SyneVex
             {
                 switch (appEvent.EventID)
                 {
-                    case (uint)AppEvents.FavoriteDataChanged:
+                    case AppEvents.FavoriteDataChanged:
                         FavDataChangePkg favData = appEvent.EventArgs.GetData("res") as FavDataChangePkg;
                         OnFavDataChanged(favData);
                         break;

@@ -181,7 +181,7 @@ namespace SyneVex
             this._dtCreate = item.dtCreated;              //创建时间
 
             // Counts whole days from creation to the start of today, ignoring the time of day.
-            TimeSpan ts = ((DateTime)System.DateTime.Today) - this._dtCreate;
+            TimeSpan ts = System.DateTime.Today - this._dtCreate;
             int length = ts.Days;
             // An entry created today would give zero days, so it counts as one day to avoid
             // dividing by zero; a creation time later than today gives a negative day count and a

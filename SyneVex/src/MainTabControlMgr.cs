@@ -747,8 +747,8 @@ namespace SyneVex
 
             // Pane 0 is stored as the main list and pane 1 as the slave list; CreateLastPages
             // reads them back in the same order.
-            _clientConfigMgr.GenernalSettingMgr.LastPageList = (PageCollection)allPageTabs[0];
-            _clientConfigMgr.GenernalSettingMgr.SlaverLastPageList = (PageCollection)allPageTabs[1];
+            _clientConfigMgr.GenernalSettingMgr.LastPageList = allPageTabs[0];
+            _clientConfigMgr.GenernalSettingMgr.SlaverLastPageList = allPageTabs[1];
 
             _clientConfigMgr.GenernalSettingMgr.IsSplitScreen = _isSplittedMode;
             _clientConfigMgr.GenernalSettingMgr.Save();

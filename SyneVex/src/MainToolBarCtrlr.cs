@@ -470,7 +470,7 @@ namespace SyneVex
             _handler = new MainToolBarEventHandler(this);
             // The handler is asynchronous, so the handler's calls run off the UI thread.
             _clientController.RegisterEventAsyncHandler(new uint[]{
-                (uint)KnownAppEvent.ChannelListChanged
+                KnownAppEvent.ChannelListChanged
             }, _handler);
         }
 

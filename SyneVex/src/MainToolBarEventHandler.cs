@@ -25,7 +25,7 @@ namespace SyneVex
             {
                 // A channel-list change only refreshes the logon buttons; the channel buttons are
                 // not rebuilt here.
-                case (uint)KnownAppEvent.ChannelListChanged://频道发生变化
+                case KnownAppEvent.ChannelListChanged://频道发生变化
                     _ctrlr.OnUserStatusChanged();
                     break;
             }

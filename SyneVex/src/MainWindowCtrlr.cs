@@ -296,7 +296,7 @@ namespace SyneVex
 
                 //在窗口进行一些事件绑定
                 _mainWindow.Closing += new CancelEventHandler(OnMainWindowClosing);
-                ((IControl)_mainWindow).KeyDown += new KeyEventHandler(OnMainWindowKeyDown);
+                _mainWindow.KeyDown += new KeyEventHandler(OnMainWindowKeyDown);
                 _mainWindow.Activated += new EventHandler(OnMainWindowActivated);
                 _mainWindow.Deactivate += new EventHandler(OnMainWindowDeactivated);
 
@@ -427,7 +427,7 @@ namespace SyneVex
                     Close();
                     return;
                 }
-                AppCommand appCmdGetPromptWhenExit = new AppCommand(this, (uint)(Commands.GetPromptWhenExit), AppCommandArgs.Empty);
+                AppCommand appCmdGetPromptWhenExit = new AppCommand(this, Commands.GetPromptWhenExit, AppCommandArgs.Empty);
                 Send(appCmdGetPromptWhenExit);
                 // The GetPromptWhenExit handler must fill "promptwhenexit" with a bool; a missing
                 // value or another type throws, and the exception is only logged, so the window
@@ -681,7 +681,7 @@ namespace SyneVex
                     ExcCloseAllPage();
                     return;
                 }
-                AppCommand appCmdGetPromptWhenExit = new AppCommand(this, (uint)(Commands.GetPromptWhenExit), AppCommandArgs.Empty);
+                AppCommand appCmdGetPromptWhenExit = new AppCommand(this, Commands.GetPromptWhenExit, AppCommandArgs.Empty);
                 Send(appCmdGetPromptWhenExit);
                 bool bPromptWhenExit = (bool)appCmdGetPromptWhenExit.GetData("promptwhenexit");
                 if (!bPromptWhenExit)
@@ -921,7 +921,7 @@ namespace SyneVex
             try
             {
                 SyneVexCtrlr.Instance.CurrentMainWindowCtrlr = this;
-                AppEvent appEvtMainWindowActivated = new AppEvent(this, (uint)(Commands.ActivateMainWindowEvent), AppEventArgs.Empty);
+                AppEvent appEvtMainWindowActivated = new AppEvent(this, Commands.ActivateMainWindowEvent, AppEventArgs.Empty);
                 Raise(appEvtMainWindowActivated);
             }
             catch (Exception ex)
@@ -941,7 +941,7 @@ namespace SyneVex
         {
             try
             {
-                AppEvent appEvtMainWindowDeactivated = new AppEvent(this, (uint)(Commands.DeactivateMainWindowEvent), AppEventArgs.Empty);
+                AppEvent appEvtMainWindowDeactivated = new AppEvent(this, Commands.DeactivateMainWindowEvent, AppEventArgs.Empty);
                 Raise(appEvtMainWindowDeactivated);
             }
             catch (Exception ex)
@@ -1210,13 +1210,13 @@ namespace SyneVex
                 // The navigation state goes out as a command from this controller, while the zoom
                 // is raised as an event with the UI control as its source, which lets handlers
                 // receive it on the UI side.
-                AppCommand appCmdBrowserStatusChanged = new AppCommand(this, (uint)(Commands.BrowserStatusChanged), cmdStatusArgs);
+                AppCommand appCmdBrowserStatusChanged = new AppCommand(this, Commands.BrowserStatusChanged, cmdStatusArgs);
                 this.Send(appCmdBrowserStatusChanged);
 
                 AppEventArgs appEvtArgs = new AppEventArgs();
                 appEvtArgs.AddData("zoom", zoom);
 
-                AppEvent appEvtMainToolBar = new AppEvent(ClientStaticDefine.UiControl, (uint)(Commands.BrowserZoomChangedEvent), appEvtArgs);
+                AppEvent appEvtMainToolBar = new AppEvent(ClientStaticDefine.UiControl, Commands.BrowserZoomChangedEvent, appEvtArgs);
                 this.Raise(appEvtMainToolBar);
 
                 // The page title is set last, after the toolbars have the new state.
@@ -1391,7 +1391,7 @@ namespace SyneVex
         /// </summary>
         private void CheckOfflineWorkStatus()
         {
-            AppCommand cmdGetOffLineWorkStatus = new AppCommand(this, (uint)(Commands.GetNetworkStatus), AppCommandArgs.Empty);
+            AppCommand cmdGetOffLineWorkStatus = new AppCommand(this, Commands.GetNetworkStatus, AppCommandArgs.Empty);
             Send(cmdGetOffLineWorkStatus);
             // The GetNetworkStatus handler must fill "status" with a bool, or the cast throws to
             // the caller.
@@ -1493,7 +1493,7 @@ namespace SyneVex
                 _clientConfigrationMgr.GenernalSettingMgr.Save();
 
                 //发送关闭主窗口命令
-                AppCommand appCmdCloseMainWindow = new AppCommand(this, (uint)(Commands.CloseMainWindow), AppCommandArgs.Empty);
+                AppCommand appCmdCloseMainWindow = new AppCommand(this, Commands.CloseMainWindow, AppCommandArgs.Empty);
                 // The close command is sent after the settings are saved and before the
                 // controllers are disposed, so its handlers still see live controllers and the
                 // stored layout.
@@ -1563,7 +1563,7 @@ namespace SyneVex
 
         private void ExcCloseAllPage()
         {
-            AppCommand appCmdCloseAllPages = new AppCommand(this, (uint)(Commands.CloseAllPages), AppCommandArgs.Empty);
+            AppCommand appCmdCloseAllPages = new AppCommand(this, Commands.CloseAllPages, AppCommandArgs.Empty);
             Send(appCmdCloseAllPages);
         }
         #endregion
@@ -1623,7 +1623,7 @@ namespace SyneVex
         /// </summary>
         private void DropDownMenus(string key)
         {
-            AppCommand appCmdAtMainWindow = new AppCommand(this, (uint)(Commands.GetIsBrowserFocused), AppCommandArgs.Empty);
+            AppCommand appCmdAtMainWindow = new AppCommand(this, Commands.GetIsBrowserFocused, AppCommandArgs.Empty);
             Send(appCmdAtMainWindow);
             // Alt+letter menu dropdowns open only when the GetIsBrowserFocused command reports
             // "value" as true; the cast requires the handler to fill that key with a bool.
@@ -1819,7 +1819,7 @@ namespace SyneVex
                     _clientController.Send(appCmdSkipPage);
                     break;
                 case ShortCutKeyFunction.OnCtrlBrowser:
-                    SendCommand((uint)(Commands.OnCtrlBrowser));
+                    SendCommand(Commands.OnCtrlBrowser);
                     break;
                 case ShortCutKeyFunction.BrowserBack:
                     // BrowserBack sends index 0 and BrowserForward sends index -1 to

@@ -165,7 +165,7 @@ namespace SyneVex
                 args.AddData("guid", guid);
                 args.AddData("cookie", cookie);
 
-                AppCommand cmd = new AppCommand(this, (uint)CmdTransfer.CMD_SERVER_GETREMOTEFILEINFO, args);
+                AppCommand cmd = new AppCommand(this, CmdTransfer.CMD_SERVER_GETREMOTEFILEINFO, args);
                 // The completion handler is run through ClientStaticDefine.UiControl so that it
                 // can set label text.
                 cmd.SetCompleteUIHandler(GetDownloadTaskInfoComplete, ClientStaticDefine.UiControl);

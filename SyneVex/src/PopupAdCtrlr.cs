@@ -130,7 +130,7 @@ namespace SyneVex
 
         private List<SideWindowADInfo> GetSideAdList()
         {
-            AppCommand command = new AppCommand(this, (uint)ClientAppCmdID.GetSideTabAdList, AppCommandArgs.Empty);
+            AppCommand command = new AppCommand(this, ClientAppCmdID.GetSideTabAdList, AppCommandArgs.Empty);
             _clientCtrlr.Send(command);
 
             // Both lists come back from the client controller and either may be null; the current
@@ -200,7 +200,7 @@ namespace SyneVex
         
         private void RegisterEvent()
         {
-            _clientCtrlr.RegisterEventAsyncHandler(new uint[]{(uint)ClientAppEventID.HomePageLoadFinished , (uint)ClientAppEventID.SideTabAdEvent }, _adHandler);
+            _clientCtrlr.RegisterEventAsyncHandler(new uint[]{ClientAppEventID.HomePageLoadFinished , ClientAppEventID.SideTabAdEvent }, _adHandler);
         }
 
         private delegate void _uiDelegate();

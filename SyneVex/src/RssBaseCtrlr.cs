@@ -296,7 +296,7 @@ namespace SyneVex
         private void RegisterEvent()
         {
             _clientController.RegisterEventUIHandler(new uint[]{
-                (uint)ClientEventEnum.RssSideBarChange
+                ClientEventEnum.RssSideBarChange
             }, this, ClientStaticDefine.UiControl);
         }
 
@@ -1182,7 +1182,7 @@ namespace SyneVex
             {
                 // Only RssSideBarChange is registered, in RegisterEvent. The package is read from
                 // "res".
-                if (appEvent.EventID == (uint)ClientEventEnum.RssSideBarChange)
+                if (appEvent.EventID == ClientEventEnum.RssSideBarChange)
                 {
                         RssDataChangePkg pkg = appEvent.EventArgs.GetData("res") as RssDataChangePkg;
                         OnRssDataChanged(pkg);

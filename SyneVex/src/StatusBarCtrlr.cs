@@ -557,7 +557,7 @@ namespace SyneVex
             {
                 IToolStripButton button = (IToolStripButton)sender;
                 // The tooltip appears 30 pixels above the status bar, next to the button.
-                _toolTip.Show("左击：选择缩放比例\n右击：打开缩放菜单", (IWin32Window)_mainStatusBar, button.Bounds.X, -30);
+                _toolTip.Show("左击：选择缩放比例\n右击：打开缩放菜单", _mainStatusBar, button.Bounds.X, -30);
             }
             catch (Exception exp)
             {
@@ -569,7 +569,7 @@ namespace SyneVex
         {
             try
             {
-				((IToolStripItem)_toolStripError).Image = ResUtil.GetImage(ResEnum.ResCommonIcon, "error");
+				_toolStripError.Image = ResUtil.GetImage(ResEnum.ResCommonIcon, "error");
                 _toolTip.RemoveAll();
             }
             catch (Exception exp)
@@ -582,10 +582,10 @@ namespace SyneVex
         {
             try
             {
-				((IToolStripItem)_toolStripError).Image = ResUtil.GetImage(ResEnum.ResCommonIcon, "error_h");
+				_toolStripError.Image = ResUtil.GetImage(ResEnum.ResCommonIcon, "error_h");
 
                 IToolStripLabel label = (IToolStripLabel)sender;
-                _toolTip.Show("脚本错误", (IWin32Window)_mainStatusBar, label.Bounds.X, -30);
+                _toolTip.Show("脚本错误", _mainStatusBar, label.Bounds.X, -30);
             }
             catch (Exception exp)
             {
@@ -829,7 +829,7 @@ namespace SyneVex
         public void Dispose()
         {
             // Only the client controller registration is removed here.
-            _clientController.UnregisterEventHandler((IEventHandler)_handler);
+            _clientController.UnregisterEventHandler(_handler);
             _provider.Dispose();
         }
         #endregion

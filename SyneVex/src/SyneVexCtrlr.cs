@@ -920,7 +920,7 @@ namespace SyneVex
         {
             _eHandler = new ClientEvent(this);
             _clientController.RegisterEventSyncHandler(new uint[]{
-                (uint)EventIds.NetworkStatusChanged}, _eHandler);
+                EventIds.NetworkStatusChanged}, _eHandler);
         }
 
         #endregion

@@ -452,7 +452,7 @@ namespace SyneVex
 
                 #region 设置菜单的属性以及显示
                 topContextMenuStrip.UpdateSchema();
-                topContextMenuStrip.Show((IControl)this._tabHeaderCtrlr.BrowserTabCtrl, e.MouseLocation);
+                topContextMenuStrip.Show(this._tabHeaderCtrlr.BrowserTabCtrl, e.MouseLocation);
                 #endregion
 
             }

@@ -975,8 +975,8 @@ namespace SyneVex
             this._tabHeaderCtrlr.BrowserTabCtrl.PageMoved += new EventHandler<TabPageEventArgs>(this.OnBrowserTabCtrlPageMoved);
 
             //页面单击的事件
-            ((IControl)this._tabHeaderCtrlr.BrowserTabCtrl).Click += new EventHandler(this.OnBrowserTabCtrlClick);
-            ((IControl)this._tabHeaderCtrlr.BrowserTabCtrl).DoubleClick += new EventHandler(this.OnBrowserTabCtrlDoubleClick);
+            this._tabHeaderCtrlr.BrowserTabCtrl.Click += new EventHandler(this.OnBrowserTabCtrlClick);
+            this._tabHeaderCtrlr.BrowserTabCtrl.DoubleClick += new EventHandler(this.OnBrowserTabCtrlDoubleClick);
             #endregion //为"游览器标签管理器"成员加载事件处理函数
 
             #region 创建弹出口屏蔽器

@@ -438,7 +438,7 @@ namespace SyneVex
 
             _menuItemExtensionsOptions = _iUIFactory.CreateToolStripMenuItem("");
             _menuItemExtensionsOptions.Text = "配置插件";
-            ((IToolStripDropDownItem)_menuItemExtensions).DropDownItems.AddRange(new ToolStripItem[]
+            _menuItemExtensions.DropDownItems.AddRange(new ToolStripItem[]
                                                                               {
                                                                                   _menuItemExtensionsManager.Item,
                                                                                   _menuItemExtensionsOptions.Item

@@ -535,7 +535,7 @@ namespace SyneVex
         {
             try
             {
-                AppCommand cmd = new AppCommand(this, (uint)MainCommandEnum.CMD_HOMEPAGE, AppCommandArgs.Empty);
+                AppCommand cmd = new AppCommand(this, MainCommandEnum.CMD_HOMEPAGE, AppCommandArgs.Empty);
                 this._mainWindowController.Send(cmd);
             }
             catch (Exception ex)
