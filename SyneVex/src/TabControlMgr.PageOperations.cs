@@ -41,12 +41,7 @@ namespace SyneVex
 
             // The url is normalised by Validater for navigation. The raw url is kept only for
             // UserUrl. Callers get null and no page when PageCount has reached MaxPageCount.
-            string validUrl = String.Empty;
-
-            if (string.IsNullOrEmpty(validUrl))
-            {
-                validUrl = CommonMethodsDefine.Validater(url);
-            }
+            string validUrl = CommonMethodsDefine.Validater(url);
 
 
             // Unless creation is forced, a blank or error current page is reused. It navigates in
@@ -281,12 +276,7 @@ namespace SyneVex
             if (string.IsNullOrEmpty(url))
                 url = "about:blank";
 
-            string validUrl = String.Empty;
-
-            if (string.IsNullOrEmpty(validUrl))
-            {
-                validUrl = CommonMethodsDefine.Validater(url);
-            }
+            string validUrl = CommonMethodsDefine.Validater(url);
 
             BrowserTabPage tpExtWebBrowser = (BrowserTabPage)_tabHeaderCtrlr.CurrentPage;
 
