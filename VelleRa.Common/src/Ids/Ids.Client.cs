@@ -1,6 +1,6 @@
 // Ids used by the client program itself (VelleRaCtrlr, TrayIconMgr).
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -11,13 +11,13 @@ namespace VelleRa.Common
     {
         public const uint EXIT_APP = 1001;
         public const uint OPEN_MAINWINDOW = 1002;
-        public const uint RUN_LIVEUPDATE_APP = 1003;    // sent as 1003 by ToolMenu
+        public const uint RUN_LIVEUPDATE_APP = 1003;    // sent by ToolMenu
         public const uint CREATE_MAINWINDOW = 1004;
         public const uint UNSET_DEFAULTEXPLORER = 1005;    // reads the flag ("value")
         public const uint SET_DEFAULTEXPLORER = 1006;    // writes the flag ("value")
         public const uint ISOPENPAGES = 1007;
         public const uint OPEN_PAGES = 1008;
-        public const uint UI_CHANGETHEME = 1013;    // sent as 1013 by SkinSettingUIMgr
+        public const uint UI_CHANGETHEME = 1013;    // sent by SkinSettingUIMgr
         public const uint VER_UPDATE_MODE = 1014;
         public const uint BLOGGERACCESSED = 1015;
         public const uint BLOGGERACCESSED_KEEP_INDEX = 1016;
@@ -74,6 +74,6 @@ namespace VelleRa.Common
     /// </summary>
     public static class FlashNavigatorCmd
     {
-        public const uint ClientConfigSettingDlg = 13001;    // ClientConfigUIMgr, literal 13001
+        public const uint ClientConfigSettingDlg = 13001;    // ClientConfigUIMgr
     }
 }

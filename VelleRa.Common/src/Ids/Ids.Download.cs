@@ -1,6 +1,6 @@
 // Ids of the download manager.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -54,7 +54,7 @@ namespace VelleRa.Common
 
         public static class UICommandIds
         {
-            public const uint CMD_DOWNLOAD_GET_DOWNLOAD_INFORMATION = 12;    // a page's download, sent as 12 by BrowserTabPage
+            public const uint CMD_DOWNLOAD_GET_DOWNLOAD_INFORMATION = 12;    // a page's download, sent by BrowserTabPage
         }
     }
 

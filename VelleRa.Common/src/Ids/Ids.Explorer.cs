@@ -1,6 +1,6 @@
 // Ids of the browser program's controllers (SyneVexCtrlr, MainWindowCtrlr).
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -10,13 +10,13 @@ namespace VelleRa.Common
     public static class CommandIds
     {
         public const uint OpenMainWindow = 2001;
-        public const uint CreateMainWindow = 2002;    // sent as 2002 by MainForm_WebBrowser
+        public const uint CreateMainWindow = 2002;    // sent by PopupBlockerCtrlr
         public const uint MaxMainWindow = 2003;
         public const uint ExitExplorerCommand = 2004;
-        public const uint OpenHelpFile = 2005;    // sent as 2005 by HelpMenu
+        public const uint OpenHelpFile = 2005;    // sent by HelpMenu
         public const uint ChangeTheme = 1013;    // same command as CommandIDS.UI_CHANGETHEME
         public const uint ShowLogoutPrompt = 5110;
-        public const uint GetConfigrationManager = 14001;    // ClientConfigrationMgr, literal 14001
+        public const uint GetConfigrationManager = 14001;    // ClientConfigrationMgr
         public const uint GetCommonData = CommandIDS.UNSET_DEFAULTEXPLORER;
         public const uint SetCommonData = CommandIDS.SET_DEFAULTEXPLORER;
         public const uint IsNetworkConnected = BWCC1000_Cmd.CmdGetNetworkStateType;
@@ -39,8 +39,8 @@ namespace VelleRa.Common
     /// </summary>
     public static class Commands
     {
-        public const uint ShowAbout = 2201;    // sent as 2201 by HelpMenu
-        public const uint OnFeedback = 2112;    // sent as 2112 by HelpMenu
+        public const uint ShowAbout = 2201;    // sent by HelpMenu
+        public const uint OnFeedback = 2112;    // sent by HelpMenu
         public const uint OnFrontPage = 2210;
         public const uint OnZoomIn = 2211;
         public const uint OnZoomOut = 2212;
@@ -69,7 +69,7 @@ namespace VelleRa.Common
         public const uint OnCtrlFind = 2241;
         public const uint GetUrl = 2242;
         public const uint OnClickSkipPageFromToolBar = 2243;
-        public const uint ShowSetting = 13001;    // ClientConfigUIMgr, literal 13001
+        public const uint ShowSetting = 13001;    // ClientConfigUIMgr
         public const uint CurrentMainWindowFullScreen = Commands.OnMainWindowFullScreen;
         public const uint GetPromptWhenExit = ClientCommandIDs.CmdGetPromptWhenExit;
         public const uint GetNetworkStatus = ClientCommandIDs.CmdGetOfflineStatus;

@@ -1,6 +1,6 @@
 // Ids of the favourites bar, menu and side tab.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -12,8 +12,8 @@ namespace VelleRa.Common
         public const uint NavigateToUrl = ClientCommandIDs.CmdNewPage;
         public const uint EventsReply_CreateNewPage = AppCommandID.kFavFileOpen;
         public const uint GetPageInformation = ClientCommandIDs.CmdGetCurrentPageInfo;
-        public const uint OpenAddFav = 2204;    // FavoriteUICtrlr, literal 2204
-        public const uint OpenFavProperty = 2208;    // FavoriteUICtrlr, literal 2208
+        public const uint OpenAddFav = 2204;    // FavoriteUICtrlr
+        public const uint OpenFavProperty = 2208;    // FavoriteUICtrlr
         public const uint GetFavProperty = AppCommandID.kFavorGetList;
         public const uint DeleteFav = AppCommandID.kFavDelete;
     }
@@ -45,10 +45,10 @@ namespace VelleRa.Common
     {
         public const uint FavToTab = ClientCommandIDs.CmdNewPage;
         public const uint GetCurrentWebPageInfo = ClientCommandIDs.CmdGetCurrentPageInfo;
-        public const uint FavShowEditDlg = 2204;    // FavoriteUICtrlr, literal 2204
-        public const uint FavShowImportDlg = 2205;    // FavoriteUICtrlr, literal 2205
-        public const uint FavShowExportDlg = 2206;    // FavoriteUICtrlr, literal 2206
-        public const uint FavShowPropertyDlg = 2208;    // FavoriteUICtrlr, literal 2208
+        public const uint FavShowEditDlg = 2204;    // FavoriteUICtrlr
+        public const uint FavShowImportDlg = 2205;    // FavoriteUICtrlr
+        public const uint FavShowExportDlg = 2206;    // FavoriteUICtrlr
+        public const uint FavShowPropertyDlg = 2208;    // FavoriteUICtrlr
         public const uint MinToTray = AppCommandID.Mainwindow_ActiveToHide;
     }
 
@@ -79,9 +79,9 @@ namespace VelleRa.Common
         public const uint ToolBarOpenUrl = AppCommandID.kFavFileOpen;
         public const uint GetFavData = AppCommandID.kFavorGetList;
         public const uint GetCurrentpageInfo = ClientCommandIDs.CmdGetCurrentPageInfo;
-        public const uint AddFavorite = 2204;    // FavoriteUICtrlr, literal 2204
-        public const uint ImportFavorite = 2205;    // FavoriteUICtrlr, literal 2205
-        public const uint ExportFavorite = 2206;    // FavoriteUICtrlr, literal 2206
+        public const uint AddFavorite = 2204;    // FavoriteUICtrlr
+        public const uint ImportFavorite = 2205;    // FavoriteUICtrlr
+        public const uint ExportFavorite = 2206;    // FavoriteUICtrlr
         public const uint UINotifyRefreshFavTree = AppEvents.kFavChanged;    // event
     }
 }

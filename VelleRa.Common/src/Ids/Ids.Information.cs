@@ -1,6 +1,6 @@
 // Ids of the pushed functions, adverts and simple information.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -9,10 +9,10 @@ namespace VelleRa.Common
     /// </summary>
     public static class AppCmdID
     {
-        public const uint CMD_GET_TABLIST = 4002;    // sent as 4002 by DefaultSetting
+        public const uint CMD_GET_TABLIST = 4002;    // sent by DefaultSetting
         public const uint CMD_GET_TOOLLIST = 4003;
         public const uint CMD_GET_CHANNELLIST = 4004;
-        public const uint CMD_GET_FUNCTIONS = 12011;    // FunctionPushingStack, literal 12011
+        public const uint CMD_GET_FUNCTIONS = 12011;    // FunctionPushingStack
     }
 
     /// <summary>
@@ -42,7 +42,7 @@ namespace VelleRa.Common
     /// </summary>
     public static class EventID
     {
-        public const uint SideWindowInformationChange = 3006;    // PopupAdHandler, literal 3006
+        public const uint SideWindowInformationChange = 3006;    // PopupAdHandler
         public const uint StatusBarInformationChange = 3007;
         public const uint IconTrayInformationChange = 3008;
     }
@@ -55,11 +55,11 @@ namespace VelleRa.Common
         public static class CommonCmd
         {
             public const uint E_GETGOLDENLISTBEGIN = 4013;
-            public const uint E_GETCONTACTTEL = 4014;    // sent as 4014 by AboutDlg
+            public const uint E_GETCONTACTTEL = 4014;    // sent by AboutDlg
             public const uint E_GETCONTACTMAN = 4015;
-            public const uint E_GETCONTACTMAIL = 4016;    // sent as 4016 by AboutDlg
+            public const uint E_GETCONTACTMAIL = 4016;    // sent by AboutDlg
             public const uint E_FORCEDHOMEPAGELIST = 4017;
-            public const uint E_GETSIMPLEINFOBEGIN = 12013;    // InfoPushingStack, literal 12013
+            public const uint E_GETSIMPLEINFOBEGIN = 12013;    // InfoPushingStack
             public const uint E_GETSIMPLEINFOEND = 4010;    // event
         }
     }

@@ -1,6 +1,6 @@
 // Ids of the platform requests (the *Stack classes) and their callers.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -9,31 +9,31 @@ namespace VelleRa.Common
     /// </summary>
     public static class AppCommandID
     {
-        public const uint cmdRegisterAccount = 12002;    // sent as 12002 by RegisterForm
-        public const uint cmdCheckAccount = 12003;    // sent as 12003 by RegisterForm
+        public const uint cmdRegisterAccount = 12002;    // sent by RegisterForm
+        public const uint cmdCheckAccount = 12003;    // sent by RegisterForm
         public const uint cmdLogon = 12004;
         public const uint cmdLogout = 12005;
         public const uint cmdModifyAccountName = 12006;
-        public const uint cmdModifyAccountPassword = 12007;    // sent as 12007 by ModifyPswDlg
-        public const uint cmdRetrieveAccountPassword = 12008;    // sent as 12008 by RetrievePswDlg
+        public const uint cmdModifyAccountPassword = 12007;    // sent by ModifyPswDlg
+        public const uint cmdRetrieveAccountPassword = 12008;    // sent by RetrievePswDlg
         public const uint cmdSetAccountPassword = 12009;
-        public const uint cmdGetAccountInfo = 12010;    // sent as 12010 by UserInfoModifyForm
-        public const uint UpdateAccount = 12023;    // sent as 12023 by UserInfoModifyForm
-        public const uint RoamingInfoUploadRequest = 12024;    // sent as 12024 by ClientConfigrationMgr, RssRoaming
-        public const uint RoamingInfoDownloadRequest = 12025;    // sent as 12025 by ClientConfigrationMgr, RssRoaming
+        public const uint cmdGetAccountInfo = 12010;    // sent by UserInfoModifyForm
+        public const uint UpdateAccount = 12023;    // sent by UserInfoModifyForm
+        public const uint RoamingInfoUploadRequest = 12024;    // sent by ClientConfigrationMgr, RssRoaming
+        public const uint RoamingInfoDownloadRequest = 12025;    // sent by ClientConfigrationMgr, RssRoaming
         public const uint kDataCopyReport = AppCommandID.RoamingInfoUploadRequest;
         public const uint kDataCopySyncRetValue = AppCommandID.RoamingInfoDownloadRequest;
-        public const uint kFavorGetList = 10001;    // sent as 10001 by FavoriteImpExpCtrlr
-        public const uint kFavGetData = 10002;    // sent as 10002 by FavoriteCommonCtrlr
+        public const uint kFavorGetList = 10001;    // sent by FavoriteImpExpCtrlr
+        public const uint kFavGetData = 10002;    // sent by FavoriteCommonCtrlr
         public const uint kFavFileOpen = 10003;
-        public const uint kFavImport = 10004;    // sent as 10004 by FavoriteImpExpCtrlr
-        public const uint kFavExport = 10005;    // sent as 10005 by FavoriteImpExpCtrlr
-        public const uint kFavAdd = 10006;    // sent as 10006 by FavoriteCommonCtrlr
-        public const uint kFavEdit = 10007;    // sent as 10007 by FavoriteCommonCtrlr
+        public const uint kFavImport = 10004;    // sent by FavoriteImpExpCtrlr
+        public const uint kFavExport = 10005;    // sent by FavoriteImpExpCtrlr
+        public const uint kFavAdd = 10006;    // sent by FavoriteCommonCtrlr
+        public const uint kFavEdit = 10007;    // sent by FavoriteCommonCtrlr
         public const uint kFavDelete = 10008;
         public const uint kFavMove = 10009;
         public const uint kGetLogonUser = Management.GetName;
-        public const uint CheckLocalResource = 4020;    // sent as 4020 by InformationReceiveMgr
+        public const uint CheckLocalResource = 4020;    // sent by InformationReceiveMgr
         public const uint TabSwitchTab = 3101;
         public const uint TabGetTabList = 3102;
         public const uint TabToggleSideBarTab = 3105;
@@ -42,7 +42,7 @@ namespace VelleRa.Common
         public const uint Erp_GetBaseSideList = AppCmdID.CMD_GET_TABLIST;
         public const uint Mainwindow_NewTab = ClientCommandIDs.CmdNewPage;
         public const uint Mainwindow_ActiveToHide = 3107;
-        public const uint Network_Search_RedirectUrlForNativeSearch = 1009;    // VisitStat, literal 1009: "url" in and out
+        public const uint Network_Search_RedirectUrlForNativeSearch = 1009;    // VisitStat: "url" in and out
     }
 
     /// <summary>
@@ -50,13 +50,13 @@ namespace VelleRa.Common
     /// </summary>
     public static class CommandID
     {
-        public const uint GetInformations = 12012;    // InfoPushingStack, literal 12012
+        public const uint GetInformations = 12012;    // InfoPushingStack
         public const uint GetPaymentURL = 12014;
         public const uint QueryPaymentHistory = 12015;
-        public const uint GetSubscriptionUrl = 12016;    // sent as 12016 by PayTypeDlg
+        public const uint GetSubscriptionUrl = 12016;    // sent by PayTypeDlg
         public const uint QuerySubscriptionHistory = 12017;
         public const uint QueryProductInfo = 12018;
-        public const uint GetResource = 12020;    // sent as 12020 by ResourceDataMgr
+        public const uint GetResource = 12020;    // sent by ResourceDataMgr
         public const uint IvrPay = 12027;
         public const uint GetSideWindowInformation = 3011;
         public const uint GetStatusBarInformation = 3012;
@@ -77,10 +77,10 @@ namespace VelleRa.Common
     /// </summary>
     public static class ClientCommandID
     {
-        public const uint GET_CLIENTCONFIGDATE = 12022;    // sent as 12022 by VisitStat, InformationReceiveMgr
-        public const uint GETCLIENTSERVICEURL = 12028;    // sent as 12028 by VisitStat, UrlDictionary
+        public const uint GET_CLIENTCONFIGDATE = 12022;    // sent by VisitStat, InformationReceiveMgr
+        public const uint GETCLIENTSERVICEURL = 12028;    // sent by VisitStat, UrlDictionary
         public const uint GET_ONLINE_ALIVE_INERTVAL = 12029;
-        public const uint SYNC_SYSTEM_CONFIG = 12030;    // sent as 12030 by InformationReceiveMgr
+        public const uint SYNC_SYSTEM_CONFIG = 12030;    // sent by InformationReceiveMgr
         public const uint GET_PAYTYPES = 12031;
         public const uint GetAllPayType = ClientCommandID.GET_PAYTYPES;
         public const uint GetPaymentURL = CommandID.GetPaymentURL;
@@ -116,6 +116,6 @@ namespace VelleRa.Common
     /// </summary>
     public static class AppStaticDefine
     {
-        public const uint EVENT_REFRESH_CLIENTSERVICEURL = 9001;    // event; VisitStat, UrlDictionary, literal 9001
+        public const uint EVENT_REFRESH_CLIENTSERVICEURL = 9001;    // event; VisitStat, UrlDictionary
     }
 }

@@ -1,6 +1,6 @@
 // Ids of the user status manager and the logon form.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -9,14 +9,14 @@ namespace VelleRa.Common
     /// </summary>
     public static class Management
     {
-        public const uint IsLogin = 5001;    // sent as 5001 by UserMenu
+        public const uint IsLogin = 5001;    // sent by UserMenu
         public const uint HasLogin = 5002;
-        public const uint GetName = 5003;    // sent as 5003 by VisitStat
+        public const uint GetName = 5003;    // sent by VisitStat
         public const uint GetPassword = 5004;
         public const uint GetAutoLogon = 5005;
         public const uint SetKeepAliveInfo = 5006;
         public const uint LogonOnly = 5007;
-        public const uint LogoutAsync = 5103;    // sent as 5103 by UserMenu
+        public const uint LogoutAsync = 5103;    // sent by UserMenu
         public const uint BanbanMgt = 6019;    // the dial account ("username")
         public const uint GetKeepAliveInterval = ClientCommandID.GET_ONLINE_ALIVE_INERTVAL;
     }
@@ -26,9 +26,9 @@ namespace VelleRa.Common
     /// </summary>
     public static class UserMessageBox
     {
-        public const uint LogonManagement = 5100;    // sent as 5100 by UserMenu
-        public const uint RegisterManagement = 5101;    // sent as 5101 by UserMenu
-        public const uint InfoModifyManagement = 5102;    // sent as 5102 by UserMenu
+        public const uint LogonManagement = 5100;    // sent by UserMenu
+        public const uint RegisterManagement = 5101;    // sent by UserMenu
+        public const uint InfoModifyManagement = 5102;    // sent by UserMenu
         public const uint AutoLogon = 5104;
         public const uint BanbanUserMgt = CommandIds.ShowLogoutPrompt;
     }
@@ -40,7 +40,7 @@ namespace VelleRa.Common
     {
         public const uint BanbanAsStart = AppCommandID.cmdLogon;
         public const uint BanbanAsStop = AppCommandID.cmdLogout;
-        public const uint DataReq = 12026;    // KeepAlive, literal 12026
+        public const uint DataReq = 12026;    // KeepAlive
         public const uint IsAvailable = ClientCommandID.SYNC_SYSTEM_CONFIG;
         public const uint KeepAliveData = HandlerCommandIDs.BJSendKeepAlive;
         public const uint KeepAliveClean = HandlerCommandIDs.BJSendLogoff;
@@ -52,7 +52,7 @@ namespace VelleRa.Common
     /// </summary>
     public static class ActiveUser
     {
-        public const uint ActiveUtilzation = 1010;    // VisitStat, literal 1010: the visit count ("value")
+        public const uint ActiveUtilzation = 1010;    // VisitStat: the visit count ("value")
     }
 
     /// <summary>
@@ -60,7 +60,7 @@ namespace VelleRa.Common
     /// </summary>
     public static class TopBar
     {
-        public const uint LogoutUpdate = 4001;    // event; logged-on user changed (VisitStat, ClientConfigUIMgr, literal 4001)
+        public const uint LogoutUpdate = 4001;    // event; logged-on user changed (VisitStat, ClientConfigUIMgr)
         public const uint VariableChanged = 6102;    // event
     }
 
@@ -77,7 +77,7 @@ namespace VelleRa.Common
     /// </summary>
     public static class MainCommands
     {
-        public const uint MoreSetting = 13001;    // ClientConfigUIMgr, literal 13001
+        public const uint MoreSetting = 13001;    // ClientConfigUIMgr
     }
 
     /// <summary>

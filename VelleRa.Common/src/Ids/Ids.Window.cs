@@ -1,6 +1,6 @@
 // Ids of a browser window's controller: tabs, menus, toolbars and status bar.
 // An alias names the member whose handler takes the command or event; a literal number
-// is a value the tree pins down (the comment names where).
+// is a value the tree pins down (the comment names who sends or takes it).
 
 namespace VelleRa.Common
 {
@@ -11,7 +11,7 @@ namespace VelleRa.Common
     {
         public const uint CmdNewHomePage = 7001;
         public const uint CmdNewPasteBoradPage = 7002;
-        public const uint CmdNewPage = 7003;    // "url"; sent as 7003 by ToolMenu, HelpMenu
+        public const uint CmdNewPage = 7003;    // "url"; sent by ToolMenu, HelpMenu
         public const uint CmdNewRssPage = 7004;
         public const uint CmdOpenFile = 7005;
         public const uint CmdFileSaveAs = 7006;
@@ -58,7 +58,7 @@ namespace VelleRa.Common
         public const uint CmdGetCanGoBack = 7047;
         public const uint CmdGetCanGoForward = 7048;
         public const uint CmdAppWaitForClose = 7049;
-        public const uint CmdShowInternetOption = 7050;    // sent as 7050 by ToolMenu
+        public const uint CmdShowInternetOption = 7050;    // sent by ToolMenu
         public const uint CmdGetCurrentPageInfo = 7051;
         public const uint CmdSetCurrentPageZoom = 7052;    // answers the zoom ("value")
         public const uint CmdGoHomePage = 7053;
@@ -69,7 +69,7 @@ namespace VelleRa.Common
         public const uint CmdGetTravelLogString = 7058;
         public const uint CmdShowMicroImage = 7059;
         public const uint CmdChangePageLockStatus = 7060;
-        public const uint CmdSplitScreen = 2100;    // sent as 2100 by TabControlMgr
+        public const uint CmdSplitScreen = 2100;    // sent by TabControlMgr
         public const uint CmdAddRssFeed = ClientAppCommandDef.EditRssItem;
         public const uint CmdFormatRss = XmlDef.CMD_RssPreview;
         public const uint GetDialConnectionState = BWCC1000_Cmd.CmdDialStateType;
@@ -146,11 +146,11 @@ namespace VelleRa.Common
     /// </summary>
     public enum ClientCommandCode : uint
     {
-        GET_ADDRESS_BOX_FOCUS = 3001,    // sent as 3001 by TabControlMgr
+        GET_ADDRESS_BOX_FOCUS = 3001,    // sent by TabControlMgr
         GET_SEARCH_BOX_FOCUS = 3002,
         GET_ADDRESS_BOX_DROPDOWN_ITEMS = 3003,
         SEARCH = 3004,
-        GET_ALLOW_GET_FOCUS = 3005,    // "value"; sent as 3005 by TabControlMgr
+        GET_ALLOW_GET_FOCUS = 3005,    // "value"; sent by TabControlMgr
         SET_BROWSERTOOLBAR_STATUS = 3006
     }
 
@@ -227,8 +227,8 @@ namespace VelleRa.Common
         public const uint CLIENT_EXIT_EXPLORER = Commands.ShowExitPromptDlg;
         public const uint CLIENT_EXPORT_RSS = ClientAppCommandDef.ExportRss;
         public const uint CLIENT_IMPORT_RSS = ClientAppCommandDef.ImportRss;
-        public const uint UI_EXPORT_FAV = 2206;    // FavoriteUICtrlr, literal 2206
-        public const uint UI_IMPORT_FAV = 2205;    // FavoriteUICtrlr, literal 2205
+        public const uint UI_EXPORT_FAV = 2206;    // FavoriteUICtrlr
+        public const uint UI_IMPORT_FAV = 2205;    // FavoriteUICtrlr
     }
 
     /// <summary>
@@ -243,9 +243,9 @@ namespace VelleRa.Common
         public const uint GetDialConnectionState = BWCC1000_Cmd.CmdDialStateType;
         public const uint TimerQuickDial = BWCC1000_Cmd.CmdStartDialType;
         public const uint TimerQuickHangUp = BWCC1000_Cmd.CmdHangUpType;
-        public const uint ShowSettingWindow = 13001;    // ClientConfigUIMgr, literal 13001
+        public const uint ShowSettingWindow = 13001;    // ClientConfigUIMgr
         public const uint ShowUserWindow = UserMessageBox.LogonManagement;
-        public const uint GetChannelNavigateUrl = 1009;    // VisitStat, literal 1009: "url" in and out
+        public const uint GetChannelNavigateUrl = 1009;    // VisitStat: "url" in and out
         public const uint SendNavigate = ClientCommandIDs.CmdNewPage;
         public const uint GetClientServiceUrl = ClientCommandID.GETCLIENTSERVICEURL;
     }
@@ -322,7 +322,7 @@ namespace VelleRa.Common
     /// </summary>
     public static class CommandIDEnum
     {
-        public const uint ID_CONDITION_QUERY_SUBSCRIBEINFO = 12021;    // ShareCredential, literal 12021
+        public const uint ID_CONDITION_QUERY_SUBSCRIBEINFO = 12021;    // ShareCredential
         public const uint ID_EVENT_OPENPAYTYPEDLG = UourExplorer.OpenPaytypeUrl;
         public const uint ID_EVENT_QUERY_SUBSCRIBE = UourExplorer.OpenSubscribeUrl;
         public const uint ID_EVENT_SHOWSETTINGDLG = Commands.OnClickToSetting;
