@@ -501,7 +501,7 @@ namespace SyneVex
 		{
 			bool isPopupBlock = this.IsPopupBlock;
 			Uri uri = CommonMethodsDefine.TryCreateUri(parameter.WebBrowser.Url, UriKind.RelativeOrAbsolute);
-			// isInTab holds when there are no flags at all, or when both the 4 and 2 bits are set.
+			// isInTab holds when there are no flags at all, or when both UserFirstInited and UserInited are set.
 			// It then selects tab placement over a compact window.
 			bool isInTab = parameter.Flag == 0uL || (((NewWindowFlag)parameter.Flag & NewWindowFlag.UserFirstInited) == NewWindowFlag.UserFirstInited && ((NewWindowFlag)parameter.Flag & NewWindowFlag.UserInited) == NewWindowFlag.UserInited);
 			// Compares the whole flag value, so this holds only for that exact combination and not
@@ -592,7 +592,7 @@ namespace SyneVex
 						}
 						if (popup)
 						{
-							// Any request without the 32 bit goes to a tab. Only requests with
+							// Any request without the HtmlDialog bit goes to a tab. Only requests with
 							// that bit that are not tab-style (isInTab false, or the exact isInCompact
 							// value) open compact.
 							if ((isInTab && !isInCompact) || ((NewWindowFlag)parameter.Flag & NewWindowFlag.HtmlDialog) != NewWindowFlag.HtmlDialog)
