@@ -418,7 +418,7 @@ namespace VelleRa
 				this.CheckDirectory(_localPath);
 				
 				//	建立输出流
-				_outStream	= new FileStream(_localPath, FileMode.OpenOrCreate);
+				_outStream	= new FileStream(_localPath, FileMode.Create);
 			}
 			catch (Exception ex)
 			{

@@ -75,6 +75,20 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void DownloadReplacesALargerFileAtItsPath()
+        {
+            string guid = Guid.NewGuid().ToString();
+            string path = Path.Combine(_folder, "old.bin");
+            Directory.CreateDirectory(_folder);
+            File.WriteAllBytes(path, new byte[_file.Length + 1000]);
+
+            AddTask(guid, _server.Prefix + "file.bin", path);
+            Assert.True(WaitFor(guid, TaskState.Finished));
+            Assert.Equal(_file, File.ReadAllBytes(path));
+            Bus.SendAndWait(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
+        }
+
+        [Fact]
         public void MissingUrlEndsInError()
         {
             string guid = Guid.NewGuid().ToString();
