@@ -321,8 +321,14 @@ namespace VelleRa
                     XmlDocument feedDoc = new XmlDocument();
                     // Downloaded feeds are parsed without resolving external entities.
                     feedDoc.XmlResolver = null;
-                    feedDoc.Load(respStream);
-                    httpResp.Close();
+                    try
+                    {
+                        feedDoc.Load(respStream);
+                    }
+                    finally
+                    {
+                        httpResp.Close();
+                    }
                     feedDoc.Save(feedPath);
 
                     _semaphore.Release();

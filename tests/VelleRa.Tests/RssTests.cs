@@ -89,6 +89,17 @@ namespace VelleRa.Tests
             }
         }
 
+        // A refresh whose feed does not parse lets go of it too (here a local file, which stays locked while open).
+        [Fact]
+        public void RefreshOfAFeedThatDoesNotParseReleasesIt()
+        {
+            string feed = Path.Combine(_folder, "broken.xml");
+            File.WriteAllText(feed, "<rss version='2.0'><channel>");
+            new RssIOAdapter(string.Empty).CheckUpdate(new Uri(feed).AbsoluteUri);
+            Thread.Sleep(1000);
+            File.WriteAllText(feed, "<rss version='2.0'><channel></channel></rss>");
+        }
+
         private static RssDocument Document()
         {
             return (RssDocument)Bus.SendAndWait(XmlDef.CMD_RssGetDocument, new AppCommandArgs()).GetData("res");
