@@ -339,6 +339,8 @@ namespace VelleRa
                 // Also reached if the failure happened before WaitOne, which would release a slot
                 // that was never taken.
                 _semaphore.Release();
+                // An error reply (404, say) arrives as the exception's response: close it too.
+                (e as WebException)?.Response?.Close();
                 BrinovikTrace.Info(e.ToString());
             }
         }
