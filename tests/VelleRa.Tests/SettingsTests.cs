@@ -92,6 +92,19 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void MigrationReadsTheSavedHistory()
+        {
+            ClientConfigrationMgr mgr = Start();
+            mgr.ApplySettingMgr.AddSearchHistroy("weather");
+            mgr.Save();
+
+            VelleRa.ConfigReader.ApplySetting.ApplySettingMgr migration = new VelleRa.ConfigReader.ApplySetting.ApplySettingMgr();
+            migration.Initialize(string.Empty);
+
+            Assert.Contains(migration.SearchHistroyList, item => item.SearchKey == "weather");
+        }
+
+        [Fact]
         public void ScriptErrorDialogChoiceIsReadBack()
         {
             ClientConfigrationMgr mgr = Start();

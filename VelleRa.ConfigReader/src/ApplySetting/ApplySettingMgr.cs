@@ -90,8 +90,22 @@ namespace VelleRa.ConfigReader.ApplySetting
         public void Initialize(string currentUserName)
         {
             _currentUserName = currentUserName;
-            // Starts from a new Configuration rather than reading the saved file.
+            // Reads the user's saved file when there is one, so the next Save keeps what it holds.
             this._applySetting = new Configuration();
+            try
+            {
+                System.IO.Stream tFile = VelleRa.Common.FileUtil.GetConfigFile("applysetting.date", this._currentUserName);
+                if (tFile != null)
+                {
+                    this._applySetting.Load(tFile);
+                    tFile.Close();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                VelleRa.Base.BrinovikTrace.Error(ex.ToString());
+                this._applySetting = new Configuration();
+            }
 
             CheckSetting();
         }
