@@ -64,12 +64,12 @@ namespace Brinovik.LiveUpdater
 
         private void GetUpdateInfo()
         {
-            // Called outside the try block, so a network failure while reaching the config server
-            // escapes the thread instead of being reported as a server error.
-            string updateServer = GetUpdateUrl();
-
             try
             {
+                // A config reply without the update service throws here and is reported below as a
+                // server error.
+                string updateServer = GetUpdateUrl();
+
                 // When nobody is subscribed the missing URL is not caught here; the request then
                 // fails, the catch logs it and the fallback below finds no listener.
                 if (string.IsNullOrEmpty(updateServer) && LiveUpdateCheckComplete != null)
@@ -237,8 +237,8 @@ namespace Brinovik.LiveUpdater
             }
             catch (Exception ex)
             {
-                // Any failure while building the request or reading the response is only logged;
-                // the block below then reports it as a server error.
+                // Any failure while asking the config server, building the request or reading the
+                // response is only logged; the block below then reports it as a server error.
                 BrinovikTrace.Error(ex.ToString());
             }
 

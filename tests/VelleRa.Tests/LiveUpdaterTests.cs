@@ -51,6 +51,24 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void ConfigReplyWithoutTheUpdateServiceIsReportedAsAnError()
+        {
+            using (PlatformServer.PlatformServer server = PlatformServerTests.StartPlatform())
+            {
+                // The checker asks for each section with an empty version: none differs, none is sent.
+                server.ConfigVersion = string.Empty;
+                LiveUpdateCheckCompleteEventArgs result = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                LiveUpdateChecker checker = new LiveUpdateChecker("standard", Guid.Empty.ToString(), "SC", "2.5.0.0", server.ConfigUrl);
+                checker.LiveUpdateCheckComplete += delegate(object sender, LiveUpdateCheckCompleteEventArgs e) { result = e; done.Set(); };
+                checker.Check();
+
+                Assert.True(done.WaitOne(10000));
+                Assert.Null(result.UpdateInfo);
+            }
+        }
+
+        [Fact]
         public void DownloadedSkinIsInstalledIntoThemes()
         {
             // Beside the updater (the runner may run it from a shadow copy).
