@@ -3,6 +3,8 @@ using Xunit;
 using SysCfgReq = Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Request;
 using SysCfgRes = Brinovik.Platform.Share.GaldeVel.GetSystemConfig.Response;
 using KeepAliveRes = Brinovik.Platform.Share.GaldeVel.KeepAlive.Response;
+using RelationReq = Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Request;
+using ReceivePaymentRes = Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response;
 
 namespace VelleRa.Tests
 {
@@ -27,6 +29,26 @@ namespace VelleRa.Tests
             Assert.Equal("north", back.Client.Region);
             Assert.Equal(string.Empty, back.SystemConfig.BaseService.Version);
             Assert.Null(back.SystemConfig.UserData);
+        }
+
+        // A request with two subscriptions, read and written back, still holds both.
+        [Fact]
+        public void RequestKeepsEverySubscription()
+        {
+            string xml = "<request><subscription user-account=\"a\" /><subscription user-account=\"b\" /></request>";
+            RelationReq.Request request = new RelationReq.Request();
+            request.LoadXml(xml);
+            Assert.Equal(xml, request.ToString());
+        }
+
+        // A result with two payments, read and written back, still holds both.
+        [Fact]
+        public void ResultKeepsEveryPayment()
+        {
+            string xml = "<result><payment seq-no=\"1\" /><payment seq-no=\"2\" /></result>";
+            ReceivePaymentRes.Result result = new ReceivePaymentRes.Result();
+            result.LoadXml(xml);
+            Assert.Equal(xml, result.ToString());
         }
 
         // An optional attribute equal to its default (null) is left out; a set one is written.

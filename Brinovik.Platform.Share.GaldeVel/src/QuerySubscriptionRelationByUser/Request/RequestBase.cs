@@ -46,7 +46,7 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 		private IXmlDocument _document = null;
 		private IXmlNode _parent = null;
 		
-		private Subscription _subscription;
+		private System.Collections.Generic.List<Subscription> _subscriptions = new System.Collections.Generic.List<Subscription>();
 		#endregion
 
 		#region Constructors
@@ -55,7 +55,7 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 		/// </summary>
 		public RequestBase() 
 		{
-			// With no owner given, the request acts as its own document and passes itself to the
+			// With no owner given, the request acts as its own document and passes itself to each
 			// Subscription it creates.
 			_document = this;
 		}
@@ -112,10 +112,10 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 			{
 				switch (childNode.Name) {
 					case "subscription":
-						// Only one subscription is held: a later subscription element overwrites
-						// an earlier one.
-						_subscription = new Subscription(this._document, this);
-						_subscription.FromXmlNode(childNode);
+						// Each subscription element is added after the ones before it.
+						Subscription subscription = new Subscription(this._document, this);
+						subscription.FromXmlNode(childNode);
+						_subscriptions.Add(subscription);
 						break;
 					default:
 						OnReadChildNode(childNode, context);
@@ -152,8 +152,8 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 
 			// The child must be created in the same document, because AppendChild refuses nodes
 			// from another document.
-			if (_subscription != null) {
-				node.AppendChild(_subscription.ToXmlNode(doc, "subscription"));
+			foreach (Subscription subscription in _subscriptions) {
+				node.AppendChild(subscription.ToXmlNode(doc, "subscription"));
 			}
 
 			return node;
@@ -216,8 +216,9 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 					case XmlNodeType.Element:
 						switch (reader.Name) {
 							case "subscription":
-								_subscription = new Subscription(this._document, this);
-								_subscription.ReadFrom(reader);
+								Subscription subscription = new Subscription(this._document, this);
+								subscription.ReadFrom(reader);
+								_subscriptions.Add(subscription);
 								break;
 							default:
 								// The base hook's Skip moves past the whole unknown element,
@@ -256,10 +257,10 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 			// Custom attributes go here, while the writer is still inside the start tag.
 			this.OnAppendAttributes(writer);
 
-			if (_subscription != null) {
-				_subscription.WriteTo(writer, "subscription");
+			foreach (Subscription subscription in _subscriptions) {
+				subscription.WriteTo(writer, "subscription");
 			}
-			// Custom children are written after the subscription element.
+			// Custom children are written after the subscription elements.
 			this.OnAppendChildNodes(writer);
 			
 			writer.WriteEndElement();
@@ -437,14 +438,10 @@ namespace Brinovik.Platform.Share.GaldeVel.QuerySubscriptionRelationByUser.Reque
 			}
 		}
 
-		public Subscription Subscription 
+		public System.Collections.Generic.List<Subscription> Subscriptions 
 		{
 			get {
-				return _subscription;
-			}
-			set {
-				// Assigning does not set the subscription's Parent or Document.
-				_subscription = value;
+				return _subscriptions;
 			}
 		}
 		#endregion

@@ -44,7 +44,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 		private IXmlDocument _document = null;
 		private IXmlNode _parent = null;
 		
-		private Payment _payment;
+		private System.Collections.Generic.List<Payment> _payments = new System.Collections.Generic.List<Payment>();
 		#endregion
 
 		#region Constructors
@@ -53,7 +53,7 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 		/// </summary>
 		public ResultBase() 
 		{
-			// A root instance is its own owner document, so a Payment parsed into it receives this
+			// A root instance is its own owner document, so each Payment parsed into it receives this
 			// object as its document.
 			_document = this;
 		}
@@ -112,10 +112,10 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 			{
 				switch (childNode.Name) {
 					case "payment":
-						// Each payment element replaces the field, so when several are present
-						// only the last one is kept.
-						_payment = new Payment(this._document, this);
-						_payment.FromXmlNode(childNode);
+						// Each payment element is added after the ones before it.
+						Payment payment = new Payment(this._document, this);
+						payment.FromXmlNode(childNode);
+						_payments.Add(payment);
 						break;
 					default:
 						OnReadChildNode(childNode, context);
@@ -151,8 +151,8 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 
 			// OnAppendAttributes and OnAppendChildNodes are not called on this path, so content
 			// added by overrides appears only in WriteTo output.
-			if (_payment != null) {
-				node.AppendChild(_payment.ToXmlNode(doc, "payment"));
+			foreach (Payment payment in _payments) {
+				node.AppendChild(payment.ToXmlNode(doc, "payment"));
 			}
 
 			return node;
@@ -214,10 +214,11 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 					case XmlNodeType.Element:
 						switch (reader.Name) {
 							case "payment":
-								_payment = new Payment(this._document, this);
+								Payment payment = new Payment(this._document, this);
 								// Relies on Payment.ReadFrom leaving the reader on the payment's
 								// last node, so the next Read moves past it.
-								_payment.ReadFrom(reader);
+								payment.ReadFrom(reader);
+								_payments.Add(payment);
 								break;
 							default:
 								// The default hook calls Skip, which leaves the reader on the node
@@ -258,8 +259,8 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 			// the start tag.
 			this.OnAppendAttributes(writer);
 
-			if (_payment != null) {
-				_payment.WriteTo(writer, "payment");
+			foreach (Payment payment in _payments) {
+				payment.WriteTo(writer, "payment");
 			}
 			this.OnAppendChildNodes(writer);
 			
@@ -440,13 +441,10 @@ namespace Brinovik.Platform.Share.GaldeVel.ReceivePaymentResult.Response
 			}
 		}
 
-		public Payment Payment 
+		public System.Collections.Generic.List<Payment> Payments 
 		{
 			get {
-				return _payment;
-			}
-			set {
-				_payment = value;
+				return _payments;
 			}
 		}
 		#endregion
