@@ -316,12 +316,11 @@ namespace VelleRa
                     _customSettingMgr.PictureSavePath = _tbxPictureSavePath.Text;
                 }
 
-                // SelectedText is the highlighted part of the edit text, not the selected item.
-                // With DropDownList style it is usually empty, so the save form often stays
-                // unchanged.
-                if (!string.IsNullOrEmpty(_cbxSaveType.SelectedText))
+                // With DropDownList style the text is the selected item's name; with nothing
+                // selected it is empty and the save form stays unchanged.
+                if (!string.IsNullOrEmpty(_cbxSaveType.Text))
                 {
-                    _customSettingMgr.PictureSaveForm = (PictureForm)System.Enum.Parse(typeof(PictureForm), _cbxSaveType.SelectedText);
+                    _customSettingMgr.PictureSaveForm = (PictureForm)System.Enum.Parse(typeof(PictureForm), _cbxSaveType.Text);
                 }
             }
             catch (Exception ex)

@@ -119,6 +119,18 @@ namespace VelleRa.Tests
             Assert.Equal("/usr/bin/env", tool.ImagePath);
         }
 
+        [Fact]
+        public void PictureSaveTypePickedInTheListIsSaved()
+        {
+            Open(ConfigSettingDialogPage.OtherSetting);
+            ComboBox types = (ComboBox)Field(Field(ClientConfigUIMgr.Instance, "_otherSettingUIMgr"), "_cbxSaveType");
+            On(delegate() { types.SelectedItem = "BMP"; return 0; });
+            Click("button-settingdialog-maindialog-ok");
+
+            StartSettings();
+            Assert.Equal(PictureForm.BMP, ClientConfigrationMgr.Instance.CustomSettingMgr.PictureSaveForm);
+        }
+
         /// <summary>
         /// The settings on a bus of their own, read from the tests' data folder; the pushed functions
         /// answer an empty side-bar tab list.
@@ -143,6 +155,14 @@ namespace VelleRa.Tests
         private static T On<T>(Func<T> call)
         {
             return (T)ClientStaticDefine.UiControl.Invoke(call);
+        }
+
+        /// <summary>
+        /// A private field of a page manager, for controls the dialog holds but does not place.
+        /// </summary>
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         private static void Open(ConfigSettingDialogPage page)
