@@ -174,7 +174,7 @@ namespace VelleRa
             _lblProxyPort = this._factory.CreateLabel("label-proxy-port");
             _lblProxyExcludeSide = this._factory.CreateLabel("label-proxy-exclude-side");
             _lblProxyAlert = this._factory.CreateLabel("labeproxy-alert");
-            _tbxProxyAddress = this._factory.CreateTextBox("text-box-proxy-port");
+            _tbxProxyAddress = this._factory.CreateTextBox("text-box-proxy-address");
             _tbxProxyPort = this._factory.CreateTextBox("text-box-proxy-port");
             _btnAddProxy = this._factory.CreateButton("button-add-proxy");
             _btnRemoveProxy = this._factory.CreateButton("button-remove-proxy");
