@@ -179,10 +179,13 @@ namespace VelleRa
                             _genernalSettingMgr.ThemeID = themeMeta.ID;
                         }
 
-                        // TryGetValue writes 0 on a miss, not -1, so a theme with no recorded
-                        // scheme yields scheme "0" rather than being skipped.
+                        // TryGetValue writes 0 on a miss, so the miss is set back to -1 and a
+                        // theme with no recorded scheme keeps the stored scheme.
                         Int32 schemaKey = -1;
-                        _hasCheckedSchema.TryGetValue(themeMeta.ID, out schemaKey);
+                        if (!_hasCheckedSchema.TryGetValue(themeMeta.ID, out schemaKey))
+                        {
+                            schemaKey = -1;
+                        }
                         if (schemaKey != -1 && !schemaKey.ToString().Equals(_genernalSettingMgr.SchemaID, StringComparison.OrdinalIgnoreCase))
                         {
                             _genernalSettingMgr.SchemaID = schemaKey.ToString();

@@ -131,6 +131,32 @@ namespace VelleRa.Tests
             Assert.Equal(PictureForm.BMP, ClientConfigrationMgr.Instance.CustomSettingMgr.PictureSaveForm);
         }
 
+        [Fact]
+        public void SkinWhoseSchemesAreNotNumberedKeepsTheStoredScheme()
+        {
+            string theme = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), "theme-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(theme);
+            File.WriteAllText(Path.Combine(theme, "meta.fct"),
+                "<fla-theme-meta><basic-info name='Plain' author='a' copy-right-short='c' created-at='2020-01-01' version='1' guid='T2'/>" +
+                "<schemas><meta id='blue' name='Blue' main-color='-16776961' thumb-file='1.png'/></schemas></fla-theme-meta>");
+            try
+            {
+                Open(ConfigSettingDialogPage.GeneralSetting);
+                Click("radio-button-skin-setting");
+                ListView skins = (ListView)Find("list-view-skin-list");
+                On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Checked = true; return 0; });
+                Click("button-settingdialog-maindialog-ok");
+
+                StartSettings();
+                Assert.Equal("T2", ClientConfigrationMgr.Instance.GenernalSettingMgr.ThemeID);
+                Assert.Equal("1", ClientConfigrationMgr.Instance.GenernalSettingMgr.SchemaID);
+            }
+            finally
+            {
+                Directory.Delete(theme, true);
+            }
+        }
+
         /// <summary>
         /// The settings on a bus of their own, read from the tests' data folder; the pushed functions
         /// answer an empty side-bar tab list.
