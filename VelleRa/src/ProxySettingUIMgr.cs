@@ -223,7 +223,7 @@ namespace VelleRa
             this._tbxProxyPort.TextChanged += new EventHandler(OnControlsTextChanged);
             this._lsvProxyList.TextChanged += new EventHandler(OnControlsTextChanged);
             this._lsvSideWithoutProxy.TextChanged += new EventHandler(OnControlsTextChanged);
-            this._chkLocalWithoutProxy.TextChanged += new EventHandler(OnControlsTextChanged);
+            this._chkLocalWithoutProxy.CheckedChanged += new EventHandler(OnControlsTextChanged);
         }
     }
 }

@@ -157,6 +157,20 @@ namespace VelleRa.Tests
             }
         }
 
+        [Fact]
+        public void ProxyPageCountsTheLocalBypassTickAsAChange()
+        {
+            ClientConfigrationMgr settings = ClientConfigrationMgr.Instance;
+            object page = On(delegate()
+            {
+                return Activator.CreateInstance(typeof(ClientConfigUIMgr).Assembly.GetType("VelleRa.ProxySettingUIMgr"),
+                    new object[] { new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), settings.GenernalSettingMgr, settings.CustomSettingMgr, settings.ApplySettingMgr, settings.ExtensionSettingMgr });
+            });
+            CheckBox local = (CheckBox)Field(page, "_chkLocalWithoutProxy");
+            On(delegate() { local.Checked = !local.Checked; return 0; });
+            Assert.True((bool)page.GetType().GetProperty("HasChanged").GetValue(page, null));
+        }
+
         /// <summary>
         /// The settings on a bus of their own, read from the tests' data folder; the pushed functions
         /// answer an empty side-bar tab list.
