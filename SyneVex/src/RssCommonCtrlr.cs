@@ -367,7 +367,7 @@ namespace SyneVex
                 // OnTreeViewRssAfterLabelEdit.
                 _treeViewRss.LabelEdit = true;
 
-                RssItem rssItem = new RssItem();
+                RssItem rssItem = new RssDocument().CreateRssItem();
                 rssItem.Name = "新建文件夹";
                 rssItem.TooltipText = "新建文件夹";
                 TreeNode node = _treeViewRss.SelectedNode;
@@ -377,8 +377,8 @@ namespace SyneVex
                     // folder-list reply.
                     node = _treeViewRss.Nodes[0];
                 }
-                // The new RssItem has no ID, so this node's Name stays unset until the folder is
-                // created elsewhere.
+                // The new RssItem has its ID already, so this node's Name is the folder's key, the
+                // one a feed or subfolder chosen under it is added with.
                 TreeNode subNode = BindTreeNode(node, rssItem);
                 node.Expand();
                 subNode.BeginEdit();

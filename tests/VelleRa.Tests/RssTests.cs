@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Xml;
@@ -98,6 +99,37 @@ namespace VelleRa.Tests
             new RssIOAdapter(string.Empty).CheckUpdate(new Uri(feed).AbsoluteUri);
             Thread.Sleep(1000);
             File.WriteAllText(feed, "<rss version='2.0'><channel></channel></rss>");
+        }
+
+        // A folder made in the add-feed dialog and chosen there takes the feed subscribed.
+        [Fact]
+        public void FeedSubscribedIntoAFolderMadeInTheDialogLandsInIt()
+        {
+            UiThread ui = new UiThread();
+            SyneVex.RssCommonCtrlr dialog = new SyneVex.RssCommonCtrlr(Bus, null, new SolsaVio.DefaultEx.UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"));
+            dialog.RssTitle = "Local";
+            dialog.RssUrl = "http://127.0.0.1/local.xml";
+            dialog.Discover = true;
+            Func<string, object[], object> call = (name, args) => typeof(SyneVex.RssCommonCtrlr).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, args);
+            System.Windows.Forms.TreeView tree = null;
+            ui.Run(delegate()
+            {
+                call("InitializeComponentForAddEditRssScribe", null);
+                call("BindData", null);
+                tree = (System.Windows.Forms.TreeView)typeof(SyneVex.RssCommonCtrlr).GetField("_treeViewRss", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            });
+            Assert.True(ui.WaitFor(() => tree.Nodes.Count == 1));
+            ui.Run(delegate()
+            {
+                call("OnCreateFolderClick", new object[] { null, EventArgs.Empty });
+                System.Windows.Forms.TreeNode folder = tree.Nodes[0].LastNode;
+                call("OnTreeViewRssAfterLabelEdit", new object[] { tree, new System.Windows.Forms.NodeLabelEditEventArgs(folder, "Mine") });
+                tree.SelectedNode = folder;
+            });
+            Assert.True(ui.WaitFor(() => Document().ChildItems.Exists(item => item.Name == "Mine")));
+            ui.Run(delegate() { call("OnOkClick", new object[] { null, EventArgs.Empty }); });
+
+            Assert.True(ui.WaitFor(() => Document().ChildItems.Find(item => item.Name == "Mine").ChildItems.Exists(item => item.Name == "Local")));
         }
 
         private static RssDocument Document()
