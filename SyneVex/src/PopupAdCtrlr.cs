@@ -176,7 +176,7 @@ namespace SyneVex
             {
                 // Only errors for the ad currently shown trigger the fallback, so failures of
                 // sub-resources or of the default page itself are ignored.
-                if (e.Url.IndexOf(_currentAd.TargetUrl) >= 0)
+                if (!string.IsNullOrEmpty(_currentAd.TargetUrl) && e.Url.IndexOf(_currentAd.TargetUrl) >= 0)
                 {
                     if (_defaultSideADList.Count <= 0)
                     {

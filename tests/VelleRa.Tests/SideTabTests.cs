@@ -30,6 +30,7 @@ namespace VelleRa.Tests
         private readonly UiThread _ui = new UiThread();
         private readonly PrimaryController _window = new PrimaryController();
         private SideTabCtrlr _sideBar;
+        private List<SideWindowADInfo> _ads, _defaultAds;
         private IMainWindow _mainWindow;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "sidetabs-" + Guid.NewGuid().ToString("N"));
         private readonly string _oldAppData = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
@@ -67,9 +68,16 @@ namespace VelleRa.Tests
             Directory.Delete(_folder, true);
         }
 
-        // The side tabs the client lists: the built-in ones, none pushed.
+        // The side tabs the client lists: the built-in ones, none pushed; and the adverts a test sets.
         public void Excute(AppCommand appCmd)
         {
+            if (appCmd.CommandID == ClientAppCmdID.GetSideTabAdList)
+            {
+                appCmd.AddData("sidetabadlist", _ads);
+                appCmd.AddData("defaultsidetabadlist", _defaultAds);
+                appCmd.Complete();
+                return;
+            }
             List<BaseSideTabInfo> tabs = new List<BaseSideTabInfo>();
             foreach (string id in new string[] { "tab_favorite", "tab_history", "tab_rss", "tab_download" })
             {
@@ -247,6 +255,26 @@ namespace VelleRa.Tests
                 _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(mine()).DownloadDesc); });
                 Assert.Equal(file, File.ReadAllBytes(path));
             }
+        }
+
+        // An advert without an address shows the first default page; that page failing to load
+        // is shown as failed once, not loaded again and again.
+        [Fact]
+        public void FailingDefaultAdvertIsNotReloadedOverAndOver()
+        {
+            string missing = new Uri(Path.Combine(_folder, "missing.html")).AbsoluteUri;
+            _ads = new List<SideWindowADInfo> { new SideWindowADInfo { TargetUrl = "", LastTime = 100 } };
+            _defaultAds = new List<SideWindowADInfo> { new SideWindowADInfo { TargetUrl = missing } };
+            Client.RegisterCmdSyncHandler(new uint[] { ClientAppCmdID.GetSideTabAdList }, this);
+            OpenSideBar();
+            IExtWebBrowser browser = _sideBar.PopupAdCtrlr.PopupAdBrowser;
+            Assert.True(_ui.WaitFor(() => browser.Url == missing && browser.ReadyState == WebBrowserReadyState.Complete));
+
+            int errors = 0;
+            _ui.Run(delegate() { browser.AxNavigateError += delegate { errors++; }; });
+            DateTime until = DateTime.Now.AddSeconds(3);
+            _ui.WaitFor(() => errors > 0 || DateTime.Now > until);
+            Assert.Equal(0, errors);
         }
 
         [Fact]
