@@ -1171,7 +1171,9 @@ namespace SyneVex
 
         public void Dispose()
         {
-            // Only the event handler registered with the client controller is removed here.
+            // The pay command handler and the sign-on event handler are removed; the browser's
+            // events go with the browser, which the tab control destroys with its tab.
+            _mainWindowCtrlr.UnregisterCmdHandler(this);
             _clientCtrlr.UnregisterEventHandler(this);
         }
 

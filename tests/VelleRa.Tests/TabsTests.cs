@@ -188,6 +188,34 @@ namespace VelleRa.Tests
             Assert.Empty(tabs.GetUndoList());
         }
 
+        // A closed page takes no pay command any more: one answer fewer, as one page fewer.
+        [Fact]
+        public void ClosedPageNoLongerTakesPayCommands()
+        {
+            TabControlMgr tabs = Start();
+            Directory.CreateDirectory(_appData);
+            foreach (string page in new[] { "one", "two" })
+            {
+                File.WriteAllText(Path.Combine(_appData, page + ".html"), "<html><body>" + page + "</body></html>");
+                Send(ClientCommandIDs.CmdNewPage, "url", Path.Combine(_appData, page + ".html"));
+            }
+            int pages = tabs.Count, answers = PayAnswers();
+
+            Send(ClientCommandIDs.CmdCloseIndexPage, "index", pages - 1);
+            Assert.Equal(pages - 1, tabs.Count);
+            Assert.Equal(answers - 1, PayAnswers());
+        }
+
+        /// <summary>How many handlers of the window answer a pay command.</summary>
+        private int PayAnswers()
+        {
+            int answers = 0;
+            AppCommand pay = new AppCommand(this, ClientCmdID.ClientCmd_ProcessPay, new AppCommandArgs());
+            pay.SetCompleteSyncHandler(delegate { answers++; });
+            _ui.Run(delegate() { _window.Send(pay); });
+            return answers;
+        }
+
         /// <summary>
         /// A page of the platform stand-in asks for a window: 4 is a popup its script opens, 6 a
         /// link clicked with target=_blank, 0x40006 such a link of a dialog. Every page here is a
