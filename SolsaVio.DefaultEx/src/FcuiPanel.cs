@@ -8,8 +8,7 @@ namespace SolsaVio.DefaultEx
 {
     /// <summary>
     /// Panel container that implements IPanel. Child placement goes through a LayoutManager and
-    /// colours come from the theme entry "panel". This variant forces a dark system background on
-    /// every background paint.
+    /// colours come from the theme entry "panel".
     /// </summary>
     public class FcuiPanel : Panel, IPanel, IThemedControl
     {
@@ -61,14 +60,11 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// Runs on every background paint, before the base class fills the area with BackColor.
+        /// Runs on every background paint; the base class fills the area with BackColor, so
+        /// colours from SetBackColor or ResetDefaultBackColor stay in effect.
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            // Overwrites any colour set by SetBackColor or ResetDefaultBackColor, so on this panel
-            // the themed back colour only lasts until the next background paint. Assigning a
-            // different value raises BackColorChanged.
-            BackColor = SystemColors.ControlDark;
             base.OnPaintBackground(e);
         }
         #endregion
@@ -164,8 +160,7 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// Same save-then-apply rule as SetForeColor. On this panel the result is overwritten by
-        /// the next background paint.
+        /// Same save-then-apply rule as SetForeColor.
         /// </summary>
         public void SetBackColor(string appID)
         {

@@ -7,8 +7,8 @@ using System.Drawing;
 namespace SolsaVio.DefaultEx
 {
     /// <summary>
-    /// Panel for settings dialogs. It behaves like FcuiPanel, but it keeps the themed back colour
-    /// and stretches a theme-supplied background image over its client area.
+    /// Panel for settings dialogs. It behaves like FcuiPanel, but it also stretches a
+    /// theme-supplied background image over its client area.
     /// </summary>
     public class FcuiSettingDlgPanel : Panel, IPanel, IThemedControl
     {
@@ -55,7 +55,7 @@ namespace SolsaVio.DefaultEx
         }
 
         /// <summary>
-        /// Unlike FcuiPanel, this does not replace BackColor, so colours from SetBackColor stay in
+        /// Like FcuiPanel, this does not replace BackColor, so colours from SetBackColor stay in
         /// effect.
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)

@@ -103,6 +103,25 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void PanelPaintsItsThemedBackColour()
+        {
+            IUIFactory f = new UIFactory(DefaultTheme, "1");
+            ICompactWindow dialog = f.CreateCompactWindow("test-dialog");
+            Panel panel = (Panel)f.CreatePanel("p");
+            dialog.AddChild((IControl)panel);
+            dialog.SetTheme();
+            Color themed = panel.BackColor;
+
+            using (Bitmap bitmap = new Bitmap(panel.Width, panel.Height))
+            {
+                panel.DrawToBitmap(bitmap, new Rectangle(Point.Empty, panel.Size));
+                Assert.Equal(themed.ToArgb(), bitmap.GetPixel(5, 5).ToArgb());
+            }
+            Assert.Equal(themed, panel.BackColor);
+            ((Form)dialog).Dispose();
+        }
+
+        [Fact]
         public void SideTabKeepsItsSelectionRightAsPagesAreRemoved()
         {
             IUIFactory f = new UIFactory(DefaultTheme, "1");
