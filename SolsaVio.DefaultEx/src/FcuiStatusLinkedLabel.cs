@@ -73,11 +73,11 @@ namespace SolsaVio.DefaultEx
         /// The id.
         /// </param>
         public FcuiStatusLinkedLabel(string id)
-            : base(new Panel())
+            : base(new FcuiPanel(id))
         {
             // The scroll logic moves the LinkLabel inside a fixed panel, so the hosted control is
-            // a Panel rather than the label itself; every (Control as Panel) below depends on
-            // that.
+            // a Panel (an FcuiPanel, which also implements IControl) rather than the label itself;
+            // every (Control as Panel) below depends on that.
             this.Name = id;
             this._linkLabel.MouseEnter += this.OnMouseEnter;
             this._linkLabel.MouseLeave += this.OnMouseLeave;

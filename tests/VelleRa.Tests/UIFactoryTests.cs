@@ -122,6 +122,14 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void StatusLinkedLabelHandsOutTheControlItHosts()
+        {
+            IStatusLinkedLabel label = new UIFactory(DefaultTheme, "1").CreateStatusLinkedLabel("l");
+            using (ToolStripControlHost host = (ToolStripControlHost)label)
+                Assert.Same(host.Control, label.Control);
+        }
+
+        [Fact]
         public void SideTabKeepsItsSelectionRightAsPagesAreRemoved()
         {
             IUIFactory f = new UIFactory(DefaultTheme, "1");
