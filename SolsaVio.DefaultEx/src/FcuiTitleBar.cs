@@ -217,11 +217,9 @@ namespace SolsaVio.DefaultEx {
 
                 if (this._optionalControls.ContainsKey(theControl.Name))
                 {
-                    // The height is subtracted first, then the entry is removed. Adding a control
-                    // with the same name again adds no height until the next UpdateTheme refills
-                    // the table.
+                    // The entry stays in the theme's table, so adding the control again adds its
+                    // height back.
                     this.Height -= this._optionalControls[theControl.Name];
-                    this._optionalControls.Remove(theControl.Name);
                 }
             }
         }
@@ -237,7 +235,6 @@ namespace SolsaVio.DefaultEx {
                 if (this._optionalControls.ContainsKey(c.Name))
                 {
                     this.Height -= this._optionalControls[c.Name];
-                    this._optionalControls.Remove(c.Name);
                 }
             }
         }

@@ -3,14 +3,15 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using SolsaVio;
+using SolsaVio.DefaultEx;
 using Xunit;
 
 namespace VelleRa.Tests
 {
     /// <summary>
     /// Theme loading through ThemeManager: template elements and control objects, schema colours,
-    /// refusal of a missing theme folder, a folder beside the shipped theme that holds none. Each test
-    /// writes a small theme into a temp folder.
+    /// refusal of a missing theme folder, a folder beside the shipped theme that holds none, the
+    /// title bar's extra height for the browser bar. Each test writes a small theme into a temp folder.
     /// </summary>
     public class ThemeTests : IDisposable
     {
@@ -31,7 +32,9 @@ namespace VelleRa.Tests
                 "<schema id='2'><map vid='face' rid='red'/></schema></fla-theme-schemas>");
             File.WriteAllText(Path.Combine(_dir, "template.fct"),
                 "<fla-theme-templates><template><element type='button'><prop name='rect' value='1,2,75,23'/>" +
-                "<prop name='bg-color' value='face'/><prop name='bg-img-h' value='hover'/></element></template>" +
+                "<prop name='bg-color' value='face'/><prop name='bg-img-h' value='hover'/></element>" +
+                "<element type='title-bar'><prop name='rect' value='0,0,900,30'/><prop name='_opt_browser-bar' value='25'/></element>" +
+                "<element type='hoverable-label'/><element type='label'/><element type='sys-buttons'/></template>" +
                 "<instance><object id='button-ok'><element type='button'><prop name='rect' value='10,20,80,25'/>" +
                 "</element></object></instance></fla-theme-templates>");
         }
@@ -94,6 +97,22 @@ namespace VelleRa.Tests
             {
                 Directory.Delete(broken, true);
             }
+        }
+
+        [Fact]
+        public void TitleBarGrowsAgainForTheBrowserBarAddedBackAfterItsRemoval()
+        {
+            FcuiTitleBar titleBar = new FcuiTitleBar("title");
+            titleBar.UpdateTheme(LoadTheme("1").CurrentTheme, null);
+            int height = titleBar.Height;
+            FcuiBrowserToolStrip bar = new FcuiBrowserToolStrip("browser-bar");
+
+            titleBar.AddBrowserToolBar(bar);
+            titleBar.RemoveBrowserToolBar();
+            titleBar.AddBrowserToolBar(bar);
+
+            Assert.Equal(height + 25, titleBar.Height);
+            titleBar.Dispose();
         }
 
         [Fact]
