@@ -26,18 +26,25 @@ namespace VelleRa.Tests
     {
         private const string SkinId = "5C2D8E61-3F4A-4B7E-9A10-6D2E8F4C7B31";
 
+        // Runs one update check against the stand-in and waits for its completion event.
+        private static LiveUpdateCheckCompleteEventArgs Check(PlatformServer.PlatformServer server)
+        {
+            LiveUpdateCheckCompleteEventArgs result = null;
+            ManualResetEvent done = new ManualResetEvent(false);
+            LiveUpdateChecker checker = new LiveUpdateChecker("standard", Guid.Empty.ToString(), "SC", "2.5.0.0", server.ConfigUrl);
+            checker.LiveUpdateCheckComplete += delegate(object sender, LiveUpdateCheckCompleteEventArgs e) { result = e; done.Set(); };
+            checker.Check();
+
+            Assert.True(done.WaitOne(10000));
+            return result;
+        }
+
         [Fact]
         public void UpdateListIsParsedIntoItsKinds()
         {
             using (PlatformServer.PlatformServer server = PlatformServerTests.StartPlatform())
             {
-                LiveUpdateCheckCompleteEventArgs result = null;
-                ManualResetEvent done = new ManualResetEvent(false);
-                LiveUpdateChecker checker = new LiveUpdateChecker("standard", Guid.Empty.ToString(), "SC", "2.5.0.0", server.ConfigUrl);
-                checker.LiveUpdateCheckComplete += delegate(object sender, LiveUpdateCheckCompleteEventArgs e) { result = e; done.Set(); };
-                checker.Check();
-
-                Assert.True(done.WaitOne(10000));
+                LiveUpdateCheckCompleteEventArgs result = Check(server);
                 Assert.Equal(string.Empty, result.CheckTag);
                 UpdateInfos infos = result.UpdateInfo;
                 Assert.False(Assert.Single(infos.UpdateClientInfoList).Force);
@@ -57,13 +64,7 @@ namespace VelleRa.Tests
             {
                 // The checker asks for each section with an empty version: none differs, none is sent.
                 server.ConfigVersion = string.Empty;
-                LiveUpdateCheckCompleteEventArgs result = null;
-                ManualResetEvent done = new ManualResetEvent(false);
-                LiveUpdateChecker checker = new LiveUpdateChecker("standard", Guid.Empty.ToString(), "SC", "2.5.0.0", server.ConfigUrl);
-                checker.LiveUpdateCheckComplete += delegate(object sender, LiveUpdateCheckCompleteEventArgs e) { result = e; done.Set(); };
-                checker.Check();
-
-                Assert.True(done.WaitOne(10000));
+                LiveUpdateCheckCompleteEventArgs result = Check(server);
                 Assert.Null(result.UpdateInfo);
             }
         }
