@@ -1091,11 +1091,6 @@ namespace VelleRa
 		{
 			try
 			{
-				// The callback tracks state only while a StateChanged handler is attached. Without
-				// one, every notification is dropped, including errors and the final connected
-				// state, so _currentState keeps its last value.
-				if( null == this.StateChanged )
-					return;
 				// The raw RAS state number is cast straight to RasConnStatus.
 				this._currentState = (RasConnStatus)rasconnstate;
 				string msg = string.Empty;

@@ -80,6 +80,21 @@ namespace VelleRa.Tests
             Assert.Equal(DialConnectionState.Disconnected, conn.ConnStatus);
         }
 
+        /// <summary>A dialer that listens only for Connected is told when the dial connects.</summary>
+        [Fact]
+        public void DialReportsConnectedWithOnlyConnectedSubscribed()
+        {
+            new PppoeConnection("Broadband Connection", "PPPoE Adapter").SetEntry();
+            RasConnection conn = new RasConnection("Broadband Connection", "PPPoE Adapter", "PPPoE");
+            ManualResetEvent connected = new ManualResetEvent(false);
+            conn.Connected += delegate(object s, RasDialNotifyEventArgs e) { connected.Set(); };
+
+            Assert.Equal(0, conn.Connect(" ", "user1", "secret"));
+            bool reported = connected.WaitOne(10000);
+            conn.HangUp();
+            Assert.True(reported);
+        }
+
         /// <summary>
         /// The dial dialog as the logon form's link opens it: an account and password typed, the
         /// ADSL type chosen, save password ticked, Connect clicked; the progress window closes on
