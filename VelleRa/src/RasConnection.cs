@@ -626,6 +626,7 @@ namespace VelleRa
 			catch( Exception e )
 			{
 				BrinovikTrace.Error( e.ToString() );
+				retval = 87;// ERROR_INVALID_PARAMETER: the entry was not written
 			}
 			finally
 			{
@@ -690,6 +691,7 @@ namespace VelleRa
 			catch( Exception e )
 			{
 				BrinovikTrace.Error( e.ToString() );
+				retval = 87;// ERROR_INVALID_PARAMETER: the entry was not written
 			}
 			finally
 			{
@@ -758,6 +760,7 @@ namespace VelleRa
 			catch( Exception e )
 			{
 				BrinovikTrace.Error( e.ToString() );
+				retval = 87;// ERROR_INVALID_PARAMETER: the entry was not written
 			}
 			finally
 			{
@@ -821,6 +824,7 @@ namespace VelleRa
 			catch( Exception e )
 			{
 				BrinovikTrace.Error( e.ToString() );
+				retval = 87;// ERROR_INVALID_PARAMETER: the entry was not written
 			}
 			finally
 			{
