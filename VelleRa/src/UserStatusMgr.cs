@@ -699,7 +699,7 @@ namespace VelleRa
             // becomes 30000.
             _keepAliveInterval = (int)actCmd.GetData("interval") * 1000;
 
-            _queueCommand = new Queue();
+            _queueCommand = Queue.Synchronized(new Queue());
             // MinValue makes the first availability check due at once after the first logon.
             _dateTimeKeepAlive = DateTime.MinValue;
 
@@ -723,8 +723,8 @@ namespace VelleRa
                     // 读取队列中登录和登出命令
                     if (_queueCommand.Count != 0)
                     {
-                        // The queue is plain and unsynchronized, filled from other threads while
-                        // this thread reads Count and Dequeue.
+                        // The queue is synchronized, filled from other threads while only this
+                        // thread reads Count and Dequeue.
                         parament = (QueueParament)_queueCommand.Dequeue();
                         if (parament != null)
                         {
