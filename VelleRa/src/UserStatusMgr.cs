@@ -715,10 +715,10 @@ namespace VelleRa
         /// </summary>
         private void ExcuteQueue()
         {
-            try
+            QueueParament parament = new QueueParament();
+            while (true)
             {
-                QueueParament parament = new QueueParament();
-                while (true)
+                try
                 {
                     // 读取队列中登录和登出命令
                     if (_queueCommand.Count != 0)
@@ -745,15 +745,15 @@ namespace VelleRa
 
                     //发送数据给统计平台
                     SendInfoToBJ();
-
-                    // Sets the loop rhythm: queued commands and both timers are checked at most
-                    // once a second.
-                    Thread.Sleep(1 * 1000);
                 }
-            }
-            catch (Exception ex)
-            {
-                BrinovikTrace.Error(ex.ToString());
+                catch (Exception ex)
+                {
+                    BrinovikTrace.Error(ex.ToString());
+                }
+
+                // Sets the loop rhythm: queued commands and both timers are checked at most
+                // once a second.
+                Thread.Sleep(1 * 1000);
             }
         }
 

@@ -209,6 +209,28 @@ namespace VelleRa.Tests
             Assert.Equal(false, closed.Value);
         }
 
+        /// <summary>Answers the network check once without a code.</summary>
+        private class NoCode : ICommandHandler
+        {
+            public volatile bool Asked;
+            public void Excute(AppCommand cmd) { cmd.AddData("code", null); Asked = true; }
+        }
+
+        // A logon whose network check comes back without a code does not stop later logons.
+        [Fact]
+        public void LogonRunsAfterOneWhoseNetworkCheckHadNoCode()
+        {
+            NoCode noCode = new NoCode();
+            _client.Bus.RegisterCmdSyncHandler(new uint[] { Network.IsAvailable }, noCode);
+            UserStatusMgr.Instance.Logon();
+            for (int i = 0; i < 100 && !noCode.Asked; i++) Thread.Sleep(100);
+            _client.Bus.UnregisterCmdHandler(noCode);
+            UserStatusMgr.Instance.IsFirstLogon = false;
+            UserStatusMgr.Instance.Logon();
+            for (int i = 0; i < 100 && !UserStatusMgr.Instance.IsFirstLogon; i++) Thread.Sleep(100);
+            Assert.True(UserStatusMgr.Instance.IsFirstLogon);
+        }
+
         // The register dialog flags a confirmation that differs from the password.
         [Fact]
         public void RegisterDialogFlagsPasswordsThatDiffer()
