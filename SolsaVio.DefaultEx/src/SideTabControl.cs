@@ -99,8 +99,8 @@ namespace SolsaVio.DefaultEx {
         private bool _activeToHide = true;
         private ToolTip _tabToolTip;
         /// <summary>
-        /// Makes the first ActiveToHide change after construction silent. The constructor calls
-        /// SetActiveToHide directly and does not clear this flag.
+        /// Makes the first ActiveToHide set after construction silent, even one to the current
+        /// value. The constructor calls SetActiveToHide directly and does not clear this flag.
         /// </summary>
         private bool _bFirstInit = true;
 
@@ -191,13 +191,15 @@ namespace SolsaVio.DefaultEx {
                 return _activeToHide;
             }
             set {
-                // Setting the same value does nothing and raises no event.
+                // Setting the same value raises no event; as the first set after construction it
+                // still ends the silent start, so the next change is reported.
                 if (_activeToHide == value) {
+                    _bFirstInit = false;
                     return;
                 }
                 SetActiveToHide(value);
-                // The first real change after construction only clears _bFirstInit. Later changes
-                // notify listeners with the new value.
+                // A change that is the first set after construction only clears _bFirstInit. Later
+                // changes notify listeners with the new value.
                 if (!_bFirstInit && _activeToHideChanged != null) {
                     _activeToHideChanged(this, new ActiveToHideEventArgs(value));
                 }

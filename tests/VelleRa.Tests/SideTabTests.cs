@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -255,6 +256,17 @@ namespace VelleRa.Tests
                 _ui.Run(delegate() { Assert.StartsWith("下载完成", list.GetItemAt(mine()).DownloadDesc); });
                 Assert.Equal(file, File.ReadAllBytes(path));
             }
+        }
+
+        // With auto-hide off in the settings, the first click on the side bar's pin turns it on
+        // and the settings keep it.
+        [Fact]
+        public void FirstPinClickKeepsAutoHideInTheSettings()
+        {
+            ClientConfigrationMgr.Instance.GenernalSettingMgr.ActiveToHide = false;
+            Control pin = Find<Control>(OpenSideBar(), "_pinClose");
+            _ui.Run(delegate() { typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pin, new object[] { EventArgs.Empty }); });
+            Assert.True(ClientConfigrationMgr.Instance.GenernalSettingMgr.ActiveToHide);
         }
 
         // An advert without an address shows the first default page; that page failing to load
