@@ -227,6 +227,7 @@ namespace VelleRa
                         }
                     }
                     e.Item.Selected = true;
+                    HasChanged = true;
                 }
                 else
                 {

@@ -158,6 +158,33 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void SkinCheckedOnTheSelectedRowAfterApplyIsSaved()
+        {
+            string theme = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), "theme-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(theme);
+            File.WriteAllText(Path.Combine(theme, "meta.fct"),
+                "<fla-theme-meta><basic-info name='Plain' author='a' copy-right-short='c' created-at='2020-01-01' version='1' guid='T3'/>" +
+                "<schemas><meta id='1' name='Blue' main-color='-16776961' thumb-file='1.png'/></schemas></fla-theme-meta>");
+            try
+            {
+                Open(ConfigSettingDialogPage.GeneralSetting);
+                Click("radio-button-skin-setting");
+                ListView skins = (ListView)Find("list-view-skin-list");
+                On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Selected = true; return 0; });
+                Click("button-settingdialog-maindialog-apply");
+                On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Checked = true; return 0; });
+                Click("button-settingdialog-maindialog-ok");
+
+                StartSettings();
+                Assert.Equal("T3", ClientConfigrationMgr.Instance.GenernalSettingMgr.ThemeID);
+            }
+            finally
+            {
+                Directory.Delete(theme, true);
+            }
+        }
+
+        [Fact]
         public void ProxyPageCountsTheLocalBypassTickAsAChange()
         {
             ClientConfigrationMgr settings = ClientConfigrationMgr.Instance;
