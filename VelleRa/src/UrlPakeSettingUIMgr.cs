@@ -113,8 +113,8 @@ namespace VelleRa
             }
 
         /// <summary>
-        /// Same as Load but from the default settings, and also appends without clearing, so rows
-        /// already shown stay in the grid.
+        /// Fills the grid as Load does, from the default settings, in place of the rows already
+        /// shown.
         /// </summary>
         public void LoadDefault()
         {
@@ -124,6 +124,7 @@ namespace VelleRa
 
                 try
                 {
+                    _dgvAddressAlias.Rows.Clear();
                     foreach (Pake item in pakeList)
                     {
                         rowIndex = _dgvAddressAlias.Rows.Add();

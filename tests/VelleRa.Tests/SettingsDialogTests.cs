@@ -66,6 +66,17 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void AliasPageRestoredToDefaultsShowsOnlyTheDefaults()
+        {
+            Open(ConfigSettingDialogPage.UrlPakeSetting);
+            DataGridView grid = (DataGridView)Find("data-grid-view-url-pake");
+            Click("button-settingdialog-maindialog-loaddefault");
+            Click("message-box-btn-ok");
+
+            Assert.Equal(ClientConfigrationMgr.Instance.DefaultSetting.UrlNickName.Count, On(delegate() { return grid.Rows.Count; }));
+        }
+
+        [Fact]
         public void ShortcutKeyThatOnlyTypesACharacterIsRefused()
         {
             Open(ConfigSettingDialogPage.ShortCutKeySetting);
