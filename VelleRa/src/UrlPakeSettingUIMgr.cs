@@ -85,8 +85,8 @@ namespace VelleRa
         }
 
         /// <summary>
-        /// Appends one row per stored alias, column 0 the name and column 1 the address; existing
-        /// rows are not cleared, so calling it twice duplicates them.
+        /// Replaces the grid's rows with one row per stored alias, column 0 the name and column 1
+        /// the address.
         /// </summary>
         public void Load()
         {
@@ -97,6 +97,7 @@ namespace VelleRa
 
                 try
                 {
+                    _dgvAddressAlias.Rows.Clear();
                     foreach (Pake item in pakeList)
                     {
                         rowIndex = _dgvAddressAlias.Rows.Add();

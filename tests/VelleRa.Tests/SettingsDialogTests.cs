@@ -77,6 +77,19 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void AliasPageReloadedForAnotherUserShowsEachAliasOnce()
+        {
+            Open(ConfigSettingDialogPage.UrlPakeSetting);
+            DataGridView grid = (DataGridView)Find("data-grid-view-url-pake");
+            int rows = On(delegate() { return grid.Rows.Count; });
+            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate() { ClientConfigUIMgr.Instance.Handle(new AppEvent(null, TopBar.LogoutUpdate, AppEventArgs.Empty)); }));
+            WaitForm("msgbox1");
+            Click("message-box-btn-ok");
+
+            Assert.Equal(rows, On(delegate() { return grid.Rows.Count; }));
+        }
+
+        [Fact]
         public void ShortcutKeyThatOnlyTypesACharacterIsRefused()
         {
             Open(ConfigSettingDialogPage.ShortCutKeySetting);
