@@ -101,6 +101,7 @@ namespace VelleRa
             // _themeMeta is replaced by the manager's list right after, so this Clear only empties
             // the previous list object.
             _themeMeta.Clear();
+            _hasCheckedSchema.Clear();
 
             _themeMgr.Load();
             _themeMeta = _themeMgr.Themes;

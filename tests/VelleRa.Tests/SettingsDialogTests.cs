@@ -209,6 +209,20 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void SkinPageReloadedForAnotherUserStillListsTheThemes()
+        {
+            Open(ConfigSettingDialogPage.GeneralSetting);
+            Click("radio-button-skin-setting");
+            ListView skins = (ListView)Find("list-view-skin-list");
+            int themes = On(delegate() { return skins.Items.Count; });
+            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate() { ClientConfigUIMgr.Instance.Handle(new AppEvent(null, TopBar.LogoutUpdate, AppEventArgs.Empty)); }));
+            WaitForm("msgbox1");
+            Click("message-box-btn-ok");
+
+            Assert.Equal(themes, On(delegate() { return skins.Items.Count; }));
+        }
+
+        [Fact]
         public void ProxyPageCountsTheLocalBypassTickAsAChange()
         {
             ClientConfigrationMgr settings = ClientConfigrationMgr.Instance;
