@@ -104,7 +104,7 @@ namespace VelleRa
 
         /// <summary>
         /// Load appends to the controls without clearing them first. Calling it a second time would
-        /// duplicate the proxy rows and repeat the bypass addresses in the text.
+        /// duplicate the proxy rows and the bypass sites.
         /// </summary>
         public void Load()
         {
@@ -126,10 +126,8 @@ namespace VelleRa
                 ExcludeSitesCollection swp = _extensionSettingMgr.ProxyExcludeSideList;
                 foreach (ExcludeSites e in swp)
                 {
-                    // The bypass sites are joined into one string, with a ';' after each address,
-                    // including the last one. For example, sites a and b give "a;b;". An empty
-                    // collection leaves the text unchanged.
-                    _lsvSideWithoutProxy.Text =  _lsvSideWithoutProxy.Text + e.Address + ";";
+                    // Each bypass site becomes one item of its list, shown by its address.
+                    _lsvSideWithoutProxy.Items.Add(e.Address);
                 }
                 _chkLocalWithoutProxy.Checked = _extensionSettingMgr.LocalHostWithoutProxy;
             }

@@ -236,6 +236,22 @@ namespace VelleRa.Tests
             Assert.True((bool)page.GetType().GetProperty("HasChanged").GetValue(page, null));
         }
 
+        [Fact]
+        public void ProxyPageListsTheStoredBypassSites()
+        {
+            ClientConfigrationMgr settings = ClientConfigrationMgr.Instance;
+            ExcludeSites site = new ExcludeSites();
+            site.Address = "intranet.example";
+            settings.ExtensionSettingMgr.ProxyExcludeSideList.Add(site);
+            object page = On(delegate()
+            {
+                return Activator.CreateInstance(typeof(ClientConfigUIMgr).Assembly.GetType("VelleRa.ProxySettingUIMgr"),
+                    new object[] { new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), settings.GenernalSettingMgr, settings.CustomSettingMgr, settings.ApplySettingMgr, settings.ExtensionSettingMgr });
+            });
+            ListView sites = (ListView)Field(page, "_lsvSideWithoutProxy");
+            Assert.Equal("intranet.example", On(delegate() { return sites.Items.Count == 1 ? sites.Items[0].Text : null; }));
+        }
+
         /// <summary>
         /// The settings on a bus of their own, read from the tests' data folder; the pushed functions
         /// answer an empty side-bar tab list.
