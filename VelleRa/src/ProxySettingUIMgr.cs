@@ -181,7 +181,7 @@ namespace VelleRa
             _lsvSideWithoutProxy = this._factory.CreateListView("list-view-side-without-proxy");
             _chkLocalWithoutProxy = this._factory.CreateCheckBox("check-box-local-without-proxy");
 
-            this._pnlProxySetting = this._factory.CreateSettingDlgPanel("panel-adsl-setting");
+            this._pnlProxySetting = this._factory.CreateSettingDlgPanel("panel-proxy-setting");
 
             this._pnlProxySetting.AddChild(this._lblGenernalSetting);
             this._pnlProxySetting.AddChild(this._lblSettingIntro);
