@@ -818,6 +818,7 @@ namespace VelleRa
         _txtMsnInfo.Text = result.UserAccount.Msn;
         _txtNationalityInfo.Text = result.UserAccount.Nationality;
         _txtOccupationInfo.Text = result.UserAccount.Occupation;
+        _rdiFamale.Checked = result.UserAccount.Gender == "女";
         // The server's 9999-12-31 value is shown as an empty date picker rather than as a real
         // date.
         if (result.UserAccount.Birthday == "9999-12-31")

@@ -112,11 +112,11 @@ namespace VelleRa.Tests
         /// the logon dialog, which saves the user without details, and opens its info-modify
         /// dialog, loaded.
         /// </summary>
-        private Form OpenInfoModifyOfNewLogon(string name)
+        private Form OpenInfoModifyOfNewLogon(string name, string gender = null)
         {
             _client.Bus.SendAndWait(AppCommandId.CreateVCode, AppCommandArgs.Empty);
             Register.Request request = new Register.Request();
-            request.UserAccount = new Register.UserAccount { Name = name, Password = "secret01", PhoneNo = "-", Topic = "生活" };
+            request.UserAccount = new Register.UserAccount { Name = name, Password = "secret01", PhoneNo = "-", Topic = "生活", Gender = gender };
             request.ValidateCode = new Register.ValidateCode { Value = _client.Server.LastValidateCode };
             Assert.Equal("200", _client.Bus.SendAndWait(AppCommandID.cmdRegisterAccount, new AppCommandArgs().ThisAddPair("request", request)).GetData("code"));
             Form logon = Open(UserMessageBox.LogonManagement, "compact-win-logform");
@@ -168,6 +168,18 @@ namespace VelleRa.Tests
             Apply(modify);
             string saved = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), "Brinovik", "Config", "Default", "UserStatusConfig.date"));
             Assert.Contains("\"nick-" + name + "\"", saved);
+        }
+
+        // A female user's gender is loaded into the info-modify dialog, so applying another detail
+        // keeps it.
+        [Fact]
+        public void GenderIsKeptWhenAnotherDetailIsApplied()
+        {
+            Form modify = OpenInfoModifyOfNewLogon("user" + Guid.NewGuid().ToString("N").Substring(0, 8), "女");
+            Fill(modify, "textbox-10", "nick");
+            Apply(modify);
+            Info.Result info = (Info.Result)_client.Bus.SendAndWait(AppCommandID.cmdGetAccountInfo, new AppCommandArgs().ThisAddPair("version", "")).GetData("res");
+            Assert.Equal("女", info.UserAccount.Gender);
         }
 
         // An empty name is refused with the dialog's own message, and the platform's refusal of a
