@@ -105,6 +105,26 @@ namespace VelleRa.Tests
         }
 
         [Fact]
+        public void MigrationKeepsTheSavedOutsideTools()
+        {
+            ClientConfigrationMgr mgr = Start();
+            mgr.ExtensionSettingMgr.AddOutSideTool("Notes", "/usr/bin/env", "/usr/bin/env");
+            mgr.Save();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(RegistryKeyName))
+            {
+                key.SetValue("UpdatedFromV2.2Completed", 0, RegistryValueKind.DWord);
+            }
+            try
+            {
+                Assert.Contains(Start().ExtensionSettingMgr.ClientToolsList, tool => tool.Name == "Notes");
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(RegistryKeyName, false);
+            }
+        }
+
+        [Fact]
         public void ScriptErrorDialogChoiceIsReadBack()
         {
             ClientConfigrationMgr mgr = Start();

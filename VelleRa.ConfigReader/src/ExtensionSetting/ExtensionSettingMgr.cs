@@ -244,9 +244,23 @@ namespace VelleRa.ConfigReader.ExtensionSetting {
         /// Initialize
         /// </summary>
         public void Initialize() {
-            // No file is read here. CheckSetting then creates and defaults whatever section is
-            // still null.
+            // Reads the saved file when there is one, so the next Save keeps what it holds.
+            // CheckSetting then creates and defaults whatever section is still null.
             this._extensionSetting = new Configuration();
+            try
+            {
+                Stream stream = FileUtil.GetConfigFile("extensionsetting.date");
+                if (stream != null)
+                {
+                    this._extensionSetting.Load(stream);
+                    stream.Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                BrinovikTrace.Error(ex.ToString());
+                this._extensionSetting = new Configuration();
+            }
             CheckSetting();
         }
 
