@@ -378,7 +378,8 @@ namespace VelleRa
 					atomicTask.RetryNum			= DownloadManager.Instance.Setting.MaxRetryNum;
 					atomicTask.RunningFlag		= true;
 					atomicTask.IsDownloading	= false;
-					_atomicTaskNum				= 1;
+					//	大小为 0 时子任务已完成, 不计数
+					_atomicTaskNum				= atomicTask.CurrentIndex == atomicTask.EndIndex ? 0 : 1;
 
 					_atomicTasks.AddLast(atomicTask);
 				}
@@ -428,6 +429,13 @@ namespace VelleRa
 			}
 
 			ChangeState(TaskState.Running);
+
+			if (_atomicTaskNum == 0)
+			{
+				//	没有要下载的子任务 (空文件)
+				Finish();
+				return;
+			}
 
 			_downloader.Download(this);
 		}

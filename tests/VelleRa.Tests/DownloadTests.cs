@@ -98,6 +98,21 @@ namespace VelleRa.Tests
             Bus.SendAndWait(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", true));
         }
 
+        // An empty file from a server without ranges ends as an empty file, not running on.
+        [Fact]
+        public void EmptyFileFromAServerWithoutRangesFinishes()
+        {
+            using (RangeFileServer server = new RangeFileServer(new byte[0], 0) { NoRanges = true })
+            {
+                string guid = Guid.NewGuid().ToString();
+                string path = Path.Combine(_folder, "empty.bin");
+                AddTask(guid, server.Prefix + "file.bin", path);
+                Assert.True(WaitFor(guid, TaskState.Finished));
+                Assert.Empty(File.ReadAllBytes(path));
+                Bus.SendAndWait(CommandDefine.RemoveDownloadTask, new AppCommandArgs().ThisAddPair("guid", guid).ThisAddPair("delfile", false));
+            }
+        }
+
         /// <summary>
         /// The browser asks for a link's name and size before it downloads: the name the server
         /// gives (quoted, as servers send it) and the size of the file at the very address, whose

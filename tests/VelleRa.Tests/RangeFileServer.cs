@@ -40,6 +40,9 @@ namespace VelleRa.Tests
         /// <summary>A Content-Disposition header sent with the file, when set.</summary>
         public string Disposition { get; set; }
 
+        /// <summary>When set, no Accept-Ranges header is sent, as from a server without ranges.</summary>
+        public bool NoRanges { get; set; }
+
         /// <summary>The requests that asked for a range.</summary>
         public int Ranges
         {
@@ -87,7 +90,10 @@ namespace VelleRa.Tests
                 }
                 long start = 0, end = _file.Length - 1;
                 string range = context.Request.Headers["Range"];
-                response.AddHeader("Accept-Ranges", "bytes");
+                if (!NoRanges)
+                {
+                    response.AddHeader("Accept-Ranges", "bytes");
+                }
                 response.ContentType = "application/octet-stream";
                 if (Disposition != null)
                 {
