@@ -337,6 +337,13 @@ namespace VelleRa
 				}
 			}
 
+			if (_atomicTaskNum == 0)
+			{
+				//	暂停时子任务已全部完成 (Finish 在暂停时不起作用)
+				Finish();
+				return;
+			}
+
 			_downloader.Download(this);
 		}
 		
