@@ -76,15 +76,21 @@ namespace VelleRa.Tests
             Assert.Equal(ClientConfigrationMgr.Instance.DefaultSetting.UrlNickName.Count, On(delegate() { return grid.Rows.Count; }));
         }
 
+        /// <summary>Reloads the open dialog as a change of signed-in user does, and confirms its notice.</summary>
+        private void ReloadForAnotherUser()
+        {
+            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate() { ClientConfigUIMgr.Instance.Handle(new AppEvent(null, TopBar.LogoutUpdate, AppEventArgs.Empty)); }));
+            WaitForm("msgbox1");
+            Click("message-box-btn-ok");
+        }
+
         [Fact]
         public void AliasPageReloadedForAnotherUserShowsEachAliasOnce()
         {
             Open(ConfigSettingDialogPage.UrlPakeSetting);
             DataGridView grid = (DataGridView)Find("data-grid-view-url-pake");
             int rows = On(delegate() { return grid.Rows.Count; });
-            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate() { ClientConfigUIMgr.Instance.Handle(new AppEvent(null, TopBar.LogoutUpdate, AppEventArgs.Empty)); }));
-            WaitForm("msgbox1");
-            Click("message-box-btn-ok");
+            ReloadForAnotherUser();
 
             Assert.Equal(rows, On(delegate() { return grid.Rows.Count; }));
         }
@@ -215,9 +221,7 @@ namespace VelleRa.Tests
             Click("radio-button-skin-setting");
             ListView skins = (ListView)Find("list-view-skin-list");
             int themes = On(delegate() { return skins.Items.Count; });
-            ClientStaticDefine.UiControl.BeginInvoke(new MethodInvoker(delegate() { ClientConfigUIMgr.Instance.Handle(new AppEvent(null, TopBar.LogoutUpdate, AppEventArgs.Empty)); }));
-            WaitForm("msgbox1");
-            Click("message-box-btn-ok");
+            ReloadForAnotherUser();
 
             Assert.Equal(themes, On(delegate() { return skins.Items.Count; }));
         }
