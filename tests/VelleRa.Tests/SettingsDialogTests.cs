@@ -161,19 +161,42 @@ namespace VelleRa.Tests
             Assert.Equal(PictureForm.BMP, ClientConfigrationMgr.Instance.CustomSettingMgr.PictureSaveForm);
         }
 
-        [Fact]
-        public void SkinWhoseSchemesAreNotNumberedKeepsTheStoredScheme()
+        /// <summary>Adds a theme named Plain with the given guid and one Blue scheme of the given id; returns its folder.</summary>
+        private static string AddPlainTheme(string guid, string schemaId)
         {
             string theme = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), "theme-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(theme);
             File.WriteAllText(Path.Combine(theme, "meta.fct"),
-                "<fla-theme-meta><basic-info name='Plain' author='a' copy-right-short='c' created-at='2020-01-01' version='1' guid='T2'/>" +
-                "<schemas><meta id='blue' name='Blue' main-color='-16776961' thumb-file='1.png'/></schemas></fla-theme-meta>");
+                "<fla-theme-meta><basic-info name='Plain' author='a' copy-right-short='c' created-at='2020-01-01' version='1' guid='" + guid + "'/>" +
+                "<schemas><meta id='" + schemaId + "' name='Blue' main-color='-16776961' thumb-file='1.png'/></schemas></fla-theme-meta>");
+            return theme;
+        }
+
+        /// <summary>Opens the dialog on its skin page and returns the theme list.</summary>
+        private ListView OpenSkinPage()
+        {
+            Open(ConfigSettingDialogPage.GeneralSetting);
+            Click("radio-button-skin-setting");
+            return (ListView)Find("list-view-skin-list");
+        }
+
+        /// <summary>Creates the proxy page, which the dialog does not place, over the given settings.</summary>
+        private object CreateProxyPage(ClientConfigrationMgr settings)
+        {
+            return On(delegate()
+            {
+                return Activator.CreateInstance(typeof(ClientConfigUIMgr).Assembly.GetType("VelleRa.ProxySettingUIMgr"),
+                    new object[] { new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), settings.GenernalSettingMgr, settings.CustomSettingMgr, settings.ApplySettingMgr, settings.ExtensionSettingMgr });
+            });
+        }
+
+        [Fact]
+        public void SkinWhoseSchemesAreNotNumberedKeepsTheStoredScheme()
+        {
+            string theme = AddPlainTheme("T2", "blue");
             try
             {
-                Open(ConfigSettingDialogPage.GeneralSetting);
-                Click("radio-button-skin-setting");
-                ListView skins = (ListView)Find("list-view-skin-list");
+                ListView skins = OpenSkinPage();
                 On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Checked = true; return 0; });
                 Click("button-settingdialog-maindialog-ok");
 
@@ -190,16 +213,10 @@ namespace VelleRa.Tests
         [Fact]
         public void SkinCheckedOnTheSelectedRowAfterApplyIsSaved()
         {
-            string theme = Path.Combine(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Themes"), "theme-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(theme);
-            File.WriteAllText(Path.Combine(theme, "meta.fct"),
-                "<fla-theme-meta><basic-info name='Plain' author='a' copy-right-short='c' created-at='2020-01-01' version='1' guid='T3'/>" +
-                "<schemas><meta id='1' name='Blue' main-color='-16776961' thumb-file='1.png'/></schemas></fla-theme-meta>");
+            string theme = AddPlainTheme("T3", "1");
             try
             {
-                Open(ConfigSettingDialogPage.GeneralSetting);
-                Click("radio-button-skin-setting");
-                ListView skins = (ListView)Find("list-view-skin-list");
+                ListView skins = OpenSkinPage();
                 On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Selected = true; return 0; });
                 Click("button-settingdialog-maindialog-apply");
                 On(delegate() { foreach (ListViewItem item in skins.Items) if (item.Text == "Plain") item.Checked = true; return 0; });
@@ -217,9 +234,7 @@ namespace VelleRa.Tests
         [Fact]
         public void SkinPageReloadedForAnotherUserStillListsTheThemes()
         {
-            Open(ConfigSettingDialogPage.GeneralSetting);
-            Click("radio-button-skin-setting");
-            ListView skins = (ListView)Find("list-view-skin-list");
+            ListView skins = OpenSkinPage();
             int themes = On(delegate() { return skins.Items.Count; });
             ReloadForAnotherUser();
 
@@ -230,11 +245,7 @@ namespace VelleRa.Tests
         public void ProxyPageCountsTheLocalBypassTickAsAChange()
         {
             ClientConfigrationMgr settings = ClientConfigrationMgr.Instance;
-            object page = On(delegate()
-            {
-                return Activator.CreateInstance(typeof(ClientConfigUIMgr).Assembly.GetType("VelleRa.ProxySettingUIMgr"),
-                    new object[] { new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), settings.GenernalSettingMgr, settings.CustomSettingMgr, settings.ApplySettingMgr, settings.ExtensionSettingMgr });
-            });
+            object page = CreateProxyPage(settings);
             CheckBox local = (CheckBox)Field(page, "_chkLocalWithoutProxy");
             On(delegate() { local.Checked = !local.Checked; return 0; });
             Assert.True((bool)page.GetType().GetProperty("HasChanged").GetValue(page, null));
@@ -247,11 +258,7 @@ namespace VelleRa.Tests
             ExcludeSites site = new ExcludeSites();
             site.Address = "intranet.example";
             settings.ExtensionSettingMgr.ProxyExcludeSideList.Add(site);
-            object page = On(delegate()
-            {
-                return Activator.CreateInstance(typeof(ClientConfigUIMgr).Assembly.GetType("VelleRa.ProxySettingUIMgr"),
-                    new object[] { new UIFactory("A8117C4F-1A97-4598-86E6-40D54932D37A", "1"), settings.GenernalSettingMgr, settings.CustomSettingMgr, settings.ApplySettingMgr, settings.ExtensionSettingMgr });
-            });
+            object page = CreateProxyPage(settings);
             ListView sites = (ListView)Field(page, "_lsvSideWithoutProxy");
             Assert.Equal("intranet.example", On(delegate() { return sites.Items.Count == 1 ? sites.Items[0].Text : null; }));
         }
